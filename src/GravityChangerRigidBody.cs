@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class GravityChangerRigidBody : MonoBehaviour
+{
+	public float gravityRemovingMultiplier;
+	public bool alienBall;
+	
+	bool gravityChanger;
+	
+	public float alienGravityChangeTime;
+	public float alienGravityChangeHeight;
+	
+	bool alienGravityChanger;
+	bool alienStartCountdown;
+	
+    float alienGravityCountdown;
+	float alienHeightTurnOffPoint;
+	float alienInitialHeight;
+	float alienHeightChecker;
+	
+	
+	public GravityChangerRigidBody()
+	{
+		gravityRemovingMultiplier = 1;
+	}
+	
+	public virtual void Start()
+	{
+		bool trig = true;
+		// Unlike GravityChanger, the effect is on from the start rather than waiting for the
+		// trajectory to end.
+		gravityChanger = true;
+		if(alienBall==trig)
+        {
+			alienInitialHeight = transform.position.y;
+			alienHeightTurnOffPoint = alienInitialHeight + alienGravityChangeHeight;
+		}
+	}
+	
+	
+	public virtual void FixedUpdate()
+	{
+		bool trig = true;
+		if( gravityChanger == trig && !alienBall )
+        {
+			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
+		}
+        else if( gravityChanger == trig && alienBall == trig)
+        {
+			BroadcastMessage("turnOnParticles");
+			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
+			
+			// The countdown flag is never raised in this class, so alien balls keep the force on.
+			if( alienStartCountdown == trig )
+            {
+					alienGravityCountdown += Time.deltaTime;
+					alienHeightChecker = transform.position.y;
+					if( alienGravityCountdown >= alienGravityChangeTime || !(alienHeightChecker < alienHeightTurnOffPoint) )
+                    {
+						gravityChanger = false;
+						alienStartCountdown = false;
+						BroadcastMessage("turnOffParticles");
+						alienGravityCountdown = 0;
+						alienHeightChecker = alienInitialHeight;
+					}
+			}
+        }
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class HorseBreadcrumbGui
+{
+	/// <summary>
+	/// Quad marking a breadcrumb point in a horse game.
+	/// </summary>
+	public GameObject quad;
+}
