@@ -234,6 +234,17 @@ public class DudeCharacterController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Runs before Start, so it fetches the animation itself; Update then reads the facing
+    /// through flipX. A direction along +x is the flipped facing.
+    /// </summary>
+    public virtual void SetFlip(Vector2 direction)
+    {
+        if (!scrSpriteAnim)
+            scrSpriteAnim = gameObject.GetComponent(typeof(SpriteSheetMapAnimation)) as SpriteSheetMapAnimation;
+        scrSpriteAnim.flipX = direction.x > 0;
+    }
+
     public virtual void SetSpawnPoint(SpawnPoint newSpawnPoint)
     {
         spawnPoint = newSpawnPoint;

@@ -34,7 +34,7 @@ public partial class FrontEnd : MonoBehaviour {
 	/// Draws the main menu toolbar. In IMGUI this runs on every GUI event, so each button is drawn
 	/// and hit-tested on every pass.
 	/// </summary>
-	public virtual void DoMainMenuToolbarWindow () {
+	public virtual void DoMainMenuToolbarWindow (int windowID) {
 		FrontEnd _this = this;
 		UIComponent comp = null;
 
@@ -73,7 +73,7 @@ public partial class FrontEnd : MonoBehaviour {
 				PlayAudioClip( buttonPressClip );
 				
 				// Reset state
-				gameMode = GameModeEnum.SinglePlayer;
+				gameMode = (int)GameModeEnum.SinglePlayer;
 				// Opening the store always resets the session to one single-player player,
 				// whatever mode was last chosen.
 				numberOfPlayers = 1;
@@ -146,7 +146,7 @@ public partial class FrontEnd : MonoBehaviour {
 	/// <summary>
 	/// Draws the back toolbar for the sub-screens, plus the page dots for any screen that pages.
 	/// </summary>
-	public virtual void DoBackToolbarWindow() {	
+	public virtual void DoBackToolbarWindow(int windowID) {	
 		FrontEnd _this = this;
 		UIComponent comp = null;
 
@@ -303,7 +303,7 @@ public partial class FrontEnd : MonoBehaviour {
 	/// Scrolls one news title from right to left and then moves to the next title, wrapping at the
 	/// end.
 	/// </summary>
-	public virtual void DoMainMenuTickerWindow() {
+	public virtual void DoMainMenuTickerWindow(int windowID) {
 		// Ensure there are news messages to display
 		if ( WebView.GetTotalTickerMessages() == 0) {
 			return;
@@ -352,7 +352,7 @@ public partial class FrontEnd : MonoBehaviour {
 	/// Draws the single-player end-of-shot toolbar: continue or next level, retry, editor, level
 	/// list, replay, character select and mute.
 	/// </summary>
-	public virtual void DoSinglePlayerStartToolbarWindow() {
+	public virtual void DoSinglePlayerStartToolbarWindow(int windowID) {
 		FrontEnd _this = this;
 		UIComponent comp = null;
 
@@ -707,7 +707,7 @@ public partial class FrontEnd : MonoBehaviour {
 	/// The pause toolbar offers mute, plus replay only when one is available and no shot is in
 	/// flight.
 	/// </summary>
-	public virtual void DoPauseWindow() {
+	public virtual void DoPauseWindow(int windowID) {
 		FrontEnd _this = this;
 		UIComponent comp = null;
 
@@ -748,7 +748,7 @@ public partial class FrontEnd : MonoBehaviour {
 	/// Draws the multiplayer toolbar. Continue resumes while shots remain; otherwise it starts a
 	/// new match.
 	/// </summary>
-	public virtual void DoMultiplayerStartToolbarWindow() {
+	public virtual void DoMultiplayerStartToolbarWindow(int windowID) {
 		FrontEnd _this = this;
 		UIComponent comp = null;
 		

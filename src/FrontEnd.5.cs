@@ -50,7 +50,7 @@ public partial class FrontEnd : MonoBehaviour
 	/// Draws the toolbar between turns of a local letter-elimination match; it runs every GUI pass,
 	/// so each button press is handled in the frame it happens.
 	/// </summary>
-	public virtual void DoMultiplayerHorseStartToolbarWindow()
+	public virtual void DoMultiplayerHorseStartToolbarWindow(int windowID)
 	{
 		FrontEnd frontEnd = this;
 		UIComponent uiComponent = null;
@@ -162,7 +162,7 @@ public partial class FrontEnd : MonoBehaviour
 	/// Online version of the letter match toolbar; buttons that change play are shown only on the
 	/// local player's turn and only while neither player has 4 letters.
 	/// </summary>
-	public virtual void DoOnlineHorseStartToolbarWindow()
+	public virtual void DoOnlineHorseStartToolbarWindow(int windowID)
 	{
 		FrontEnd frontEnd = this;
 		UIComponent uiComponent = null;
@@ -302,7 +302,7 @@ public partial class FrontEnd : MonoBehaviour
 	/// Toolbar for an online shot-count match; continue is offered only on the local turn while
 	/// shots remain.
 	/// </summary>
-	public virtual void DoOnlineMultiplayerStartToolbarWindow()
+	public virtual void DoOnlineMultiplayerStartToolbarWindow(int windowID)
 	{
 		FrontEnd frontEnd = this;
 		UIComponent uiComponent = null;
@@ -413,7 +413,7 @@ public partial class FrontEnd : MonoBehaviour
 			}
 		}
 	}
-	public virtual void DoInfoWindow()
+	public virtual void DoInfoWindow(int windowID)
 	{
 		this.infoWindowTimer += Time.deltaTime;
 		// Scrolling starts after the window has been open 2 seconds, then moves up 20 units per

@@ -61,7 +61,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	{
 	}
 	
-	public virtual void DoScoreMetricsWindow()
+	public virtual void DoScoreMetricsWindow(int windowID)
 	{
 		UIComponent toolbarComponent = null;
 		UIComponent buttonHLComponent = null;
@@ -113,7 +113,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		UnityEngine.GUI.EndScrollView();
 	}
 	
-	public virtual void OnlineMatchmakerFoundMatch()
+	public virtual void OnlineMatchmakerFoundMatch(GameCenterMatch match)
 	{
 		// Each peer draws a number from 0 to 9999 and sends it to the other. The higher number
 		// becomes player 1 and picks the level. If both draw the same number, neither side passes
@@ -579,12 +579,12 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		}
 	}
 	
-	public virtual void OnPurchaseFailed()
+	public virtual void OnPurchaseFailed(string error)
 	{
 		storeState = StoreStateEnum.Failed;
 	}
 	
-	public virtual void OnPurchaseCancelled()
+	public virtual void OnPurchaseCancelled(string error)
 	{
 		storeState = StoreStateEnum.Failed;
 	}
@@ -629,7 +629,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		audioOffForWebView = true;
 	}
 	
-	public virtual void OnGameCenterReportScoreFailed()
+	public virtual void OnGameCenterReportScoreFailed(string error)
 	{
 		// Callbacks that arrive while no post is pending are ignored.
 		if(scorePostPending)
@@ -652,7 +652,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		}
 	}
 	
-	public virtual void OnGameCenterReportAchievementFailed()
+	public virtual void OnGameCenterReportAchievementFailed(string error)
 	{
 		if(achievementPostPending)
 		{

@@ -368,16 +368,16 @@ public partial class FrontEnd : MonoBehaviour {
 			GameCenterManager.reportAchievementFinished+=OnGameCenterReportAchievementFinished;
 		}
 		TwitterAndroidManager.loginDidSucceedEvent+=delegate(string result) {
-				DPGame.OnTwitterLogin(result);
+				DPGame.OnTwitterLogin();
 			};
 		TwitterAndroidManager.loginDidFailEvent+=delegate(string result) {
-				DPGame.OnTwitterLoginFailed(result);
+				DPGame.OnTwitterLoginFailed();
 			};
 		TwitterAndroidManager.requestSucceededEvent+=delegate(string result) {
-				DPGame.OnTwitterPost(result);
+				DPGame.OnTwitterPost();
 			};
 		TwitterAndroidManager.requestFailedEvent+=delegate(string error) {
-				DPGame.OnTwitterPostFailed(error);
+				DPGame.OnTwitterPostFailed();
 			};
 
 		// Listens for all alert button clicks
@@ -388,17 +388,17 @@ public partial class FrontEnd : MonoBehaviour {
 		
 		FacebookAndroidManager.authDidSucceedEvent+=DPGame.OnFacebookLogin;
 		FacebookAndroidManager.authDidFailEvent+=delegate(string error) {
-				DPGame.OnFacebookLoginFailed(error);
+				DPGame.OnFacebookLoginFailed();
 			};
 		FacebookAndroidManager.dialogDidSucceedEvent+=delegate(string result) {
-				DPGame.OnFacebookDialogCompleted(result);
+				DPGame.OnFacebookDialogCompleted();
 			};
 		FacebookAndroidManager.graphRequestDidSucceedEvent+=delegate(string result) {
-				DPGame.OnFacebookDialogCompleted(result);
+				DPGame.OnFacebookDialogCompleted();
 			};
 		FacebookAndroidManager.dialogWasCancelledEvent+=DPGame.OnFacebookDialogDidntComplete;
 		FacebookAndroidManager.dialogDidFailEvent+=delegate(string error) {
-				DPGame.OnFacebookDialogFailed(error);
+				DPGame.OnFacebookDialogFailed();
 			};
 		
 		IABAndroidManager.billingSupportedEvent+=OnAndroidPurchaseSupportEvent;

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// The level's limits: the world rectangle that the play camera stays in, given by the bounds of
+/// the Boundary_Camera object's renderer.
+/// </summary>
+[System.Serializable]
+public class LevelAttributes : MonoBehaviour
+{
+	private static LevelAttributes instance;
+
+	public virtual void Awake()
+	{
+		instance = this;
+	}
+
+	public static LevelAttributes GetInstance()
+	{
+		if (!instance)
+			instance = UnityEngine.Object.FindObjectOfType(typeof(LevelAttributes)) as LevelAttributes;
+		return instance;
+	}
+
+	/// <summary>
+	/// A zero Rect when the level has no Boundary_Camera; its renderer is switched off so the
+	/// boundary is invisible in play.
+	/// </summary>
+	public virtual Rect GetCameraBounds()
+	{
+		Rect bounds = new Rect();
+		GameObject boundary = GameObject.Find("Boundary_Camera");
+		if (boundary)
+		{
+			MeshRenderer renderer = boundary.GetComponentInChildren(typeof(MeshRenderer)) as MeshRenderer;
+			if (renderer)
+			{
+				bounds = new Rect(renderer.bounds.min.x, renderer.bounds.min.y, renderer.bounds.size.x, renderer.bounds.size.y);
+				renderer.enabled = false;
+			}
+		}
+		return bounds;
+	}
+}
