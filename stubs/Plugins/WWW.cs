@@ -1,4 +1,4 @@
-// Stand-in for the engine's WWW web-request class: a real HTTP GET in the background; GAME_WWW_BASE can point it at a local server.
+// Stand-in for the engine's WWW web-request class: a real HTTP GET in the background; GAME_WWW_BASE points it at a server on this machine.
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -6,9 +6,9 @@ using System.Threading.Tasks;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Starts a GET of the URL when made. When the environment variable GAME_WWW_BASE is set (for
-	/// example http://127.0.0.1:8080), its scheme, host and port replace the URL's; the path and
-	/// query stay. isDone turns true when the answer or the failure is in: text then holds the
+	/// Starts a GET of the URL when made. The scheme, host and port of the environment variable
+	/// GAME_WWW_BASE (by default http://127.0.0.1:8080, this machine) replace the URL's; the path
+	/// and query stay. isDone turns true when the answer or the failure is in: text then holds the
 	/// body, error the failure (null on success; an HTTP error status counts as a failure).
 	/// </summary>
 	public class WWW
@@ -78,7 +78,7 @@ namespace UnityEngine
 		{
 			string baseUrl = Environment.GetEnvironmentVariable(BaseVariable);
 			if (string.IsNullOrEmpty(baseUrl))
-				return url;
+				baseUrl = "http://127.0.0.1:8080";
 			Uri baseUri = new Uri(baseUrl, UriKind.Absolute);
 			UriBuilder builder = new UriBuilder(new Uri(url, UriKind.Absolute));
 			builder.Scheme = baseUri.Scheme;

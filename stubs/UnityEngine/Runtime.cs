@@ -135,7 +135,7 @@ namespace UnityEngine {
 			if (registered.TryGetValue(path, out o) || loaded.TryGetValue(path, out o)) return o;
 			string dir = Path.GetDirectoryName(Path.Combine(Root, path));
 			if (!Directory.Exists(dir)) return null;
-			string file = Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault();
+			string file = File.Exists(Path.Combine(Root, path)) ? Path.Combine(Root, path) : Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault();
 			if (file == null) return null;
 			o = FromFile(file);
 			o.name = Path.GetFileName(path);

@@ -1,0 +1,51 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the host as a player would: a fresh program with its own data folder, fed commands,
+/// printing what the game shows. Each run is a new process, so the game's static state starts anew.
+/// </summary>
+public sealed class Play : IDisposable
+{
+	public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	public string Output = "";
+
+	public Play() { Directory.CreateDirectory(DataDir); }
+
+	public string Run(string mode, params string[] commands)
+	{
+		var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\" " + mode)
+		{
+			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+		};
+		start.Environment["GAME_DATA_DIR"] = DataDir;
+		using (Process p = Process.Start(start))
+		{
+			var err = p.StandardError.ReadToEndAsync();
+			var output = p.StandardOutput.ReadToEndAsync();
+			foreach (string c in commands) p.StandardInput.WriteLine(c);
+			p.StandardInput.Close();
+			Assert.True(p.WaitForExit(120000), "the host did not stop");
+			Output = output.Result + err.Result;
+		}
+		return Output;
+	}
+
+	/// <summary>The saved preferences, as the game left them.</summary>
+	public string Pref(string key)
+	{
+		string file = Path.Combine(DataDir, "prefs");
+		if (!File.Exists(file)) return null;
+		string line = File.ReadAllLines(file).FirstOrDefault(l => l.StartsWith(key + "\t"));
+		return line == null ? null : line.Substring(key.Length + 1);
+	}
+
+	public void SetPref(string key, string value) { File.AppendAllText(Path.Combine(DataDir, "prefs"), key + "\t" + value + "\n"); }
+
+	public void Dispose() { try { Directory.Delete(DataDir, true); } catch (IOException) { } }
+}

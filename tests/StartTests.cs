@@ -1,0 +1,44 @@
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void ScreenTestDrawsItsThreeButtons()
+	{
+		using (var play = new Play())
+		{
+			string output = play.Run("screentest", "frames 2", "screen");
+			Assert.Contains("Button \"Upper Left\" (0, 0, 100, 20)", output);
+			Assert.Contains("Button \"Lower Right\" (380, 300, 100, 20)", output);
+			Assert.Contains("Button \"Center\" (190, 150, 100, 20)", output);
+		}
+	}
+
+	[Fact]
+	public void GameReachesTheTitleScreen()
+	{
+		using (var play = new Play())
+		{
+			string output = play.Run("game", "frames 250", "screen");
+			Assert.Contains("Switching frontEndState toTitleScreen", output);
+			Assert.Contains("Texture \"frontEndStartButtonTexture\"", output);
+		}
+	}
+
+	[Fact]
+	public void TitleScreenLeadsToTheMainMenuWithSavedProgress()
+	{
+		using (var play = new Play())
+		{
+			// A previous run met the first target of the first world's last level.
+			play.SetPref("World1Level3Highscore", "15");
+			string output = play.Run("game", "frames 250", "tap frontEndStartButtonTexture", "frames 5", "screen",
+				"tap DP_ui_numplayers1", "frames 5", "screen");
+			Assert.Contains("Switching frontEndState toMainMenu", output);
+			Assert.Contains("Texture \"storeButtonTexture\"", output);
+			Assert.Contains("Texture \"DP_ui_location_backyard\"", output);
+			Assert.Contains("Texture \"DP_ui_location_ranch_locked\"", output);
+			Assert.Equal("0", play.Pref("World2Locked"));
+		}
+	}
+}
