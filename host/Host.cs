@@ -131,7 +131,7 @@ public static class Program {
 			width = int.Parse(wh[0]); height = int.Parse(wh[1]);
 		}
 		GameHost.Boot(mode, width, height);
-		GameHost.Frames(1);
+		GameHost.Frames(2);
 		string line;
 		while ((line = Console.In.ReadLine()) != null)
 			if (!GameHost.Command(line)) break;

@@ -7,7 +7,7 @@ using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-public static class Prefabs {
+public static partial class Prefabs {
 	// Inspector array lengths: the counts of worlds, characters, balls, store items, font glyphs and pages.
 	static readonly Dictionary<string, int> lengths = new Dictionary<string, int> {
 		{ "charButtonTextureArray", 7 }, { "charButtonLockedTextureArray", 7 },
@@ -59,6 +59,8 @@ public static class Prefabs {
 	static void Register(string path, Func<GameObject> build) { Resources.Register(path, Scene.Prefab(build)); }
 
 	public static void RegisterAll() {
+		RegisterGame();
+		RegisterBleed();
 		// The front end sits on a child named FrontEnd, the name that the game's scripts find it by.
 		Register("FrontEndPrefabs/FrontEnd", () => {
 			GameObject root = Make("FrontEnd");
