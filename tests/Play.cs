@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -14,6 +15,8 @@ public sealed class Play : IDisposable
 {
 	public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 	public string Output = "";
+	/// <summary>Environment settings for the runs, beside GAME_DATA_DIR (e.g. GAME_WWW_BASE).</summary>
+	public readonly Dictionary<string, string> Env = new Dictionary<string, string>();
 
 	public Play() { Directory.CreateDirectory(DataDir); }
 
@@ -24,6 +27,7 @@ public sealed class Play : IDisposable
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
 		};
 		start.Environment["GAME_DATA_DIR"] = DataDir;
+		foreach (var e in Env) start.Environment[e.Key] = e.Value;
 		using (Process p = Process.Start(start))
 		{
 			var err = p.StandardError.ReadToEndAsync();

@@ -8,8 +8,9 @@ namespace UnityEngine
 	/// <summary>
 	/// Starts a GET of the URL when made. The scheme, host and port of the environment variable
 	/// GAME_WWW_BASE (by default http://127.0.0.1:8080, this machine) replace the URL's; the path
-	/// and query stay. isDone turns true when the answer or the failure is in: text then holds the
-	/// body, error the failure (null on success; an HTTP error status counts as a failure).
+	/// and query stay. isDone waits for the answer or the failure, so what a run sees does not
+	/// depend on how fast the server answers against the simulated frames: text then holds the body,
+	/// error the failure (null on success; an HTTP error status counts as a failure).
 	/// </summary>
 	public class WWW
 	{
@@ -18,6 +19,7 @@ namespace UnityEngine
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
 
 		volatile bool done;
+		Task fetch;
 		string body = "";
 		string failure;
 
@@ -35,12 +37,12 @@ namespace UnityEngine
 				return;
 			}
 			Console.WriteLine("[www] GET " + target);
-			Task.Run(() => Fetch(target));
+			fetch = Task.Run(() => Fetch(target));
 		}
 
 		public bool isDone
 		{
-			get { return done; }
+			get { if (fetch != null) fetch.Wait(); return done; }
 		}
 
 		/// <summary>The failure's message, or null; read it once isDone.</summary>
