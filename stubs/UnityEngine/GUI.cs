@@ -115,6 +115,13 @@ namespace UnityEngine {
 		public static bool Button(Rect r, GUIContent content) { return Released(Record("Button", r, content.text != "" ? content.text : Name(content.image))); }
 		public static bool Button(Rect r, GUIContent content, GUIStyle style) { return Button(r, content); }
 
+		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount) {
+			int rows = (texts.Length + xCount - 1) / xCount;
+			for (int i = 0; i < texts.Length; i++)
+				if (Button(new Rect(r.x + i % xCount * r.width / xCount, r.y + i / xCount * r.height / rows, r.width / xCount, r.height / rows), texts[i])) selected = i;
+			return selected;
+		}
+
 		/// <summary>A tap inside gives the field the focus; while focused it takes the typed text (a backspace deletes).</summary>
 		public static string TextField(Rect r, string text) {
 			Rect s = Record("TextField", r, text);

@@ -115,7 +115,7 @@ namespace UnityEngine {
 		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
 		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : "Material"; }
 		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
-		public Material(string contents) { name = "Material"; }
+		public Material(string contents) { shader = new Shader(); name = "Material"; }
 		public bool SetPass(int pass) { return true; }
 		public void SetTextureOffset(string property, Vector2 offset) { mainTextureOffset = offset; }
 		public void SetTextureScale(string property, Vector2 scale) { mainTextureScale = scale; }

@@ -230,12 +230,13 @@ namespace UnityEngine {
 		public static bool GetMouseButton(int button) { return buttons[button]; }
 		public static bool GetMouseButtonDown(int button) { return buttonsDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return buttonsUp[button]; }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-		public static bool GetKey(string key) { return keys.Contains(KeyByName(key)); }
-		public static bool GetKeyDown(string key) { return keysDown.Contains(KeyByName(key)); }
-		public static bool GetKeyUp(string key) { return keysUp.Contains(KeyByName(key)); }
+		// The mouse buttons are keys too (Mouse0..Mouse2, "mouse 0").
+		public static bool GetKey(KeyCode key) { return key >= KeyCode.Mouse0 ? buttons[key - KeyCode.Mouse0] : keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return key >= KeyCode.Mouse0 ? buttonsDown[key - KeyCode.Mouse0] : keysDown.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return key >= KeyCode.Mouse0 ? buttonsUp[key - KeyCode.Mouse0] : keysUp.Contains(key); }
+		public static bool GetKey(string key) { return GetKey(KeyByName(key)); }
+		public static bool GetKeyDown(string key) { return GetKeyDown(KeyByName(key)); }
+		public static bool GetKeyUp(string key) { return GetKeyUp(KeyByName(key)); }
 		static KeyCode KeyByName(string name) {
 			KeyCode k;
 			string[] words = name.Split(' ');

@@ -166,18 +166,26 @@ namespace UnityEngine {
 		static void Remap(Component c, Dictionary<object, object> map) {
 			foreach (FieldInfo f in Fields(c.GetType())) {
 				object v = f.GetValue(c);
-				object mapped;
-				if (v == null) continue;
-				if (map.TryGetValue(v, out mapped)) f.SetValue(c, mapped);
-				else if (v is System.Array && !(v is string)) {
-					System.Array a = (System.Array)((System.Array)v).Clone();
-					for (int i = 0; i < a.Length; i++) {
-						object e = a.GetValue(i);
-						if (e != null && map.TryGetValue(e, out mapped)) a.SetValue(mapped, i);
-					}
-					f.SetValue(c, a);
-				}
+				if (v != null) f.SetValue(c, CopyValue(v, map));
 			}
+		}
+
+		// References into the copied tree point into the copy; arrays and the game's own serializable classes are
+		// copied as Unity's serialization copies them, so each copy owns its values; engine objects stay shared.
+		static object CopyValue(object v, Dictionary<object, object> map) {
+			object mapped;
+			if (v == null) return null;
+			if (map.TryGetValue(v, out mapped)) return mapped;
+			if (v is System.Array) {
+				System.Array a = (System.Array)((System.Array)v).Clone();
+				for (int i = 0; i < a.Length; i++) a.SetValue(CopyValue(a.GetValue(i), map), i);
+				return a;
+			}
+			Type t = v.GetType();
+			if (v is Object || t.IsValueType || !t.IsDefined(typeof(SerializableAttribute), false) || (t.Namespace ?? "").StartsWith("System")) return v;
+			object k = map[v] = Copy(v);
+			foreach (FieldInfo f in Fields(t)) f.SetValue(k, CopyValue(f.GetValue(k), map));
+			return k;
 		}
 
 		internal static void Destroy(Object o, float delay) {
