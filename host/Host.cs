@@ -63,23 +63,30 @@ public static class GameHost {
 		return true;
 	}
 
-	public static void Drag(float x1, float y1, float x2, float y2, int frames = 10) {
+	public static void Drag(float x1, float y1, float x2, float y2, int frames = 10, int button = 0) {
 		Input.FeedMouseMove(ToScreen(x1, y1));
-		Input.FeedButton(0, true);
+		Input.FeedAxis("Mouse X", 0); Input.FeedAxis("Mouse Y", 0); // the pointer was already there
+		Input.FeedButton(button, true);
 		Frames(1);
 		for (int i = 1; i <= frames; i++) {
 			Input.FeedMouseMove(ToScreen(x1 + (x2 - x1) * i / frames, y1 + (y2 - y1) * i / frames));
 			Frames(1);
 		}
-		Input.FeedButton(0, false);
+		Input.FeedButton(button, false);
 		Frames(1);
 	}
 
-	public static void Key(KeyCode key) {
-		Input.FeedKey(key, true);
-		Frames(1);
-		Input.FeedKey(key, false);
-		Frames(1);
+	/// <summary>Presses and releases a key; with "down" or "up" only holds it down or lets it go.</summary>
+	public static void Key(KeyCode key, string hold = null) {
+		if (hold != "up") { Input.FeedKey(key, true); Frames(1); }
+		if (hold != "down") { Input.FeedKey(key, false); Frames(1); }
+	}
+
+	/// <summary>Where each active object of that name is: its local position, z rotation and local scale.</summary>
+	public static string ObjectText(string name) {
+		return string.Join(Environment.NewLine, Scene.Objects.Where(g => g.name == name && g.active).Select(g => string.Format(CultureInfo.InvariantCulture,
+			"{0} at ({1:0.00}, {2:0.00}, {3:0.00}) rotation {4:0.0} scale ({5:0.00}, {6:0.00}, {7:0.00})", name, g.transform.localPosition.x,
+			g.transform.localPosition.y, g.transform.localPosition.z, g.transform.localEulerAngles.z, g.transform.localScale.x, g.transform.localScale.y, g.transform.localScale.z)));
 	}
 
 	public static void Type(string text) { Input.FeedText(text); Frames(1); }
@@ -103,8 +110,9 @@ public static class GameHost {
 				if (w.Length == 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)) Tap(x, F(w[2]));
 				else if (!Tap(string.Join(" ", w.Skip(1)))) Console.WriteLine("nothing named " + string.Join(" ", w.Skip(1)) + " on screen");
 				break;
-			case "drag": Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]), w.Length > 5 ? int.Parse(w[5]) : 10); break;
-			case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); break;
+			case "drag": Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]), w.Length > 5 ? int.Parse(w[5]) : 10, w.Length > 6 ? int.Parse(w[6]) : 0); break;
+			case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w.Length > 2 ? w[2] : null); break;
+			case "object": Console.WriteLine(ObjectText(string.Join(" ", w.Skip(1)))); break;
 			case "type": Type(line.Trim().Substring(5)); break;
 			case "wheel": Wheel(F(w[1])); break;
 			case "alert":
