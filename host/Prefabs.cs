@@ -72,9 +72,16 @@ public static partial class Prefabs {
 		Register("ScreenTest", () => Make("ScreenTest", typeof(ScreenTestScript)));
 		Register("GamePrefabs/StartScreen", () => {
 			GameObject root = Make("StartScreen", typeof(AudioSource), typeof(IntroAudio));
-			Make("StartScreen_Title", typeof(IntroScreenElement)).transform.parent = root.transform;
+			// The title slides in from the left and grows to its 4 x 2 size, half a second in.
+			GameObject title = Make("StartScreen_Title", typeof(IntroScreenElement));
+			title.transform.parent = root.transform;
+			title.transform.localScale = new Vector3(4, 2, 1);
+			IntroScreenElement intro = (IntroScreenElement)title.GetComponent(typeof(IntroScreenElement));
+			intro.finalYPosition = 1;
+			intro.timeActivated = 0.5f;
+			intro.introDirectionChooser = IntroDirectionEnum.FromLeft;
+			intro.scaleUp = true;
 			return root;
 		});
-		Register("BLEEDPrefabs/BLEEDInstance", () => Make("BLEEDInstance", typeof(BLEEDLevelSaveLoad), typeof(BLEEDUI), typeof(BLEEDPrefabSelection)));
 	}
 }

@@ -111,6 +111,78 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
     {
 	}
 
+    /// <summary>
+    /// The file menu: New, Load from the list of saved levels, Save, Save As with a name field, and
+    /// Play, which test-plays the layout until Edit brings the editor back.
+    /// </summary>
+    public virtual void OnGUI()
+    {
+        if (UIState == UISTATE.PLAY)
+        {
+            if (GUI.Button(new Rect(10, 10, 100, 20), "Edit"))
+            {
+                UIState = UISTATE.EDIT;
+                UnplayLevel();
+            }
+            return;
+        }
+        if (GUI.Button(new Rect(10, 10, 100, 20), "File"))
+            UIState = (UIState == UISTATE.EDIT) ? UISTATE.FILE : UISTATE.EDIT;
+        if (GUI.Button(new Rect(120, 10, 100, 20), "Play"))
+        {
+            UIState = UISTATE.PLAY;
+            PlayLevel(VCRINITMODE.RECORD);
+        }
+        if (UIState == UISTATE.FILE)
+        {
+            if (GUI.Button(_New, "New"))
+            {
+                DeleteAllPlacedObjects();
+                _FileName = string.Empty;
+                UIState = UISTATE.EDIT;
+            }
+            if (GUI.Button(_Load, "Load"))
+            {
+                _LevelFilenames = ListLevelFiles(_UserPath);
+                selectionGridInt = -1;
+                UIState = UISTATE.LOAD;
+            }
+            if (GUI.Button(_Save, "Save"))
+            {
+                // With no name yet, LevelSave switches to the save-as state.
+                UIState = UISTATE.EDIT;
+                LevelSave(_FileName, _UserPath);
+            }
+            if (GUI.Button(_SaveAs, "Save As"))
+            {
+                _NewFileName = _FileName;
+                UIState = UISTATE.SAVEAS;
+            }
+        }
+        else if (UIState == UISTATE.LOAD)
+        {
+            scrollViewVector = GUI.BeginScrollView(new Rect(10, 30, 200, 200), scrollViewVector, new Rect(0, 0, 180, _LevelFilenames.length * 25));
+            selectionGridInt = GUI.SelectionGrid(new Rect(0, 0, 180, _LevelFilenames.length * 25), selectionGridInt, _LevelFilenames.ToBuiltin(typeof(string)) as string[], 1);
+            GUI.EndScrollView();
+            if (selectionGridInt >= 0)
+            {
+                _FileName = _LevelFilenames[selectionGridInt] as string;
+                LevelLoad(_FileName, _UserPath);
+                UIState = UISTATE.EDIT;
+            }
+        }
+        else if (UIState == UISTATE.SAVEAS)
+        {
+            _NewFileName = GUI.TextField(new Rect(10, 30, 200, 20), _NewFileName);
+            if (GUI.Button(new Rect(10, 55, 100, 20), "Save") && _NewFileName.Length > 0)
+            {
+                _FileName = _NewFileName;
+                LevelSave(_FileName, _UserPath);
+                UIState = UISTATE.EDIT;
+            }
+        }
+    }
+
     // SAVING LOAD / NEW OPTIONS:
     public static int MakeNamesUnique(GameObject obj, int idx)
     {
@@ -247,13 +319,13 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             // LoadInGameEditorLighting. Every other object gets a running numeric suffix.
             if (obj.name != "Spawn_Character" &&
                obj.name != "InGameEditor_SpawnCharacter" &&
-               obj.name != "InGameEditor_SpawnCharacter_Alpha" &&
-               obj.name != "InGameEditor_SpawnCharacter_Bravo" &&
-               obj.name != "InGameEditor_SpawnCharacter_Charlie" &&
-               obj.name != "InGameEditor_SpawnCharacter_Delta" &&
-               obj.name != "InGameEditor_SpawnCharacter_Echo" &&
+               obj.name != "InGameEditor_SpawnCharacter_Rowan" &&
+               obj.name != "InGameEditor_SpawnCharacter_Ellis" &&
+               obj.name != "InGameEditor_SpawnCharacter_Milo" &&
+               obj.name != "InGameEditor_SpawnCharacter_Jasper" &&
+               obj.name != "InGameEditor_SpawnCharacter_Felix" &&
                obj.name != "InGameEditor_SpawnCharacter_Panda" &&
-               obj.name != "InGameEditor_SpawnCharacter_Foxtrot" &&
+               obj.name != "InGameEditor_SpawnCharacter_Quincy" &&
                obj.name != "Spawn_Character2" &&
                obj.name != "InGameEditor_SpawnCharacterTwin" &&
                obj.name != "Spawn_Character Flipped" &&
@@ -287,19 +359,19 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             if (player == null)
                 player = GameObject.Find("InGameEditor_SpawnCharacter");
             if (player == null)
-                player = GameObject.Find("InGameEditor_SpawnCharacter_Alpha");
+                player = GameObject.Find("InGameEditor_SpawnCharacter_Rowan");
             if (player == null)
-                player = GameObject.Find("InGameEditor_SpawnCharacter_Bravo");
+                player = GameObject.Find("InGameEditor_SpawnCharacter_Ellis");
             if (player == null)
-                player = GameObject.Find("InGameEditor_SpawnCharacter_Charlie");
+                player = GameObject.Find("InGameEditor_SpawnCharacter_Milo");
             if (player == null)
-                player = GameObject.Find("InGameEditor_SpawnCharacter_Delta");
+                player = GameObject.Find("InGameEditor_SpawnCharacter_Jasper");
             if (player == null)
-                player = GameObject.Find("InGameEditor_SpawnCharacter_Echo");
+                player = GameObject.Find("InGameEditor_SpawnCharacter_Felix");
             if (player == null)
                 player = GameObject.Find("InGameEditor_SpawnCharacter_Panda");
             if (player == null)
-                player = GameObject.Find("InGameEditor_SpawnCharacter_Foxtrot");
+                player = GameObject.Find("InGameEditor_SpawnCharacter_Quincy");
             if (player == null)
                 player = GameObject.Find("InGameEditor_SpawnCharacter_Twin");
             if (player == null)
