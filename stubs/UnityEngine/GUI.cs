@@ -68,11 +68,11 @@ namespace UnityEngine {
 		public static IList<GUIElement> LastFrame { get { return drawn; } }
 		internal static void Reset() { drawing.Clear(); drawn.Clear(); offsets.Clear(); matrix = Matrix4x4.identity; focusedField = new Rect(); }
 		internal static void BeginFrame() {
-			drawn = drawing;
 			drawing = new List<GUIElement>();
 			offsets.Clear();
 			matrix = Matrix4x4.identity;
 		}
+		internal static void EndFrame() { drawn = drawing; }
 
 		static Vector2 Offset { get { return offsets.Count > 0 ? offsets.Peek() : Vector2.zero; } }
 		static Rect ToScreen(Rect r) {

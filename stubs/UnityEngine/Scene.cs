@@ -291,6 +291,7 @@ namespace UnityEngine {
 			Each("LateUpdate");
 			GUI.BeginFrame();
 			Each("OnGUI");
+			GUI.EndFrame();
 			foreach (Camera cam in Camera.allCameras) Send(cam.gameObject, "OnPostRender", null);
 			foreach (var d in doomed.Where(d => d.Value <= Time.time).ToArray()) {
 				doomed.Remove(d);
