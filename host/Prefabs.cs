@@ -17,7 +17,7 @@ public static partial class Prefabs {
 		{ "storeDescriptionTextureArray", 4 },
 		{ "fontTextureArray", 22 }, { "fontTextureArray2", 22 },
 		{ "randomSuccessClips", 3 }, { "randomFailClips", 3 },
-		{ "worldClips", 7 }, { "breadcrumbMaterialArray", 3 },
+		{ "worldClips", 7 }, { "breadcrumbMaterialArray", 3 }, { "randomClips", 1 },
 	};
 	// Arrays whose entries the game loads itself, page by page.
 	static readonly HashSet<string> loadedByGame = new HashSet<string> { "helpScreenTextureArray", "characterAndBallHelpScreenTextureArray" };

@@ -14,6 +14,7 @@ namespace UnityEngine {
 		public HideFlags hideFlags;
 
 		public int GetInstanceID() { return id; }
+		internal void Renumber() { id = nextId++; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override int GetHashCode() { return id; }
 		public override bool Equals(object o) { return o is Object other ? this == other : (o == null && destroyed); }
@@ -78,6 +79,8 @@ namespace UnityEngine {
 		public Light light { get { return (Light)GetComponent(typeof(Light)); } }
 
 		public Component AddComponent(Type type) {
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(r.type) == null) AddComponent(r.type);
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			c.name = name;
@@ -311,7 +314,7 @@ namespace UnityEngine {
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
+	public sealed class RequireComponent : Attribute { public readonly Type type; public RequireComponent(Type type) { this.type = type; } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }

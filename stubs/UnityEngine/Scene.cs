@@ -163,21 +163,40 @@ namespace UnityEngine {
 					yield return f;
 		}
 
+		// As Unity copies a component: a fresh instance's values for what it does not serialize, a deep copy of
+		// serialized classes and arrays, and references into the copied tree pointed at their copies.
 		static void Remap(Component c, Dictionary<object, object> map) {
+			c.Renumber();
+			Component fresh = null;
 			foreach (FieldInfo f in Fields(c.GetType())) {
-				object v = f.GetValue(c);
-				object mapped;
-				if (v == null) continue;
-				if (map.TryGetValue(v, out mapped)) f.SetValue(c, mapped);
-				else if (v is System.Array && !(v is string)) {
-					System.Array a = (System.Array)((System.Array)v).Clone();
-					for (int i = 0; i < a.Length; i++) {
-						object e = a.GetValue(i);
-						if (e != null && map.TryGetValue(e, out mapped)) a.SetValue(mapped, i);
-					}
-					f.SetValue(c, a);
-				}
+				if (f.DeclaringType.Assembly == typeof(Object).Assembly) f.SetValue(c, CopyValue(f.GetValue(c), map, false));
+				else if (!f.IsStatic && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serialized(f.FieldType))
+					f.SetValue(c, CopyValue(f.GetValue(c), map, true));
+				else f.SetValue(c, f.GetValue(fresh = fresh ?? (Component)Activator.CreateInstance(c.GetType())));
 			}
+		}
+
+		static bool Serialized(Type t) {
+			if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && Serialized(t.GetElementType());
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t)) return true;
+			if (t.Assembly == typeof(Object).Assembly) return t.Namespace == "UnityEngine";
+			return t.IsSerializable && !t.IsAbstract && t.Assembly != typeof(object).Assembly;
+		}
+
+		static object CopyValue(object v, Dictionary<object, object> map, bool deep) {
+			object mapped;
+			if (v == null || v is string || v.GetType().IsValueType) return v;
+			if (map.TryGetValue(v, out mapped)) return mapped;
+			if (v is Object) return v;
+			if (v is System.Array) {
+				System.Array a = (System.Array)((System.Array)v).Clone();
+				for (int i = 0; i < a.Length; i++) a.SetValue(CopyValue(a.GetValue(i), map, deep), i);
+				return a;
+			}
+			if (!deep || !Serialized(v.GetType())) return v;
+			object k = Copy(v);
+			foreach (FieldInfo f in Fields(v.GetType())) if (!f.IsStatic) f.SetValue(k, CopyValue(f.GetValue(k), map, true));
+			return k;
 		}
 
 		internal static void Destroy(Object o, float delay) {
