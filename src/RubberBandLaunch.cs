@@ -19,6 +19,8 @@ public class RubberBandLaunch : MonoBehaviour
 	public	float		minDragDist = 0.5f;
 	public	float		maxDragDist = 5.0f;
 	public	int			simulationSteps = 30;
+	// A pull starts only on a touch this close to the ball, so taps elsewhere (the pause button) do not shoot.
+	public	float		grabRadius = 1.5f;
 
 	// The predicted flight of the aimed shot, in world space; null when no shot is being aimed.
 	public static Vector3[] sim_trajectory;
@@ -48,6 +50,8 @@ public class RubberBandLaunch : MonoBehaviour
 	public virtual void OnTouchDown(TouchInfo touchInfo)
 	{
 		if (ScoreKeeper.IsInputEnabled() == false || bStartShot == false)
+			return;
+		if ((touchInfo.v3SSMouseStart - (Vector2)gameObject.transform.position).magnitude > grabRadius)
 			return;
 
 		rb.angularVelocity = Vector3.zero;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's physics: rigidbodies under gravity and forces, box and sphere colliders in the
-// XY plane (the game is flat), trigger and collision messages with contacts, a bounce off solid colliders, Raycast.
+// XY plane (the game is flat), trigger and collision messages with contacts, a bounce and friction off solid colliders, Raycast.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -57,6 +57,10 @@ namespace UnityEngine {
 		internal virtual float Radius { get { return 0; } }
 		internal float Bounce {
 			get { PhysicMaterial m = material ?? sharedMaterial; return m ? m.bounciness : 0f; }
+		}
+		// Unity's default material rubs with 0.6.
+		internal float Friction {
+			get { PhysicMaterial m = material ?? sharedMaterial; return m ? m.dynamicFriction : 0.6f; }
 		}
 	}
 
@@ -169,7 +173,13 @@ namespace UnityEngine {
 						Vector3 v = r.velocity;
 						r.transform.position += n * depth;
 						float into = Vector3.Dot(v, n);
-						if (into < 0) r.velocity = v - n * ((1f + (a.Bounce + b.Bounce) * 0.5f) * into);
+						if (into < 0) {
+							// The normal part bounces back; friction takes from the sliding part in proportion to the push.
+							float push = -(1f + (a.Bounce + b.Bounce) * 0.5f) * into;
+							Vector3 slide = v - n * into;
+							float rub = Mathf.Min(slide.magnitude, (a.Friction + b.Friction) * 0.5f * push);
+							r.velocity = slide - (rub > 0 ? slide.normalized * rub : Vector3.zero) + n * (push + into);
+						}
 						Collision ca = new Collision { collider = b, relativeVelocity = v, contacts = new[] { new ContactPoint { point = p, normal = n, thisCollider = a, otherCollider = b } } };
 						Collision cb = new Collision { collider = a, relativeVelocity = -v, contacts = new[] { new ContactPoint { point = p, normal = -n, thisCollider = b, otherCollider = a } } };
 						Tell(a, first ? "OnCollisionEnter" : "OnCollisionStay", ca);
