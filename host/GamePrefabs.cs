@@ -64,7 +64,7 @@ public static partial class Prefabs {
 	// A ball: the physics body, the launcher and its arrow, the scoring timers, the roll.
 	static GameObject Ball(string name, float mass, float power, float bounce, float radius) {
 		GameObject g = Make(name, typeof(MeshFilter), typeof(MeshRenderer), typeof(Rigidbody), typeof(SphereCollider),
-			typeof(Basketball), typeof(RubberBandLaunch), typeof(VisualTrajectoryArrow), typeof(MovementRotation), typeof(CameraTargetAttributes));
+			typeof(Basketball), typeof(RubberBandLaunch), typeof(VisualTrajectoryArrow), typeof(MovementRotation), typeof(CameraTargetAttributes), typeof(ParticleTrail));
 		Get<MeshFilter>(g).mesh = Mesh.Cube();
 		Get<MeshRenderer>(g).material = new Material(Shader.Find("Diffuse")) { name = name };
 		g.transform.localScale = new Vector3(radius * 2, radius * 2, radius * 2);
@@ -122,7 +122,12 @@ public static partial class Prefabs {
 		Game("Barrier", () => { GameObject g = Tray(Box("Barrier", false, typeof(Barrier)), InGameEditorScrollbarModeEnum.Other, 10); Get<Barrier>(g).addScore = 25; return g; });
 		Game("Barrier_Multiply", () => { GameObject g = Box("Barrier_Multiply", false, typeof(Barrier)); Get<Barrier>(g).multiplyScore = 1; return g; });
 		Game("BonusTrigger", () => { GameObject g = Tray(Box("BonusTrigger", true, typeof(BonusTrigger)), InGameEditorScrollbarModeEnum.Other, 5); Get<BonusTrigger>(g).addScore = 50; return g; });
-		Game("Bouncer", () => { GameObject g = Box("Bouncer", false, typeof(CollisionBounce)); Get<BoxCollider>(g).material = Bouncy(0.8f, 0); return g; });
+		Game("Bouncer", () => {
+			GameObject g = Box("Bouncer", false, typeof(CollisionBounce));
+			Get<BoxCollider>(g).material = Bouncy(0.5f, 0);
+			Get<CollisionBounce>(g).multiplier = 0.8f;
+			return g;
+		});
 		Game("Impulse", () => { GameObject g = Box("Impulse", false, typeof(ImpulseDirection)); Get<ImpulseDirection>(g).forceImpulse = 8; Get<ImpulseDirection>(g).forceDirectionChooser = ForceDirectionEnum.PositiveY; return g; });
 		Game("GravityField", () => Box("GravityField", true, typeof(GravityField)));
 		Game("MovingObject", () => {

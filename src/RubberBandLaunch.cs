@@ -120,10 +120,12 @@ public class RubberBandLaunch : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Holds the ball still, out of the physics, at the spawn point, ready for the next shot.
+	/// Holds the ball still, out of the physics, at the spawn point, ready for the next shot; a ball
+	/// left floating in water stops floating.
 	/// </summary>
 	public virtual void ResetSimulation(int num)
 	{
+		gameObject.SendMessage("StopFloating", SendMessageOptions.DontRequireReceiver);
 		bWasDown = false;
 		bStartShot = true;
 		sim_trajectory = null;
