@@ -194,7 +194,7 @@ namespace UnityEngine {
 				return a;
 			}
 			if (!deep || !Serialized(v.GetType())) return v;
-			object k = Copy(v);
+			object k = map[v] = Copy(v);
 			foreach (FieldInfo f in Fields(v.GetType())) if (!f.IsStatic) f.SetValue(k, CopyValue(f.GetValue(k), map, true));
 			return k;
 		}
@@ -302,6 +302,7 @@ namespace UnityEngine {
 			Each("LateUpdate");
 			GUI.BeginFrame();
 			Each("OnGUI");
+			GUI.EndFrame();
 			foreach (Camera cam in Camera.allCameras) Send(cam.gameObject, "OnPostRender", null);
 			foreach (var d in doomed.Where(d => d.Value <= Time.time).ToArray()) {
 				doomed.Remove(d);
