@@ -163,28 +163,39 @@ namespace UnityEngine {
 					yield return f;
 		}
 
+		// As Unity copies a component: a fresh instance's values for what it does not serialize, a deep copy of
+		// serialized classes and arrays, and references into the copied tree pointed at their copies.
 		static void Remap(Component c, Dictionary<object, object> map) {
+			c.Renumber();
+			Component fresh = null;
 			foreach (FieldInfo f in Fields(c.GetType())) {
-				object v = f.GetValue(c);
-				if (v != null) f.SetValue(c, CopyValue(v, map));
+				if (f.DeclaringType.Assembly == typeof(Object).Assembly) f.SetValue(c, CopyValue(f.GetValue(c), map, false));
+				else if (!f.IsStatic && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serialized(f.FieldType))
+					f.SetValue(c, CopyValue(f.GetValue(c), map, true));
+				else f.SetValue(c, f.GetValue(fresh = fresh ?? (Component)Activator.CreateInstance(c.GetType())));
 			}
 		}
 
-		// References into the copied tree point into the copy; arrays and the game's own serializable classes are
-		// copied as Unity's serialization copies them, so each copy owns its values; engine objects stay shared.
-		static object CopyValue(object v, Dictionary<object, object> map) {
+		static bool Serialized(Type t) {
+			if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && Serialized(t.GetElementType());
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t)) return true;
+			if (t.Assembly == typeof(Object).Assembly) return t.Namespace == "UnityEngine";
+			return t.IsSerializable && !t.IsAbstract && t.Assembly != typeof(object).Assembly;
+		}
+
+		static object CopyValue(object v, Dictionary<object, object> map, bool deep) {
 			object mapped;
-			if (v == null) return null;
+			if (v == null || v is string || v.GetType().IsValueType) return v;
 			if (map.TryGetValue(v, out mapped)) return mapped;
+			if (v is Object) return v;
 			if (v is System.Array) {
 				System.Array a = (System.Array)((System.Array)v).Clone();
-				for (int i = 0; i < a.Length; i++) a.SetValue(CopyValue(a.GetValue(i), map), i);
+				for (int i = 0; i < a.Length; i++) a.SetValue(CopyValue(a.GetValue(i), map, deep), i);
 				return a;
 			}
-			Type t = v.GetType();
-			if (v is Object || t.IsValueType || !t.IsDefined(typeof(SerializableAttribute), false) || (t.Namespace ?? "").StartsWith("System")) return v;
+			if (!deep || !Serialized(v.GetType())) return v;
 			object k = map[v] = Copy(v);
-			foreach (FieldInfo f in Fields(t)) f.SetValue(k, CopyValue(f.GetValue(k), map));
+			foreach (FieldInfo f in Fields(v.GetType())) if (!f.IsStatic) f.SetValue(k, CopyValue(f.GetValue(k), map, true));
 			return k;
 		}
 
