@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -114,18 +115,35 @@ public class StoreTests
 		finally { WebView.ParseTickerXMLString("<rss/>"); }
 	}
 
+	// Title, single player, the first world's first level, past its start screen and tutorial, then a basket.
+	static readonly string[] BasketOnLevel1 = { "frames 250", "tap frontEndStartButtonTexture", "frames 5", "tap DP_ui_numplayers1", "frames 30",
+		"tap DP_ui_location_basics", "frames 30", "tap 93 77", "frames 30", "tap continueButtonTexture", "frames 5",
+		"tap continueButtonTexture", "frames 5", "tap continueButtonTexture", "frames 5", "drag 406 201 448 255", "frames 340" };
+
 	[Fact]
-	public void GameCenterPostsAnUnpostedHighScoreAndAchievement()
+	public void ResultsScreenSharesOnTwitterAndFacebook()
 	{
 		using (var play = new Play())
 		{
-			// A previous run saved a high score and completed an achievement, neither posted yet.
-			play.SetPref("World1Level1Highscore", "12");
-			play.SetPref("World1Level1HighscorePosted", "0");
-			play.SetPref("Achievement Nothin' But Net", "1");
-			string output = play.Run("game", "frames 250", "tap frontEndStartButtonTexture", "frames 5");
-			Assert.Contains("[game center] score 12 on DP_Basics_Level_01", output);
-			Assert.Contains("[game center] achievement DP_Nothing_But_net 100%", output);
+			string output = play.Run("game", BasketOnLevel1.Concat(new[] { "tap twitterButtonTexture", "frames 2", "alert Post", "frames 6",
+				"alert Ok", "tap facebookButtonTexture", "frames 5" }).ToArray());
+			Assert.Contains("[alert] Twitter | Post your achievement? | [Post] [Cancel]", output);
+			Assert.Contains("[twitter] post: #", output);
+			Assert.Contains("[alert] Twitter | Post Successful | [Ok]", output);
+			Assert.Contains("[facebook] post: ", output);
+			Assert.Contains("SET FACEBOOK STATE: OLD=SendingMessage, NEW=Idle", output);
+		}
+	}
+
+	[Fact]
+	public void GameCenterPostsANewHighScoreAndACompletedAchievement()
+	{
+		using (var play = new Play())
+		{
+			string output = play.Run("game", BasketOnLevel1);
+			// Leaderboard and achievement ids carry the game's prefix before these parts.
+			Assert.Matches(@"\[game center\] score " + play.Pref("World1Level1Highscore") + @" on \w+_Basics_Level_01\n", output);
+			Assert.Matches(@"\[game center\] achievement \w+_Nothing_But_net 100%", output);
 			Assert.Equal("1", play.Pref("World1Level1HighscorePosted"));
 			Assert.Equal("1", play.Pref("AchievementGCPosted Nothin' But Net"));
 		}
