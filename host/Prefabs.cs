@@ -13,7 +13,7 @@ public static partial class Prefabs {
 		{ "charButtonTextureArray", 7 }, { "charButtonLockedTextureArray", 7 },
 		{ "ballButtonTextureArray", 7 }, { "ballButtonLockedTextureArray", 7 },
 		{ "worldButtonTextureArray", 7 }, { "lockedWorldButtonTextureArray", 7 },
-		{ "helpScreenTextureArray", 6 }, { "characterAndBallHelpScreenTextureArray", 2 },
+		{ "helpScreenTextureArray", 6 }, { "characterAndBallHelpScreenTextureArray", 6 },
 		{ "storeDescriptionTextureArray", 4 },
 		{ "fontTextureArray", 22 }, { "fontTextureArray2", 22 },
 		{ "randomSuccessClips", 3 }, { "randomFailClips", 3 },

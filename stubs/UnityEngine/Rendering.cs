@@ -172,11 +172,12 @@ namespace UnityEngine {
 		public bool isPlaying { get { return startedAt >= 0 && (loop || Time.time - startedAt < Mathf.Max(clip ? clip.length : 0, 1f)); } }
 		public void Play() {
 			startedAt = Time.time;
-			Console.WriteLine("[sound] " + (clip ? clip.name : "(no clip)") + (loop ? " (loop)" : ""));
+			Console.WriteLine("[sound] " + (clip ? clip.name : "(no clip)") + (loop ? " (loop)" : "") + Heard);
 		}
+		static string Heard { get { return AudioListener.volume > 0 ? "" : " (muted)"; } }
 		public void Stop() { startedAt = -1; }
 		public void Pause() { startedAt = -1; }
-		public void PlayOneShot(AudioClip clip) { Console.WriteLine("[sound] " + (clip ? clip.name : "(no clip)")); }
+		public void PlayOneShot(AudioClip clip) { Console.WriteLine("[sound] " + (clip ? clip.name : "(no clip)") + Heard); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
 	}
 

@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class FrontEndTests
+{
+	static readonly string[] ToMainMenu = { "frames 250", "tap frontEndStartButtonTexture", "frames 5" };
+
+	static string[] Then(params string[] commands) { string[] all = new string[ToMainMenu.Length + commands.Length]; ToMainMenu.CopyTo(all, 0); commands.CopyTo(all, ToMainMenu.Length); return all; }
+
+	[Fact]
+	public void MainMenuToolbarShowsInfoAndHelpMutesReachesGameCenterAndQuits()
+	{
+		using (var play = new Play())
+		{
+			string output = play.Run("game", Then("tap infoButtonTexture", "frames 50", "screen", "frames 100", "screen", "tap backButtonTexture", "frames 1",
+				"tap helpButtonTexture", "frames 1", "tap DP_ui_tut_screen_01", "frames 1", "screen", "key Escape", "frames 1", "screen", "key Escape", "frames 1",
+				"tap muteOffButtonTexture", "frames 1", "tap achievementsButtonTexture", "tap muteOnButtonTexture", "frames 1", "tap leaderboardsButtonTexture",
+				"tap endTurnButtonTexture", "alert Cancel", "key Escape", "alert Quit", "screen"));
+			// The info lines scroll up after two seconds.
+			Assert.Contains("Label \"Drag back from the ball and let go to shoot.\" (80, 40,", output);
+			Assert.Contains("Label \"Drag back from the ball and let go to shoot.\" (80, 21,", output);
+			// A tap pages forward, Escape pages back.
+			Assert.True(output.LastIndexOf("Texture \"DP_ui_tut_screen_01\"") > output.IndexOf("Texture \"DP_ui_tut_screen_02\""));
+			Assert.Contains("[sound] buttonPressClip (muted)" + Environment.NewLine + "[game center] achievements screen", output);
+			Assert.Contains("[sound] buttonPressClip" + Environment.NewLine + "[game center] leaderboard screen (AllTime)", output);
+			Assert.Contains("[alert] pressed [Cancel]", output);
+			Assert.EndsWith("[alert] Quit? | Are you sure you want to quit? | [Quit] [Cancel]" + Environment.NewLine + "[alert] pressed [Quit]" + Environment.NewLine + "[app] quit", output.TrimEnd());
+		}
+	}
+
+	[Fact]
+	public void WorldCarouselAndLevelGridShowLocksBallsPagesAndCustomSlots()
+	{
+		using (var play = new Play())
+		{
+			play.SetPref("World1Level1Highscore", "10");
+			play.SetPref("World7Locked", "0");
+			play.SetPref("EditorUnlocked", "1");
+			string left = "drag 300 150 100 150 5", right = "drag 100 150 300 150 5";
+			string output = play.Run("game", Then("tap DP_ui_numplayers1", "frames 5", "tap DP_ui_location_basics", "frames 5", "screen",
+				"tap backButtonTexture", "frames 5", left, "frames 20", left, "frames 20", right, "frames 20", "screen",
+				left, "frames 20", left, "frames 20", left, "frames 20", left, "frames 20", left, "frames 20", "tap DP_ui_location_space", "frames 5",
+				"tap levelEditButtonTexture", "frames 5", "screen", "tap backButtonTexture", "frames 5", "drag 400 150 100 150 5", "frames 30", "screen"));
+			// Basics: level 1 has two of its three balls lit by its saved 10 (targets 5, 10, 20), level 2 is open, level 3 locked.
+			Assert.Contains("Texture \"levelButtonLitBallTexture\" (87, 93, 16, 16)", output);
+			Assert.Contains("Texture \"levelButtonUnlitBallTexture\" (103, 93, 16, 16)", output);
+			Assert.Contains("Texture \"fontTextureArray2\" (159, 64, 18, 22)", output);
+			Assert.Contains("Texture \"lockedLevelTexture\" (212, 48, 64, 64)", output);
+			// Two drags left and one right centre the second world.
+			Assert.Contains("Texture \"DP_ui_location_backyard_locked\" (115, 65, 251, 165)", output);
+			// Space's custom slots, 1 to 15.
+			Assert.Contains("Texture \"customShotHeaderTexture\"", output);
+			Assert.Contains("Texture \"fontTextureArray5\" (388, 198, 18, 22)", output);
+			// Space's 17 levels take two pages: a drag shows the second.
+			Assert.Contains("Texture \"levelButtonBackgroundTexture\" (-416, 48, 64, 64)", output);
+			Assert.Contains("Texture \"currentPageSelectedTexture\" (229, 280, 23, 23)", output);
+		}
+	}
+
+	[Fact]
+	public void TitleStingsThenPlaysTheMainClip()
+	{
+		using (var play = new Play())
+		{
+			string output = play.Run("game", "frames 250");
+			int sting = output.IndexOf("[sound] stingerClip");
+			Assert.True(sting >= 0 && output.IndexOf("[sound] mainClip") > sting);
+		}
+	}
+}
+
+/// <summary>DPGame.LoadGameInfo in this process, from saved preferences in a folder of its own.</summary>
+public class GameInfoRuleTests : IDisposable
+{
+	readonly string dir = Path.Combine(Path.GetTempPath(), "rules-" + Guid.NewGuid().ToString("N"));
+	readonly string oldDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+
+	void Load(params object[] keysAndScores)
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
+		Scene.Reset();
+		for (int i = 0; i < keysAndScores.Length; i += 2) PlayerPrefs.SetInt((string)keysAndScores[i], (int)keysAndScores[i + 1]);
+		DPGame.LoadGameInfo();
+	}
+
+	public void Dispose()
+	{
+		DPGame.achievementArray = new UnityScript.Lang.Array();
+		DPGame.achievementCountStatArray = new UnityScript.Lang.Array();
+		DPGame.tickerWWW = null;
+		DPGame.waitingForTickerResponse = false;
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", oldDir);
+		Scene.Reset();
+		Directory.Delete(dir, true);
+	}
+
+	[Fact]
+	public void AWorldUnlocksWhenThePreviousWorldsLastLevelMeetsItsFirstTarget()
+	{
+		// Basics 3's first target is 15; Backyard 3's is 15 too.
+		Load("World1Level3Highscore", 15, "World2Level3Highscore", 14);
+		Assert.False(DPGame.status.worldStatusArray[1].locked);
+		Assert.False(DPGame.status.worldStatusArray[1].levelStatusArray[0].locked);
+		Assert.Equal(0, PlayerPrefs.GetInt("World2Locked", 1));
+		Assert.True(DPGame.status.worldStatusArray[2].locked);
+	}
+
+	[Fact]
+	public void ALevelUnlocksFromItsPredecessorsScoreWithoutChaining()
+	{
+		// Basics 1's first target is 5: Basics 2 opens, Basics 3 waits for Basics 2's own score.
+		Load("World1Level1Highscore", 5);
+		Assert.False(DPGame.status.worldStatusArray[0].levelStatusArray[1].locked);
+		Assert.Equal(0, PlayerPrefs.GetInt("World1Level2Locked", 1));
+		Assert.True(DPGame.status.worldStatusArray[0].levelStatusArray[2].locked);
+	}
+
+	[Fact]
+	public void AWorldIsCompleteWhenEveryRegularLevelMeetsItsThirdTarget()
+	{
+		// Third targets 20, 40, 60; custom slots don't count.
+		Load("World1Level1Highscore", 20, "World1Level2Highscore", 40, "World1Level3Highscore", 60,
+			"World2Level1Highscore", 20, "World2Level2Highscore", 40, "World2Level3Highscore", 59);
+		Assert.True(DPGame.status.worldStatusArray[0].completed);
+		Assert.False(DPGame.status.worldStatusArray[1].completed);
+		DPGame.status.worldStatusArray[1].levelStatusArray[2].highScore = 60;
+		Assert.True(DPGame.CalculateWorldCompletion(1));
+	}
+}
