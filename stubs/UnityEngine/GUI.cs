@@ -56,7 +56,7 @@ namespace UnityEngine {
 
 	public static class GUI {
 		public delegate void WindowFunction(int id);
-		static List<GUIElement> drawing = new List<GUIElement>();
+		static List<GUIElement> drawing = new List<GUIElement>(), drawn = new List<GUIElement>();
 		static Stack<Vector2> offsets = new Stack<Vector2>();
 		static Rect focusedField;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
@@ -64,9 +64,9 @@ namespace UnityEngine {
 		public static int depth;
 		public static bool enabled = true;
 
-		/// <summary>What the last complete frame drew (the host reads it between frames).</summary>
-		public static IList<GUIElement> LastFrame { get { return drawing; } }
-		internal static void Reset() { drawing.Clear(); offsets.Clear(); matrix = Matrix4x4.identity; focusedField = new Rect(); }
+		/// <summary>What the last complete frame drew.</summary>
+		public static IList<GUIElement> LastFrame { get { return drawn; } }
+		internal static void Reset() { drawing.Clear(); drawn.Clear(); offsets.Clear(); matrix = Matrix4x4.identity; focusedField = new Rect(); }
 		internal static void BeginFrame() {
 			drawing = new List<GUIElement>();
 			offsets.Clear();
