@@ -59,14 +59,58 @@ public class FrontEndTests
 		}
 	}
 
+	static readonly string[] ToBasics1 = Then("tap DP_ui_numplayers1", "frames 5", "tap DP_ui_location_basics", "frames 5", "tap fontTextureArray1", "frames 20");
+
+	static string[] AtBasics1(params string[] commands) { string[] all = new string[ToBasics1.Length + commands.Length]; ToBasics1.CopyTo(all, 0); commands.CopyTo(all, ToBasics1.Length); return all; }
+
 	[Fact]
-	public void TitleStingsThenPlaysTheMainClip()
+	public void CharacterAndBallSelectSetsThePlayersTypesAndALockedCharacterLeadsToTheStore()
 	{
 		using (var play = new Play())
 		{
-			string output = play.Run("game", "frames 250");
-			int sting = output.IndexOf("[sound] stingerClip");
+			string output = play.Run("game", AtBasics1("tap charBallButtonTexture", "frames 5", "tap charButtonTextureArray2", "frames 2", "tap ballButtonTextureArray1", "frames 2", "screen",
+				"tap backButtonTexture", "frames 5", "object Character_Milo(Clone)", "tap charBallButtonTexture", "frames 5", "tap charButtonLockedTextureArray5", "frames 2", "screen"));
+			// The third character and the second ball are marked, and the level comes back with that character.
+			Assert.Contains("Texture \"ballAndCharacterSelectTexture\" (165, 41, 128, 128)", output);
+			Assert.Contains("Texture \"ballAndCharacterSelectTexture\" (92, 151, 128, 128)", output);
+			Assert.Contains("Character_Milo(Clone) at", output);
+			Assert.Contains("Switching frontEndState toStore", output);
+			Assert.Contains("Texture \"DP_ui_store_description_panda\"", output);
+		}
+	}
+
+	[Fact]
+	public void CharacterHelpPagesThroughAndTheTutorialShowsOnTheFirstPlayOnly()
+	{
+		string[] helpAndTutorial = AtBasics1("tap charBallButtonTexture", "frames 5", "tap helpButtonTexture", "frames 2",
+			"tap 240 160", "tap 240 160", "tap 240 160", "tap 240 160", "tap 240 160", "frames 1", "screen", "tap 240 160", "frames 2", "tap backButtonTexture", "frames 5",
+			"tap continueButtonTexture", "frames 2", "screen", "tap 240 160", "frames 2", "screen", "tap 240 160", "frames 2");
+		using (var play = new Play())
+		{
+			string output = play.Run("game", helpAndTutorial);
+			Assert.Contains("Texture \"DP_ui_help_screen_rob\"", output);
+			Assert.Contains("FrontEnd.PopFrontEndState(CharacterAndBallSelect)", output);
+			Assert.Contains("Texture \"DP_ui_tut_screen_01\"", output);
+			Assert.True(output.IndexOf("Switching frontEndState toInGameSinglePlayerPlaying") > output.IndexOf("Texture \"DP_ui_tut_screen_02\""));
+			Assert.Equal("1", play.Pref("World1Level1Played"));
+		}
+		using (var play = new Play())
+		{
+			play.SetPref("World1Level1Played", "1");
+			Assert.DoesNotContain("toTutorialState", play.Run("game", helpAndTutorial));
+		}
+	}
+
+	[Fact]
+	public void MusicStingsOnTheTitlePlaysTheMainClipInMenusAndTheWorldsClipInItsLevels()
+	{
+		using (var play = new Play())
+		{
+			string output = play.Run("game", AtBasics1("tap levelsButtonTexture", "frames 5"));
+			int sting = output.IndexOf("[sound] stingerClip"), world = output.IndexOf("[sound] worldClips0");
 			Assert.True(sting >= 0 && output.IndexOf("[sound] mainClip") > sting);
+			Assert.True(world > output.IndexOf("Launching levelLevel1"));
+			Assert.True(output.IndexOf("[sound] mainClip", world) > output.LastIndexOf("toLevelSelect"));
 		}
 	}
 }
