@@ -7,7 +7,9 @@ public class FrontEndTests
 {
 	static readonly string[] ToMainMenu = { "frames 250", "tap frontEndStartButtonTexture", "frames 5" };
 
-	static string[] Then(params string[] commands) { string[] all = new string[ToMainMenu.Length + commands.Length]; ToMainMenu.CopyTo(all, 0); commands.CopyTo(all, ToMainMenu.Length); return all; }
+	static string[] Then(params string[] commands) { return After(ToMainMenu, commands); }
+
+	static string[] After(string[] first, string[] commands) { string[] all = new string[first.Length + commands.Length]; first.CopyTo(all, 0); commands.CopyTo(all, first.Length); return all; }
 
 	[Fact]
 	public void MainMenuToolbarShowsInfoAndHelpMutesReachesGameCenterAndQuits()
@@ -61,7 +63,7 @@ public class FrontEndTests
 
 	static readonly string[] ToBasics1 = Then("tap DP_ui_numplayers1", "frames 5", "tap DP_ui_location_basics", "frames 5", "tap fontTextureArray1", "frames 20");
 
-	static string[] AtBasics1(params string[] commands) { string[] all = new string[ToBasics1.Length + commands.Length]; ToBasics1.CopyTo(all, 0); commands.CopyTo(all, ToBasics1.Length); return all; }
+	static string[] AtBasics1(params string[] commands) { return After(ToBasics1, commands); }
 
 	[Fact]
 	public void CharacterAndBallSelectSetsThePlayersTypesAndALockedCharacterLeadsToTheStore()
