@@ -2,6 +2,7 @@
 // file names, and the play camera, global scripts and HUD that every level brings. Shapes are unit boxes that the
 // level file scales; a collider's size is in the object's own units.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Prefabs {
@@ -84,13 +85,14 @@ public static partial class Prefabs {
 	}
 
 	static void RegisterGame() {
-		// Spawn points: a hidden marker that the character is created at.
-		foreach (string spawn in new[] { "Spawn_Character", "Spawn_Character Flipped", "Spawn_Character2" })
+		// Spawn points: a hidden marker that the character is created at; the touch editor's tray has one a character.
+		string[] characters = { "Rowan", "Ellis", "Milo", "Jasper", "Felix", "Panda", "Quincy" };
+		foreach (string spawn in new[] { "Spawn_Character", "Spawn_Character Flipped", "Spawn_Character2" }.Concat(characters.Select(c => "InGameEditor_SpawnCharacter_" + c)))
 			Game(spawn, () => {
 				GameObject g = Make(spawn, typeof(MeshFilter), typeof(MeshRenderer), typeof(SpawnPoint));
 				Get<SpawnPoint>(g).IsFlipped = spawn.Contains("Flipped");
 				Get<SpawnPoint>(g).IsSecondSpawn = spawn.Contains("2");
-				return g;
+				return spawn.StartsWith("InGameEditor") ? Tray(g, InGameEditorScrollbarModeEnum.Characters, 1) : g;
 			});
 		// The camera's world rectangle (its renderer's bounds) and the level's zoom, sky and light.
 		Game("Boundary_Camera", () => {
@@ -164,7 +166,7 @@ public static partial class Prefabs {
 			return g;
 		});
 		Game("CollisionAudio", () => Box("CollisionAudio", false, typeof(CollisionAudio)));
-		foreach (string name in new[] { "Rowan", "Ellis", "Milo", "Jasper", "Felix", "Panda", "Quincy" })
+		foreach (string name in characters)
 			Game("Character_" + name, () => Character("Character_" + name));
 		Game("Ball_Basketball", () => Ball("Ball_Basketball", 1, 1000, 0.5f, 0.25f));
 		Game("Ball_BeachBall", () => {
