@@ -1,0 +1,143 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PlayTests : IDisposable
+{
+	// Title, single player, the first world, its first level, then the start screen's and the tutorial's continue.
+	static readonly string[] ToLevel1 = { "frames 250", "tap frontEndStartButtonTexture", "frames 5", "tap DP_ui_numplayers1", "frames 30",
+		"tap DP_ui_location_basics", "frames 30", "tap 93 77", "frames 30", "tap continueButtonTexture", "frames 5",
+		"tap continueButtonTexture", "frames 5", "tap continueButtonTexture", "frames 5" };
+	// From the ball, pulled down and right: the ball flies through the bonus trigger into the basket.
+	const string Shot = "drag 406 201 448 255";
+	const string Miss = "drag 406 201 425 215";
+
+	static int Count(string text, string part) { return text.Split(part).Length - 1; }
+	static string After(string text, string part) { return text.Substring(text.LastIndexOf(part)); }
+	static string Between(string text, string from, string to) { string rest = text.Substring(text.IndexOf(from)); return rest.Substring(0, rest.IndexOf(to)); }
+
+	[Fact]
+	public void AMissUsesABallThenABasketScoresAndUnlocksTheNextLevel()
+	{
+		using (var play = new Play())
+		{
+			string output = play.Run("game", ToLevel1.Concat(new[] { Miss, "frames 100", "screen", Shot, "frames 90", "screen",
+				"frames 250", "tap continueButtonTexture", "frames 2", "screen" }).ToArray());
+			Assert.Equal(1, Count(Between(output, "ShotsRemaining = 2", "SHOT STARTED"), "ballUnlitTexture"));
+			// In flight the HUD shows the bonus trigger's and the basket's 150.
+			Assert.Contains("Texture \"fontTextureArray1\" (426, 5, 18, 22)", output);
+			Assert.Contains("Texture \"fontTextureArray5\" (441, 5, 18, 22)", output);
+			string results = After(output, "backgroundPanelTexture");
+			Assert.Contains("startScreenScoreTexture", results);
+			Assert.Equal(3, Count(results, "startScreenLitStarTexture"));
+			Assert.Equal("650", play.Pref("World1Level1Highscore"));
+			Assert.Equal("0", play.Pref("World1Level2Locked"));
+			Assert.Equal("1", play.Pref("Achievement Quick Draw"));
+
+			// The next start shows the first level's stars lit and the second level open.
+			string grid = play.Run("game", ToLevel1.Take(7).Append("screen").ToArray());
+			grid = grid.Substring(grid.IndexOf("levelButtonBackgroundTexture"));
+			Assert.Equal(3, Count(grid, "levelButtonLitBallTexture"));
+			Assert.Equal(1, Count(grid, "lockedLevelTexture"));
+		}
+	}
+
+	[Fact]
+	public void PauseStopsTimeUntilResumedAndRetryAndRestartResetTheShot()
+	{
+		using (var play = new Play())
+		{
+			string output = play.Run("game", ToLevel1.Concat(new[] { Shot, "frames 10", "tap pauseButtonTexture", "object BasketBall",
+				"frames 50", "object BasketBall", "tap 240 100", "frames 5", "object BasketBall", "key Escape", "screen",
+				"tap retryButtonTexture", "frames 2", "object BasketBall", "screen", "tap pauseButtonTexture", "frames 1", "tap restartButtonTexture", "frames 5", "screen" }).ToArray());
+			string[] at = output.Split('\n').Where(l => l.StartsWith("BasketBall at")).ToArray();
+			Assert.Equal(at[0], at[1]);
+			Assert.NotEqual(at[1], at[2]);
+			Assert.Equal(3, Count(output, "Switching frontEndState toInGamePaused"));
+			Assert.Contains("retryButtonTexture", output);
+			Assert.StartsWith("BasketBall at (5.53, -1.34", at[3]);
+			Assert.Equal(1, Count(Between(output, "ShotsRemaining = 2", "RelaunchLevel()"), "ballUnlitTexture"));
+			Assert.Contains("RelaunchLevel()", output);
+			Assert.Equal(3, Count(After(output, "RelaunchLevel()"), "ballLitTexture"));
+		}
+	}
+
+	// In-process rules: the scorer's and the scene's static state are reset around each test.
+	public PlayTests() { Scene.Reset(); DPGame.currentLevelInfo = null; ScoreKeeper.StartGame(GameModeEnum.SinglePlayer); ScoreKeeper.ResetLastUsedColliderId(); }
+	public void Dispose() { ScoreKeeper.StartGame(GameModeEnum.Test); Scene.Reset(); }
+
+	static T Add<T>(Action<T> set) where T : Component
+	{
+		T c = (T)new GameObject(typeof(T).Name).AddComponent(typeof(T));
+		set(c);
+		c.SendMessage("Start", SendMessageOptions.DontRequireReceiver);
+		return c;
+	}
+
+	[Fact]
+	public void BarriersScoreOnceEachAndAMultiplierRaisesTheWholeShot()
+	{
+		Barrier barrier = Add<Barrier>(b => b.addScore = 25);
+		ScoreKeeper.OnShotStarted();
+		ScoreKeeper.ScoreBarrierCollision(barrier, Vector3.zero);
+		ScoreKeeper.ScoreBarrierCollision(barrier, Vector3.zero);
+		Assert.Equal(25, ScoreKeeper.shotTotal);
+		ScoreKeeper.ScoreBonusTrigger(Add<BonusTrigger>(t => t.addScore = 75), Vector3.zero);
+		ScoreKeeper.ScoreBonusTrigger(Add<BonusTrigger>(t => t.multiplyScore = 0.5f), Vector3.zero);
+		Assert.Equal(150, ScoreKeeper.shotTotal);
+		ScoreKeeper.ScoreBarrierCollision(Add<Barrier>(b => b.addScore = 10), Vector3.zero);
+		Assert.Equal(165, ScoreKeeper.shotTotal);
+		Assert.Equal(15f, ((FloatingScore)ScoreKeeper.floatingScoreArray[3]).score);
+		Assert.False(ScoreKeeper.IsNothingButNet());
+	}
+
+	[Fact]
+	public void InAirTimeEarnsOneTierAndOnlyDuringAShot()
+	{
+		ScoreKeeper.ScoreInAirBonus(4f, Vector3.zero);
+		Assert.Equal(0, ScoreKeeper.score);
+		ScoreKeeper.OnShotStarted();
+		foreach (float time in new[] { 3.3f, 3f, 2.5f, 2f }) ScoreKeeper.ScoreInAirBonus(time, Vector3.zero);
+		Assert.Equal(425 + 325 + 225, ScoreKeeper.score);
+		Assert.Equal(3, ScoreKeeper.airBonusCounter);
+	}
+
+	[Fact]
+	public void ABasketAfterThreeBarriersEndsTheShotWithTheirScore()
+	{
+		ScoreKeeper.OnShotStarted();
+		for (int i = 0; i < 3; i++) ScoreKeeper.ScoreBarrierCollision(Add<Barrier>(b => b.addScore = 25), Vector3.zero);
+		Basket basket = Add<Basket>(b => b.addScore = 100);
+		ScoreKeeper.ScoreBasket(basket);
+		ScoreKeeper.ScoreBasket(basket);
+		Assert.Equal(175, ScoreKeeper.shotTotal);
+		Assert.True(ScoreKeeper.madeBasket);
+		Assert.False(ScoreKeeper.shotInProgress);
+		Assert.Equal(2f, ScoreKeeper.greatShotTimer);
+		Assert.Equal(2, ScoreKeeper.shotsRemaining);
+	}
+
+	[Fact]
+	public void AShotIsOverOnlyOnceTheBallSettles()
+	{
+		GameObject floor = new GameObject("Floor");
+		floor.AddComponent(typeof(BoxCollider));
+		floor.transform.localScale = new Vector3(20, 1, 1);
+		GameObject ball = new GameObject("BasketBall");
+		ball.AddComponent(typeof(Rigidbody));
+		((SphereCollider)ball.AddComponent(typeof(SphereCollider))).radius = 0.25f;
+		Basketball basketball = (Basketball)ball.AddComponent(typeof(Basketball));
+		basketball.xThreshold = basketball.yThreshold = 0.1f;
+		ball.transform.position = new Vector3(0, 3, 0);
+		ball.rigidbody.velocity = new Vector3(4, 0, 0);
+		basketball.OnTrajectoryEnd();
+		float idleInFlight = 0;
+		for (int i = 0; i < 25; i++) { Scene.Frame(); idleInFlight = Mathf.Max(idleInFlight, basketball.GetIdleTimer()); }
+		Assert.Equal(0f, idleInFlight);
+		for (int i = 0; i < 100 && basketball.GetIdleTimer() <= 0.2f; i++) Scene.Frame();
+		Assert.True(basketball.GetIdleTimer() > 0.2f);
+		Assert.InRange(ball.transform.position.y, 0.7f, 0.8f);
+		Assert.InRange(basketball.GetShotTimer(), 0.8f, 2.6f);
+	}
+}
