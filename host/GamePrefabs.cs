@@ -101,11 +101,10 @@ public static partial class Prefabs {
 			Params(g, "InitialZoom", 6, "MinZoom", 3, "MaxZoom", 10, "Sky_R", 120, "Sky_G", 180, "Sky_B", 255, "Light_R", 255, "Light_G", 255, "Light_B", 255, "Intensity", 0.5);
 			return g;
 		});
-		// The level's floor, walls and ceiling round a unit square that the level scales.
+		// The level's floor and walls round a unit square that the level scales; the ball may fly above it.
 		Game("Boundary_Level", () => {
 			GameObject g = Make("Boundary_Level", typeof(LevelBoundaryAttributes));
 			Child(g, Box("Floor", false), 0, -0.55f, 1.2f, 0.1f);
-			Child(g, Box("Ceiling", false), 0, 0.55f, 1.2f, 0.1f);
 			Child(g, Box("WallLeft", false), -0.55f, 0, 0.1f, 1.2f);
 			Child(g, Box("WallRight", false), 0.55f, 0, 0.1f, 1.2f);
 			return g;
