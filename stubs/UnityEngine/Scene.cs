@@ -13,6 +13,7 @@ namespace UnityEngine {
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static HashSet<Component> awoken = new HashSet<Component>();
 		static HashSet<Component> started = new HashSet<Component>();
+		static List<Component> toStart = new List<Component>(); // woken, in the order they woke: Start runs in that order
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		/// <summary>While true, new GameObjects are prefabs: kept out of the scene and not woken.</summary>
@@ -21,7 +22,7 @@ namespace UnityEngine {
 
 		/// <summary>Clears every object, timer and preference cache, for a fresh start.</summary>
 		public static void Reset() {
-			objects.Clear(); doomed.Clear(); coroutines.Clear(); awoken.Clear(); started.Clear(); scenes.Clear();
+			objects.Clear(); doomed.Clear(); coroutines.Clear(); awoken.Clear(); started.Clear(); toStart.Clear(); scenes.Clear();
 			frameCount = 0;
 			Time.Reset(); Input.Reset(); GUI.Reset(); PlayerPrefs.Reset(); Resources.Reset(); Physics.Reset();
 			Application.quitRequested = false;
@@ -105,7 +106,7 @@ namespace UnityEngine {
 		}
 
 		static void Wake(Component c) {
-			if (awoken.Add(c)) Call(c, "Awake");
+			if (awoken.Add(c)) { toStart.Add(c); Call(c, "Awake"); }
 		}
 
 		internal static void Activate(Behaviour b, bool on) {
@@ -228,7 +229,7 @@ namespace UnityEngine {
 				Call(c, "OnDestroy");
 			}
 			c.destroyed = true;
-			awoken.Remove(c); started.Remove(c);
+			awoken.Remove(c); started.Remove(c); toStart.Remove(c);
 			coroutines.RemoveAll(r => r.owner == c);
 		}
 
@@ -276,9 +277,8 @@ namespace UnityEngine {
 		}
 
 		static void StartPending() {
-			foreach (GameObject g in Live())
-				foreach (Component c in g.components.ToArray())
-					if (c is MonoBehaviour && Live(c) && awoken.Contains(c) && started.Add(c)) Call(c, "Start");
+			foreach (Component c in toStart.ToArray())
+				if (Live(c) && started.Add(c)) { toStart.Remove(c); Call(c, "Start"); }
 		}
 
 		/// <summary>Runs one frame: deferred plug-in answers, Start, FixedUpdate steps, Update, coroutines, LateUpdate, OnGUI, OnPostRender, then the frame's destroys.</summary>
