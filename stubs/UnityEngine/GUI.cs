@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's immediate-mode GUI: nothing is drawn; each element is recorded for the frame
-// (kind, rect in screen space, text or texture name) and a Button is true in the frame a tap is released inside it.
+// (kind, rect in screen space, text or texture name) and a Button is true in the frame a tap is released inside it
+// (and inside the scroll view it is drawn in).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,6 +59,7 @@ namespace UnityEngine {
 		public delegate void WindowFunction(int id);
 		static List<GUIElement> drawing = new List<GUIElement>(), drawn = new List<GUIElement>();
 		static Stack<Vector2> offsets = new Stack<Vector2>();
+		static Stack<Rect> clips = new Stack<Rect>(); // the visible rects of the open scroll views: nothing outside takes a tap
 		static Rect focusedField;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
 		public static Color color = Color.white;
@@ -69,7 +71,7 @@ namespace UnityEngine {
 		internal static void Reset() { drawing.Clear(); drawn.Clear(); offsets.Clear(); matrix = Matrix4x4.identity; focusedField = new Rect(); }
 		internal static void BeginFrame() {
 			drawing = new List<GUIElement>();
-			offsets.Clear();
+			offsets.Clear(); clips.Clear();
 			matrix = Matrix4x4.identity;
 		}
 		internal static void EndFrame() { drawn = drawing; }
@@ -90,7 +92,8 @@ namespace UnityEngine {
 		static bool Released(Rect screenRect) {
 			if (!enabled || !Input.GetMouseButtonUp(0)) return false;
 			Vector3 m = Input.mousePosition;
-			return screenRect.Contains(new Vector2(m.x, Screen.height - m.y));
+			Vector2 p = new Vector2(m.x, Screen.height - m.y);
+			return screenRect.Contains(p) && (clips.Count == 0 || clips.Peek().Contains(p));
 		}
 
 		public static void Label(Rect r, string text) { Record("Label", r, text); }
@@ -149,11 +152,11 @@ namespace UnityEngine {
 		public static void FocusWindow(int id) { }
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scroll, Rect view) {
-			Record("ScrollView", position, "");
+			clips.Push(Record("ScrollView", position, ""));
 			offsets.Push(Offset + new Vector2(position.x - scroll.x, position.y - scroll.y));
 			return scroll;
 		}
-		public static void EndScrollView() { offsets.Pop(); }
+		public static void EndScrollView() { offsets.Pop(); clips.Pop(); }
 		public static void BeginGroup(Rect r) { offsets.Push(Offset + new Vector2(r.x, r.y)); }
 		public static void EndGroup() { offsets.Pop(); }
 	}
