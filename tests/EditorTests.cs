@@ -32,6 +32,77 @@ public class EditorTests : IDisposable
 		}
 	}
 
+	// With the touch editor bought and the second world open: title, one player, the second world, its custom levels, slot 1.
+	static string[] ToTouchEditor(Play play, params string[] commands)
+	{
+		play.SetPref("World2Locked", "0");
+		play.SetPref("EditorUnlocked", "1");
+		return new[] { "frames 250", "tap frontEndStartButtonTexture", "frames 5", "tap DP_ui_numplayers1", "frames 5", "drag 300 150 100 150 5", "frames 20",
+			"tap DP_ui_location_backyard", "frames 5", "tap levelEditButtonTexture", "frames 5", "tap 93 77", "frames 10" }.Concat(commands).ToArray();
+	}
+
+	static string SavedLevel(Play play, string name) { return File.ReadAllText(Path.Combine(play.DataDir, "DP/UserData/LevelData", name + ".xml")); }
+
+	[Fact]
+	public void TouchEditorPlacesFromTheTrayMovesSavesOnQuitAndPlaysTheLevel()
+	{
+		using (var play = new Play())
+		{
+			// The tray (along the top) offers baskets, then characters, then the other objects; a drag out of it places its first item.
+			string output = play.Run("game", ToTouchEditor(play, "drag 96 30 200 150", "frames 5", "drag 96 30 350 150", "frames 5", "drag 96 30 300 220", "frames 5",
+				"drag 300 220 150 200", "frames 5", "tap quitButtonTexture", "frames 5", "tap 93 77", "frames 10", "tap playButtonTexture", "frames 50", "object Character_Ellis(Clone)"));
+			string level = SavedLevel(play, "BackyardCustom1");
+			Assert.Contains("<name>Basket</name><pos><x>-1.3333335</x><y>-1.1333333</y>", level);
+			Assert.Contains("<name>InGameEditor_SpawnCharacter_Ellis</name><pos><x>3.666667</x><y>-1.1333333</y>", level);
+			Assert.Contains("<name>Barrier</name><pos><x>-3</x><y>-2.8000002</y>", level);
+			Assert.Contains("Switching frontEndState toCustomShot", output);
+			Assert.Contains("Launching levelBackyardCustom1", output);
+			Assert.Contains("Character_Ellis(Clone) at (3.67, -1.13, 0.10)", output);
+		}
+	}
+
+	[Fact]
+	public void TouchEditorCountsTheLoadedItemsAgainstNumAllowedAndTheTrashFreesOne()
+	{
+		using (var play = new Play())
+		{
+			// A saved level with its basket, a spawn and the five bonus triggers allowed, all at the centre.
+			string layout = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/RuntimeAssets/LevelData/BackyardCustom1.xml"));
+			string items = string.Concat(new[] { "Basket", "InGameEditor_SpawnCharacter_Rowan" }.Concat(Enumerable.Repeat("BonusTrigger", 5))
+				.Select(n => "<PlacedPrefabData><name>" + n + "</name><pos><x>" + (n == "BonusTrigger" ? 0 : n == "Basket" ? -5 : 5) + "</x></pos><rotation><w>1</w></rotation></PlacedPrefabData>"));
+			Directory.CreateDirectory(Path.Combine(play.DataDir, "DP/UserData/LevelData"));
+			File.WriteAllText(Path.Combine(play.DataDir, "DP/UserData/LevelData/BackyardCustom1.xml"), layout.Replace("</_layout>", items + "</_layout>"));
+			// The tray's second item is the bonus trigger: refused at five; one dragged into the trash; then one placed.
+			string output = play.Run("game", ToTouchEditor(play, "drag 192 30 240 200", "frames 5", "drag 240 116 450 250", "frames 5", "drag 192 30 300 200", "frames 5", "tap quitButtonTexture", "frames 5"));
+			string level = SavedLevel(play, "BackyardCustom1");
+			Assert.Contains("ShadingObject:BonusTrigger", output);
+			Assert.Equal(5, Count(level, "<name>BonusTrigger</name>"));
+			Assert.Equal(4, Count(level, "<name>BonusTrigger</name><pos><x>0</x><y>0</y>"));
+		}
+	}
+
+	[Fact]
+	public void DesktopEditorTestPlaysAPlacedLayoutWithRetryAndCheatThenEditsAgain()
+	{
+		using (var play = new Play())
+		{
+			// The palette runs in name order: Basket is the 7th, Boundary_Camera the 10th, Boundary_Level the 11th, the first spawn the 23rd.
+			Func<int, string[]> next = n => Enumerable.Repeat(new[] { "tap Next >>", "frames 1" }, n).SelectMany(c => c).Append("frames 1").ToArray();
+			string[] scale = { "tap 1 , 1", "tap 415 210", "type 6", "tap 445 210", "type 0", "key Return" }; // 1 becomes 16, and 1 becomes 10
+			string[] commands = next(6).Append("drag 80 220 140 200").Concat(next(3)).Append("drag 80 220 240 160").Concat(scale)
+				.Concat(next(1)).Append("drag 80 238 240 160").Concat(scale).Concat(next(12)).Concat(new[] { "drag 80 220 360 180", "frames 2",
+				"tap Play", "frames 50", "screen", "drag 451 203 475 210", "frames 10", "tap 420 80", "frames 2", "object BasketBall",
+				"drag 451 203 475 210", "frames 10", "tap Cheat", "frames 2", "screen", "tap Edit", "frames 3", "screen", "object Basket" }).ToArray();
+			string output = play.Run("bleed", commands);
+			Assert.Contains("Button \"Retry\" (370, 70, 100, 20)", output);
+			Assert.Contains("TEST RETRY!", output);
+			Assert.Contains("BasketBall at (0.05, -8.15, 0.00)", output);
+			Assert.Contains("Label \"Total:1000\"", output);
+			Assert.Contains("Button \"File\"", output.Substring(output.LastIndexOf("Total:1000")));
+			Assert.Contains("Basket at (-13.25, -9.50, 0.00)", output);
+		}
+	}
+
 	// In-process rules: the editor's static state is reset around each test.
 	public EditorTests() { Scene.Reset(); BLEEDUndo.Init(); BLEEDLevelSaveLoad._PlacedObjects = new Array(); }
 	public void Dispose() { BLEEDUndo.Init(); BLEEDLevelSaveLoad._PlacedObjects = new Array(); BLEEDUI.selectedObject = null; Scene.Reset(); }
