@@ -1,0 +1,86 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The turn rules of the two-player modes, through ScoreKeeper as a round calls it.
+/// </summary>
+public class TurnTests
+{
+	static Barrier NewBarrier()
+	{
+		Barrier barrier = (Barrier)new GameObject("Barrier").AddComponent(typeof(Barrier));
+		barrier.addScore = 100;
+		barrier.Start();
+		return barrier;
+	}
+
+	static void Begin(GameModeEnum mode)
+	{
+		Scene.Reset();
+		ScoreKeeper.ResetLastUsedColliderId();
+		DPGame.currentLevelInfo = new LevelInfo();
+		ScoreKeeper.StartGame(mode);
+	}
+
+	static Player PlayerAt(int index) { return (Player)ScoreKeeper.playerScoreArray[index]; }
+
+	// One shot: the barriers hit in order, then the basket or a miss, then the shot's end.
+	static void Shoot(bool basket, params Barrier[] barriers)
+	{
+		ScoreKeeper.ResetScore();
+		ScoreKeeper.OnShotStarted();
+		foreach (Barrier b in barriers) ScoreKeeper.ScoreBarrierCollision(b, b.transform.position);
+		if (basket) ScoreKeeper.ScoreBasket((Basket)new GameObject("Basket").AddComponent(typeof(Basket)));
+		ScoreKeeper.OnShotEnded();
+	}
+
+	[Fact]
+	public void BattleTurnsAlternateAndEachBasketBanksForItsShooter()
+	{
+		Begin(GameModeEnum.Multiplayer);
+		Barrier wall = NewBarrier();
+		Shoot(true, wall);
+		Assert.Equal(1, ScoreKeeper.currentPlayerIndex);
+		Assert.Equal(3, ScoreKeeper.shotsRemaining);
+		Shoot(false, wall);
+		Assert.Equal(0, ScoreKeeper.currentPlayerIndex);
+		Assert.Equal(2, ScoreKeeper.shotsRemaining);
+		Assert.Equal(100, PlayerAt(0).totalScore);
+		Assert.Equal(0, PlayerAt(1).totalScore);
+	}
+
+	[Fact]
+	public void HorseCopyMustHitTheRecordedBarriersInOrder()
+	{
+		Begin(GameModeEnum.MultiplayerHorse);
+		Barrier first = NewBarrier(), second = NewBarrier();
+		ScoreKeeper.shotsRemaining = 1;
+		Shoot(true, first, second);
+		Assert.Equal(HorseStateEnum.Copy, ScoreKeeper.horseState);
+		Assert.True(ScoreKeeper.horseReplayRequired);
+		Assert.Equal(1, ScoreKeeper.currentPlayerIndex);
+
+		// The copy hits the barriers the wrong way round: the basket does not count and, with no
+		// shot left, the copier takes a letter and the turn passes back to a free shot.
+		ScoreKeeper.StartMultiplayerHorseTurn();
+		ScoreKeeper.shotsRemaining = 1;
+		Shoot(true, second, first);
+		Assert.False(ScoreKeeper.madeBasket);
+		Assert.Equal(1, PlayerAt(1).horseLetters);
+		Assert.Equal(HorseStateEnum.Free, ScoreKeeper.horseState);
+		Assert.Equal(0, ScoreKeeper.horseCollisionArray.length);
+	}
+
+	[Fact]
+	public void HorseCopyInOrderScoresAndCostsNoLetter()
+	{
+		Begin(GameModeEnum.OnlineHorse);
+		Barrier first = NewBarrier(), second = NewBarrier();
+		Shoot(true, first, second);
+		Shoot(true, first, second);
+		Assert.True(ScoreKeeper.madeBasket);
+		Assert.Equal(0, PlayerAt(1).horseLetters);
+		Assert.Equal(0, ScoreKeeper.currentPlayerIndex);
+		Assert.Equal(HorseStateEnum.Free, ScoreKeeper.horseState);
+	}
+}
