@@ -13,11 +13,11 @@ public static partial class Prefabs {
 		{ "charButtonTextureArray", 7 }, { "charButtonLockedTextureArray", 7 },
 		{ "ballButtonTextureArray", 7 }, { "ballButtonLockedTextureArray", 7 },
 		{ "worldButtonTextureArray", 7 }, { "lockedWorldButtonTextureArray", 7 },
-		{ "helpScreenTextureArray", 6 }, { "characterAndBallHelpScreenTextureArray", 2 },
+		{ "helpScreenTextureArray", 6 }, { "characterAndBallHelpScreenTextureArray", 6 },
 		{ "storeDescriptionTextureArray", 4 },
 		{ "fontTextureArray", 22 }, { "fontTextureArray2", 22 },
 		{ "randomSuccessClips", 3 }, { "randomFailClips", 3 },
-		{ "worldClips", 7 }, { "breadcrumbMaterialArray", 3 },
+		{ "worldClips", 7 }, { "breadcrumbMaterialArray", 3 }, { "randomClips", 1 },
 	};
 	// Arrays whose entries the game loads itself, page by page.
 	static readonly HashSet<string> loadedByGame = new HashSet<string> { "helpScreenTextureArray", "characterAndBallHelpScreenTextureArray" };
@@ -72,9 +72,16 @@ public static partial class Prefabs {
 		Register("ScreenTest", () => Make("ScreenTest", typeof(ScreenTestScript)));
 		Register("GamePrefabs/StartScreen", () => {
 			GameObject root = Make("StartScreen", typeof(AudioSource), typeof(IntroAudio));
-			Make("StartScreen_Title", typeof(IntroScreenElement)).transform.parent = root.transform;
+			// The title slides in from the left and grows to its 4 x 2 size, half a second in.
+			GameObject title = Make("StartScreen_Title", typeof(IntroScreenElement));
+			title.transform.parent = root.transform;
+			title.transform.localScale = new Vector3(4, 2, 1);
+			IntroScreenElement intro = (IntroScreenElement)title.GetComponent(typeof(IntroScreenElement));
+			intro.finalYPosition = 1;
+			intro.timeActivated = 0.5f;
+			intro.introDirectionChooser = IntroDirectionEnum.FromLeft;
+			intro.scaleUp = true;
 			return root;
 		});
-		Register("BLEEDPrefabs/BLEEDInstance", () => Make("BLEEDInstance", typeof(BLEEDLevelSaveLoad), typeof(BLEEDUI), typeof(BLEEDPrefabSelection)));
 	}
 }

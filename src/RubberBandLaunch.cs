@@ -19,6 +19,8 @@ public class RubberBandLaunch : MonoBehaviour
 	public	float		minDragDist = 0.5f;
 	public	float		maxDragDist = 5.0f;
 	public	int			simulationSteps = 30;
+	// A pull starts only on a touch this close to the ball, so taps elsewhere (the pause button) do not shoot.
+	public	float		grabRadius = 1.5f;
 
 	// The predicted flight of the aimed shot, in world space; null when no shot is being aimed.
 	public static Vector3[] sim_trajectory;
@@ -48,6 +50,8 @@ public class RubberBandLaunch : MonoBehaviour
 	public virtual void OnTouchDown(TouchInfo touchInfo)
 	{
 		if (ScoreKeeper.IsInputEnabled() == false || bStartShot == false)
+			return;
+		if ((touchInfo.v3SSMouseStart - (Vector2)gameObject.transform.position).magnitude > grabRadius)
 			return;
 
 		rb.angularVelocity = Vector3.zero;
@@ -116,10 +120,12 @@ public class RubberBandLaunch : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Holds the ball still, out of the physics, at the spawn point, ready for the next shot.
+	/// Holds the ball still, out of the physics, at the spawn point, ready for the next shot; a ball
+	/// left floating in water stops floating.
 	/// </summary>
 	public virtual void ResetSimulation(int num)
 	{
+		gameObject.SendMessage("StopFloating", SendMessageOptions.DontRequireReceiver);
 		bWasDown = false;
 		bStartShot = true;
 		sim_trajectory = null;
