@@ -799,7 +799,7 @@ public partial class FrontEnd : MonoBehaviour
 					levelPage = 0;
 					horizScrollOffset = 0;
 					desiredHorizScrollOffset = 0;
-					SetFrontEndState(FrontEndStateEnum.WorldSelect);
+					SetFrontEndState(FrontEndStateEnum.MultiplayerModeSelect);
 				}
 				uiComponent = uiComponentHash["MultiplayerTypeMenuOnlineButton"] as UIComponent;
 				uiComponent4 = uiComponentHash["MultiplayerTypeMenuOnlineButtonTexture"] as UIComponent;

@@ -299,7 +299,7 @@ public class ScoreKeeper : MonoBehaviour
 			}
 
 			// OKAY, you made the basket, do we need to switch around the player to let the next player shoot?
-			if(shotsRemaining == 0)
+			if(madeBasket || shotsRemaining == 0)
 			{
 				switchingPlayers = true;
 				switchingPlayers = false;

@@ -54,7 +54,7 @@ public class TurnTests
 	{
 		Begin(GameModeEnum.MultiplayerHorse);
 		Barrier first = NewBarrier(), second = NewBarrier();
-		ScoreKeeper.shotsRemaining = 1;
+		// A made shot ends the turn with shots left: the other player copies it.
 		Shoot(true, first, second);
 		Assert.Equal(HorseStateEnum.Copy, ScoreKeeper.horseState);
 		Assert.True(ScoreKeeper.horseReplayRequired);
