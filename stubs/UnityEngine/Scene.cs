@@ -74,10 +74,11 @@ namespace UnityEngine {
 			return r;
 		}
 
+		// As in Unity, an exception in a script's message is logged and the frame goes on.
 		static object Invoke(MethodInfo m, object target, object[] args) {
 			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e) {
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				Debug.LogError(e.InnerException);
 				return null;
 			}
 		}
@@ -262,7 +263,10 @@ namespace UnityEngine {
 		}
 
 		static void Step(Coroutine co) {
-			if (!co.routine.MoveNext()) { co.done = true; return; }
+			bool more;
+			try { more = co.routine.MoveNext(); }
+			catch (Exception e) { Debug.LogError(e); more = false; }
+			if (!more) { co.done = true; return; }
 			object w = co.routine.Current;
 			if (w is IEnumerator) w = StartCoroutine(co.owner, (IEnumerator)w);
 			co.waitingFor = w;
