@@ -40,7 +40,23 @@ public class VCRManager : MonoBehaviour
 	//
 	// Util: Get / Set recording data
 	//
-	public static RecordingData VCR_GetRData() { Debug.Log("-- VCR_GetRData"); return(rdata); }
+	public static RecordingData VCR_GetRData()
+	{
+		Debug.Log("-- VCR_GetRData");
+		// While recording, the frames are still in listFramesSlow; they are copied in so that a
+		// saved replay holds the attempt.
+		if (bRecordMode && rdata != null && listFramesSlow != null)
+			CopySlowFramesToFast();
+		return(rdata);
+	}
+
+	static void CopySlowFramesToFast()
+	{
+		rdata.listFramesFast = MultiDim.JaggedFrame(listFramesSlow.length);
+
+		for (int i = 0; i < listFramesSlow.length; i++)
+			rdata.listFramesFast[i] = (listFramesSlow[i] as UnityScript.Lang.Array).ToBuiltin(typeof(RecordingFrame)) as RecordingFrame[];
+	}
 
 	public static void VCR_SetRData(RecordingData newRData) { Debug.Log("-- VCR_SetRData"); rdata = newRData; }
 
@@ -192,10 +208,7 @@ public class VCRManager : MonoBehaviour
 				{
 					// Converts only when listFramesSlow survives from a recording in this session;
 					// otherwise the supplied listFramesFast is used as is.
-					rdata.listFramesFast = MultiDim.JaggedFrame(listFramesSlow.length);
-
-					for (int i = 0; i < listFramesSlow.length; i++)
-						rdata.listFramesFast[i] = (listFramesSlow[i] as UnityScript.Lang.Array).ToBuiltin(typeof(RecordingFrame)) as RecordingFrame[];
+					CopySlowFramesToFast();
 				}
 			}
 		}
