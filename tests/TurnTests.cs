@@ -84,3 +84,34 @@ public class TurnTests
 		Assert.Equal(HorseStateEnum.Free, ScoreKeeper.horseState);
 	}
 }
+
+public class ReplayRuleTests
+{
+	[Fact]
+	public void ARecordedFlightIsSavedAndReadBackFrameForFrame()
+	{
+		Scene.Reset();
+		new GameObject("FrontEnd");
+		GameObject ball = new GameObject("BasketBall");
+		ball.AddComponent(typeof(Rigidbody));
+		VCRManager.VCR_Init_RecordMode(0.1f);
+		VCRManager.VCR_Init_RegisterGameObject(ball);
+		VCRManager.VCR_Init_Finished();
+		VCRManager.VCR_Run();
+		ball.rigidbody.velocity = new Vector3(3, 6, 0);
+		for (int i = 0; i < 50; i++) Scene.Frame();
+
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "replay-" + System.Guid.NewGuid().ToString("N")) + "/";
+		System.IO.Directory.CreateDirectory(dir);
+		RecordingData recorded = VCRManager.VCR_GetRData();
+		BLEEDXML.WriteObjectToXML(recorded, dir, "Level1_replay");
+		RecordingData back = (RecordingData)BLEEDXML.ReadObjectFromXML(new RecordingData(), dir, "Level1_replay");
+		System.IO.Directory.Delete(dir, true);
+
+		RecordingFrame[] frames = recorded.listFramesFast[1];
+		Assert.True(frames.Length > 5);
+		Assert.Equal(frames.Length, back.listFramesFast[1].Length);
+		Assert.Equal(frames[frames.Length - 1].v2Position, back.listFramesFast[1][frames.Length - 1].v2Position);
+		Assert.Equal(frames[3].fTime, back.listFramesFast[1][3].fTime);
+	}
+}

@@ -1,0 +1,99 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// Instant replay, the local two-player games and online play, driven through the host.
+/// </summary>
+public class DuelTests
+{
+	const string Shot = "drag 406 201 448 255";
+	const string Miss = "drag 406 201 425 215";
+	static readonly string[] ToMainMenu = { "frames 250", "tap frontEndStartButtonTexture", "frames 5" };
+	// Pass and play, a game, then the first world's first level.
+	static string[] PassAndPlay(string game) { return ToMainMenu.Concat(new[] { "tap DP_ui_numplayers2", "frames 5", "tap DP_ui_pass&play", "frames 5",
+		"tap " + game, "frames 5", "tap DP_ui_location_basics", "frames 5", "tap fontTextureArray1", "frames 30" }).ToArray(); }
+	static string[] Turn(string drag) { return new[] { "tap continueButtonTexture", "frames 10", drag, "frames 300" }; }
+	static string Last(string output, string from) { return output.Substring(output.LastIndexOf(from)); }
+
+	[Fact]
+	public void InstantReplayPlaysTheShotBackAndSavesIt()
+	{
+		using (var play = new Play())
+		{
+			play.SetPref("World1Level1Played", "1");
+			string output = play.Run("game", ToMainMenu.Concat(new[] { "tap DP_ui_numplayers1", "frames 30", "tap DP_ui_location_basics", "frames 30",
+				"tap 93 77", "frames 30", "tap continueButtonTexture", "frames 5", Shot, "frames 300", "tap continueButtonTexture", "frames 2",
+				"tap continueButtonTexture", "frames 2", "tap replayButtonTexture", "frames 20", "object BasketBall", "frames 20",
+				"object BasketBall", "screen", "frames 400", "screen" }).ToArray());
+			string[] at = output.Split('\n').Where(l => l.StartsWith("BasketBall at")).ToArray();
+			Assert.NotEqual(at[0], at[1]);
+			Assert.Contains("replayActiveTexture", output);
+			Assert.Contains("Switching frontEndState toInGameSinglePlayerStart", Last(output, "Switching frontEndState toInGameInstantReplay"));
+			string saved = File.ReadAllText(Path.Combine(play.DataDir, "DP/UserData/Replays/Level1_replay.xml"));
+			Assert.Contains("<eObject>Character</eObject>", saved);
+		}
+	}
+
+	[Fact]
+	public void BattleAlternatesTurnsAndShowsTheWinner()
+	{
+		using (var play = new Play())
+		{
+			play.SetPref("World1Level1Played", "1");
+			var commands = new List<string>(PassAndPlay("multiplayerBattleButtonTexture"));
+			for (int round = 0; round < 3; round++) { commands.AddRange(Turn(Shot)); commands.AddRange(Turn(Miss)); }
+			commands.Add("screen");
+			string board = Last(play.Run("game", commands.ToArray()), "backgroundPanelTexture");
+			Assert.Contains("player1WinsTexture", board);
+			// Player 1's three baskets of 150: 450.
+			Assert.Contains("Texture \"fontTextureArray4\" (295, 65, 18, 22)", board);
+			Assert.Contains("Texture \"fontTextureArray0\" (325, 125, 18, 22)", board);
+		}
+	}
+
+	[Fact]
+	public void HorseCopierMissesTakeLettersUntilFourEndTheGame()
+	{
+		using (var play = new Play())
+		{
+			play.SetPref("World1Level1Played", "1");
+			var commands = new List<string>(PassAndPlay("multiplayerHorseButtonTexture"));
+			for (int letter = 0; letter < 4; letter++)
+			{
+				commands.AddRange(Turn(Shot));
+				// The copier must watch the shot first.
+				commands.AddRange(new[] { "screen", "tap replayButtonTexture", "frames 400" });
+				commands.AddRange(Turn(Miss));
+				commands.AddRange(new[] { Miss, "frames 300", Miss, "frames 300" });
+			}
+			commands.Add("screen");
+			string output = play.Run("game", commands.ToArray());
+			Assert.Contains("copyPlayer1ShotTexture", output);
+			Assert.DoesNotContain("continueButtonTexture", output.Substring(output.IndexOf("copyPlayer1ShotTexture")).Split("Texture \"backgroundPanelTexture\"")[0]);
+			Assert.Contains("player1WinsTexture", Last(output, "backgroundPanelTexture"));
+		}
+	}
+
+	[Fact]
+	public void OnlineBattleSendsTurnResultsAndTakesThePeersOnTheScoreboard()
+	{
+		using (var play = new Play())
+		{
+			string output = play.Run("game", ToMainMenu.Concat(new[] { "tap DP_ui_numplayers2", "frames 5", "tap DP_ui_online", "frames 5",
+				"match", "frames 5", "peer OnlineHandleHandShakeMessage 0", "frames 30" }).Concat(Turn(Shot)).Concat(new[] {
+				"peer OnlineHandleShotStateUpdateMessage Airborne", "frames 5",
+				"peer OnlineHandleEndTurnMessage <ShotResults><shotMade>true</shotMade><totalScore>300</totalScore><characterType>1</characterType><ballType>0</ballType></ShotResults>",
+				"frames 5", "screen" }).ToArray());
+			Assert.Contains("[peer out] FrontEnd.OnlineHandleHandShakeMessage(", output);
+			Assert.Contains("[peer out] FrontEnd.OnlineHandleLoadLevelMessage(", output);
+			Assert.Contains("<ShotResults xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\"><shotMade>true</shotMade><totalScore>150</totalScore>", output);
+			string board = Last(output, "backgroundPanelTexture");
+			// The remote player's 300 shows beside the local 150.
+			Assert.Contains("Texture \"fontTextureArray3\" (295, 125, 18, 22)", board);
+			Assert.Contains("Texture \"fontTextureArray1\" (295, 65, 18, 22)", board);
+			Assert.Contains("player1ShotTexture", board);
+		}
+	}
+}
