@@ -35,10 +35,12 @@ public static partial class Prefabs {
 
 	static PhysicMaterial Bouncy(float bounce, float friction) { return new PhysicMaterial { name = "Bounce" + bounce, bounciness = bounce, dynamicFriction = friction }; }
 
-	/// <summary>Puts the object in the touch editor's tray, in every world.</summary>
+	/// <summary>Puts the object in the touch editor's tray, in every world; placed items stack just in front of the
+	/// level's plane (z 0), the one being dragged at z -1.</summary>
 	static GameObject Tray(GameObject g, InGameEditorScrollbarModeEnum mode, int numAllowed) {
 		InGameEditorObjectParams p = (InGameEditorObjectParams)g.AddComponent(typeof(InGameEditorObjectParams));
 		p.editorScrollbarMode = mode; p.numAllowed = numAllowed; p.availableInWorld = new[] { true, true, true, true, true, true, true };
+		p.minZ = -1; p.maxZ = 0;
 		return g;
 	}
 

@@ -61,7 +61,6 @@ public static partial class Prefabs {
 	public static void RegisterAll() {
 		RegisterGame();
 		RegisterBleed();
-		RegisterEditor();
 		// The front end sits on a child named FrontEnd, the name that the game's scripts find it by.
 		Register("FrontEndPrefabs/FrontEnd", () => {
 			GameObject root = Make("FrontEnd");
