@@ -10,6 +10,8 @@ public class DuelTests
 {
 	const string Shot = "drag 406 201 448 255";
 	const string Miss = "drag 406 201 425 215";
+	// Off the basket's left rim and in.
+	const string RimShot = "drag 406 201 450 258";
 	static readonly string[] ToMainMenu = { "frames 250", "tap frontEndStartButtonTexture", "frames 5" };
 	// Pass and play, a game, then the first world's first level.
 	static string[] PassAndPlay(string game) { return ToMainMenu.Concat(new[] { "tap DP_ui_numplayers2", "frames 5", "tap DP_ui_pass&play", "frames 5",
@@ -24,13 +26,16 @@ public class DuelTests
 		{
 			play.SetPref("World1Level1Played", "1");
 			string output = play.Run("game", ToMainMenu.Concat(new[] { "tap DP_ui_numplayers1", "frames 30", "tap DP_ui_location_basics", "frames 30",
-				"tap 93 77", "frames 30", "tap continueButtonTexture", "frames 5", Shot, "frames 300", "tap continueButtonTexture", "frames 2",
+				"tap 93 77", "frames 30", "tap continueButtonTexture", "frames 5", RimShot, "frames 400", "tap continueButtonTexture", "frames 2",
 				"tap continueButtonTexture", "frames 2", "tap replayButtonTexture", "frames 20", "object BasketBall", "frames 20",
 				"object BasketBall", "screen", "frames 400", "screen" }).ToArray());
 			string[] at = output.Split('\n').Where(l => l.StartsWith("BasketBall at")).ToArray();
 			Assert.NotEqual(at[0], at[1]);
 			Assert.Contains("replayActiveTexture", output);
-			Assert.Contains("Switching frontEndState toInGameSinglePlayerStart", Last(output, "Switching frontEndState toInGameInstantReplay"));
+			string replay = Last(output, "Switching frontEndState toInGameInstantReplay");
+			// The rim's hit sound, recorded as Sound, plays again as the replay's NS_COLLISIONAUDIO.
+			Assert.Contains("[sound] randomClips0", replay);
+			Assert.Contains("Switching frontEndState toInGameSinglePlayerStart", replay);
 			string saved = File.ReadAllText(Path.Combine(play.DataDir, "DP/UserData/Replays/Level1_replay.xml"));
 			Assert.Contains("<eObject>Character</eObject>", saved);
 		}
