@@ -25,7 +25,6 @@ public static class GameCenterMultiplayerBinding
 public class GameCenterMatch
 {
 	/// <summary>How many players have yet to join; 0 once everyone is connected.</summary>
-	public int expectedPlayerCount;
 }
 
 /// <summary>

@@ -148,8 +148,6 @@ namespace UnityEngine {
 		}
 		public static void DragWindow() { }
 		public static void DragWindow(Rect r) { }
-		public static void BringWindowToFront(int id) { }
-		public static void FocusWindow(int id) { }
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scroll, Rect view) {
 			clips.Push(Record("ScrollView", position, ""));
@@ -157,7 +155,5 @@ namespace UnityEngine {
 			return scroll;
 		}
 		public static void EndScrollView() { offsets.Pop(); clips.Pop(); }
-		public static void BeginGroup(Rect r) { offsets.Push(Offset + new Vector2(r.x, r.y)); }
-		public static void EndGroup() { offsets.Pop(); }
 	}
 }

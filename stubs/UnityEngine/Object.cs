@@ -13,7 +13,6 @@ namespace UnityEngine {
 		public string name { get; set; }
 		public HideFlags hideFlags;
 
-		public int GetInstanceID() { return id; }
 		internal void Renumber() { id = nextId++; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override int GetHashCode() { return id; }
@@ -31,7 +30,6 @@ namespace UnityEngine {
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Scene.Clone(original, position, rotation); }
 		public static void Destroy(Object o) { Scene.Destroy(o, 0); }
 		public static void Destroy(Object o, float t) { Scene.Destroy(o, t); }
-		public static void DestroyImmediate(Object o) { Scene.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o) { }
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static Object[] FindObjectsOfType(Type type) {
@@ -126,18 +124,9 @@ namespace UnityEngine {
 			}
 			return Scene.Live().FirstOrDefault(g => g.active && g.name == name);
 		}
-		public static GameObject CreatePrimitive(PrimitiveType type) {
-			GameObject g = new GameObject(type.ToString());
-			g.AddComponent(typeof(MeshFilter));
-			((MeshFilter)g.GetComponent(typeof(MeshFilter))).mesh = Mesh.Cube();
-			g.AddComponent(typeof(MeshRenderer));
-			g.AddComponent(typeof(BoxCollider));
-			return g;
-		}
 	}
 
 	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Component : Object {
@@ -201,13 +190,9 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Behaviour {
-		public bool useGUILayout = true;
 		public Coroutine StartCoroutine(IEnumerator routine) { return Scene.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return Scene.StartCoroutine(this, (IEnumerator)Scene.Method(GetType(), methodName, 0).Invoke(this, null)); }
-		public void StopAllCoroutines() { Scene.StopCoroutines(this); }
 		public void Invoke(string methodName, float time) { StartCoroutine(Scene.InvokeLater(this, methodName, time, -1)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(Scene.InvokeLater(this, methodName, time, repeatRate)); }
-		public void CancelInvoke() { Scene.StopCoroutines(this); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -229,8 +214,6 @@ namespace UnityEngine {
 			}
 		}
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		internal void DetachCopy() { children = new List<Transform>(); parentT = null; }
 		internal void SetParentLocal(Transform p) {
 			if (parentT != null) parentT.children.Remove(this);
@@ -265,7 +248,6 @@ namespace UnityEngine {
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return localToWorldMatrix.inverse.MultiplyPoint3x4(p); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 t) { Translate(t, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
@@ -290,9 +272,6 @@ namespace UnityEngine {
 			}
 			return t;
 		}
-		public Transform FindChild(string name) { return Find(name); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 
 		internal IEnumerable<Transform> Tree() {
 			yield return this;

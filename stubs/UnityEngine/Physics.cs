@@ -28,11 +28,9 @@ namespace UnityEngine {
 				default: velocity += force; break;
 			}
 		}
-		public void AddTorque(Vector3 torque) { angularVelocity += torque * (Time.fixedDeltaTime / mass); }
 		public bool IsSleeping() { return sleeping; }
 		public void Sleep() { sleeping = true; velocity = Vector3.zero; }
 		public void WakeUp() { sleeping = false; }
-		public void MovePosition(Vector3 p) { transform.position = p; }
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 
 		internal void Integrate(float dt) {

@@ -22,8 +22,6 @@ namespace UnityEngine {
 		}
 		public float aspect { get { return fixedAspect ?? (float)Screen.width / Screen.height; } set { fixedAspect = value; } }
 		public void ResetAspect() { fixedAspect = null; }
-		public float pixelWidth { get { return Screen.width; } }
-		public float pixelHeight { get { return Screen.height; } }
 		public Matrix4x4 cameraToWorldMatrix {
 			get { return Matrix4x4.TRS(transform.position, transform.rotation, new Vector3(1, 1, -1)); }
 		}
@@ -57,7 +55,6 @@ namespace UnityEngine {
 		public Vector2[] uv = new Vector2[0];
 		public int[] triangles = new int[0];
 		public Vector3[] normals = new Vector3[0];
-		public Color[] colors = new Color[0];
 		public Bounds bounds {
 			get {
 				if (vertices.Length == 0) return new Bounds(Vector3.zero, Vector3.zero);
@@ -67,7 +64,6 @@ namespace UnityEngine {
 			}
 		}
 		public void RecalculateNormals() { normals = vertices.Select(v => Vector3.back).ToArray(); }
-		public void RecalculateBounds() { }
 		public void Optimize() { }
 		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
 		/// <summary>A unit cube centred on the origin, as the host's placeholder shape.</summary>
@@ -80,7 +76,6 @@ namespace UnityEngine {
 
 	public class MeshFilter : Component {
 		public Mesh mesh;
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
 	}
 
 	public class Renderer : Component {
@@ -117,8 +112,6 @@ namespace UnityEngine {
 		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
 		public Material(string contents) { shader = new Shader(); name = "Material"; }
 		public bool SetPass(int pass) { return true; }
-		public void SetTextureOffset(string property, Vector2 offset) { mainTextureOffset = offset; }
-		public void SetTextureScale(string property, Vector2 scale) { mainTextureScale = scale; }
 	}
 
 	public class PhysicMaterial : Object {
@@ -186,7 +179,6 @@ namespace UnityEngine {
 		public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission;
 		public void Emit() { }
 		public void Emit(int count) { }
-		public void ClearParticles() { }
 	}
 
 	public static class GL {
@@ -195,10 +187,8 @@ namespace UnityEngine {
 		public static void PopMatrix() { }
 		public static void Begin(int mode) { }
 		public static void End() { }
-		public static void Vertex(Vector3 v) { }
 		public static void Vertex3(float x, float y, float z) { }
 		public static void Color(Color c) { }
 		public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor) { }
-		public static void LoadOrtho() { }
 	}
 }

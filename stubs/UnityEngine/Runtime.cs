@@ -75,7 +75,6 @@ namespace UnityEngine {
 		public static Action<string> sink = Console.WriteLine;
 		public static void Log(object message) { sink("" + message); }
 		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { sink("Warning: " + message); }
 		public static void LogError(object message) { sink("Error: " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
@@ -104,7 +103,6 @@ namespace UnityEngine {
 		}
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { string v; int i; return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue; }
 		public static float GetFloat(string key) { return GetFloat(key, 0); }
@@ -112,7 +110,6 @@ namespace UnityEngine {
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-		public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 	}
 
@@ -167,7 +164,6 @@ namespace UnityEngine {
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public float deltaTime;
 		public int tapCount;
@@ -228,7 +224,6 @@ namespace UnityEngine {
 
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static bool GetMouseButton(int button) { return buttons[button]; }
-		public static bool GetMouseButtonDown(int button) { return buttonsDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return buttonsUp[button]; }
 		// The mouse buttons are keys too (Mouse0..Mouse2, "mouse 0").
 		public static bool GetKey(KeyCode key) { return key >= KeyCode.Mouse0 ? buttons[key - KeyCode.Mouse0] : keys.Contains(key); }
@@ -248,6 +243,5 @@ namespace UnityEngine {
 		public static float GetAxis(string axis) { float v; return axes.TryGetValue(axis, out v) ? v : 0f; }
 		public static int touchCount { get { return touchList.Length; } }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
-		public static Touch GetTouch(int index) { return touchList[index]; }
 	}
 }

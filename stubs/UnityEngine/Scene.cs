@@ -241,11 +241,6 @@ namespace UnityEngine {
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner) {
-			foreach (Coroutine c in coroutines.Where(c => c.owner == owner)) c.done = true;
-			coroutines.RemoveAll(c => c.owner == owner);
-		}
-
 		internal static IEnumerator InvokeLater(MonoBehaviour owner, string name, float time, float repeat) {
 			yield return new WaitForSeconds(time);
 			do {

@@ -567,20 +567,6 @@ namespace UnityEngine
 			}
 		}
 
-		// The point transformed, divided by the resulting w (unless w is 0).
-		public Vector3 MultiplyPoint(Vector3 p)
-		{
-			float x = m00 * p.x + m01 * p.y + m02 * p.z + m03;
-			float y = m10 * p.x + m11 * p.y + m12 * p.z + m13;
-			float z = m20 * p.x + m21 * p.y + m22 * p.z + m23;
-			float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-			if (w != 0f && w != 1f)
-			{
-				x /= w; y /= w; z /= w;
-			}
-			return new Vector3(x, y, z);
-		}
-
 		// The point transformed by the rotation, scale and translation only (no bottom row).
 		public Vector3 MultiplyPoint3x4(Vector3 p)
 		{
