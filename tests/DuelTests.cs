@@ -65,6 +65,11 @@ public class DuelTests
 		{
 			play.SetPref("World1Level1Played", "1");
 			var commands = new List<string>(PassAndPlay("multiplayerHorseButtonTexture"));
+			// Player 2 watches player 1's shot and repeats it: no letter, and player 1 shoots anything again.
+			commands.AddRange(Turn(Shot));
+			commands.AddRange(new[] { "tap replayButtonTexture", "frames 400" });
+			commands.AddRange(Turn(Shot));
+			commands.Add("screen");
 			for (int letter = 0; letter < 4; letter++)
 			{
 				commands.AddRange(Turn(Shot));
@@ -75,6 +80,10 @@ public class DuelTests
 			}
 			commands.Add("screen");
 			string output = play.Run("game", commands.ToArray());
+			string copied = output.Split("Switching frontEndState toInGameMultiplayerHorseStart")[4];
+			Assert.Contains("makeAnyShotTexture", copied);
+			Assert.Contains("Texture \"fontTextureArray16\" (263, 124, 18, 22)", copied);
+			Assert.DoesNotContain("Exception", output);
 			Assert.Contains("copyPlayer1ShotTexture", output);
 			Assert.DoesNotContain("continueButtonTexture", output.Substring(output.IndexOf("copyPlayer1ShotTexture")).Split("Texture \"backgroundPanelTexture\"")[0]);
 			Assert.Contains("player1WinsTexture", Last(output, "backgroundPanelTexture"));
