@@ -82,6 +82,7 @@ public class RubberBandLaunch : MonoBehaviour
 		bStartShot = false;
 		sim_trajectory = null;
 
+		rb.isKinematic = false;
 		rb.useGravity = true;
 		rb.AddForce(trajectory * maxImpulsePower);
 
