@@ -21,23 +21,10 @@ public class LevelAttributes : MonoBehaviour
 		return instance;
 	}
 
-	/// <summary>
-	/// A zero Rect when the level has no Boundary_Camera; its renderer is switched off so the
-	/// boundary is invisible in play.
-	/// </summary>
 	public virtual Rect GetCameraBounds()
 	{
-		Rect bounds = new Rect();
 		GameObject boundary = GameObject.Find("Boundary_Camera");
-		if (boundary)
-		{
-			MeshRenderer renderer = boundary.GetComponentInChildren(typeof(MeshRenderer)) as MeshRenderer;
-			if (renderer)
-			{
-				bounds = new Rect(renderer.bounds.min.x, renderer.bounds.min.y, renderer.bounds.size.x, renderer.bounds.size.y);
-				renderer.enabled = false;
-			}
-		}
-		return bounds;
+		MeshRenderer renderer = boundary.GetComponentInChildren(typeof(MeshRenderer)) as MeshRenderer;
+		return new Rect(renderer.bounds.min.x, renderer.bounds.min.y, renderer.bounds.size.x, renderer.bounds.size.y);
 	}
 }

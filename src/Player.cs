@@ -9,7 +9,7 @@ using UnityEngine;
 public class Player
 {
 	public int characterType;
-	// 0 is the default ball; two-player games never set it.
+	// 0 is the default ball.
 	public int ballType;
 	public int totalScore;
 	public int horseLetters;

@@ -16,7 +16,6 @@ public static class PrimitiveHelpers
 			new Vector3(-0.5f, 0.5f, 0) + offset };
 		mesh.uv = new Vector2[] { new Vector2(0, 0), new Vector2(1, 0), new Vector2(1, 1), new Vector2(0, 1) };
 		mesh.triangles = new int[] { 0, 2, 1, 0, 3, 2 };
-		mesh.RecalculateNormals();
 		(quad.AddComponent(typeof(MeshFilter)) as MeshFilter).mesh = mesh;
 		(quad.AddComponent(typeof(MeshRenderer)) as MeshRenderer).material = material;
 		return quad;

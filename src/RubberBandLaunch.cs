@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The ball's launcher. Pulling away from the ball stretches a rubber band: on release the ball
-/// flies the opposite way, harder the longer the pull. Its targets (the character, gravity
-/// changers) hear the same trajectory messages as the ball.
+/// flies the opposite way, harder the longer the pull. Its targets (the character) hear the same
+/// trajectory messages as the ball.
 /// </summary>
 [System.Serializable]
 public class RubberBandLaunch : MonoBehaviour
@@ -42,9 +42,8 @@ public class RubberBandLaunch : MonoBehaviour
 	private void Tell(string message, object value)
 	{
 		gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
-		foreach (GameObject target in targets.ToArray())
-			if (target)
-				target.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+		foreach (GameObject target in targets)
+			target.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 
 	public virtual void OnTouchDown(TouchInfo touchInfo)

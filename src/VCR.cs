@@ -45,12 +45,12 @@ public class VCRManager : MonoBehaviour
 		Debug.Log("-- VCR_GetRData");
 		// While recording, the frames are still in listFramesSlow; they are copied in so that a
 		// saved replay holds the attempt.
-		if (bRecordMode && rdata != null && listFramesSlow != null)
+		if (bRecordMode && listFramesSlow != null)
 			CopySlowFramesToFast();
 		return(rdata);
 	}
 
-	static void CopySlowFramesToFast()
+	private static void CopySlowFramesToFast()
 	{
 		rdata.listFramesFast = MultiDim.JaggedFrame(listFramesSlow.length);
 

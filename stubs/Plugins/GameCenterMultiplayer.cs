@@ -24,7 +24,6 @@ public static class GameCenterMultiplayerBinding
 /// <summary>A match that the matchmaker found.</summary>
 public class GameCenterMatch
 {
-	/// <summary>How many players have yet to join; 0 once everyone is connected.</summary>
 }
 
 /// <summary>

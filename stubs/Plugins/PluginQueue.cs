@@ -9,47 +9,23 @@ using System.Collections.Generic;
 /// </summary>
 public static class PluginQueue
 {
-	static readonly object gate = new object();
 	static List<Action> queued = new List<Action>();
 
 	/// <summary>Queues an action to run at the next <see cref="RunDue"/>.</summary>
 	public static void Later(Action a)
 	{
-		if (a == null)
-			throw new ArgumentNullException("a");
-		lock (gate)
-			queued.Add(a);
+		queued.Add(a);
 	}
 
 	/// <summary>
 	/// Runs and removes every action queued before this call, in the order queued. Actions queued
-	/// while these run wait for the next call. If an action throws, the rest still run and the
-	/// first exception is thrown afterwards.
+	/// while these run wait for the next call.
 	/// </summary>
 	public static void RunDue()
 	{
-		List<Action> due;
-		lock (gate)
-		{
-			if (queued.Count == 0)
-				return;
-			due = queued;
-			queued = new List<Action>();
-		}
-		Exception first = null;
+		List<Action> due = queued;
+		queued = new List<Action>();
 		foreach (Action a in due)
-		{
-			try
-			{
-				a();
-			}
-			catch (Exception e)
-			{
-				if (first == null)
-					first = e;
-			}
-		}
-		if (first != null)
-			System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(first).Throw();
+			a();
 	}
 }

@@ -7,7 +7,6 @@ using System.Linq;
 
 namespace UnityEngine {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class Font : Object { }
@@ -26,11 +25,10 @@ namespace UnityEngine {
 		public int fontSize;
 		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public bool wordWrap;
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other) {
 			name = other.name; normal = other.normal; hover = other.hover; active = other.active;
-			font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; wordWrap = other.wordWrap;
+			font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
 		}
 		/// <summary>Half the font size a character wide, one font size high (12 when unset).</summary>
 		public Vector2 CalcSize(GUIContent content) {
@@ -62,8 +60,6 @@ namespace UnityEngine {
 		static Stack<Rect> clips = new Stack<Rect>(); // the visible rects of the open scroll views: nothing outside takes a tap
 		static Rect focusedField;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
-		public static Color color = Color.white;
-		public static int depth;
 		public static bool enabled = true;
 
 		/// <summary>What the last complete frame drew.</summary>
@@ -107,9 +103,6 @@ namespace UnityEngine {
 		public static void Box(Rect r, Texture image) { Record("Box", r, Name(image)); }
 		public static void Box(Rect r, Texture image, GUIStyle style) { Record("Box", r, Name(image)); }
 		public static void DrawTexture(Rect r, Texture image) { Record("Texture", r, Name(image)); }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { DrawTexture(r, image); }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend) { DrawTexture(r, image); }
-		public static void DrawTexture(Rect r, Texture image, ScaleMode mode, bool alphaBlend, float aspect) { DrawTexture(r, image); }
 
 		public static bool Button(Rect r, string text) { return Released(Record("Button", r, text)); }
 		public static bool Button(Rect r, string text, GUIStyle style) { return Button(r, text); }
@@ -146,8 +139,6 @@ namespace UnityEngine {
 			try { func(id); } finally { offsets.Pop(); }
 			return r;
 		}
-		public static void DragWindow() { }
-		public static void DragWindow(Rect r) { }
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scroll, Rect view) {
 			clips.Push(Record("ScrollView", position, ""));

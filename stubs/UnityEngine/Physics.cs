@@ -10,7 +10,7 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
+		public float mass = 1f, drag;
 		public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
 		public RigidbodyInterpolation interpolation;
 		public Vector3 centerOfMass;
@@ -18,7 +18,6 @@ namespace UnityEngine {
 		bool sleeping;
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode) {
 			sleeping = false;
 			switch (mode) {
@@ -89,12 +88,10 @@ namespace UnityEngine {
 
 	public struct ContactPoint {
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
 	}
 
 	public class Collision {
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
@@ -157,10 +154,7 @@ namespace UnityEngine {
 						if (b.gameObject == a.gameObject || !a || !b || !a.enabled || !b.enabled) continue;
 						Vector3 n, p; float depth;
 						bool trigger = a.isTrigger || b.isTrigger;
-						if (!Overlap(a, b, out n, out depth, out p)) {
-							if (!trigger || !touching.Contains((a, b))) continue;
-							continue;
-						}
+						if (!Overlap(a, b, out n, out depth, out p)) continue;
 						now.Add((a, b));
 						bool first = !touching.Contains((a, b));
 						if (trigger) {
@@ -178,8 +172,8 @@ namespace UnityEngine {
 							float rub = Mathf.Min(slide.magnitude, (a.Friction + b.Friction) * 0.5f * push);
 							r.velocity = slide - (rub > 0 ? slide.normalized * rub : Vector3.zero) + n * (push + into);
 						}
-						Collision ca = new Collision { collider = b, relativeVelocity = v, contacts = new[] { new ContactPoint { point = p, normal = n, thisCollider = a, otherCollider = b } } };
-						Collision cb = new Collision { collider = a, relativeVelocity = -v, contacts = new[] { new ContactPoint { point = p, normal = -n, thisCollider = b, otherCollider = a } } };
+						Collision ca = new Collision { collider = b, contacts = new[] { new ContactPoint { point = p, normal = n } } };
+						Collision cb = new Collision { collider = a, contacts = new[] { new ContactPoint { point = p, normal = -n } } };
 						Tell(a, first ? "OnCollisionEnter" : "OnCollisionStay", ca);
 						Tell(b, first ? "OnCollisionEnter" : "OnCollisionStay", cb);
 					}

@@ -10,7 +10,6 @@ namespace UnityEngine {
 		public float orthographicSize = 5f;
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-		public float depth;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 1f);
 		float? fixedAspect;
 
@@ -54,7 +53,6 @@ namespace UnityEngine {
 		public Vector3[] vertices = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
 		public int[] triangles = new int[0];
-		public Vector3[] normals = new Vector3[0];
 		public Bounds bounds {
 			get {
 				if (vertices.Length == 0) return new Bounds(Vector3.zero, Vector3.zero);
@@ -63,7 +61,6 @@ namespace UnityEngine {
 				return b;
 			}
 		}
-		public void RecalculateNormals() { normals = vertices.Select(v => Vector3.back).ToArray(); }
 		public void Optimize() { }
 		public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
 		/// <summary>A unit cube centred on the origin, as the host's placeholder shape.</summary>
@@ -115,7 +112,7 @@ namespace UnityEngine {
 	}
 
 	public class PhysicMaterial : Object {
-		public float bounciness, dynamicFriction, staticFriction;
+		public float bounciness, dynamicFriction;
 	}
 
 	public class Texture : Object {
@@ -142,11 +139,9 @@ namespace UnityEngine {
 		public void Apply() { }
 	}
 
-	public enum LightType { Spot, Directional, Point }
 	public class Light : Behaviour {
-		public LightType type = LightType.Directional;
 		public Color color = Color.white;
-		public float intensity = 0.5f, range = 10f;
+		public float intensity = 0.5f;
 	}
 
 	public class AudioClip : Object {
@@ -159,8 +154,8 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool loop, playOnAwake, mute;
-		public float volume = 1f, pitch = 1f;
+		public bool loop, mute;
+		public float volume = 1f;
 		float startedAt = -1;
 		public bool isPlaying { get { return startedAt >= 0 && (loop || Time.time - startedAt < Mathf.Max(clip ? clip.length : 0, 1f)); } }
 		public void Play() {
@@ -169,16 +164,10 @@ namespace UnityEngine {
 		}
 		static string Heard { get { return AudioListener.volume > 0 ? "" : " (muted)"; } }
 		public void Stop() { startedAt = -1; }
-		public void Pause() { startedAt = -1; }
-		public void PlayOneShot(AudioClip clip) { Console.WriteLine("[sound] " + (clip ? clip.name : "(no clip)") + Heard); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
 	}
 
 	public class ParticleEmitter : Component {
 		public bool emit;
-		public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission;
-		public void Emit() { }
-		public void Emit(int count) { }
 	}
 
 	public static class GL {

@@ -63,12 +63,12 @@ namespace UnityEngine {
 		}
 	}
 
-	public struct Resolution { public int width, height, refreshRate; }
+	public struct Resolution { public int width, height; }
 
 	public class Screen {
 		public static int width = 480, height = 320;
 		public static bool fullScreen = true;
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 	}
 
 	public static class Debug {
@@ -105,7 +105,6 @@ namespace UnityEngine {
 		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { string v; int i; return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
 		public static float GetFloat(string key, float defaultValue) { string v; float f; return Values.TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
@@ -164,9 +163,7 @@ namespace UnityEngine {
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch {
-		public Vector2 position, deltaPosition;
-		public float deltaTime;
-		public int tapCount;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
@@ -199,7 +196,7 @@ namespace UnityEngine {
 			buttonsDown = new bool[3]; buttonsUp = new bool[3];
 			keysDown.Clear(); keysUp.Clear(); axes.Clear(); inputString = "";
 			touchList = touchList.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
-				.Select(t => { t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero; return t; }).ToArray();
+				.Select(t => { t.phase = TouchPhase.Stationary; return t; }).ToArray();
 		}
 
 		// The host's feed, in screen pixels (origin bottom left).
@@ -207,14 +204,14 @@ namespace UnityEngine {
 			Vector2 delta = (Vector2)position - (Vector2)mouse;
 			axes["Mouse X"] = delta.x * 0.1f; axes["Mouse Y"] = delta.y * 0.1f;
 			mouse = position;
-			if (touchList.Length > 0) touchList[0] = new Touch { position = position, deltaPosition = delta, phase = TouchPhase.Moved, tapCount = 1, deltaTime = Time.deltaTime };
+			if (touchList.Length > 0) touchList[0] = new Touch { position = position, phase = TouchPhase.Moved };
 		}
 		public static void FeedButton(int button, bool down) {
 			if (buttons[button] == down) return;
 			buttons[button] = down;
 			if (down) buttonsDown[button] = true; else buttonsUp[button] = true;
 			if (button == 0)
-				touchList = new[] { new Touch { position = mouse, phase = down ? TouchPhase.Began : TouchPhase.Ended, tapCount = 1 } };
+				touchList = new[] { new Touch { position = mouse, phase = down ? TouchPhase.Began : TouchPhase.Ended } };
 		}
 		public static void FeedKey(KeyCode key, bool down) {
 			if (down) { keys.Add(key); keysDown.Add(key); } else { keys.Remove(key); keysUp.Add(key); }

@@ -140,7 +140,7 @@ namespace UnityEngine {
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<object, object> map) {
 			GameObject g = new GameObject(source.name);
 			map[source] = g;
-			g.tag = source.tag; g.layer = source.layer;
+			g.tag = source.tag;
 			g.active = source.active;
 			g.components.Clear();
 			foreach (Component c in source.components) {
@@ -239,14 +239,6 @@ namespace UnityEngine {
 			Step(co);
 			if (!co.done) coroutines.Add(co);
 			return co;
-		}
-
-		internal static IEnumerator InvokeLater(MonoBehaviour owner, string name, float time, float repeat) {
-			yield return new WaitForSeconds(time);
-			do {
-				Call(owner, name);
-				if (repeat >= 0) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0);
 		}
 
 		static bool Ready(Coroutine co) {

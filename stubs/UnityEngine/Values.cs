@@ -264,59 +264,6 @@ namespace UnityEngine
 			return Euler(euler.x, euler.y, euler.z);
 		}
 
-		// A turn of angle degrees about axis.
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			Vector3 n = axis.normalized;
-			if (n == Vector3.zero) return identity;
-			double h = angle * Math.PI / 360.0;
-			float s = (float)Math.Sin(h);
-			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(h));
-		}
-
-		// The rotation that turns Vector3.forward to face along forward, with its up as near
-		// Vector3.up as it can be; a zero direction gives identity.
-		public static Quaternion LookRotation(Vector3 forward)
-		{
-			Vector3 f = forward.normalized;
-			if (f == Vector3.zero) return identity;
-			Vector3 r = Cross(Vector3.up, f).normalized;
-			if (r == Vector3.zero) r = Cross(Vector3.forward, f).normalized;
-			Vector3 u = Cross(f, r);
-			// The rotation matrix has columns r, u, f.
-			double m00 = r.x, m01 = u.x, m02 = f.x;
-			double m10 = r.y, m11 = u.y, m12 = f.y;
-			double m20 = r.z, m21 = u.z, m22 = f.z;
-			double trace = m00 + m11 + m22;
-			double qx, qy, qz, qw;
-			if (trace > 0)
-			{
-				double s = Math.Sqrt(trace + 1.0) * 2.0;
-				qw = 0.25 * s; qx = (m21 - m12) / s; qy = (m02 - m20) / s; qz = (m10 - m01) / s;
-			}
-			else if (m00 > m11 && m00 > m22)
-			{
-				double s = Math.Sqrt(1.0 + m00 - m11 - m22) * 2.0;
-				qw = (m21 - m12) / s; qx = 0.25 * s; qy = (m01 + m10) / s; qz = (m02 + m20) / s;
-			}
-			else if (m11 > m22)
-			{
-				double s = Math.Sqrt(1.0 + m11 - m00 - m22) * 2.0;
-				qw = (m02 - m20) / s; qx = (m01 + m10) / s; qy = 0.25 * s; qz = (m12 + m21) / s;
-			}
-			else
-			{
-				double s = Math.Sqrt(1.0 + m22 - m00 - m11) * 2.0;
-				qw = (m10 - m01) / s; qx = (m02 + m20) / s; qy = (m12 + m21) / s; qz = 0.25 * s;
-			}
-			return new Quaternion((float)qx, (float)qy, (float)qz, (float)qw);
-		}
-
-		static Vector3 Cross(Vector3 a, Vector3 b)
-		{
-			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-		}
-
 		// Degrees, each in 0..360. Not written to XML: the fields hold the rotation.
 		[XmlIgnore]
 		public Vector3 eulerAngles
