@@ -214,6 +214,8 @@ public partial class FrontEnd : MonoBehaviour {
 				// The timer is reset before entering CustomShot so that screen starts its timing
 				// from zero.
 				tempTimer = 0;
+				horizScrollOffset = 0;
+				desiredHorizScrollOffset = 0;
 				SetFrontEndState( FrontEndStateEnum.CustomShot );
 			}
 		} else if ( frontEndState == FrontEndStateEnum.LevelSelect && world > 0 && numberOfPlayers == 1 ) {

@@ -824,6 +824,7 @@ public class InGameEditorUI : MonoBehaviour
             // Check the level has a character on it.
             foreach (GameObject obj in BLEEDLevelSaveLoad.GetPlacedObjectArrayByRef())
             {
+                if (System.Array.IndexOf(scrollbarObjectArray, obj) >= 0) continue;
                 Debug.Log("CHARACTER=" + obj.name);
                 // The type numbers 5 and 6 match the characterStatusArray slots checked for Panda
                 // and Quincy in FindNextValidPrefabIndex.

@@ -49,12 +49,15 @@ public class EditorTests : IDisposable
 		using (var play = new Play())
 		{
 			// The tray (along the top) offers baskets, then characters, then the other objects; a drag out of it places its first item.
-			string output = play.Run("game", ToTouchEditor(play, "drag 96 30 200 150", "frames 5", "drag 96 30 350 150", "frames 5", "drag 96 30 300 220", "frames 5",
+			string output = play.Run("game", ToTouchEditor(play, "drag 96 30 200 150", "frames 5", "tap playButtonTexture", "frames 5", "drag 96 30 350 150", "frames 5", "drag 96 30 300 220", "frames 5",
 				"drag 300 220 150 200", "frames 5", "tap quitButtonTexture", "frames 5", "tap 93 77", "frames 10", "tap playButtonTexture", "frames 50", "object Character_Ellis(Clone)"));
 			string level = SavedLevel(play, "BackyardCustom1");
 			Assert.Contains("<name>Basket</name><pos><x>-1.3333335</x><y>-1.1333333</y>", level);
 			Assert.Contains("<name>InGameEditor_SpawnCharacter_Ellis</name><pos><x>3.666667</x><y>-1.1333333</y>", level);
 			Assert.Contains("<name>Barrier</name><pos><x>-3</x><y>-2.8000002</y>", level);
+			// Play with only the basket placed asks for a character and stays in the editor, where the character is placed next.
+			int popUp = output.IndexOf("[web view] pop-up: place a character before playing the level");
+			Assert.True(popUp >= 0 && output.IndexOf("Switching frontEndState", popUp) > output.IndexOf("PlacingStackableObject:InGameEditor_SpawnCharacter_Ellis"));
 			Assert.Contains("Switching frontEndState toCustomShot", output);
 			Assert.Contains("Launching levelBackyardCustom1", output);
 			Assert.Contains("Character_Ellis(Clone) at (3.67, -1.13, 0.10)", output);

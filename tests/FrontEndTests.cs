@@ -44,7 +44,8 @@ public class FrontEndTests
 			string output = play.Run("game", Then("tap DP_ui_numplayers1", "frames 5", "tap DP_ui_location_basics", "frames 5", "screen",
 				"tap backButtonTexture", "frames 5", left, "frames 20", left, "frames 20", right, "frames 20", "screen",
 				left, "frames 20", left, "frames 20", left, "frames 20", left, "frames 20", left, "frames 20", "tap DP_ui_location_space", "frames 5",
-				"tap levelEditButtonTexture", "frames 5", "screen", "tap backButtonTexture", "frames 5", "drag 400 150 100 150 5", "frames 30", "screen"));
+				"tap levelEditButtonTexture", "frames 5", "screen", "tap backButtonTexture", "frames 5", "drag 400 150 100 150 5", "frames 30", "screen",
+				"tap levelEditButtonTexture", "frames 5", "tap 93 77", "frames 5"));
 			// Basics: level 1 has two of its three balls lit by its saved 10 (targets 5, 10, 20), level 2 is open, level 3 locked.
 			Assert.Contains("Texture \"levelButtonLitBallTexture\" (87, 93, 16, 16)", output);
 			Assert.Contains("Texture \"levelButtonUnlitBallTexture\" (103, 93, 16, 16)", output);
@@ -58,6 +59,9 @@ public class FrontEndTests
 			// Space's 17 levels take two pages: a drag shows the second.
 			Assert.Contains("Texture \"levelButtonBackgroundTexture\" (-416, 48, 64, 64)", output);
 			Assert.Contains("Texture \"currentPageSelectedTexture\" (229, 280, 23, 23)", output);
+			// From the second page the custom slots are on screen again: slot 1 opens Space's first custom level (17) in the editor.
+			Assert.Contains("Selected level=17" + Environment.NewLine, output);
+			Assert.Contains("Switching frontEndState toInGameEditor", output);
 		}
 	}
 
