@@ -12,6 +12,10 @@ public class PlayTests : IDisposable
 	// From the ball, pulled down and right: the ball flies through the bonus trigger into the basket.
 	const string Shot = "drag 406 201 448 255";
 	const string Miss = "drag 406 201 425 215";
+	// The second world's first level (open), where a twin stands on a ledge over the wall: Shot throws him the ball, TwinShot scores from his hand.
+	static readonly string[] ToTwinLevel = ToLevel1.Take(5).Concat(new[] { "drag 300 150 100 150 5", "frames 20", "tap DP_ui_location_backyard", "frames 30",
+		"tap 93 77", "frames 30", "tap continueButtonTexture", "frames 5" }).ToArray();
+	const string TwinShot = "drag 226 96 251 121";
 
 	static int Count(string text, string part) { return text.Split(part).Length - 1; }
 	static string After(string text, string part) { return text.Substring(text.LastIndexOf(part)); }
@@ -40,6 +44,24 @@ public class PlayTests : IDisposable
 			grid = grid.Substring(grid.IndexOf("levelButtonBackgroundTexture"));
 			Assert.Equal(3, Count(grid, "levelButtonLitBallTexture"));
 			Assert.Equal(1, Count(grid, "lockedLevelTexture"));
+		}
+	}
+
+	[Fact]
+	public void TheTwinCatchesTheThrowHoldsTheBallAndHisPullScores()
+	{
+		using (var play = new Play())
+		{
+			play.SetPref("World2Locked", "0");
+			string output = play.Run("game", ToTwinLevel.Concat(new[] { Shot, "frames 60", "object BasketBall", "screen", TwinShot, "frames 300" }).ToArray());
+			// In the twin's hand, the shot given back (three balls) and his 500 on the HUD.
+			string caught = Between(output, "BasketBall at", "SHOT STARTED");
+			Assert.StartsWith("BasketBall at (-0.47, 2.16", caught);
+			Assert.Equal(3, Count(caught, "ballLitTexture"));
+			Assert.Contains("twinBonusTexture", caught);
+			Assert.Contains("Texture \"fontTextureArray5\" (426, 5, 18, 22)", caught);
+			Assert.Equal("1", play.Pref("World2Level1ShotsMade"));
+			Assert.Equal("1600", play.Pref("World2Level1Highscore"));
 		}
 	}
 
