@@ -128,7 +128,11 @@ public static partial class Prefabs {
 		Game("Bouncer", () => {
 			GameObject g = Box("Bouncer", false, typeof(CollisionBounce));
 			Get<BoxCollider>(g).material = Bouncy(0.5f, 0);
-			Get<CollisionBounce>(g).multiplier = 0.8f;
+			// Each ball's own push, scaled to its mass (the bowling ball 2, the beach ball 0.5).
+			CollisionBounce bounce = Get<CollisionBounce>(g);
+			bounce.multiplier = 0.8f;
+			bounce.bowlingBallMultiplier = 1.6f; bounce.bowlingBallMaxForce = 20;
+			bounce.beachBallMultiplier = 0.4f; bounce.beachBallMaxForce = 5;
 			return g;
 		});
 		Game("Impulse", () => { GameObject g = Box("Impulse", false, typeof(ImpulseDirection)); Get<ImpulseDirection>(g).forceImpulse = 8; Get<ImpulseDirection>(g).forceDirectionChooser = ForceDirectionEnum.PositiveY; return g; });

@@ -63,6 +63,20 @@ public class PlayTests : IDisposable
 		}
 	}
 
+	[Fact]
+	public void TheBowlingBallLeavesTheBouncerWithTheBowlingBallsPush()
+	{
+		using (var play = new Play())
+		{
+			play.SetPref("World1Level2Locked", "0");
+			string output = play.Run("game", ToLevel1.Take(7).Concat(new[] { "tap fontTextureArray2", "frames 20", "tap charBallButtonTexture", "frames 5",
+				"tap ballButtonTextureArray1", "frames 2", "tap backButtonTexture", "frames 5", "tap continueButtonTexture", "frames 5",
+				"drag 406 201 440 225", "frames 85", "object BasketBall" }).ToArray());
+			// Off level 2's bouncer the bowling ball (scale 0.5) rises to -3.05; the beach ball's push leaves it at -3.79.
+			Assert.Contains("BasketBall at (-1.47, -3.05, 0.00) rotation 118.5 scale (0.50, 0.50, 0.50)", output);
+		}
+	}
+
 	// In-process rules: the scorer's and the scene's static state are reset around each test.
 	public PlayTests() { Scene.Reset(); DPGame.currentLevelInfo = null; ScoreKeeper.StartGame(GameModeEnum.SinglePlayer); ScoreKeeper.ResetLastUsedColliderId(); }
 	public void Dispose() { ScoreKeeper.StartGame(GameModeEnum.Test); Scene.Reset(); }
