@@ -115,6 +115,16 @@ public class FrontEndTests
 			Assert.True(output.IndexOf("[sound] mainClip", world) > output.LastIndexOf("toLevelSelect"));
 		}
 	}
+
+	[Fact]
+	public void TheRatingPromptShowsOnTheFirstLaunchOnly()
+	{
+		using (var play = new Play())
+		{
+			Assert.Contains("[web view] pop-up: please rate this game", play.Run("game", "frames 250"));
+			Assert.DoesNotContain("please rate", play.Run("game", "frames 250"));
+		}
+	}
 }
 
 /// <summary>DPGame.LoadGameInfo in this process, from saved preferences in a folder of its own.</summary>

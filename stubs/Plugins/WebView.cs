@@ -139,21 +139,21 @@ public static class WebView
 		purchasePromptState = state;
 	}
 
-	/// <summary>Never asks for a rating.</summary>
+	/// <summary>Asks until the rating prompt has been shown once (RatingReviewShown in the saved preferences).</summary>
 	public static bool shouldAskForRatingReviewAtLaunch()
 	{
-		return false;
+		return shouldAskForRatingReview();
 	}
 
-	/// <summary>Never asks for a rating.</summary>
 	public static bool shouldAskForRatingReview()
 	{
-		return false;
+		return UnityEngine.PlayerPrefs.GetInt("RatingReviewShown") == 0;
 	}
 
 	public static void askForRatingReview()
 	{
 		Console.WriteLine("[web view] pop-up: please rate this game");
+		UnityEngine.PlayerPrefs.SetInt("RatingReviewShown", 1);
 	}
 
 	public static void onTwitterLoginFailed()
