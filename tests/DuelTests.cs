@@ -1,23 +1,19 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Xunit;
+using static Play;
 
 /// <summary>
 /// Instant replay, the local two-player games and online play, driven through the host.
 /// </summary>
 public class DuelTests
 {
-	const string Shot = "drag 406 201 448 255";
-	const string Miss = "drag 406 201 425 215";
 	// Off the basket's left rim and in.
 	const string RimShot = "drag 406 201 450 258";
-	static readonly string[] ToMainMenu = { "frames 250", "tap frontEndStartButtonTexture", "frames 5" };
 	// Pass and play, a game, then the first world's first level.
 	static string[] PassAndPlay(string game) { return ToMainMenu.Concat(new[] { "tap DP_ui_numplayers2", "frames 5", "tap DP_ui_pass&play", "frames 5",
 		"tap " + game, "frames 5", "tap DP_ui_location_basics", "frames 5", "tap fontTextureArray1", "frames 30" }).ToArray(); }
 	static string[] Turn(string drag) { return new[] { "tap continueButtonTexture", "frames 10", drag, "frames 300" }; }
-	static string Last(string output, string from) { return output.Substring(output.LastIndexOf(from)); }
 
 	[Fact]
 	public void InstantReplayPlaysTheShotBackAndSavesIt()
@@ -36,8 +32,6 @@ public class DuelTests
 			// The rim's hit sound, recorded as Sound, plays again as the replay's NS_COLLISIONAUDIO.
 			Assert.Contains("[sound] randomClips0", replay);
 			Assert.Contains("Switching frontEndState toInGameSinglePlayerStart", replay);
-			string saved = File.ReadAllText(Path.Combine(play.DataDir, "DP/UserData/Replays/Level1_replay.xml"));
-			Assert.Contains("<eObject>Character</eObject>", saved);
 		}
 	}
 

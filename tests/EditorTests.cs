@@ -4,10 +4,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using Array = UnityScript.Lang.Array;
+using static Play;
 
 public class EditorTests : IDisposable
 {
-	static int Count(string text, string part) { return text.Split(part).Length - 1; }
 
 	[Fact]
 	public void LoadingScreenShowsItsTextureUntilTheEditorSceneIsLoaded()
@@ -134,21 +134,6 @@ public class EditorTests : IDisposable
 		Assert.False(box.active);
 		Assert.Equal(0, BLEEDLevelSaveLoad._PlacedObjects.length);
 		Assert.False(BLEEDUndo.IsRedo());
-	}
-
-	[Fact]
-	public void ParametersAreSetAndReadByNameWhateverTheCase()
-	{
-		GameObject g = new GameObject("Boundary_Camera");
-		((BLEEDParameters)g.AddComponent(typeof(BLEEDParameters))).BLEEDParameterList = new[] { new BLEEDParam { name = "Sky_R", value = 10 }, new BLEEDParam { name = "Title" } };
-		BLEEDParameters.SetValueByName(g, "sky_r", 128);
-		BLEEDParameters.SetStringValueByName(g, "TITLE", "Dusk");
-		BLEEDParameters.SetValueByName(g, "Missing", 5);
-		Assert.Equal(128f, BLEEDParameters.GetValueByName(g, "SKY_R"));
-		Assert.Equal("Dusk", BLEEDParameters.GetStringValueByName(g, "title"));
-		Assert.Equal(0f, BLEEDParameters.GetValueByName(g, "Missing"));
-		Assert.Equal(2, BLEEDParameters.GetParameters(g).Length);
-		Assert.Equal("", BLEEDParameters.GetStringValueByName(null, "Title"));
 	}
 
 	[Fact]

@@ -2,10 +2,10 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class FrontEndTests
 {
-	static readonly string[] ToMainMenu = { "frames 250", "tap frontEndStartButtonTexture", "frames 5" };
 
 	static string[] Then(params string[] commands) { return After(ToMainMenu, commands); }
 

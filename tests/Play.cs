@@ -18,6 +18,18 @@ public sealed class Play : IDisposable
 	/// <summary>Environment settings for the runs, beside GAME_DATA_DIR (e.g. GAME_WWW_BASE).</summary>
 	public readonly Dictionary<string, string> Env = new Dictionary<string, string>();
 
+	public static readonly string[] ToMainMenu = { "frames 250", "tap frontEndStartButtonTexture", "frames 5" };
+	// Single player, the first world, its first level, then the start screen's and the tutorial's continue.
+	public static readonly string[] ToLevel1 = ToMainMenu.Concat(new[] { "tap DP_ui_numplayers1", "frames 30", "tap DP_ui_location_basics", "frames 30",
+		"tap 93 77", "frames 30", "tap continueButtonTexture", "frames 5", "tap continueButtonTexture", "frames 5", "tap continueButtonTexture", "frames 5" }).ToArray();
+	// From the ball, pulled down and right: the ball flies through the bonus trigger into the basket.
+	public const string Shot = "drag 406 201 448 255";
+	public const string Miss = "drag 406 201 425 215";
+
+	public static int Count(string text, string part) { return text.Split(part).Length - 1; }
+	/// <summary>The text from the last place that part stands.</summary>
+	public static string Last(string text, string part) { return text.Substring(text.LastIndexOf(part)); }
+
 	public Play() { Directory.CreateDirectory(DataDir); }
 
 	public string Run(string mode, params string[] commands)

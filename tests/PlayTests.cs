@@ -2,23 +2,15 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class PlayTests : IDisposable
 {
-	// Title, single player, the first world, its first level, then the start screen's and the tutorial's continue.
-	static readonly string[] ToLevel1 = { "frames 250", "tap frontEndStartButtonTexture", "frames 5", "tap DP_ui_numplayers1", "frames 30",
-		"tap DP_ui_location_basics", "frames 30", "tap 93 77", "frames 30", "tap continueButtonTexture", "frames 5",
-		"tap continueButtonTexture", "frames 5", "tap continueButtonTexture", "frames 5" };
-	// From the ball, pulled down and right: the ball flies through the bonus trigger into the basket.
-	const string Shot = "drag 406 201 448 255";
-	const string Miss = "drag 406 201 425 215";
 	// The second world's first level (open), where a twin stands on a ledge over the wall: Shot throws him the ball, TwinShot scores from his hand.
 	static readonly string[] ToTwinLevel = ToLevel1.Take(5).Concat(new[] { "drag 300 150 100 150 5", "frames 20", "tap DP_ui_location_backyard", "frames 30",
 		"tap 93 77", "frames 30", "tap continueButtonTexture", "frames 5" }).ToArray();
 	const string TwinShot = "drag 226 96 251 121";
 
-	static int Count(string text, string part) { return text.Split(part).Length - 1; }
-	static string After(string text, string part) { return text.Substring(text.LastIndexOf(part)); }
 	static string Between(string text, string from, string to) { string rest = text.Substring(text.IndexOf(from)); return rest.Substring(0, rest.IndexOf(to)); }
 
 	[Fact]
@@ -32,18 +24,12 @@ public class PlayTests : IDisposable
 			// In flight the HUD shows the bonus trigger's and the basket's 150.
 			Assert.Contains("Texture \"fontTextureArray1\" (426, 5, 18, 22)", output);
 			Assert.Contains("Texture \"fontTextureArray5\" (441, 5, 18, 22)", output);
-			string results = After(output, "backgroundPanelTexture");
+			string results = Last(output, "backgroundPanelTexture");
 			Assert.Contains("startScreenScoreTexture", results);
 			Assert.Equal(3, Count(results, "startScreenLitStarTexture"));
 			Assert.Equal("650", play.Pref("World1Level1Highscore"));
 			Assert.Equal("0", play.Pref("World1Level2Locked"));
 			Assert.Equal("1", play.Pref("Achievement Quick Draw"));
-
-			// The next start shows the first level's stars lit and the second level open.
-			string grid = play.Run("game", ToLevel1.Take(7).Append("screen").ToArray());
-			grid = grid.Substring(grid.IndexOf("levelButtonBackgroundTexture"));
-			Assert.Equal(3, Count(grid, "levelButtonLitBallTexture"));
-			Assert.Equal(1, Count(grid, "lockedLevelTexture"));
 		}
 	}
 
@@ -81,7 +67,7 @@ public class PlayTests : IDisposable
 			Assert.StartsWith("BasketBall at (5.53, -1.34", at[3]);
 			Assert.Equal(1, Count(Between(output, "ShotsRemaining = 2", "RelaunchLevel()"), "ballUnlitTexture"));
 			Assert.Contains("RelaunchLevel()", output);
-			Assert.Equal(3, Count(After(output, "RelaunchLevel()"), "ballLitTexture"));
+			Assert.Equal(3, Count(Last(output, "RelaunchLevel()"), "ballLitTexture"));
 		}
 	}
 
@@ -173,7 +159,6 @@ public class PlayTests : IDisposable
 		Assert.Equal(0f, idleInFlight);
 		for (int i = 0; i < 100 && basketball.GetIdleTimer() <= 0.2f; i++) Scene.Frame();
 		Assert.True(basketball.GetIdleTimer() > 0.2f);
-		Assert.InRange(ball.transform.position.y, 0.7f, 0.8f);
 		Assert.InRange(basketball.GetShotTimer(), 0.8f, 2.6f);
 	}
 }

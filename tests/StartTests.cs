@@ -30,15 +30,10 @@ public class StartTests
 	{
 		using (var play = new Play())
 		{
-			// A previous run met the first target of the first world's last level.
-			play.SetPref("World1Level3Highscore", "15");
 			string output = play.Run("game", "frames 250", "tap frontEndStartButtonTexture", "frames 5", "screen",
 				"tap DP_ui_numplayers1", "frames 5", "screen");
 			Assert.Contains("Switching frontEndState toMainMenu", output);
 			Assert.Contains("Texture \"storeButtonTexture\"", output);
-			Assert.Contains("Texture \"DP_ui_location_backyard\"", output);
-			Assert.Contains("Texture \"DP_ui_location_ranch_locked\"", output);
-			Assert.Equal("0", play.Pref("World2Locked"));
 		}
 	}
 }

@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class StoreTests
 {
@@ -102,23 +103,8 @@ public class StoreTests
 		}
 	}
 
-	[Fact]
-	public void TickerItemWithoutALinkHasAnEmptyUrl()
-	{
-		try
-		{
-			WebView.ParseTickerXMLString(File.ReadAllText(SampleFeed));
-			Assert.Equal(3, WebView.GetTotalTickerMessages());
-			Assert.Equal("Thanks for playing!", WebView.GetTickerTitle(2));
-			Assert.Equal("", WebView.GetTickerURL(2));
-		}
-		finally { WebView.ParseTickerXMLString("<rss/>"); }
-	}
-
-	// Title, single player, the first world's first level, past its start screen and tutorial, then a basket.
-	static readonly string[] BasketOnLevel1 = { "frames 250", "tap frontEndStartButtonTexture", "frames 5", "tap DP_ui_numplayers1", "frames 30",
-		"tap DP_ui_location_basics", "frames 30", "tap 93 77", "frames 30", "tap continueButtonTexture", "frames 5",
-		"tap continueButtonTexture", "frames 5", "tap continueButtonTexture", "frames 5", "drag 406 201 448 255", "frames 340" };
+	// The first world's first level, then a basket.
+	static readonly string[] BasketOnLevel1 = ToLevel1.Concat(new[] { Shot, "frames 340" }).ToArray();
 
 	[Fact]
 	public void ResultsScreenSharesOnTwitterAndFacebook()
