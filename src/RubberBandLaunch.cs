@@ -129,9 +129,7 @@ public class RubberBandLaunch : MonoBehaviour
 		bWasDown = false;
 		bStartShot = true;
 		sim_trajectory = null;
-		rb.useGravity = false;
-		rb.velocity = Vector3.zero;
-		rb.angularVelocity = Vector3.zero;
+		StopSimulation();
 		gameObject.transform.position = spawnPoints[num];
 		gameObject.active = true;
 	}
