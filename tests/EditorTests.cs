@@ -37,8 +37,8 @@ public class EditorTests : IDisposable
 	{
 		play.SetPref("World2Locked", "0");
 		play.SetPref("EditorUnlocked", "1");
-		return new[] { "frames 250", "tap frontEndStartButtonTexture", "frames 5", "tap DP_ui_numplayers1", "frames 5", "drag 300 150 100 150 5", "frames 20",
-			"tap DP_ui_location_backyard", "frames 5", "tap levelEditButtonTexture", "frames 5", "tap 93 77", "frames 10" }.Concat(commands).ToArray();
+		return ToMainMenu.Concat(new[] { "tap DP_ui_numplayers1", "frames 5", "drag 300 150 100 150 5", "frames 20",
+			"tap DP_ui_location_backyard", "frames 5", "tap levelEditButtonTexture", "frames 5", "tap 93 77", "frames 10" }).Concat(commands).ToArray();
 	}
 
 	static string SavedLevel(Play play, string name) { return File.ReadAllText(Path.Combine(play.DataDir, "DP/UserData/LevelData", name + ".xml")); }

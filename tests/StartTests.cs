@@ -1,4 +1,6 @@
+using System.Linq;
 using Xunit;
+using static Play;
 
 public class StartTests
 {
@@ -30,8 +32,7 @@ public class StartTests
 	{
 		using (var play = new Play())
 		{
-			string output = play.Run("game", "frames 250", "tap frontEndStartButtonTexture", "frames 5", "screen",
-				"tap DP_ui_numplayers1", "frames 5", "screen");
+			string output = play.Run("game", ToMainMenu.Concat(new[] { "screen", "tap DP_ui_numplayers1", "frames 5", "screen" }).ToArray());
 			Assert.Contains("Switching frontEndState toMainMenu", output);
 			Assert.Contains("Texture \"storeButtonTexture\"", output);
 		}

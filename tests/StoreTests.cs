@@ -20,8 +20,8 @@ public class StoreTests
 		using (var play = new Play())
 		{
 			// The editor (fourth item), buy, yes: unpaid, so the failed state; continue, back.
-			string output = play.Run("game", "frames 250", "tap frontEndStartButtonTexture", "frames 5", "tap storeButtonTexture", "frames 3",
-				"tap 440 80", "tap 240 270", "tap 200 280", "frames 3", "screen", "tap 240 270", "tap 30 290", "frames 2", "screen");
+			string output = play.Run("game", ToMainMenu.Concat(new[] { "tap storeButtonTexture", "frames 3",
+				"tap 440 80", "tap 240 270", "tap 200 280", "frames 3", "screen", "tap 240 270", "tap 30 290", "frames 2", "screen" }).ToArray());
 			string back = output.Substring(output.LastIndexOf("Switching frontEndState to"));
 			Assert.Contains("[billing] purchase ", output);
 			Assert.Contains("Texture \"storeFailedMessageTexture\"", output);
