@@ -649,9 +649,7 @@ public partial class FrontEnd : MonoBehaviour
 					characterAndBallHelpScreenTextureArray[currentHelpScreenIndex] = Resources.Load("Tutorial/" + helpScreenResourceString) as Texture;
 				}
 				uiComponent = uiComponentHash["FullScreenButton"] as UIComponent;
-				// Back is also tested in the tap condition, so a single back press counts in both
-				// this block and the one below.
-				if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle) || IsBackDown())
+				if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 				{
 					PlayAudioClip(buttonPressClip);
 

@@ -89,12 +89,14 @@ public class FrontEndTests
 	public void CharacterHelpPagesThroughAndTheTutorialShowsOnTheFirstPlayOnly()
 	{
 		string[] helpAndTutorial = AtBasics1("tap charBallButtonTexture", "frames 5", "tap helpButtonTexture", "frames 2",
-			"tap 240 160", "tap 240 160", "tap 240 160", "tap 240 160", "tap 240 160", "frames 1", "screen", "tap 240 160", "frames 2", "tap backButtonTexture", "frames 5",
+			"tap 240 160", "tap 240 160", "tap 240 160", "tap 240 160", "tap 240 160", "frames 1", "screen", "key Escape", "frames 1", "screen", "tap 240 160", "tap 240 160", "frames 2", "tap backButtonTexture", "frames 5",
 			"tap continueButtonTexture", "frames 2", "screen", "tap 240 160", "frames 2", "screen", "tap 240 160", "frames 2");
 		using (var play = new Play())
 		{
 			string output = play.Run("game", helpAndTutorial);
 			Assert.Contains("Texture \"DP_ui_help_screen_rob\"", output);
+			// Back on the last page steps back a page.
+			Assert.True(output.IndexOf("Texture \"DP_ui_help_screen_panda\"") > output.IndexOf("Texture \"DP_ui_help_screen_rob\""));
 			Assert.Contains("FrontEnd.PopFrontEndState(CharacterAndBallSelect)", output);
 			Assert.Contains("Texture \"DP_ui_tut_screen_01\"", output);
 			Assert.True(output.IndexOf("Switching frontEndState toInGameSinglePlayerPlaying") > output.IndexOf("Texture \"DP_ui_tut_screen_02\""));
