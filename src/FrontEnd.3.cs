@@ -2778,12 +2778,13 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				if(ScoreKeeper.currentPlayerIndex == (localPlayerIsPlayer1 ? 0 : 1))
 				{
-					// A timeout forces the shot to end. The block below then sends the turn
-					// result.
+					// A timeout marks the shot as started and finished, so the block below then
+					// sends the turn result.
 					if(Time.realtimeSinceStartup - DPGame.onlineTurnStartTime > DPGame.onlineMaxTurnTime)
 					{
 						bIsShotOverDelay = false;
 						shotOverDelayTimer = 0;
+						ScoreKeeper.shotStarted = true;
 						ScoreKeeper.shotInProgress = false;
 						SetBallActive(false);
 						Debug.Log("ONLINE TIMEOUT");
