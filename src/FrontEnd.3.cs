@@ -1436,11 +1436,10 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.DrawTexture(rect, ballButtonTextureArray[i]);
 						if (GUI.Button(position3, string.Empty, transparentGUIStyle))
 						{
-							// Ball pages are worked out from (i − 1) / 7, so ball 7 still counts
-							// as page 0.
-							if (ballTypePage != (i - 1)/7)
+							// Ball pages are worked out from i / 7, the page each ball is drawn on.
+							if (ballTypePage != i/7)
 							{
-								ballTypePage = (i - 1)/7;
+								ballTypePage = i/7;
 								desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*num23);
 							}
 							else
@@ -1466,9 +1465,9 @@ public partial class FrontEnd : MonoBehaviour
 						}
 						if (GUI.Button(position3, string.Empty, transparentGUIStyle))
 						{
-							if (ballTypePage != (i - 1)/7)
+							if (ballTypePage != i/7)
 							{
-								ballTypePage = (i - 1)/7;
+								ballTypePage = i/7;
 								desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*num23);
 							}
 						}
