@@ -1459,7 +1459,7 @@ public partial class FrontEnd : MonoBehaviour
 					else
 					{
 						GUI.DrawTexture(rect, ballAndCharacterGrayBackgroundTexture);
-						if (charButtonTextureArray[i] != null)
+						if (ballButtonTextureArray[i] != null)
 						{
 							GUI.DrawTexture(rect, ballButtonLockedTextureArray[i]);
 						}
