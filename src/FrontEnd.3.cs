@@ -1390,7 +1390,7 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							GUI.DrawTexture(rect, charButtonLockedTextureArray[i]);
 						}
-						if (GUI.Button(position3, string.Empty, transparentGUIStyle) && (horizScrollOffsetLower == desiredHorizScrollOffsetLower))
+						if (GUI.Button(position3, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
 						{
 							if (characterTypePage != i/7)
 							{
