@@ -1154,10 +1154,10 @@ public partial class FrontEnd : MonoBehaviour
 						// page already shown starts the level.
 						if (GUI.Button(position, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
 						{
-							if (columnCount != i/15)
+							if (levelPage != i/15)
 							{
-								columnCount = i/15;
-								desiredHorizScrollOffset = (int)(columnCount*num9);
+								levelPage = i/15;
+								desiredHorizScrollOffset = (int)((0 - levelPage)*num9);
 							}
 							else
 							{
