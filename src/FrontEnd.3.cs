@@ -886,7 +886,7 @@ public partial class FrontEnd : MonoBehaviour
 							// carousel follows the finger by the distance dragged.
 							horizScrollPosition = Input.mousePosition;
 							tapDownHorizScrollOffsetX = horizScrollOffset;
-							tapDownTime = (int)Time.realtimeSinceStartup;
+							tapDownTime = Time.realtimeSinceStartup;
 						}
 					} else {
 						if (horizScrolling)
@@ -999,7 +999,7 @@ public partial class FrontEnd : MonoBehaviour
 								horizScrolling = true;
 								horizScrollPosition = Input.mousePosition;
 								tapDownHorizScrollOffsetX = horizScrollOffset;
-								tapDownTime = (int)Time.realtimeSinceStartup;
+								tapDownTime = Time.realtimeSinceStartup;
 							}
 						} else {
 							if (horizScrolling)
@@ -1220,7 +1220,7 @@ public partial class FrontEnd : MonoBehaviour
 								horizScrolling = true;
 								horizScrollPosition = Input.mousePosition;
 								tapDownHorizScrollOffsetX = horizScrollOffset;
-								tapDownTime = (int)Time.realtimeSinceStartup;
+								tapDownTime = Time.realtimeSinceStartup;
 							}
 						}
 					}

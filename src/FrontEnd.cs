@@ -209,7 +209,7 @@ public partial class FrontEnd : MonoBehaviour {
 	bool lowerScrolling;
 	UnityEngine.Vector2 horizScrollPosition;
 	int tapDownHorizScrollOffsetX;
-	int tapDownTime;
+	float tapDownTime;
 	bool horizScrolling;
 	int oldHighScore;
 	bool firstAttemptSinceLoad;
