@@ -2336,7 +2336,7 @@ public partial class FrontEnd : MonoBehaviour
 							player.prevArrowHeadRotation = Quaternion.identity;
 							player.prevArrowShaftScale = Vector3.zero;
 							player.prevArrowShaftRotation = Quaternion.identity;
-							PlayAudioClip(randomSuccessClips[(int)Math.Floor((UnityEngine.Random.value - 0.001f)*randomSuccessClips.Length)]);
+							PlayAudioClip(randomSuccessClips[UnityEngine.Random.Range(0, randomSuccessClips.Length)]);
 							shotOverDelayTimer = shotOverDelayTime;
 							Rigidbody component2 = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
 							component2.AddForce(((-component2.velocity/Time.fixedDeltaTime)*component2.mass));
@@ -2529,7 +2529,7 @@ public partial class FrontEnd : MonoBehaviour
 					}
 					else
 					{
-						PlayAudioClip(randomFailClips[(int)Math.Floor((UnityEngine.Random.value - 0.001f)*randomFailClips.Length)]);
+						PlayAudioClip(randomFailClips[UnityEngine.Random.Range(0, randomFailClips.Length)]);
 						// In the copy-the-shot game a miss ends the turn only when no shots
 						// remain. Otherwise the ball resets for another try.
 						if (ScoreKeeper.shotsRemaining == 0)
@@ -2842,7 +2842,7 @@ public partial class FrontEnd : MonoBehaviour
 					}
 					else
 					{
-						PlayAudioClip(randomFailClips[(int)Math.Floor((UnityEngine.Random.value - 0.001f)*randomFailClips.Length)]);
+						PlayAudioClip(randomFailClips[UnityEngine.Random.Range(0, randomFailClips.Length)]);
 						hud.StorePlayerTrajectoryArrow();
 						SetBallActive(false);
 						ScoreKeeper.OnShotEnded();
@@ -3106,7 +3106,7 @@ public partial class FrontEnd : MonoBehaviour
 							player.prevArrowHeadRotation = Quaternion.identity;
 							player.prevArrowShaftScale = Vector3.zero;
 							player.prevArrowShaftRotation = Quaternion.identity;
-							PlayAudioClip(randomSuccessClips[(int)Math.Floor((UnityEngine.Random.value - 0.001f)*randomSuccessClips.Length)]);
+							PlayAudioClip(randomSuccessClips[UnityEngine.Random.Range(0, randomSuccessClips.Length)]);
 							shotOverDelayTimer = shotOverDelayTime;
 							Rigidbody component5 = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
 							component5.AddForce(((-component5.velocity/Time.fixedDeltaTime)*component5.mass));
