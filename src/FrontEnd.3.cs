@@ -3245,7 +3245,7 @@ public partial class FrontEnd : MonoBehaviour
 				
 				if (GUI.Button(webLinkData.rect, string.Empty, transparentGUIStyle))
 				{
-					str22 = "http://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
+					str22 = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
 					// The page opens only when the network is reachable. Otherwise a cannot-open
 					// message is shown.
 					if (iPhoneSettings.internetReachability != iPhoneNetworkReachability.NotReachable)
@@ -3345,8 +3345,8 @@ public partial class FrontEnd : MonoBehaviour
 				GUI.DrawTexture(uiComponent7.rect, perfectBallLoginButtonTexture);
 				if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 				{
-					str23 = "http://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
-					DPGame.globalErrorString += "Login URL:" + "http://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID;
+					str23 = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
+					DPGame.globalErrorString += "Login URL:" + "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID;
 					ic.LaunchWebView(str23);
 					SetFrontEndState(PopFrontEndState());
 				}
