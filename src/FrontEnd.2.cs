@@ -64,14 +64,12 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 			j = default(int);
 			updatedGameCenterScores = true;
 			i = 0;
-			// No break after reporting, so a later unposted level overwrites scorePostWorld and
-			// scorePostLevel and reports too; the pending flag records only the last one.
-			for (; i < UnityScript.Lang.Extensions.get_length((Array)DPGame.status.worldStatusArray); i = checked(i + 1))
+			// Both loops stop once a score is reported, so scorePostWorld and scorePostLevel name
+			// the one score that the pending flag waits for.
+			for (; i < UnityScript.Lang.Extensions.get_length((Array)DPGame.status.worldStatusArray) && !scorePostPending; i = checked(i + 1))
 			{
 				j = 0;
-				// Stops one short of the array length, so the last entry of each levelStatusArray
-				// is never scanned.
-				for (; j < checked(UnityScript.Lang.Extensions.get_length((Array)DPGame.status.worldStatusArray[i].levelStatusArray) - 1); j = checked(j + 1))
+				for (; j < UnityScript.Lang.Extensions.get_length((Array)DPGame.status.worldStatusArray[i].levelStatusArray) && !scorePostPending; j = checked(j + 1))
 				{
 					if (!DPGame.status.worldStatusArray[i].levelStatusArray[j].highScorePosted)
 					{

@@ -65,6 +65,20 @@ public class EditorTests : IDisposable
 	}
 
 	[Fact]
+	public void AHighScoreOnTheWorldsLastSlotIsPosted()
+	{
+		using (var play = new Play())
+		{
+			Directory.CreateDirectory(Path.Combine(play.DataDir, "DP/UserData/LevelData"));
+			File.Copy(Path.Combine(AppContext.BaseDirectory, "Resources/RuntimeAssets/LevelData/Level1.xml"), Path.Combine(play.DataDir, "DP/UserData/LevelData/BackyardCustom15.xml"));
+			// Back out of slot 1 to slot 15 (bottom right), which holds the first level's layout: play it and score.
+			string output = play.Run("game", ToTouchEditor(play, "tap quitButtonTexture", "frames 5", "tap 389 211", "frames 10", "tap playButtonTexture", "frames 50",
+				"tap continueButtonTexture", "frames 5", Shot, "frames 300"));
+			Assert.Contains("[game center] score 1150 on DP_Backyard_Level_18", output);
+		}
+	}
+
+	[Fact]
 	public void TouchEditorCountsTheLoadedItemsAgainstNumAllowedAndTheTrashFreesOne()
 	{
 		using (var play = new Play())
