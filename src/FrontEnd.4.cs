@@ -737,7 +737,8 @@ public partial class FrontEnd : MonoBehaviour {
 				// Release level memory
 				BLEEDLevelSaveLoad.DumpLevel(true);
 				
-				BLEEDLevelSaveLoad.PlaySavedLevel( DPGame.info.worldInfoArray[world].levelInfoArray[level].fileName, BLEEDIO.GetReadOnlyPath("LevelData/"), VCRINITMODE.PLAY );
+				// A custom level is read from the read/write folder, as the toolbar's replay does.
+				BLEEDLevelSaveLoad.PlaySavedLevel( DPGame.info.worldInfoArray[world].levelInfoArray[level].fileName, DPGame.info.worldInfoArray[world].levelInfoArray[level].custom ? BLEEDIO.GetReadWritePath("LevelData/") : BLEEDIO.GetReadOnlyPath("LevelData/"), VCRINITMODE.PLAY );
 				
 				PushFrontEndState( frontEndState );
 				
