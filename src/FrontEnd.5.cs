@@ -214,7 +214,7 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						this.PlayAudioClip(this.buttonPressClip);
 						// A required replay sends the player to the instant replay state first;
-						// the code after it then still runs in the same press.
+						// the turn starts on the next press, once the replay is back here.
 						if (ScoreKeeper.horseReplayRequired)
 						{
 							ScoreKeeper.horseReplayRequired = false;
@@ -224,6 +224,7 @@ public partial class FrontEnd : MonoBehaviour
 							frontEnd.RelaunchLevel(VCRINITMODE.PLAY);
 							this.PushFrontEndState(this.frontEndState);
 							this.SetFrontEndState(FrontEndStateEnum.InGameInstantReplay);
+							return;
 						}
 						ScoreKeeper.ResetScore();
 						if (!this.firstAttemptSinceLoad)
