@@ -248,6 +248,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 					{
     					frontEndStateStack.clear();
     					SetFrontEndState(FrontEndStateEnum.MainMenu);
+    					return;
 					}
 				}
 				UnityEngine.Debug.Log("Sending OnlineHandleLoadLevelMessage:" + world + "-" + level);
