@@ -558,9 +558,9 @@ public partial class FrontEnd : MonoBehaviour
 			this.uiComponentHash.Add ("SinglePlayerEndTurnButton", new UIComponent (new Rect (((float)0), ((float)0 + 256), ((float)128), ((float)128))));
 			this.uiComponentHash.Add ("MultiplayerEndTurnButton", new UIComponent (new Rect (((float)0), ((float)0), ((float)128), ((float)128))));
 			this.uiComponentHash.Add ("InfoWindow", new UIComponent (new Rect (((float)160), ((float)80), ((float)680), ((float)372))));
-			// This is the second rect given for the InfoWindow key in this branch: 180,136 and
-			// 600x374.
-			this.uiComponentHash.Add ("InfoWindow", new UIComponent (new Rect (((float)160 + 20), ((float)80 + 56), ((float)600), ((float)374))));
+			// The second rect given for the InfoWindow key replaces the first: 180,136 and 600x374,
+			// inside the start window panel drawn behind the info lines.
+			this.uiComponentHash ["InfoWindow"] = new UIComponent (new Rect (((float)160 + 20), ((float)80 + 56), ((float)600), ((float)374)));
 			// Info lines keep the phone layout's 40 px indent doubled to 80, with lines 40 px
 			// apart.
 			this.uiComponentHash.Add ("InfoLine1", new UIComponent (new Rect (((float)80), ((float)40), ((float)560), ((float)20))));
