@@ -215,7 +215,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 				for (i = 0; i < 100; i += 1)
 				{
     				world = (int)(UnityEngine.Random.Range(0, 0.999f) * UnityScript.Lang.Extensions.get_length(DPGame.info.worldInfoArray));
-    				SetLevel((int)(UnityEngine.Random.Range(0, 0.999f) * DPGame.info.worldInfoArray[world].firstCustomLevel - 1));
+    				SetLevel((int)(UnityEngine.Random.Range(0, 0.999f) * (DPGame.info.worldInfoArray[world].firstCustomLevel - 1)));
     				if(DPGame.info.worldInfoArray[world].levelInfoArray[level].onlineAllowed) {
     					break;
     				}
