@@ -288,10 +288,10 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					floatingScoreGui = new FloatingScoreGui();
 
-					// The camera's world position when the score appears. Later frames subtract
-					// the camera's movement since then, so the number stays at a fixed offset on
-					// screen instead of sliding with the scene.
-					floatingScoreGui.initialCameraPosition = (UnityEngine.Vector3) (currentCamera.cameraToWorldMatrix.GetRow(3));
+					// The camera's world position when the score appears. Later frames add the
+					// camera's movement since then to the score's point, so the number stays at a
+					// fixed place on screen instead of sliding with the scene.
+					floatingScoreGui.initialCameraPosition = (UnityEngine.Vector3) (currentCamera.cameraToWorldMatrix.GetColumn(3));
 
 					floatingScoreGui.pos = floatScore.collisionPos;
 					floatingScoreGui.timer = 1;
@@ -331,8 +331,8 @@ public class Hud : UnityEngine.MonoBehaviour
 
 				if (floatingScoreGui.timer > 0)
 				{
-					cameraOffset = (UnityEngine.Vector3) (currentCamera.cameraToWorldMatrix.GetRow(3) - (UnityEngine.Vector4) floatingScoreGui.initialCameraPosition);
-					screenPos = currentCamera.WorldToScreenPoint(floatingScoreGui.pos - cameraOffset);
+					cameraOffset = (UnityEngine.Vector3) (currentCamera.cameraToWorldMatrix.GetColumn(3) - (UnityEngine.Vector4) floatingScoreGui.initialCameraPosition);
+					screenPos = currentCamera.WorldToScreenPoint(floatingScoreGui.pos + cameraOffset);
 
 					screenWidth = UnityEngine.Screen.width;
 					screenHeight = UnityEngine.Screen.height;

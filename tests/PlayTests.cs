@@ -34,6 +34,19 @@ public class PlayTests : IDisposable
 	}
 
 	[Fact]
+	public void ZoomedInTheBonusTriggersFloatingScoreStaysInPlaceWhileTheCameraFollowsTheBall()
+	{
+		using (var play = new Play())
+		{
+			// The wheel zooms in, so the camera follows the ball; the same pull at twice the pixels flies through the bonus trigger.
+			string output = play.Run("game", ToLevel1.Concat(new[] { "wheel 1", "frames 50", "drag 332 160 416 268", "frames 40", "screen", "frames 30", "screen" }).ToArray());
+			// The "+50" only rises and grows where it appeared.
+			Assert.Contains("Texture \"fontTextureArray10\" (146, 98, 11, 13)", output);
+			Assert.Contains("Texture \"fontTextureArray10\" (138, 71, 17, 21)", output);
+		}
+	}
+
+	[Fact]
 	public void TheTwinCatchesTheThrowHoldsTheBallAndHisPullScores()
 	{
 		using (var play = new Play())

@@ -502,15 +502,15 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector4 GetRow(int i)
+		public Vector4 GetColumn(int i)
 		{
 			switch (i)
 			{
-				case 0: return new Vector4(m00, m01, m02, m03);
-				case 1: return new Vector4(m10, m11, m12, m13);
-				case 2: return new Vector4(m20, m21, m22, m23);
-				case 3: return new Vector4(m30, m31, m32, m33);
-				default: throw new IndexOutOfRangeException("Invalid matrix row index " + i);
+				case 0: return new Vector4(m00, m10, m20, m30);
+				case 1: return new Vector4(m01, m11, m21, m31);
+				case 2: return new Vector4(m02, m12, m22, m32);
+				case 3: return new Vector4(m03, m13, m23, m33);
+				default: throw new IndexOutOfRangeException("Invalid matrix column index " + i);
 			}
 		}
 
