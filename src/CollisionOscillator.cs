@@ -126,9 +126,9 @@ public class CollisionOscillator : MonoBehaviour {
 			}
 			else if(fTotalTimer >= fEaseOutBase)
 			{
-				// Rises from 0 to 1 across the ease-out window, clamped. Zero easeOutPct would
+				// Falls from 1 to 0 across the ease-out window, clamped. Zero easeOutPct would
 				// divide by zero here.
-				fEaseMult = (fTotalTimer - fEaseOutBase) / fEaseOutTime;
+				fEaseMult = 1.0f - (fTotalTimer - fEaseOutBase) / fEaseOutTime;
 				fEaseMult = Mathf.Max(0.0f, Mathf.Min(1.0f, fEaseMult));
 			}
 			else
