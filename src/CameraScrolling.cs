@@ -57,8 +57,9 @@ public class CameraScrolling : MonoBehaviour
 		//Use this to force the camera to snap to its target if the game requires it.
 		if(snap)
 		{
-			//Snap camera to target
+			//Snap camera to target; Update eases from the camera's own position, so move it there
 			unclampedCameraPosition = GetGoalPosition();
+			transform.position = unclampedCameraPosition;
 		}
 		
 	}
