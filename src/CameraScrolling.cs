@@ -147,7 +147,7 @@ public class CameraScrolling : MonoBehaviour
 		transform.position = unclampedCameraPosition;
 		
 		// find the viewport coordinate of the target
-		Vector3 v3TargetViewport = GetComponent<Camera>().WorldToViewportPoint(target.position);
+		Vector3 v3TargetViewport = GetComponent<Camera>().WorldToViewportPoint(target ? target.position : goalPosition);
 		
 		// before we start testing for goal position, we have to make sure that
 		// our orthographic camera size is not greater than the camera bounds x width.
