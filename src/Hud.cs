@@ -723,7 +723,7 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					UnityEngine.Texture texture = this.greatShotTexture;
 					    
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f - uiComponent2.rect.x*t, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
 				}
 
 				this.DrawFloatingScores();
