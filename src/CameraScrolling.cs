@@ -57,8 +57,9 @@ public class CameraScrolling : MonoBehaviour
 		//Use this to force the camera to snap to its target if the game requires it.
 		if(snap)
 		{
-			//Snap camera to target
+			//Snap camera to target; Update eases from the camera's own position, so move it there
 			unclampedCameraPosition = GetGoalPosition();
+			transform.position = unclampedCameraPosition;
 		}
 		
 	}
@@ -146,7 +147,7 @@ public class CameraScrolling : MonoBehaviour
 		transform.position = unclampedCameraPosition;
 		
 		// find the viewport coordinate of the target
-		Vector3 v3TargetViewport = GetComponent<Camera>().WorldToViewportPoint(target.position);
+		Vector3 v3TargetViewport = GetComponent<Camera>().WorldToViewportPoint(target ? target.position : goalPosition);
 		
 		// before we start testing for goal position, we have to make sure that
 		// our orthographic camera size is not greater than the camera bounds x width.
