@@ -115,7 +115,7 @@ public class DudeCharacterController : MonoBehaviour
         localPosition.x = -localPosition.x;
         this.ballPosFlip = this.gameObject.transform.TransformPoint(localPosition);
         this.ballPosFlip.z = 0;
-        // Only the unflipped position is ever applied here; ballPosFlip is stored but never used.
+        // A flip mirrors the x scale, so ballPos already follows it; ballPosFlip is stored but never used.
         this.UpdateFlipBallPos();
         this.goBall.transform.rotation = this.xfHand.rotation;
 
