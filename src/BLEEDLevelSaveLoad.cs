@@ -422,9 +422,9 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 if (characterInfo.twinPrefabName == null || characterInfo.twinPrefabName != string.Empty)
                 {
                     float tempZ2 = 0.1f;
-                    Vector3 tempPlayerPos2 = player.transform.position;
+                    Vector3 tempPlayerPos2 = player2.transform.position;
                     tempPlayerPos2.z = tempZ2;
-                    player.transform.position = tempPlayerPos2;
+                    player2.transform.position = tempPlayerPos2;
 					
                     SpawnPoint spawnPoint2 = player2.GetComponent(typeof(SpawnPoint)) as SpawnPoint;
                     GameObject player2Obj = spawnPoint2.CreateCharacterAndBall(characterInfo.twinPrefabName, ballInfo.prefabName);

@@ -39,9 +39,10 @@ public class PlayTests : IDisposable
 		using (var play = new Play())
 		{
 			play.SetPref("World2Locked", "0");
-			string output = play.Run("game", ToTwinLevel.Concat(new[] { Shot, "frames 60", "object BasketBall", "screen", TwinShot, "frames 300" }).ToArray());
-			// In the twin's hand, the shot given back (three balls) and his 500 on the HUD.
+			string output = play.Run("game", ToTwinLevel.Concat(new[] { "object Character_Rowan(Clone)", Shot, "frames 60", "object BasketBall", "screen", TwinShot, "frames 300" }).ToArray());
+			// The twin stands on his spawn at the characters' depth; in the twin's hand, the shot given back (three balls) and his 500 on the HUD.
 			string caught = Between(output, "BasketBall at", "SHOT STARTED");
+			Assert.Contains("Character_Rowan(Clone) at (0.00, 2.00, 0.10)", output);
 			Assert.StartsWith("BasketBall at (-0.47, 2.16", caught);
 			Assert.Equal(3, Count(caught, "ballLitTexture"));
 			Assert.Contains("twinBonusTexture", caught);
