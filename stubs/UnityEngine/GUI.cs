@@ -37,6 +37,14 @@ namespace UnityEngine {
 		}
 	}
 
+	public enum EventType { KeyDown, Repaint }
+
+	/// <summary>The GUI event OnGUI is called for: a KeyDown for each key pressed in the frame, then the Repaint, which answers taps and typing and is kept as the frame's drawing.</summary>
+	public class Event {
+		public static Event current = new Event();
+		public EventType type;
+	}
+
 	public class GUIContent {
 		public string text = "";
 		public Texture image;
@@ -65,7 +73,8 @@ namespace UnityEngine {
 		/// <summary>What the last complete frame drew.</summary>
 		public static IList<GUIElement> LastFrame { get { return drawn; } }
 		internal static void Reset() { drawing.Clear(); drawn.Clear(); offsets.Clear(); matrix = Matrix4x4.identity; focusedField = new Rect(); }
-		internal static void BeginFrame() {
+		internal static void BeginFrame(EventType type) {
+			Event.current.type = type;
 			drawing = new List<GUIElement>();
 			offsets.Clear(); clips.Clear();
 			matrix = Matrix4x4.identity;
@@ -86,7 +95,7 @@ namespace UnityEngine {
 		}
 		static string Name(Texture t) { return t ? t.name : ""; }
 		static bool Released(Rect screenRect) {
-			if (!enabled || !Input.GetMouseButtonUp(0)) return false;
+			if (!enabled || Event.current.type != EventType.Repaint || !Input.GetMouseButtonUp(0)) return false;
 			Vector3 m = Input.mousePosition;
 			Vector2 p = new Vector2(m.x, Screen.height - m.y);
 			return screenRect.Contains(p) && (clips.Count == 0 || clips.Peek().Contains(p));
@@ -122,7 +131,7 @@ namespace UnityEngine {
 		public static string TextField(Rect r, string text) {
 			Rect s = Record("TextField", r, text);
 			if (Released(s)) focusedField = s;
-			if (focusedField != s) return text;
+			if (focusedField != s || Event.current.type != EventType.Repaint) return text;
 			foreach (char c in Input.inputString) text = c == '\b' ? (text.Length > 0 ? text.Substring(0, text.Length - 1) : text) : text + c;
 			drawing[drawing.Count - 1].text = text;
 			return text;

@@ -234,6 +234,7 @@ namespace UnityEngine {
 			if (words.Length == 2) name = words[0] + words[1];
 			return Enum.TryParse(name, true, out k) ? k : KeyCode.None;
 		}
+		internal static int keysDownCount { get { return keysDown.Count; } }
 		public static bool anyKey { get { return keys.Count > 0 || buttons.Any(b => b); } }
 		public static bool anyKeyDown { get { return keysDown.Count > 0 || buttonsDown.Any(b => b); } }
 		public static float GetAxis(string axis) { float v; return axes.TryGetValue(axis, out v) ? v : 0f; }

@@ -272,7 +272,7 @@ namespace UnityEngine {
 				if (Live(c) && started.Add(c)) { toStart.Remove(c); Call(c, "Start"); }
 		}
 
-		/// <summary>Runs one frame: deferred plug-in answers, Start, FixedUpdate steps, Update, coroutines, LateUpdate, OnGUI, OnPostRender, then the frame's destroys.</summary>
+		/// <summary>Runs one frame: deferred plug-in answers, Start, FixedUpdate steps, Update, coroutines, LateUpdate, OnGUI (once for each key pressed, then the Repaint), OnPostRender, then the frame's destroys.</summary>
 		public static void Frame() {
 			frameCount++;
 			PluginQueue.RunDue();
@@ -291,8 +291,10 @@ namespace UnityEngine {
 			}
 			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
 			Each("LateUpdate");
-			GUI.BeginFrame();
-			Each("OnGUI");
+			for (int i = 0; i <= Input.keysDownCount; i++) {
+				GUI.BeginFrame(i < Input.keysDownCount ? EventType.KeyDown : EventType.Repaint);
+				Each("OnGUI");
+			}
 			GUI.EndFrame();
 			foreach (Camera cam in Camera.allCameras) Send(cam.gameObject, "OnPostRender", null);
 			foreach (var d in doomed.Where(d => d.Value <= Time.time).ToArray()) {
