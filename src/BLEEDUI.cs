@@ -120,15 +120,16 @@ public class BLEEDUI : MonoBehaviour  {
 				
 				
 				r1 = AddGuiRect(Screen.width-250, Screen.height-50, 40, 40);
-		        // Ctrl+Z works alongside the button. Only the left Control key is checked.
-		        if (GUI.Button(r1, (BLEEDUndo.IsUndo()?imgUndo1:imgUndo0)) || (Input.GetKeyDown(KeyCode.Z) && Input.GetKey(KeyCode.LeftControl)) )
+		        // Ctrl+Z works alongside the button. Only the left Control key is checked. OnGUI runs
+		        // once for each GUI event, so the keys are read in the frame's one Repaint alone.
+		        if (GUI.Button(r1, (BLEEDUndo.IsUndo()?imgUndo1:imgUndo0)) || (Event.current.type == EventType.Repaint && Input.GetKeyDown(KeyCode.Z) && Input.GetKey(KeyCode.LeftControl)) )
                 {
                     ToolMode = 0;
                     InputMode = 0;
 					BLEEDUndo.Undo();
            		}
 				r1 = AddGuiRect(Screen.width-200, Screen.height-50, 40, 40);
-		        if (GUI.Button(r1, (BLEEDUndo.IsRedo()?imgRedo1:imgRedo0)) || (Input.GetKeyDown(KeyCode.Y) && Input.GetKey(KeyCode.LeftControl)) )
+		        if (GUI.Button(r1, (BLEEDUndo.IsRedo()?imgRedo1:imgRedo0)) || (Event.current.type == EventType.Repaint && Input.GetKeyDown(KeyCode.Y) && Input.GetKey(KeyCode.LeftControl)) )
                 {
                     ToolMode = 0;
                     InputMode = 0;

@@ -106,6 +106,21 @@ public class EditorTests : IDisposable
 		}
 	}
 
+	[Fact]
+	public void DesktopEditorCtrlZAndCtrlYUndoAndRedoOneStepAPress()
+	{
+		using (var play = new Play())
+		{
+			// The basket (the palette's 7th) placed, then moved twice; each press undoes or redoes one move.
+			string[] undo = { "key LeftControl down", "key Z", "key LeftControl up", "object Basket" }, redo = { "key LeftControl down", "key Y", "key LeftControl up", "object Basket" };
+			string[] commands = Enumerable.Repeat(new[] { "tap Next >>", "frames 1" }, 6).SelectMany(c => c).Concat(new[] { "frames 1", "drag 80 220 140 200",
+				"frames 2", "drag 140 200 200 200", "frames 2", "drag 200 200 260 200", "frames 2" }).Concat(undo).Concat(undo).Concat(redo).ToArray();
+			// The palette's preview basket stands at z -9910.
+			string[] placed = play.Run("bleed", commands).Split(Environment.NewLine).Where(l => l.StartsWith("Basket at") && !l.Contains("-9910")).ToArray();
+			Assert.Equal(new[] { "(-9.50,", "(-13.25,", "(-9.50," }, placed.Select(l => l.Split(' ')[2]));
+		}
+	}
+
 	// In-process rules: the editor's static state is reset around each test.
 	public EditorTests() { Scene.Reset(); BLEEDUndo.Init(); BLEEDLevelSaveLoad._PlacedObjects = new Array(); }
 	public void Dispose() { BLEEDUndo.Init(); BLEEDLevelSaveLoad._PlacedObjects = new Array(); BLEEDUI.selectedObject = null; Scene.Reset(); }
