@@ -394,6 +394,8 @@ public class BLEEDUI : MonoBehaviour  {
 		// darken it a second time.
 		if(selectedObject == obj)
 			return;
+		// A field being edited belongs to the old selection.
+		InputMode = 0;
 		DeselectSelectedObject();
 		selectedObject = obj;
 		HighlightObject(selectedObject);
