@@ -38,7 +38,8 @@ public class BLEEDIO : MonoBehaviour
             path += "/Documents/";
         else if (Application.platform == RuntimePlatform.Android)
             path = Application.persistentDataPath + "/DP/UserData/";
-        // Platforms not listed get subfolder appended with no separator.
+        else
+            path += "/UserData/";
         path += subfolder;
         // Creating the folder is a side effect, so callers can write into the returned path at
         // once.
