@@ -124,8 +124,12 @@ public class BLEEDXML : UnityEngine.MonoBehaviour {
 		
 		TextAsset file = Resources.Load(path, typeof(TextAsset)) as TextAsset;
 		
+		// A missing asset leaves the object as it was, as a missing file does.
 		if(file == null)
+		{
 			Debug.Log("FAIL!!!");
+			return pObject;
+		}
 		
 		// Resources paths take no file extension, so ".xml" is not added here.
 		string stringTemp = file.text;
