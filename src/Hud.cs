@@ -907,6 +907,7 @@ public class Hud : UnityEngine.MonoBehaviour
 		DPGame.basketball.SendMessage("StopInAirTimer");
 		DPGame.basketball.SendMessage("StopIdleTimer");
 		DPGame.basketball.SendMessage("ResetSimulation", 0);
+		DPGame.scrCharacter.ResetSimulation();
 
 		this.breadcrumbIntervalTimer = 0;
 

@@ -113,7 +113,7 @@ public class EditorTests : IDisposable
 			string output = play.Run("bleed", commands);
 			Assert.Contains("Button \"Retry\" (370, 70, 100, 20)", output);
 			Assert.Contains("TEST RETRY!", output);
-			Assert.Contains("BasketBall at (0.05, -8.15, 0.00)", output);
+			Assert.Contains("BasketBall at (0.03, -8.09, 0.00)", output); // back in the hand, where it started
 			Assert.Contains("Label \"Total:1000\"", output);
 			Assert.Contains("Button \"File\"", output.Substring(output.LastIndexOf("Total:1000")));
 			Assert.Contains("Basket at (-13.25, -9.50, 0.00)", output);
