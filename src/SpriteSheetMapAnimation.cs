@@ -122,9 +122,8 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 
 		if (animActive != null)	// NOTE: May be set to NULL to halt animations without stopping playback and shutting everything down
 		{
-			// Precondition: animListFrames must hold at least one entry, since frame 0 is indexed
-			// directly; RemapSprite may build an empty list when no sprite names match.
-			FrameData fd = animActive.animListFrames[animActive.animCurFrame];
+			// An empty frame list (not built yet, or no sprite names matched) has no frame 0 to map.
+			FrameData fd = (animActive.animListFrames.Length > 0) ? animActive.animListFrames[animActive.animCurFrame] : null;
 			if (fd != null)		// NOTE: 'null' textures are allowed due to the fact that we only have a range of sheets, not a list
 				MapSpriteFromFrame(fd);
 		}
@@ -252,11 +251,6 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 			currAnim.animFrameTime = 1.0f/currAnim.playbackFPS;
 			currAnim.animFrameTimer = currAnim.animFrameTime;
 
-			// SetActiveAnim runs before this animation's frame list is assigned below, so it reads
-			// the list left over from any earlier remap.
-			if (currAnim.name == defaultAnimName)
-				SetActiveAnim(currAnim);
-
 			currAnim.animCurLoop = currAnim.loopCount;
 
 			// HACK: We've discovered that we can't cast as "FrameData" - 
@@ -265,6 +259,10 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 			// frameCount is overwritten with the number of frames actually found, so missing
 			// sprites shorten the animation.
 			currAnim.frameCount = frameList.Count;
+
+			// The default animation starts once its frame list is built.
+			if (currAnim.name == defaultAnimName)
+				SetActiveAnim(currAnim);
 		}
 
 		MapSpriteFromFrame(frame1);
