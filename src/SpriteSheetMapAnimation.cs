@@ -42,7 +42,8 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (animActive == null)
+		// An animation none of whose sprites were found has no frame to advance to.
+		if (animActive == null || animActive.frameCount < 1)
 			return;
 
 		// grab delta time and adjust for negatives
@@ -265,7 +266,9 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 				SetActiveAnim(currAnim);
 		}
 
-		MapSpriteFromFrame(frame1);
+		// frame1 stays unset when no animation's sprites are found, and then nothing is mapped.
+		if (frame1Set)
+			MapSpriteFromFrame(frame1);
 	}
 
 	public virtual FrameData MakeFrameDataFromEntry(SpriteSheetData sheetData, SpriteSheetEntry entry)
