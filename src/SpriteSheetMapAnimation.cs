@@ -83,7 +83,7 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 				// Chaining resets the new animation's timer to one full frame time, and the
 				// leftover negative time is added so the overshoot carries into the chained
 				// animation.
-				if (animActive.chainToAnim != null)					// cut dead if this is not null
+				if (!string.IsNullOrEmpty(animActive.chainToAnim))	// cut dead if this is not set (an unset chain is serialized empty, not null)
 				{
 					PlayAnimationByName(animActive.chainToAnim);
 					animActive.animFrameTimer = fTimer + animActive.animFrameTimer;
