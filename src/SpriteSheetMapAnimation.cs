@@ -85,6 +85,7 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 				// animation.
 				if (!string.IsNullOrEmpty(animActive.chainToAnim))	// cut dead if this is not set (an unset chain is serialized empty, not null)
 				{
+					fTimer = fTimer - animActive.animFrameTime;			// take back the frame time added above, so only the overshoot carries
 					PlayAnimationByName(animActive.chainToAnim);
 					animActive.animFrameTimer = fTimer + animActive.animFrameTimer;
 					fTimer = animActive.animFrameTimer;						// update timer since we're about to use it
