@@ -46,7 +46,8 @@ public static partial class Prefabs {
 
 	static void Game(string name, Func<GameObject> build) { Register("GamePrefabs/" + name, build); }
 
-	// A character: a sprite quad with its animations, the hand that holds the ball, a trigger for the twin catch.
+	// A character: a sprite quad with its animations (their frame lists empty, as a prefab holds them until RemapSprite
+	// builds them), the hand that holds the ball, a trigger for the twin catch.
 	static GameObject Character(string name) {
 		GameObject g = Box(name, true, typeof(SpriteSheetMapAnimation), typeof(DudeCharacterController));
 		Get<BoxCollider>(g).size = new Vector3(1, 1, 1);
@@ -54,9 +55,9 @@ public static partial class Prefabs {
 		anim.textureSheetList = new Texture[] { new Texture2D(1, 1) { name = "DudeSheet" } };
 		anim.defaultAnimName = "Idle_Stand";
 		anim.animationList = new[] {
-			new SpriteAnimData { name = "Idle_Stand", frameOneSpriteName = "Idle_Stand_01", frameCount = 1, animListFrames = new FrameData[1] },
-			new SpriteAnimData { name = "Idle_Throw", frameOneSpriteName = "Idle_Throw_01", frameCount = 1, animListFrames = new FrameData[1] },
-			new SpriteAnimData { name = "Throw", frameOneSpriteName = "Throw_01", frameCount = 2, loopCount = 1, chainToAnim = "Idle_Stand", animListFrames = new FrameData[1] },
+			new SpriteAnimData { name = "Idle_Stand", frameOneSpriteName = "Idle_Stand_01", frameCount = 1, animListFrames = new FrameData[0] },
+			new SpriteAnimData { name = "Idle_Throw", frameOneSpriteName = "Idle_Throw_01", frameCount = 1, animListFrames = new FrameData[0] },
+			new SpriteAnimData { name = "Throw", frameOneSpriteName = "Throw_01", frameCount = 2, loopCount = 1, chainToAnim = "Idle_Stand", animListFrames = new FrameData[0] },
 		};
 		GameObject hand = new GameObject("BallHand");
 		hand.transform.parent = g.transform;

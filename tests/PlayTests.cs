@@ -39,7 +39,9 @@ public class PlayTests : IDisposable
 		using (var play = new Play())
 		{
 			play.SetPref("World2Locked", "0");
-			string output = play.Run("game", ToTwinLevel.Concat(new[] { Shot, "frames 60", "object BasketBall", "screen", TwinShot, "frames 300" }).ToArray());
+			string output = play.Run("game", ToTwinLevel.Concat(new[] { "object Character_Rowan(Clone)", Shot, "frames 60", "object BasketBall", "screen", TwinShot, "frames 300" }).ToArray());
+			// Both twins show their sprite sheet's first frame (128 by 192 pixels) from the start.
+			Assert.Equal(2, Count(Between(output, "Character_Rowan(Clone) at", "SHOT STARTED"), "scale (1.05, 1.58, 1.00)"));
 			// In the twin's hand, the shot given back (three balls) and his 500 on the HUD.
 			string caught = Between(output, "BasketBall at", "SHOT STARTED");
 			Assert.StartsWith("BasketBall at (-0.47, 2.16", caught);
