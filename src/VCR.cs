@@ -111,7 +111,8 @@ public class VCRManager : MonoBehaviour
 
 		goReceiver = receiverObject;
 
-		// For playback, must also push "FrontEnd" here again
+		// For playback, must also push "FrontEnd" here again, into a list emptied of the recorded objects
+		listObjects.Clear();
 		listObjects.Push(GameObject.Find("FrontEnd"));			// For playback mode, our listObjects is ALWAYS starting off with "FrontEnd"
 	}
 
