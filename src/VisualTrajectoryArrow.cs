@@ -65,6 +65,9 @@ public class VisualTrajectoryArrow : MonoBehaviour
 	
 	public bool destroyOnDisable;
 	
+	// The arrows OnDestroy last destroyed, kept so that OnEnable can make them again.
+	private ArrowData[] destroyedArrows;
+	
 	public VisualTrajectoryArrow()
 	{
 		arrowScale = new Vector2(1.0f, 1.0f);
@@ -84,6 +87,24 @@ public class VisualTrajectoryArrow : MonoBehaviour
 			destroyOnDisable = false;
 	}
 	
+	/// <summary>
+	/// Arrows destroyed on disable are made again, hidden, when the component is enabled again. The
+	/// previous shot's arrow went with them, so it shows again only after the next shot.
+	/// </summary>
+	public virtual void OnEnable()
+	{
+		if(shotArrow == null && destroyedArrows != null)
+		{
+			shotArrow = destroyedArrows[0];
+			prevArrow = destroyedArrows[1];
+			maxArrow = destroyedArrows[2];
+			shotArrow.Init();
+			prevArrow.Init();
+			maxArrow.Init();
+			bPrevLaunch = false;
+		}
+	}
+	
 	public virtual void OnDisable()
 	{
 		if(destroyOnDisable)
@@ -92,7 +113,7 @@ public class VisualTrajectoryArrow : MonoBehaviour
 	
 	/// <summary>
 	/// Clears the references after destroying, so a second call through OnDisable then OnDestroy
-	/// skips the quad destruction.
+	/// skips the quad destruction; OnEnable takes them back from destroyedArrows.
 	/// </summary>
 	public virtual void OnDestroy()
 	{
@@ -101,6 +122,7 @@ public class VisualTrajectoryArrow : MonoBehaviour
 			shotArrow.OnDestroy();
 			maxArrow.OnDestroy();
 			prevArrow.OnDestroy();
+			destroyedArrows = new ArrowData[] { shotArrow, prevArrow, maxArrow };
 		}
 		shotArrow = null;
 		maxArrow = null;

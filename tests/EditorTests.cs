@@ -95,10 +95,12 @@ public class EditorTests : IDisposable
 			string[] commands = next(6).Append("drag 80 220 140 200").Concat(next(3)).Append("drag 80 220 240 160").Concat(scale)
 				.Concat(next(1)).Append("drag 80 238 240 160").Concat(scale).Concat(next(12)).Concat(new[] { "drag 80 220 360 180", "frames 2",
 				"tap Play", "frames 50", "screen", "drag 451 203 475 210", "frames 10", "tap 420 80", "frames 2", "object BasketBall",
-				"drag 451 203 475 210", "frames 10", "tap Cheat", "frames 2", "screen", "tap Edit", "frames 3", "screen", "object Basket" }).ToArray();
+				"drag 451 203 475 210", "frames 10", "tap Cheat", "frames 2", "screen", "tap 420 80", "frames 2", "tap Edit", "frames 3", "screen", "object Basket" }).ToArray();
 			string output = play.Run("bleed", commands);
 			Assert.Contains("Button \"Retry\" (370, 70, 100, 20)", output);
 			Assert.Contains("TEST RETRY!", output);
+			// Retry after Cheat turns the ball, and its arrows, back on.
+			Assert.DoesNotContain("Exception", output);
 			Assert.Contains("BasketBall at (0.05, -8.15, 0.00)", output);
 			Assert.Contains("Label \"Total:1000\"", output);
 			Assert.Contains("Button \"File\"", output.Substring(output.LastIndexOf("Total:1000")));
