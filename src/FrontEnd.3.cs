@@ -2538,12 +2538,12 @@ public partial class FrontEnd : MonoBehaviour
 						if (ScoreKeeper.shotsRemaining == 0)
 						{
 							hud.StorePlayerTrajectoryArrow();
+							SetBallActive(false);
 							ScoreKeeper.OnShotEnded();
 							ScoreKeeper.ResetScore();
 							bIsShotOverDelay = false;
 							shotOverDelayTimer = 0;
 							ResetShot();
-							SetBallActive(false);
 							ScoreKeeper.shotsRemaining = 0;
 							SetFrontEndState(FrontEndStateEnum.InGameMultiplayerHorseStart);
 						}
