@@ -514,9 +514,9 @@ public class DPGame : UnityEngine.MonoBehaviour
         {
             for (int j = 0; j < UnityScript.Lang.Extensions.get_length(info.worldInfoArray[i].levelInfoArray); j++)
             {
-                // 0x2710 is 10000 keys deleted per world and level pair. The key format must match
-                // the one BuildScoreMetrics reads.
-                for (int k = 0; k < 0x2710; k++)
+                // 0x61a8 is 25000 keys deleted per world and level pair, as many as BuildScoreMetrics
+                // reads. The key format must match the one BuildScoreMetrics reads.
+                for (int k = 0; k < 0x61a8; k++)
                 {
                     string key = string.Concat("Log-W", i + 1, "-L", j + 1, "-S", k);
                     UnityEngine.PlayerPrefs.DeleteKey(key);
