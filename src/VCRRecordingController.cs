@@ -144,7 +144,7 @@ public class VCRRecordingController : MonoBehaviour
             // if we are outside one of the thresholds, record!
             if( (xform.localPosition - lastPos).magnitude > threshPos || 
                 (xform.localScale - lastScale).magnitude > threshScale ||
-                (xform.localRotation.eulerAngles.z - lastRotZ) > threshRotZ )
+                Mathf.Abs(xform.localRotation.eulerAngles.z - lastRotZ) > threshRotZ )
             {
                 VCRManager.OnRecordFrame( objIdx, StoreCurrentFrame() );
             }
