@@ -167,7 +167,6 @@ public class DPGame : UnityEngine.MonoBehaviour
         achievementArray.push(new Achievement("Amusement Park Pro", "amusement-park-pro", "Beat_Amusement"));
         achievementArray.push(new Achievement("City Champ", "city-champ", "Beat_City"));
         achievementArray.push(new Achievement("Star Player", "star-player", "Beat_Space"));
-        achievementArray.push(new Achievement("Practice Makes Perfect", "practice-makes-perfect", "Play_Any_Over_10x"));
         achievementArray.push(new Achievement("Just a Dude Part 2", "just-a-dude_part_2", "Beat_All_Levels2"));
         achievementArray.push(new Achievement("Almost Perfect Part 2", "almost-perfect_part_2", "Earn_2_on_All_levels2"));
         achievementArray.push(new Achievement("Perfect Dude Part 2", "perfect-dude_part_2", "Get_BriteTra_On_Every_Level2"));
@@ -514,9 +513,9 @@ public class DPGame : UnityEngine.MonoBehaviour
         {
             for (int j = 0; j < UnityScript.Lang.Extensions.get_length(info.worldInfoArray[i].levelInfoArray); j++)
             {
-                // 0x2710 is 10000 keys deleted per world and level pair. The key format must match
-                // the one BuildScoreMetrics reads.
-                for (int k = 0; k < 0x2710; k++)
+                // 0x61a8 is 25000 keys deleted per world and level pair, as many as BuildScoreMetrics
+                // reads. The key format must match the one BuildScoreMetrics reads.
+                for (int k = 0; k < 0x61a8; k++)
                 {
                     string key = string.Concat("Log-W", i + 1, "-L", j + 1, "-S", k);
                     UnityEngine.PlayerPrefs.DeleteKey(key);

@@ -42,7 +42,8 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (animActive == null)
+		// An animation none of whose sprites were found has no frame to advance to.
+		if (animActive == null || animActive.frameCount < 1)
 			return;
 
 		// grab delta time and adjust for negatives
@@ -82,8 +83,9 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 				// Chaining resets the new animation's timer to one full frame time, and the
 				// leftover negative time is added so the overshoot carries into the chained
 				// animation.
-				if (animActive.chainToAnim != null)					// cut dead if this is not null
+				if (!string.IsNullOrEmpty(animActive.chainToAnim))	// cut dead if this is not set (an unset chain is serialized empty, not null)
 				{
+					fTimer = fTimer - animActive.animFrameTime;			// take back the frame time added above, so only the overshoot carries
 					PlayAnimationByName(animActive.chainToAnim);
 					animActive.animFrameTimer = fTimer + animActive.animFrameTimer;
 					fTimer = animActive.animFrameTimer;						// update timer since we're about to use it
@@ -122,9 +124,8 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 
 		if (animActive != null)	// NOTE: May be set to NULL to halt animations without stopping playback and shutting everything down
 		{
-			// Precondition: animListFrames must hold at least one entry, since frame 0 is indexed
-			// directly; RemapSprite may build an empty list when no sprite names match.
-			FrameData fd = animActive.animListFrames[animActive.animCurFrame];
+			// An empty frame list (not built yet, or no sprite names matched) has no frame 0 to map.
+			FrameData fd = (animActive.animListFrames.Length > 0) ? animActive.animListFrames[animActive.animCurFrame] : null;
 			if (fd != null)		// NOTE: 'null' textures are allowed due to the fact that we only have a range of sheets, not a list
 				MapSpriteFromFrame(fd);
 		}
@@ -252,11 +253,6 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 			currAnim.animFrameTime = 1.0f/currAnim.playbackFPS;
 			currAnim.animFrameTimer = currAnim.animFrameTime;
 
-			// SetActiveAnim runs before this animation's frame list is assigned below, so it reads
-			// the list left over from any earlier remap.
-			if (currAnim.name == defaultAnimName)
-				SetActiveAnim(currAnim);
-
 			currAnim.animCurLoop = currAnim.loopCount;
 
 			// HACK: We've discovered that we can't cast as "FrameData" - 
@@ -265,9 +261,15 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 			// frameCount is overwritten with the number of frames actually found, so missing
 			// sprites shorten the animation.
 			currAnim.frameCount = frameList.Count;
+
+			// The default animation starts once its frame list is built.
+			if (currAnim.name == defaultAnimName)
+				SetActiveAnim(currAnim);
 		}
 
-		MapSpriteFromFrame(frame1);
+		// frame1 stays unset when no animation's sprites are found, and then nothing is mapped.
+		if (frame1Set)
+			MapSpriteFromFrame(frame1);
 	}
 
 	public virtual FrameData MakeFrameDataFromEntry(SpriteSheetData sheetData, SpriteSheetEntry entry)
