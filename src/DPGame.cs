@@ -167,6 +167,7 @@ public class DPGame : UnityEngine.MonoBehaviour
         achievementArray.push(new Achievement("Amusement Park Pro", "amusement-park-pro", "Beat_Amusement"));
         achievementArray.push(new Achievement("City Champ", "city-champ", "Beat_City"));
         achievementArray.push(new Achievement("Star Player", "star-player", "Beat_Space"));
+        achievementArray.push(new Achievement("Practice Makes Perfect", "practice-makes-perfect", "Play_Any_Over_10x"));
         achievementArray.push(new Achievement("Just a Dude Part 2", "just-a-dude_part_2", "Beat_All_Levels2"));
         achievementArray.push(new Achievement("Almost Perfect Part 2", "almost-perfect_part_2", "Earn_2_on_All_levels2"));
         achievementArray.push(new Achievement("Perfect Dude Part 2", "perfect-dude_part_2", "Get_BriteTra_On_Every_Level2"));
