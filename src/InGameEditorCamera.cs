@@ -242,9 +242,11 @@ public class InGameEditorCamera : MonoBehaviour
 
         offset.y = Mathf.Max(cameraBounds.yMin - bottomLeft.y, 0);
 
-        // After the right/top clamp, the bottom/left clamp wins when both apply; the extra -1.5 on
-        // Y comes after the clamp, so the view can sit 1.5 units below yMin.
-        this.transform.position += offset + new Vector3(0, -1.5f, 0);
+        // After the right/top clamp, the bottom/left clamp wins when both apply; a view that the
+        // bottom clamp moves up is then lowered 1.5 units, so it sits 1.5 units below yMin.
+        if (offset.y > 0)
+            offset.y -= 1.5f;
+        this.transform.position += offset;
     }
 
     public static Material lineMaterial;

@@ -43,6 +43,14 @@ public class EditorTests : IDisposable
 
 	static string SavedLevel(Play play, string name) { return File.ReadAllText(Path.Combine(play.DataDir, "DP/UserData/LevelData", name + ".xml")); }
 
+	// Saves the first custom slot of the second world, changed by edit, as the player's own level.
+	static void SaveLevel(Play play, Func<string, string> edit)
+	{
+		string layout = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/RuntimeAssets/LevelData/BackyardCustom1.xml"));
+		Directory.CreateDirectory(Path.Combine(play.DataDir, "DP/UserData/LevelData"));
+		File.WriteAllText(Path.Combine(play.DataDir, "DP/UserData/LevelData/BackyardCustom1.xml"), edit(layout));
+	}
+
 	[Fact]
 	public void TouchEditorPlacesFromTheTrayMovesSavesOnQuitAndPlaysTheLevel()
 	{
@@ -70,17 +78,27 @@ public class EditorTests : IDisposable
 		using (var play = new Play())
 		{
 			// A saved level with its basket, a spawn and the five bonus triggers allowed, all at the centre.
-			string layout = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/RuntimeAssets/LevelData/BackyardCustom1.xml"));
 			string items = string.Concat(new[] { "Basket", "InGameEditor_SpawnCharacter_Rowan" }.Concat(Enumerable.Repeat("BonusTrigger", 5))
 				.Select(n => "<PlacedPrefabData><name>" + n + "</name><pos><x>" + (n == "BonusTrigger" ? 0 : n == "Basket" ? -5 : 5) + "</x></pos><rotation><w>1</w></rotation></PlacedPrefabData>"));
-			Directory.CreateDirectory(Path.Combine(play.DataDir, "DP/UserData/LevelData"));
-			File.WriteAllText(Path.Combine(play.DataDir, "DP/UserData/LevelData/BackyardCustom1.xml"), layout.Replace("</_layout>", items + "</_layout>"));
+			SaveLevel(play, layout => layout.Replace("</_layout>", items + "</_layout>"));
 			// The tray's second item is the bonus trigger: refused at five; one dragged into the trash; then one placed.
 			string output = play.Run("game", ToTouchEditor(play, "drag 192 30 240 200", "frames 5", "drag 240 116 450 250", "frames 5", "drag 192 30 300 200", "frames 5", "tap quitButtonTexture", "frames 5"));
 			string level = SavedLevel(play, "BackyardCustom1");
 			Assert.Contains("ShadingObject:BonusTrigger", output);
 			Assert.Equal(5, Count(level, "<name>BonusTrigger</name>"));
 			Assert.Equal(4, Count(level, "<name>BonusTrigger</name><pos><x>0</x><y>0</y>"));
+		}
+	}
+
+	[Fact]
+	public void TouchEditorViewStaysWhereItOpensInALevelTallerThanTheScreen()
+	{
+		using (var play = new Play())
+		{
+			// The camera's boundary made 40 high: the view opens at y -7, well inside it, and stays there.
+			SaveLevel(play, layout => layout.Replace("<y>10.6</y>", "<y>40</y>"));
+			string output = play.Run("game", ToTouchEditor(play, "frames 20", "object Main Camera"));
+			Assert.Contains("Main Camera at (0.00, -7.00, -10000.00)", output);
 		}
 	}
 
