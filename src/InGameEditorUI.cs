@@ -422,11 +422,12 @@ public class InGameEditorUI : MonoBehaviour
                             if (tempPos.y < scrollbarItem1Component.rect.y - (scrollbarItem1Component.rect.height * 0.5f))
                             {
                                 // The slot index may point past the last item when the finger
-                                // started to the right of it. In that case nothing is created.
+                                // started to the right of it. In that case nothing is created, and
+                                // the old selection is left alone.
                                 if (clickedScrollbarObjectIndex < scrollbarObjectPrefabIndexArray.Length)
                                     CreateNewObject(scrollbarObjectPrefabIndexArray[clickedScrollbarObjectIndex]);
 
-                                if (selectedObject) 
+                                if (clickedScrollbarObjectIndex < scrollbarObjectPrefabIndexArray.Length && selectedObject) 
                                 {
                                     prefabIndex   = FindPrefabIndexByName(selectedObject.name);
                                     tempPrefabObj  = prefabsArray[prefabIndex] as GameObject;

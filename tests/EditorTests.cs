@@ -57,8 +57,10 @@ public class EditorTests : IDisposable
 		using (var play = new Play())
 		{
 			// The tray (along the top) offers baskets, then characters, then the other objects; a drag out of it places its first item.
-			string output = play.Run("game", ToTouchEditor(play, "drag 96 30 200 150", "frames 5", "tap playButtonTexture", "frames 5", "drag 96 30 350 150", "frames 5", "drag 96 30 300 220", "frames 5",
-				"drag 300 220 150 200", "frames 5", "tap quitButtonTexture", "frames 5", "tap 93 77", "frames 10", "tap playButtonTexture", "frames 50", "object Character_Ellis(Clone)"));
+			// A drag out of the tray from past its last item places nothing and leaves the selected barrier where it is.
+			string output = play.Run("game", ToTouchEditor(play, "drag 96 30 200 150", "frames 5", "tap playButtonTexture", "frames 5", "drag 96 30 350 150", "frames 5",
+				"drag 96 30 300 220", "frames 5", "drag 300 220 150 200", "frames 5", "drag 400 30 250 250", "frames 5", "tap quitButtonTexture", "frames 5", "tap 93 77", "frames 10",
+				"tap playButtonTexture", "frames 50", "object Character_Ellis(Clone)"));
 			string level = SavedLevel(play, "BackyardCustom1");
 			Assert.Contains("<name>Basket</name><pos><x>-1.3333335</x><y>-1.1333333</y>", level);
 			Assert.Contains("<name>InGameEditor_SpawnCharacter_Ellis</name><pos><x>3.666667</x><y>-1.1333333</y>", level);
