@@ -82,11 +82,13 @@ public static class GameHost {
 		if (hold != "down") { Input.FeedKey(key, false); Frames(1); }
 	}
 
-	/// <summary>Where each active object of that name is: its local position, z rotation and local scale.</summary>
+	/// <summary>Where each active object of that name is: its local position, z rotation and local scale, and its renderer's colour.</summary>
 	public static string ObjectText(string name) {
 		return string.Join(Environment.NewLine, Scene.Objects.Where(g => g.name == name && g.active).Select(g => string.Format(CultureInfo.InvariantCulture,
 			"{0} at ({1:0.00}, {2:0.00}, {3:0.00}) rotation {4:0.0} scale ({5:0.00}, {6:0.00}, {7:0.00})", name, g.transform.localPosition.x,
-			g.transform.localPosition.y, g.transform.localPosition.z, g.transform.localEulerAngles.z, g.transform.localScale.x, g.transform.localScale.y, g.transform.localScale.z)));
+			g.transform.localPosition.y, g.transform.localPosition.z, g.transform.localEulerAngles.z, g.transform.localScale.x, g.transform.localScale.y, g.transform.localScale.z)
+			+ (g.renderer && g.renderer.sharedMaterial ? string.Format(CultureInfo.InvariantCulture, " color ({0:0.00}, {1:0.00}, {2:0.00})",
+			g.renderer.sharedMaterial.color.r, g.renderer.sharedMaterial.color.g, g.renderer.sharedMaterial.color.b) : "")));
 	}
 
 	public static void Type(string text) { Input.FeedText(text); Frames(1); }

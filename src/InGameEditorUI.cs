@@ -1082,9 +1082,10 @@ public class InGameEditorUI : MonoBehaviour
 
             obj.name = prefabObj.name;
 
-            SetSelectedObject(obj);
+            selectedObject = obj;
 
-            // The highlight is re-applied by Update two frames later.
+            // The highlight is applied once, by Update two frames later, after the new object's
+            // own Start has run.
             newObjectNeedsHighlightedCounter = 2;
 
             // Add to the z-collapsing array.

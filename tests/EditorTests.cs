@@ -58,13 +58,15 @@ public class EditorTests : IDisposable
 		{
 			// The tray (along the top) offers baskets, then characters, then the other objects; a drag out of it places its first item.
 			// A drag out of the tray from past its last item places nothing and leaves the selected barrier where it is.
-			string output = play.Run("game", ToTouchEditor(play, "drag 96 30 200 150", "frames 5", "tap playButtonTexture", "frames 5", "drag 96 30 350 150", "frames 5",
+			string output = play.Run("game", ToTouchEditor(play, "drag 96 30 200 150", "frames 5", "tap playButtonTexture", "frames 5", "drag 96 30 350 150", "frames 5", "object Basket",
 				"drag 96 30 300 220", "frames 5", "drag 300 220 150 200", "frames 5", "drag 400 30 250 250", "frames 5", "tap quitButtonTexture", "frames 5", "tap 93 77", "frames 10",
 				"tap playButtonTexture", "frames 50", "object Character_Ellis(Clone)"));
 			string level = SavedLevel(play, "BackyardCustom1");
 			Assert.Contains("<name>Basket</name><pos><x>-1.3333335</x><y>-1.1333333</y>", level);
 			Assert.Contains("<name>InGameEditor_SpawnCharacter_Ellis</name><pos><x>3.666667</x><y>-1.1333333</y>", level);
 			Assert.Contains("<name>Barrier</name><pos><x>-3</x><y>-2.8000002</y>", level);
+			// Placing the character deselects the basket, which gets its own colour back.
+			Assert.Contains("Basket at (-1.33, -1.13, -0.00) rotation 0.0 scale (1.00, 1.00, 1.00) color (1.00, 1.00, 1.00)", output);
 			// Play with only the basket placed asks for a character and stays in the editor, where the character is placed next.
 			int popUp = output.IndexOf("[web view] pop-up: place a character before playing the level");
 			Assert.True(popUp >= 0 && output.IndexOf("Switching frontEndState", popUp) > output.IndexOf("PlacingStackableObject:InGameEditor_SpawnCharacter_Ellis"));

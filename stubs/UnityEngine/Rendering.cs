@@ -77,8 +77,12 @@ namespace UnityEngine {
 
 	public class Renderer : Component {
 		public bool enabled = true;
-		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material sharedMaterial;
+		/// <summary>As in Unity: the renderer's own copy of its shared material, made on first use, so a tint stays on this object.</summary>
+		public Material material {
+			get { if (sharedMaterial != null && sharedMaterial.owner != this) sharedMaterial = new Material(sharedMaterial) { owner = this }; return sharedMaterial; }
+			set { sharedMaterial = value; }
+		}
 		public Material[] materials { get { return new[] { material }; } set { material = value.FirstOrDefault(); } }
 		public bool castShadows, receiveShadows;
 		/// <summary>World bounds of the mesh's corners, or a unit box at the object when it has none.</summary>
@@ -105,8 +109,9 @@ namespace UnityEngine {
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
+		internal Renderer owner;
 		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : "Material"; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
+		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale; name = source.name; }
 		public Material(string contents) { shader = new Shader(); name = "Material"; }
 		public bool SetPass(int pass) { return true; }
 	}
