@@ -382,6 +382,11 @@ public class InGameEditorUI : MonoBehaviour
                             // Held at minZ while dragging, so the object draws in front of its
                             // depth range.
                             newPosition.z = editorParams.minZ;
+                            // The bounds were measured at the old position, so they move with the
+                            // object before the edges are tested.
+                            Vector2 moved = new Vector2(newPosition.x - selectedObject.transform.position.x, newPosition.y - selectedObject.transform.position.y);
+                            topLeft     += moved;
+                            bottomRight += moved;
                             // Each edge that sticks out of the view is pushed back by the
                             // overshoot. For example, bounds min x of -9 against a view edge of -8
                             // shift the object right by 1.

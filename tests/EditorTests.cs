@@ -85,12 +85,15 @@ public class EditorTests : IDisposable
 			string items = string.Concat(new[] { "Basket", "InGameEditor_SpawnCharacter_Rowan" }.Concat(Enumerable.Repeat("BonusTrigger", 5))
 				.Select(n => "<PlacedPrefabData><name>" + n + "</name><pos><x>" + (n == "BonusTrigger" ? 0 : n == "Basket" ? -5 : 5) + "</x></pos><rotation><w>1</w></rotation></PlacedPrefabData>"));
 			SaveLevel(play, layout => layout.Replace("</_layout>", items + "</_layout>"));
-			// The tray's second item is the bonus trigger: refused at five; one dragged into the trash; then one placed.
-			string output = play.Run("game", ToTouchEditor(play, "drag 192 30 240 200", "frames 5", "drag 240 116 450 250", "frames 5", "drag 192 30 300 200", "frames 5", "tap quitButtonTexture", "frames 5"));
+			// The tray's second item is the bonus trigger: refused at five; one dragged into the trash; then one placed and dragged
+			// past the right edge, where it stops at the edge.
+			string output = play.Run("game", ToTouchEditor(play, "drag 192 30 240 200", "frames 5", "drag 240 116 450 250", "frames 5", "drag 192 30 300 200", "frames 5",
+				"drag 300 200 479 200", "frames 5", "tap quitButtonTexture", "frames 5"));
 			string level = SavedLevel(play, "BackyardCustom1");
 			Assert.Contains("ShadingObject:BonusTrigger", output);
 			Assert.Equal(5, Count(level, "<name>BonusTrigger</name>"));
 			Assert.Equal(4, Count(level, "<name>BonusTrigger</name><pos><x>0</x><y>0</y>"));
+			Assert.Contains("<name>BonusTrigger</name><pos><x>7.5</x>", level);
 		}
 	}
 
