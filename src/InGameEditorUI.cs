@@ -1181,11 +1181,14 @@ public class InGameEditorUI : MonoBehaviour
 
     /// <summary>
     /// Overwrites a MovingObject's path and timing with the prefab's editor values, both on the
-    /// component and in its BLEEDParameters entries.
+    /// component and in its BLEEDParameters entries. An object that matches no prefab is left as
+    /// it is.
     /// </summary>
     private void VerifyEditorOverrideParams(GameObject obj)
     {
         int prefabIndex = FindPrefabIndexByName(obj.name);
+        if (prefabIndex < 0)
+            return;
         GameObject prefab = prefabsArray[prefabIndex] as GameObject;
 
         InGameEditorObjectParams prefabParamsComponent = prefab.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
