@@ -171,10 +171,10 @@ public class InGameEditorCamera : MonoBehaviour
                     thisObject.transform.position = new Vector3(thisObject.transform.position.x, thisObject.transform.position.y, -5);    
                     thisObject.transform.localScale = localScale;
                 }
-                else
+                else if (InGameEditorUI.scrollbarObjectArray[i])
                 {
                     // Icons that are off screen are pushed to Z -10000, the camera's own depth,
-                    // which puts them at the near clip and so hides them.
+                    // which puts them at the near clip and so hides them. Empty slots are skipped.
                     GameObject thisObject = InGameEditorUI.scrollbarObjectArray[i];
                     thisObject.transform.position = new Vector3(
                         thisObject.transform.position.x, 
