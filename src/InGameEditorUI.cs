@@ -86,8 +86,8 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     private int needShadeUnavailableObjectsCounter = 0;
     /// <summary>
-    /// Set by any drag. While it is set, the play button clears the level's high score before
-    /// play-testing.
+    /// Set by any drag or delete. While it is set, quit and the play button clear the level's high
+    /// score.
     /// </summary>
     private static bool dirty = false;
     private InGameEditorUIStateEnum inGameEditorUIState = InGameEditorUIStateEnum.Edit;
@@ -804,9 +804,12 @@ public class InGameEditorUI : MonoBehaviour
                 scrollbarObjectArray[i] = null;
             }
 
-            // Reset scores to 0.
-            DPGame.status.worldStatusArray[DPGame.gFronEnd.GetWorld()].levelStatusArray[DPGame.gFronEnd.GetLevel()].highScore = 0;
-            DPGame.SaveLevelHighscore(DPGame.gFronEnd.GetWorld(), DPGame.gFronEnd.GetLevel());
+            // Reset scores to 0 when the level was changed.
+            if (dirty)
+            {
+                DPGame.status.worldStatusArray[DPGame.gFronEnd.GetWorld()].levelStatusArray[DPGame.gFronEnd.GetLevel()].highScore = 0;
+                DPGame.SaveLevelHighscore(DPGame.gFronEnd.GetWorld(), DPGame.gFronEnd.GetLevel());
+            }
 
             BLEEDLevelSaveLoad.LevelSave(fileName, BLEEDIO.GetReadWritePath("LevelData/"));
 
@@ -1415,6 +1418,7 @@ public class InGameEditorUI : MonoBehaviour
         SetMaxCollapseObjectZ((int)zPos);
 
         selectedObject  = null;
+        dirty           = true;
     }
 
     /// <summary>
