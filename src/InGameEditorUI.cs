@@ -468,7 +468,9 @@ public class InGameEditorUI : MonoBehaviour
                                         RepopulateScrollbar();
                                     }
 
-                                    // From here the same press carries on as an object drag.
+                                    // From here the same press carries on as an object drag, with
+                                    // the new object's origin under the finger.
+                                    offset                  = Vector3.zero;
                                     isDraggingObject        = true;
                                 }
                             }
