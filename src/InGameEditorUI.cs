@@ -727,7 +727,7 @@ public class InGameEditorUI : MonoBehaviour
                     scrollbarDesiredScrollOffsetX   = (cd) * scrollbarItem2ComponentWidth;
                 scrollbarDesiredScrollOffsetX   = Math.Min(Math.Max(0.0f, scrollbarDesiredScrollOffsetX), scrollbarMaxScrollOffsetX);
 
-                if (scrollVelocity > 0)
+                if (scrollVelocity != 0)
                 {
                     // Slows by 1000 px/s each second. The result is truncated to an int and forced
                     // to 0 if it would change sign.
