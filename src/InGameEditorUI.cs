@@ -1087,7 +1087,7 @@ public class InGameEditorUI : MonoBehaviour
             bool foundCollider = false;
             SetScriptOnColliders(obj.transform, foundCollider, obj);
 
-            if (obj.transform.localScale.x < 0.0001f)
+            if (Math.Abs(obj.transform.localScale.x) < 0.0001f)
                 obj.transform.localScale = new Vector3(1,1,1);
 
             obj.name = prefabObj.name;
