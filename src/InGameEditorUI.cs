@@ -86,8 +86,8 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     private int needShadeUnavailableObjectsCounter = 0;
     /// <summary>
-    /// Set by any drag. While it is set, the play button clears the level's high score before
-    /// play-testing.
+    /// Set by any drag or delete. While it is set, quit and the play button clear the level's high
+    /// score.
     /// </summary>
     private static bool dirty = false;
     private InGameEditorUIStateEnum inGameEditorUIState = InGameEditorUIStateEnum.Edit;
@@ -382,6 +382,11 @@ public class InGameEditorUI : MonoBehaviour
                             // Held at minZ while dragging, so the object draws in front of its
                             // depth range.
                             newPosition.z = editorParams.minZ;
+                            // The bounds were measured at the old position, so they move with the
+                            // object before the edges are tested.
+                            Vector2 moved = new Vector2(newPosition.x - selectedObject.transform.position.x, newPosition.y - selectedObject.transform.position.y);
+                            topLeft     += moved;
+                            bottomRight += moved;
                             // Each edge that sticks out of the view is pushed back by the
                             // overshoot. For example, bounds min x of -9 against a view edge of -8
                             // shift the object right by 1.
@@ -422,11 +427,12 @@ public class InGameEditorUI : MonoBehaviour
                             if (tempPos.y < scrollbarItem1Component.rect.y - (scrollbarItem1Component.rect.height * 0.5f))
                             {
                                 // The slot index may point past the last item when the finger
-                                // started to the right of it. In that case nothing is created.
+                                // started to the right of it. In that case nothing is created, and
+                                // the old selection is left alone.
                                 if (clickedScrollbarObjectIndex < scrollbarObjectPrefabIndexArray.Length)
                                     CreateNewObject(scrollbarObjectPrefabIndexArray[clickedScrollbarObjectIndex]);
 
-                                if (selectedObject) 
+                                if (clickedScrollbarObjectIndex < scrollbarObjectPrefabIndexArray.Length && selectedObject) 
                                 {
                                     prefabIndex   = FindPrefabIndexByName(selectedObject.name);
                                     tempPrefabObj  = prefabsArray[prefabIndex] as GameObject;
@@ -462,7 +468,9 @@ public class InGameEditorUI : MonoBehaviour
                                         RepopulateScrollbar();
                                     }
 
-                                    // From here the same press carries on as an object drag.
+                                    // From here the same press carries on as an object drag, with
+                                    // the new object's origin under the finger.
+                                    offset                  = Vector3.zero;
                                     isDraggingObject        = true;
                                 }
                             }
@@ -719,7 +727,7 @@ public class InGameEditorUI : MonoBehaviour
                     scrollbarDesiredScrollOffsetX   = (cd) * scrollbarItem2ComponentWidth;
                 scrollbarDesiredScrollOffsetX   = Math.Min(Math.Max(0.0f, scrollbarDesiredScrollOffsetX), scrollbarMaxScrollOffsetX);
 
-                if (scrollVelocity > 0)
+                if (scrollVelocity != 0)
                 {
                     // Slows by 1000 px/s each second. The result is truncated to an int and forced
                     // to 0 if it would change sign.
@@ -798,9 +806,12 @@ public class InGameEditorUI : MonoBehaviour
                 scrollbarObjectArray[i] = null;
             }
 
-            // Reset scores to 0.
-            DPGame.status.worldStatusArray[DPGame.gFronEnd.GetWorld()].levelStatusArray[DPGame.gFronEnd.GetLevel()].highScore = 0;
-            DPGame.SaveLevelHighscore(DPGame.gFronEnd.GetWorld(), DPGame.gFronEnd.GetLevel());
+            // Reset scores to 0 when the level was changed.
+            if (dirty)
+            {
+                DPGame.status.worldStatusArray[DPGame.gFronEnd.GetWorld()].levelStatusArray[DPGame.gFronEnd.GetLevel()].highScore = 0;
+                DPGame.SaveLevelHighscore(DPGame.gFronEnd.GetWorld(), DPGame.gFronEnd.GetLevel());
+            }
 
             BLEEDLevelSaveLoad.LevelSave(fileName, BLEEDIO.GetReadWritePath("LevelData/"));
 
@@ -1076,14 +1087,15 @@ public class InGameEditorUI : MonoBehaviour
             bool foundCollider = false;
             SetScriptOnColliders(obj.transform, foundCollider, obj);
 
-            if (obj.transform.localScale.x < 0.0001f)
+            if (Math.Abs(obj.transform.localScale.x) < 0.0001f)
                 obj.transform.localScale = new Vector3(1,1,1);
 
             obj.name = prefabObj.name;
 
-            SetSelectedObject(obj);
+            selectedObject = obj;
 
-            // The highlight is re-applied by Update two frames later.
+            // The highlight is applied once, by Update two frames later, after the new object's
+            // own Start has run.
             newObjectNeedsHighlightedCounter = 2;
 
             // Add to the z-collapsing array.
@@ -1174,11 +1186,14 @@ public class InGameEditorUI : MonoBehaviour
 
     /// <summary>
     /// Overwrites a MovingObject's path and timing with the prefab's editor values, both on the
-    /// component and in its BLEEDParameters entries.
+    /// component and in its BLEEDParameters entries. An object that matches no prefab is left as
+    /// it is.
     /// </summary>
     private void VerifyEditorOverrideParams(GameObject obj)
     {
         int prefabIndex = FindPrefabIndexByName(obj.name);
+        if (prefabIndex < 0)
+            return;
         GameObject prefab = prefabsArray[prefabIndex] as GameObject;
 
         InGameEditorObjectParams prefabParamsComponent = prefab.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
@@ -1405,6 +1420,7 @@ public class InGameEditorUI : MonoBehaviour
         SetMaxCollapseObjectZ((int)zPos);
 
         selectedObject  = null;
+        dirty           = true;
     }
 
     /// <summary>

@@ -43,18 +43,30 @@ public class EditorTests : IDisposable
 
 	static string SavedLevel(Play play, string name) { return File.ReadAllText(Path.Combine(play.DataDir, "DP/UserData/LevelData", name + ".xml")); }
 
+	// Saves the first custom slot of the second world, changed by edit, as the player's own level.
+	static void SaveLevel(Play play, Func<string, string> edit)
+	{
+		string layout = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/RuntimeAssets/LevelData/BackyardCustom1.xml"));
+		Directory.CreateDirectory(Path.Combine(play.DataDir, "DP/UserData/LevelData"));
+		File.WriteAllText(Path.Combine(play.DataDir, "DP/UserData/LevelData/BackyardCustom1.xml"), edit(layout));
+	}
+
 	[Fact]
 	public void TouchEditorPlacesFromTheTrayMovesSavesOnQuitAndPlaysTheLevel()
 	{
 		using (var play = new Play())
 		{
 			// The tray (along the top) offers baskets, then characters, then the other objects; a drag out of it places its first item.
-			string output = play.Run("game", ToTouchEditor(play, "drag 96 30 200 150", "frames 5", "tap playButtonTexture", "frames 5", "drag 96 30 350 150", "frames 5", "drag 96 30 300 220", "frames 5",
-				"drag 300 220 150 200", "frames 5", "tap quitButtonTexture", "frames 5", "tap 93 77", "frames 10", "tap playButtonTexture", "frames 50", "object Character_Ellis(Clone)"));
+			// A drag out of the tray from past its last item places nothing and leaves the selected barrier where it is.
+			string output = play.Run("game", ToTouchEditor(play, "drag 96 30 200 150", "frames 5", "tap playButtonTexture", "frames 5", "drag 96 30 350 150", "frames 5", "object Basket",
+				"drag 96 30 300 220", "frames 5", "drag 300 220 150 200", "frames 5", "drag 400 30 250 250", "frames 5", "tap quitButtonTexture", "frames 5", "tap 93 77", "frames 10",
+				"tap playButtonTexture", "frames 50", "object Character_Ellis(Clone)"));
 			string level = SavedLevel(play, "BackyardCustom1");
 			Assert.Contains("<name>Basket</name><pos><x>-1.3333335</x><y>-1.1333333</y>", level);
 			Assert.Contains("<name>InGameEditor_SpawnCharacter_Ellis</name><pos><x>3.666667</x><y>-1.1333333</y>", level);
 			Assert.Contains("<name>Barrier</name><pos><x>-3</x><y>-2.8000002</y>", level);
+			// Placing the character deselects the basket, which gets its own colour back.
+			Assert.Contains("Basket at (-1.33, -1.13, -0.00) rotation 0.0 scale (1.00, 1.00, 1.00) color (1.00, 1.00, 1.00)", output);
 			// Play with only the basket placed asks for a character and stays in the editor, where the character is placed next.
 			int popUp = output.IndexOf("[web view] pop-up: place a character before playing the level");
 			Assert.True(popUp >= 0 && output.IndexOf("Switching frontEndState", popUp) > output.IndexOf("PlacingStackableObject:InGameEditor_SpawnCharacter_Ellis"));
@@ -84,17 +96,30 @@ public class EditorTests : IDisposable
 		using (var play = new Play())
 		{
 			// A saved level with its basket, a spawn and the five bonus triggers allowed, all at the centre.
-			string layout = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/RuntimeAssets/LevelData/BackyardCustom1.xml"));
 			string items = string.Concat(new[] { "Basket", "InGameEditor_SpawnCharacter_Rowan" }.Concat(Enumerable.Repeat("BonusTrigger", 5))
 				.Select(n => "<PlacedPrefabData><name>" + n + "</name><pos><x>" + (n == "BonusTrigger" ? 0 : n == "Basket" ? -5 : 5) + "</x></pos><rotation><w>1</w></rotation></PlacedPrefabData>"));
-			Directory.CreateDirectory(Path.Combine(play.DataDir, "DP/UserData/LevelData"));
-			File.WriteAllText(Path.Combine(play.DataDir, "DP/UserData/LevelData/BackyardCustom1.xml"), layout.Replace("</_layout>", items + "</_layout>"));
-			// The tray's second item is the bonus trigger: refused at five; one dragged into the trash; then one placed.
-			string output = play.Run("game", ToTouchEditor(play, "drag 192 30 240 200", "frames 5", "drag 240 116 450 250", "frames 5", "drag 192 30 300 200", "frames 5", "tap quitButtonTexture", "frames 5"));
+			SaveLevel(play, layout => layout.Replace("</_layout>", items + "</_layout>"));
+			// The tray's second item is the bonus trigger: refused at five; one dragged into the trash; then one placed and dragged
+			// past the right edge, where it stops at the edge.
+			string output = play.Run("game", ToTouchEditor(play, "drag 192 30 240 200", "frames 5", "drag 240 116 450 250", "frames 5", "drag 192 30 300 200", "frames 5",
+				"drag 300 200 479 200", "frames 5", "tap quitButtonTexture", "frames 5"));
 			string level = SavedLevel(play, "BackyardCustom1");
 			Assert.Contains("ShadingObject:BonusTrigger", output);
 			Assert.Equal(5, Count(level, "<name>BonusTrigger</name>"));
 			Assert.Equal(4, Count(level, "<name>BonusTrigger</name><pos><x>0</x><y>0</y>"));
+			Assert.Contains("<name>BonusTrigger</name><pos><x>7.5</x>", level);
+		}
+	}
+
+	[Fact]
+	public void TouchEditorViewStaysWhereItOpensInALevelTallerThanTheScreen()
+	{
+		using (var play = new Play())
+		{
+			// The camera's boundary made 40 high: the view opens at y -7, well inside it, and stays there.
+			SaveLevel(play, layout => layout.Replace("<y>10.6</y>", "<y>40</y>"));
+			string output = play.Run("game", ToTouchEditor(play, "frames 20", "object Main Camera"));
+			Assert.Contains("Main Camera at (0.00, -7.00, -10000.00)", output);
 		}
 	}
 
