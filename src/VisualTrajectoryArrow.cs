@@ -88,7 +88,7 @@ public class VisualTrajectoryArrow : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Arrows destroyed on disable are made again, hidden, when the component is enabled again. The
+	/// Arrows destroyed on disable are made again, hidden, by Awake when the component is enabled again. The
 	/// previous shot's arrow went with them, so it shows again only after the next shot.
 	/// </summary>
 	public virtual void OnEnable()
@@ -98,10 +98,8 @@ public class VisualTrajectoryArrow : MonoBehaviour
 			shotArrow = destroyedArrows[0];
 			prevArrow = destroyedArrows[1];
 			maxArrow = destroyedArrows[2];
-			shotArrow.Init();
-			prevArrow.Init();
-			maxArrow.Init();
 			bPrevLaunch = false;
+			Awake();
 		}
 	}
 	
