@@ -60,9 +60,7 @@ public class InGameEditorCamera : MonoBehaviour
                 bgObject.transform.localScale = new Vector3(1, 1, 1);
 
             Vector3 scale = bgObject.transform.localScale;
-            Vector3 pos = bgObject.transform.position;
 
-            Renderer theRenderer;
             // The sentinels only work for renderers lying inside plus or minus 10000 world units;
             // zero-extent renderers are skipped so they don't pull the box toward their pivot.
             Vector2 minBounds = new Vector2(10000f, 10000f);
@@ -70,11 +68,10 @@ public class InGameEditorCamera : MonoBehaviour
 
             foreach (Renderer childRenderer in bgObject.GetComponentsInChildren(typeof(Renderer)))
             {
-                theRenderer = (childRenderer as Renderer);
-                if (theRenderer.bounds.extents.magnitude != 0)
+                if (childRenderer.bounds.extents.magnitude != 0)
                 {
-                    minBounds = Vector2.Min(minBounds, theRenderer.bounds.min);
-                    maxBounds = Vector2.Max(maxBounds, theRenderer.bounds.max);
+                    minBounds = Vector2.Min(minBounds, childRenderer.bounds.min);
+                    maxBounds = Vector2.Max(maxBounds, childRenderer.bounds.max);
                 }
             }
 
@@ -125,19 +122,16 @@ public class InGameEditorCamera : MonoBehaviour
                         thisObject.transform.localScale = new Vector3(1, 1, 1);
 
                     Vector3 scale = thisObject.transform.localScale;
-                    Vector3 pos = thisObject.transform.position;
 
-                    Renderer theRenderer;
                     Vector2 minBounds = new Vector2(10000f, 10000f);
                     Vector2 maxBounds = new Vector2(-10000f, -10000f);
 
                     foreach (Renderer childRenderer in thisObject.GetComponentsInChildren(typeof(Renderer)))
                     {
-                        theRenderer = (childRenderer as Renderer);
-                        if (theRenderer.bounds.extents.magnitude != 0)
+                        if (childRenderer.bounds.extents.magnitude != 0)
                         {
-                            minBounds = Vector2.Min(minBounds, theRenderer.bounds.min);
-                            maxBounds = Vector2.Max(maxBounds, theRenderer.bounds.max);
+                            minBounds = Vector2.Min(minBounds, childRenderer.bounds.min);
+                            maxBounds = Vector2.Max(maxBounds, childRenderer.bounds.max);
                         }
                     }
 
