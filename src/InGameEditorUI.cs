@@ -127,14 +127,14 @@ public class InGameEditorUI : MonoBehaviour
         // distance -cam.z.
         Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, -7, Camera.main.transform.position.z);
 
-        var inGameEditorCamera = Camera.main;
+        var mainCamera = Camera.main;
         // Adds the editor camera component only once, even if Awake runs with one already
         // attached.
-        var editorCameraComponent = (InGameEditorCamera)inGameEditorCamera.GetComponent(typeof (InGameEditorCamera));
+        var editorCameraComponent = (InGameEditorCamera)mainCamera.GetComponent(typeof (InGameEditorCamera));
         if (!editorCameraComponent) 
         {
             Debug.Log("=*= Adding InGameEditorCamera");
-            inGameEditorCamera.gameObject.AddComponent(typeof (InGameEditorCamera));
+            mainCamera.gameObject.AddComponent(typeof (InGameEditorCamera));
         }
         else 
         { 
@@ -157,8 +157,8 @@ public class InGameEditorUI : MonoBehaviour
 
         // One counter per prefab, in the same order as prefabsArray.
         prefabsCountArray = new int[prefabsArray.length];
-        for (int i1 = 0; i1 < prefabsCountArray.Length; i1++)
-            prefabsCountArray[i1] = 0;
+        for (int i = 0; i < prefabsCountArray.Length; i++)
+            prefabsCountArray[i] = 0;
 
         selectedObjectIndex = BLEEDLevelSaveLoad.GetPlacedObjectArrayByRef().length;
 
@@ -173,7 +173,7 @@ public class InGameEditorUI : MonoBehaviour
 
         BLEEDLevelSaveLoad.LoadInGameEditorLighting();
 
-        int i2 = 0;
+        int prefabIndex = 0;
         InGameEditorObjectParams editorObjectParams = null;
 
         // Only objects whose prefab has InGameEditorObjectParams become draggable, counted and
@@ -183,11 +183,11 @@ public class InGameEditorUI : MonoBehaviour
             VerifyEditorOverrideParams(obj);
 
             // ADD SCRIPT TO objects new style
-            i2 = FindPrefabIndexByName(obj.name);
-            if (i2 > -1)
+            prefabIndex = FindPrefabIndexByName(obj.name);
+            if (prefabIndex > -1)
             {
-                GameObject tempObj    = prefabsArray[i2] as GameObject;
-                editorObjectParams    = tempObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
+                GameObject prefab    = prefabsArray[prefabIndex] as GameObject;
+                editorObjectParams    = prefab.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
                 if (editorObjectParams)
                 {
                     obj.AddComponent("InGameEditorDragObject");
@@ -203,7 +203,7 @@ public class InGameEditorUI : MonoBehaviour
 
                     // Restores the usage counts from the loaded level, so numAllowed limits hold
                     // across sessions.
-                    prefabsCountArray[i2]++;
+                    prefabsCountArray[prefabIndex]++;
                     // Handle basket/character limits for the loaded level.
                     if (editorObjectParams.editorScrollbarMode == InGameEditorScrollbarModeEnum.Baskets)
                         basketPlaced    = true;
@@ -211,14 +211,14 @@ public class InGameEditorUI : MonoBehaviour
                         characterPlaced = true;
 
                     // Add to the z-collapsing array.
-                    StackableObject obj1  = new StackableObject();
+                    StackableObject stackableObject  = new StackableObject();
 
-                    obj1._object    = obj;
+                    stackableObject._object    = obj;
                     // Depth is kept as a truncated int, for example z -2.7 is stored as -2.
-                    obj1._zValue    = (int)obj.transform.position.z;
+                    stackableObject._zValue    = (int)obj.transform.position.z;
 
-                    stackableObjectArray.Add(obj1);
-                    Debug.Log("CreatingStackableObject" + (stackableObjectArray.length+1) + ":" + obj.name + " z=" + obj1._zValue);
+                    stackableObjectArray.Add(stackableObject);
+                    Debug.Log("CreatingStackableObject" + (stackableObjectArray.length+1) + ":" + obj.name + " z=" + stackableObject._zValue);
                 }
             }
         }
@@ -253,12 +253,12 @@ public class InGameEditorUI : MonoBehaviour
 
         DPGame.gInGameEditorUI = null;
         // Restore the default camera state.
-        Camera camera0 = Camera.main;
+        Camera mainCamera = Camera.main;
         // The main camera may already be gone during teardown, so both it and its GameObject are
         // checked.
-        if (camera0 && camera0.gameObject)
+        if (mainCamera && mainCamera.gameObject)
         {
-            var editorCameraComponent = camera0.GetComponent(typeof (InGameEditorCamera)) as InGameEditorCamera;
+            var editorCameraComponent = mainCamera.GetComponent(typeof (InGameEditorCamera)) as InGameEditorCamera;
             if (editorCameraComponent) 
             {
                 Debug.Log("=*= Removing InGameEditorCamera");
@@ -1015,38 +1015,38 @@ public class InGameEditorUI : MonoBehaviour
     private GameObject CreateNewScrollbarObject(int prefabIndex)
     {
         GameObject prefabObj;
-        GameObject obj;
+        GameObject clone;
         InGameEditorObjectParams prefabParamsComponent;
-        // Despite the name, this is the clone's Y. Snap-to-ground prefabs use snapYOffset instead.
-        float zPos = -11.5f;
+        // The clone's Y. Snap-to-ground prefabs use snapYOffset instead.
+        float yPos = -11.5f;
 
         prefabObj = prefabsArray[prefabIndex] as GameObject;
 
         prefabParamsComponent = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
         if (prefabParamsComponent && prefabParamsComponent.snapToGround) {
-            zPos = prefabParamsComponent.snapYOffset;
+            yPos = prefabParamsComponent.snapYOffset;
         }
 
-        obj = BLEEDLevelSaveLoad.CloneObject(prefabObj.name, new Vector3(-7.3f, zPos, -5.0f), Quaternion.identity);
-        VerifyEditorOverrideParams(obj);
+        clone = BLEEDLevelSaveLoad.CloneObject(prefabObj.name, new Vector3(-7.3f, yPos, -5.0f), Quaternion.identity);
+        VerifyEditorOverrideParams(clone);
 
         // Disable script components that are used only at runtime.
-        if (obj) {
-            BLEEDLevelSaveLoad.DeleteRuntimeComponents(obj);
+        if (clone) {
+            BLEEDLevelSaveLoad.DeleteRuntimeComponents(clone);
 
             bool foundCollider = false;
-            SetScriptOnColliders(obj.transform, foundCollider, obj);
+            SetScriptOnColliders(clone.transform, foundCollider, clone);
 
             // Near-zero X scale is replaced with 1, so the clone is visible.
-            if (obj.transform.localScale.x < 0.0001f)
-                obj.transform.localScale = new Vector3(1,1,1);
+            if (clone.transform.localScale.x < 0.0001f)
+                clone.transform.localScale = new Vector3(1,1,1);
 
             // The clone takes the prefab's exact name, because FindPrefabIndexByName matches on
             // it.
-            obj.name = prefabObj.name;
+            clone.name = prefabObj.name;
         }
 
-        return obj;
+        return clone;
     }
 
     /// <summary>
@@ -1058,7 +1058,7 @@ public class InGameEditorUI : MonoBehaviour
         SetSelectedObject(null);
 
         GameObject prefabObj;
-        GameObject obj;
+        GameObject newObject;
 
         prefabObj = prefabsArray[prefabIndex] as GameObject;
 
@@ -1069,42 +1069,42 @@ public class InGameEditorUI : MonoBehaviour
         if (prefabParamsComponent.numAllowed > 0 && prefabsCountArray[prefabIndex] >= prefabParamsComponent.numAllowed)
             return;
 
-        float zPos = -11.5f;
+        float yPos = -11.5f;
 
         if (prefabParamsComponent && prefabParamsComponent.snapToGround) {
-            zPos = prefabParamsComponent.snapYOffset;
+            yPos = prefabParamsComponent.snapYOffset;
         }
 
-        obj = BLEEDLevelSaveLoad.CloneObject(prefabObj.name, new Vector3(-7.3f, zPos, prefabParamsComponent.minZ), Quaternion.identity);
-        VerifyEditorOverrideParams(obj);
+        newObject = BLEEDLevelSaveLoad.CloneObject(prefabObj.name, new Vector3(-7.3f, yPos, prefabParamsComponent.minZ), Quaternion.identity);
+        VerifyEditorOverrideParams(newObject);
         // The count rises before the null check, so it grows even if cloning returned nothing.
         prefabsCountArray[prefabIndex]++;
 
         // Disable script components that are used only at runtime.
-        if (obj) {
-            BLEEDLevelSaveLoad.DeleteRuntimeComponents(obj);
+        if (newObject) {
+            BLEEDLevelSaveLoad.DeleteRuntimeComponents(newObject);
 
             bool foundCollider = false;
-            SetScriptOnColliders(obj.transform, foundCollider, obj);
+            SetScriptOnColliders(newObject.transform, foundCollider, newObject);
 
-            if (Math.Abs(obj.transform.localScale.x) < 0.0001f)
-                obj.transform.localScale = new Vector3(1,1,1);
+            if (Math.Abs(newObject.transform.localScale.x) < 0.0001f)
+                newObject.transform.localScale = new Vector3(1,1,1);
 
-            obj.name = prefabObj.name;
+            newObject.name = prefabObj.name;
 
-            selectedObject = obj;
+            selectedObject = newObject;
 
             // The highlight is applied once, by Update two frames later, after the new object's
             // own Start has run.
             newObjectNeedsHighlightedCounter = 2;
 
             // Add to the z-collapsing array.
-            StackableObject obj1  = new StackableObject();
+            StackableObject stackableObject  = new StackableObject();
 
-            obj1._object    = obj;
-            obj1._zValue    = (int)obj.transform.position.z;
+            stackableObject._object    = newObject;
+            stackableObject._zValue    = (int)newObject.transform.position.z;
 
-            stackableObjectArray.Add(obj1);
+            stackableObjectArray.Add(stackableObject);
         }
     }
 
