@@ -310,8 +310,8 @@ public class InGameEditorUI : MonoBehaviour
                 // DoToolbarWindow.
                 GUI.Window(0, toolbarWindowRect, id => DoToolbarWindow(), String.Empty, toolbarWindowGUIStyle);
 
-                Vector2 otwPos    = Vector2.zero;
-                Vector2 otwSize   = Vector2.zero;
+                Vector2 trashButtonPos    = Vector2.zero;
+                Vector2 trashButtonSize   = Vector2.zero;
 
                 toolbarTrashButtonComponent     = DPGame.gFronEnd.uiComponentHash["ToolbarEditTrashButton"] as UIComponent;
 
@@ -330,7 +330,7 @@ public class InGameEditorUI : MonoBehaviour
                     DeleteSelectedObject();
 
                 int prefabIndex;
-                GameObject tempPrefabObj;
+                GameObject prefabObj;
                 InGameEditorObjectParams editorParams;
 
                 // With two or more touches, all editing input is ignored for this pass.
@@ -338,7 +338,7 @@ public class InGameEditorUI : MonoBehaviour
                 {
                     if (Input.GetMouseButton(0))
                     {
-                        Vector2 tempPos   = Input.mousePosition;
+                        Vector2 pointerPos   = Input.mousePosition;
 
                         // Dragging: the object follows the pointer, is kept inside the editable
                         // area and stays at its front-most depth.
@@ -347,21 +347,21 @@ public class InGameEditorUI : MonoBehaviour
                             dirty = true;
 
                             prefabIndex   = FindPrefabIndexByName(selectedObject.name);
-                            tempPrefabObj  = prefabsArray[prefabIndex] as GameObject;
-                            editorParams     = tempPrefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
+                            prefabObj  = prefabsArray[prefabIndex] as GameObject;
+                            editorParams     = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
 
                             // Bound the object within the level.
                             // Assumes the width is along the X axis and the height is along the Y axis.
                             Vector2 topLeft        = new Vector2(10000, 10000);
                             Vector2 bottomRight    = new Vector2(-10000, -10000);
-                            foreach (Renderer sprRen in selectedObject.GetComponentsInChildren(typeof(Renderer)))
+                            foreach (Renderer childRenderer in selectedObject.GetComponentsInChildren(typeof(Renderer)))
                             {
                                 // Renderers with zero-size bounds are skipped, so they do not pull
                                 // the box toward their origin.
-                                if (sprRen.bounds.extents.magnitude != 0)
+                                if (childRenderer.bounds.extents.magnitude != 0)
                                 {
-                                    topLeft = Vector2.Min(topLeft, sprRen.bounds.min);
-                                    bottomRight = Vector2.Max(bottomRight, sprRen.bounds.max);
+                                    topLeft = Vector2.Min(topLeft, childRenderer.bounds.min);
+                                    bottomRight = Vector2.Max(bottomRight, childRenderer.bounds.max);
                                 }
                             }
 
@@ -374,11 +374,11 @@ public class InGameEditorUI : MonoBehaviour
 
                             Vector3 topRightView  = cam.ScreenToWorldPoint(new Vector3(editableAreaComponent.rect.x + editableAreaComponent.rect.width, Screen.height - editableAreaComponent.rect.y, -cam.transform.position.z));
 
-                            Vector3 objMousePos   = cam.ScreenToWorldPoint(new Vector3(tempPos.x, tempPos.y, -cam.transform.position.z));
+                            Vector3 pointerWorldPos   = cam.ScreenToWorldPoint(new Vector3(pointerPos.x, pointerPos.y, -cam.transform.position.z));
 
                             Vector3 newPosition = selectedObject.transform.position;
-                            newPosition.x = objMousePos.x - offset.x;
-                            newPosition.y = objMousePos.y - offset.y;
+                            newPosition.x = pointerWorldPos.x - offset.x;
+                            newPosition.y = pointerWorldPos.y - offset.y;
                             // Held at minZ while dragging, so the object draws in front of its
                             // depth range.
                             newPosition.z = editorParams.minZ;
@@ -408,13 +408,13 @@ public class InGameEditorUI : MonoBehaviour
                             toolbarWindowComponent           = DPGame.gFronEnd.uiComponentHash["ToolbarWindow"] as UIComponent;
                             toolbarTrashButtonComponent      = DPGame.gFronEnd.uiComponentHash["ToolbarEditTrashButton"] as UIComponent;
 
-                            otwPos      = new Vector2(toolbarTrashButtonComponent.rect.x, toolbarTrashButtonComponent.rect.y + toolbarWindowComponent.rect.y);
-                            otwSize     = new Vector2(toolbarTrashButtonComponent.rect.width, toolbarTrashButtonComponent.rect.height);
+                            trashButtonPos      = new Vector2(toolbarTrashButtonComponent.rect.x, toolbarTrashButtonComponent.rect.y + toolbarWindowComponent.rect.y);
+                            trashButtonSize     = new Vector2(toolbarTrashButtonComponent.rect.width, toolbarTrashButtonComponent.rect.height);
 
                             // Same Y flip as above: the pointer is tested against the trash rect
                             // in GUI space. The open flag decides whether release deletes.
-                            if (tempPos.x > otwPos.x && tempPos.x < otwPos.x + otwSize.x &&
-                                Screen.height - tempPos.y > otwPos.y && Screen.height - tempPos.y < otwPos.y + otwSize.y)
+                            if (pointerPos.x > trashButtonPos.x && pointerPos.x < trashButtonPos.x + trashButtonSize.x &&
+                                Screen.height - pointerPos.y > trashButtonPos.y && Screen.height - pointerPos.y < trashButtonPos.y + trashButtonSize.y)
                                 isTrashcanOpen = true;
                             else
                                 isTrashcanOpen = false;
@@ -424,7 +424,7 @@ public class InGameEditorUI : MonoBehaviour
                             var scrollbarItem1Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem1"] as UIComponent;
                             // Once the finger leaves the tray band, the scroll gesture becomes a
                             // spawn of the slot first touched.
-                            if (tempPos.y < scrollbarItem1Component.rect.y - (scrollbarItem1Component.rect.height * 0.5f))
+                            if (pointerPos.y < scrollbarItem1Component.rect.y - (scrollbarItem1Component.rect.height * 0.5f))
                             {
                                 // The slot index may point past the last item when the finger
                                 // started to the right of it. In that case nothing is created, and
@@ -435,8 +435,8 @@ public class InGameEditorUI : MonoBehaviour
                                 if (clickedScrollbarObjectIndex < scrollbarObjectPrefabIndexArray.Length && selectedObject) 
                                 {
                                     prefabIndex   = FindPrefabIndexByName(selectedObject.name);
-                                    tempPrefabObj  = prefabsArray[prefabIndex] as GameObject;
-                                    editorParams     = tempPrefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
+                                    prefabObj  = prefabsArray[prefabIndex] as GameObject;
+                                    editorParams     = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
 
                                     selectedObject.AddComponent("InGameEditorDragObject");
                                     bool foundCollider = false;
@@ -476,13 +476,13 @@ public class InGameEditorUI : MonoBehaviour
                             }
                             else
                             {
-                                float deltaScrollbarScrollOffsetX         = tempPos.x - lastScrollingMousePos.x;
+                                float deltaScrollbarScrollOffsetX         = pointerPos.x - lastScrollingMousePos.x;
 
                                 // Moving the finger left raises the offset. The result is clamped
                                 // to 0..scrollbarMaxScrollOffsetX.
                                 scrollbarScrollOffsetX  = Math.Min(Math.Max(0.0f, scrollbarScrollOffsetX - deltaScrollbarScrollOffsetX), scrollbarMaxScrollOffsetX);
 
-                                lastScrollingMousePos   = tempPos;
+                                lastScrollingMousePos   = pointerPos;
                             }
                         }
                         else
@@ -490,11 +490,11 @@ public class InGameEditorUI : MonoBehaviour
                             var scrollbarItem1Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem1"] as UIComponent;
                             // A press inside the tray band starts scrolling and records which slot
                             // was hit.
-                            if (tempPos.y > scrollbarItem1Component.rect.y - (scrollbarItem1Component.rect.height * 0.5f))
+                            if (pointerPos.y > scrollbarItem1Component.rect.y - (scrollbarItem1Component.rect.height * 0.5f))
                             {
                                 isScrolling = true;
-                                lastScrollingMousePos = tempPos;
-                                lastUpdateScrollingMousePos = tempPos;
+                                lastScrollingMousePos = pointerPos;
+                                lastUpdateScrollingMousePos = pointerPos;
 
                                 var scrollbarItem2Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem2"] as UIComponent;
                                 // Slot pitch is the distance between the first two tray anchors,
@@ -504,13 +504,13 @@ public class InGameEditorUI : MonoBehaviour
                                 // Slot = truncate((x + offset - pitch/2) / pitch), floored at 0.
                                 // For example, pitch 100, offset 150 and x 260 give (410 - 50) /
                                 // 100 = 3.6, so slot 3.
-                                clickedScrollbarObjectIndex = (int)Math.Max(0.0f, (tempPos.x + scrollbarScrollOffsetX - (scrollbarItem2ComponentWidth / 2)) / scrollbarItem2ComponentWidth);
+                                clickedScrollbarObjectIndex = (int)Math.Max(0.0f, (pointerPos.x + scrollbarScrollOffsetX - (scrollbarItem2ComponentWidth / 2)) / scrollbarItem2ComponentWidth);
                             }
                             else
                             {
                                 if (!isDraggingObject) 
                                 {
-                                    Ray ray   = Camera.main.ScreenPointToRay(tempPos);
+                                    Ray ray   = Camera.main.ScreenPointToRay(pointerPos);
                                     RaycastHit hit;
                                     // The ray can hit a child collider. The drag script may sit on
                                     // the hit object or below it.
@@ -526,18 +526,18 @@ public class InGameEditorUI : MonoBehaviour
                                             isDraggingObject        = true;
 
                                             prefabIndex        = FindPrefabIndexByName(selectedObject.name);
-                                            tempPrefabObj         = prefabsArray[prefabIndex] as GameObject;
-                                            editorParams = tempPrefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
+                                            prefabObj         = prefabsArray[prefabIndex] as GameObject;
+                                            editorParams = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
 
                                             // Set the dragged object to the top of the stack.
                                             SetMaxCollapseObjectZ((int)selectedObject.transform.position.z);
                                             Vector3 selectedPosition = selectedObject.transform.position;
                                             selectedPosition.z = editorParams.minZ;
                                             selectedObject.transform.position = selectedPosition;
-                                            Vector3 mousePos   = cam.ScreenToWorldPoint(new Vector3(tempPos.x, tempPos.y, -cam.transform.position.z));
+                                            Vector3 pointerWorldPos   = cam.ScreenToWorldPoint(new Vector3(pointerPos.x, pointerPos.y, -cam.transform.position.z));
                                             // Taken after the move to minZ, so only X and Y of the
                                             // offset matter during the drag.
-                                            offset = mousePos - selectedObject.transform.position;
+                                            offset = pointerWorldPos - selectedObject.transform.position;
                                         }
                                     }
                                 }
@@ -550,8 +550,8 @@ public class InGameEditorUI : MonoBehaviour
                         if (isDraggingObject)
                         {
                             prefabIndex        = FindPrefabIndexByName(selectedObject.name);
-                            tempPrefabObj         = prefabsArray[prefabIndex] as GameObject;
-                            editorParams = tempPrefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
+                            prefabObj         = prefabsArray[prefabIndex] as GameObject;
+                            editorParams = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
 
                             // If the trash can is open, delete the object.
                             if (isTrashcanOpen && selectedObject)
@@ -565,13 +565,13 @@ public class InGameEditorUI : MonoBehaviour
                                 foreach (object obj in stackableObjectArray)
                                 {
                                     StackableObject stackObj  = obj as StackableObject;
-                                    GameObject hostObj    = stackObj._object;
-                                    if (hostObj != selectedObject && (tempPrefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams))
+                                    GameObject stackedObj    = stackObj._object;
+                                    if (stackedObj != selectedObject && (prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams))
                                     {
-                                        if (hostObj.transform.position.z < objBelowZPos)
+                                        if (stackedObj.transform.position.z < objBelowZPos)
                                         {
-                                            if (hostObj.transform.position.z >= editorParams.minZ)
-                                                objBelowZPos    = hostObj.transform.position.z;
+                                            if (stackedObj.transform.position.z >= editorParams.minZ)
+                                                objBelowZPos    = stackedObj.transform.position.z;
                                         }
                                     }
                                 }
@@ -614,8 +614,8 @@ public class InGameEditorUI : MonoBehaviour
                 if (helpScreenTextureArray[currentHelpScreenIndex] == null)
                     helpScreenTextureArray[currentHelpScreenIndex]  = Resources.Load("Tutorial/DP_ui_editor_tut_screen_0" + (currentHelpScreenIndex+1)) as Texture;
 
-                UIComponent fullscreenButtonComponentHash  = DPGame.gFronEnd.uiComponentHash["FullScreenButton"] as UIComponent;
-                if (GUI.Button(fullscreenButtonComponentHash.rect, String.Empty, transparentGUIStyle)) 
+                UIComponent fullscreenButtonComponent  = DPGame.gFronEnd.uiComponentHash["FullScreenButton"] as UIComponent;
+                if (GUI.Button(fullscreenButtonComponent.rect, String.Empty, transparentGUIStyle)) 
                 {
                     DPGame.gFronEnd.PlayAudioClip(DPGame.gFronEnd.buttonPressClip);
 
@@ -661,11 +661,11 @@ public class InGameEditorUI : MonoBehaviour
                     inGameEditorUIState = InGameEditorUIStateEnum.Edit;
                 }
 
-                UIComponent helpScreenComponentHash = DPGame.gFronEnd.uiComponentHash["HelpScreen"] as UIComponent;
-                GUI.DrawTexture(helpScreenComponentHash.rect, helpScreenTextureArray[currentHelpScreenIndex]);
+                UIComponent helpScreenComponent = DPGame.gFronEnd.uiComponentHash["HelpScreen"] as UIComponent;
+                GUI.DrawTexture(helpScreenComponent.rect, helpScreenTextureArray[currentHelpScreenIndex]);
 
-                UIComponent helpContinueButtonComponentHash = DPGame.gFronEnd.uiComponentHash["HelpScreenContinueButton"] as UIComponent;
-                GUI.DrawTexture(helpContinueButtonComponentHash.rect, continueButtonTexture);
+                UIComponent helpContinueButtonComponent = DPGame.gFronEnd.uiComponentHash["HelpScreenContinueButton"] as UIComponent;
+                GUI.DrawTexture(helpContinueButtonComponent.rect, continueButtonTexture);
             }
         }
     }
