@@ -499,12 +499,12 @@ public class InGameEditorUI : MonoBehaviour
                                 var scrollbarItem2Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem2"] as UIComponent;
                                 // Slot pitch is the distance between the first two tray anchors,
                                 // not either one's width.
-                                float scrollbarItem2ComponentWidth    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
+                                float scrollbarSlotPitch    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
 
                                 // Slot = truncate((x + offset - pitch/2) / pitch), floored at 0.
                                 // For example, pitch 100, offset 150 and x 260 give (410 - 50) /
                                 // 100 = 3.6, so slot 3.
-                                clickedScrollbarObjectIndex = (int)Math.Max(0.0f, (pointerPos.x + scrollbarScrollOffsetX - (scrollbarItem2ComponentWidth / 2)) / scrollbarItem2ComponentWidth);
+                                clickedScrollbarObjectIndex = (int)Math.Max(0.0f, (pointerPos.x + scrollbarScrollOffsetX - (scrollbarSlotPitch / 2)) / scrollbarSlotPitch);
                             }
                             else
                             {
@@ -682,8 +682,8 @@ public class InGameEditorUI : MonoBehaviour
         // If we're in the middle of scrolling...
         var scrollbarItem1Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem1"] as UIComponent;
         var scrollbarItem2Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem2"] as UIComponent;
-        float scrollbarItem2ComponentWidth    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
-        int cd;
+        float scrollbarSlotPitch    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
+        int nearestSlot;
         if (isScrolling)
         {
             // Pixels per second from the pointer's movement since the last frame. Moving left
@@ -694,11 +694,11 @@ public class InGameEditorUI : MonoBehaviour
             // Nearest slot to the current offset. For example, offset 230 and pitch 100 give (230
             // + 50) / 100, so slot 2. The target becomes 300 when moving forward and 200
             // otherwise.
-            cd   = (int)((scrollbarScrollOffsetX + (scrollbarItem2ComponentWidth / 2)) / scrollbarItem2ComponentWidth);
+            nearestSlot   = (int)((scrollbarScrollOffsetX + (scrollbarSlotPitch / 2)) / scrollbarSlotPitch);
             if (scrollVelocity > 0)
-                scrollbarDesiredScrollOffsetX   = (cd + 1) * scrollbarItem2ComponentWidth;
+                scrollbarDesiredScrollOffsetX   = (nearestSlot + 1) * scrollbarSlotPitch;
             else
-                scrollbarDesiredScrollOffsetX   = cd * scrollbarItem2ComponentWidth;
+                scrollbarDesiredScrollOffsetX   = nearestSlot * scrollbarSlotPitch;
             scrollbarDesiredScrollOffsetX   = Math.Min(Math.Max(0.0f, scrollbarDesiredScrollOffsetX), scrollbarMaxScrollOffsetX);
         }
         else
@@ -720,24 +720,24 @@ public class InGameEditorUI : MonoBehaviour
                     scrollVelocity          = 0.0f;
                 }
 
-                cd  = (int)((scrollbarScrollOffsetX + (scrollbarItem2ComponentWidth / 2)) / scrollbarItem2ComponentWidth);
+                nearestSlot  = (int)((scrollbarScrollOffsetX + (scrollbarSlotPitch / 2)) / scrollbarSlotPitch);
                 if (scrollVelocity > 0)
-                    scrollbarDesiredScrollOffsetX   = (cd + 1) * scrollbarItem2ComponentWidth;
+                    scrollbarDesiredScrollOffsetX   = (nearestSlot + 1) * scrollbarSlotPitch;
                 else
-                    scrollbarDesiredScrollOffsetX   = (cd) * scrollbarItem2ComponentWidth;
+                    scrollbarDesiredScrollOffsetX   = (nearestSlot) * scrollbarSlotPitch;
                 scrollbarDesiredScrollOffsetX   = Math.Min(Math.Max(0.0f, scrollbarDesiredScrollOffsetX), scrollbarMaxScrollOffsetX);
 
                 if (scrollVelocity != 0)
                 {
                     // Slows by 1000 px/s each second. The result is truncated to an int and forced
                     // to 0 if it would change sign.
-                    float f   = (scrollVelocity > 0 ? -1000.0f : 1000.0f);
-                    int ss   = (int)(scrollVelocity + (f * Time.deltaTime));
+                    float slowDown   = (scrollVelocity > 0 ? -1000.0f : 1000.0f);
+                    int slowedVelocity   = (int)(scrollVelocity + (slowDown * Time.deltaTime));
 
-                    if (scrollVelocity > 0 && ss < 0 || scrollVelocity < 0 && ss > 0)
+                    if (scrollVelocity > 0 && slowedVelocity < 0 || scrollVelocity < 0 && slowedVelocity > 0)
                         scrollVelocity = 0;
                     else
-                        scrollVelocity  = ss;
+                        scrollVelocity  = slowedVelocity;
                 }
             }
             else
@@ -1321,7 +1321,7 @@ public class InGameEditorUI : MonoBehaviour
 
         var scrollbarItem1Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem1"] as UIComponent;
         var scrollbarItem2Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem2"] as UIComponent;
-        float scrollbarItem2ComponentWidth    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
+        float scrollbarSlotPitch    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
 
         scrollbarObjectArray = new GameObject[numScrollbarObjects];
         scrollbarObjectPositionArray = new Vector3[numScrollbarObjects];
@@ -1340,7 +1340,7 @@ public class InGameEditorUI : MonoBehaviour
             scrollbarObjectPrefabIndexArray[i] = nextPrefabIndex;
             scrollbarObjectArray[i] = CreateNewScrollbarObject(nextPrefabIndex);
             // Slots are laid out one pitch apart from the first anchor, at z 90.
-            scrollbarObjectPositionArray[i] = new Vector3(scrollbarItem1Component.rect.x + (scrollbarItem2ComponentWidth * i), scrollbarItem1Component.rect.y, 90.0f);
+            scrollbarObjectPositionArray[i] = new Vector3(scrollbarItem1Component.rect.x + (scrollbarSlotPitch * i), scrollbarItem1Component.rect.y, 90.0f);
 
             prefabObj = prefabsArray[nextPrefabIndex] as GameObject;
 
@@ -1357,7 +1357,7 @@ public class InGameEditorUI : MonoBehaviour
         needShadeUnavailableObjectsCounter = 2;
 
         // Calculate the max scroll offset
-        scrollbarMaxScrollOffsetX = Math.Max(0.0f, (numScrollbarObjects * scrollbarItem2ComponentWidth) + scrollbarItem2ComponentWidth - Screen.width);
+        scrollbarMaxScrollOffsetX = Math.Max(0.0f, (numScrollbarObjects * scrollbarSlotPitch) + scrollbarSlotPitch - Screen.width);
     }
 
     /// <summary>
