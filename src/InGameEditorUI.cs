@@ -789,13 +789,13 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     public virtual void DoToolbarWindow()
     {
-        UIComponent tempUIComponent = null;
+        UIComponent buttonComponent = null;
 
         //*** QUIT BUTTON ***
-        tempUIComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditQuitButton"] as UIComponent;
-        GUI.DrawTexture(tempUIComponent.rect, quitButtonTexture);
+        buttonComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditQuitButton"] as UIComponent;
+        GUI.DrawTexture(buttonComponent.rect, quitButtonTexture);
         // Quit also fires on the hardware back or menu key.
-        if (GUI.Button(tempUIComponent.rect, string.Empty, transparentGUIStyle)
+        if (GUI.Button(buttonComponent.rect, string.Empty, transparentGUIStyle)
             || DPGame.gFronEnd.IsBackDown()
             || DPGame.gFronEnd.IsMenuDown())
         {
@@ -823,12 +823,12 @@ public class InGameEditorUI : MonoBehaviour
             dirty = false;
         }
 
-        tempUIComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditPlayButton"] as UIComponent;
-        GUI.DrawTexture(tempUIComponent.rect, playButtonTexture);
+        buttonComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditPlayButton"] as UIComponent;
+        GUI.DrawTexture(buttonComponent.rect, playButtonTexture);
         // Play-testing needs a spawn object among the placed objects. Each character spawn also
         // sets the level's defaultCharacterType.
         bool wasCharacterPlaced = false;
-        if (GUI.Button(tempUIComponent.rect, String.Empty, transparentGUIStyle)) 
+        if (GUI.Button(buttonComponent.rect, String.Empty, transparentGUIStyle)) 
         {
             DPGame.gFronEnd.PlayAudioClip(DPGame.gFronEnd.buttonPressClip);
 
@@ -883,10 +883,10 @@ public class InGameEditorUI : MonoBehaviour
 
                     dirty   = false;
                 }
-                for (int i1 = 0; i1 < scrollbarObjectArray.Length; ++i1)
+                for (int i = 0; i < scrollbarObjectArray.Length; ++i)
                 {
-                    BLEEDLevelSaveLoad.DeleteObject(scrollbarObjectArray[i1]);
-                    scrollbarObjectArray[i1] = null;
+                    BLEEDLevelSaveLoad.DeleteObject(scrollbarObjectArray[i]);
+                    scrollbarObjectArray[i] = null;
                 }
                 BLEEDLevelSaveLoad.LevelSave(fileName, BLEEDIO.GetReadWritePath("LevelData/"));
 
@@ -901,13 +901,13 @@ public class InGameEditorUI : MonoBehaviour
             }
         }
 
-        tempUIComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditTrashButton"] as UIComponent;
+        buttonComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditTrashButton"] as UIComponent;
         if (isTrashcanOpen)
-            GUI.DrawTexture(tempUIComponent.rect, trashButtonOpenTexture);
+            GUI.DrawTexture(buttonComponent.rect, trashButtonOpenTexture);
         else
-            GUI.DrawTexture(tempUIComponent.rect, trashButtonClosedTexture);
+            GUI.DrawTexture(buttonComponent.rect, trashButtonClosedTexture);
 
-        if (!isDraggingObject && selectedObject != null && GUI.Button(tempUIComponent.rect, String.Empty, transparentGUIStyle))
+        if (!isDraggingObject && selectedObject != null && GUI.Button(buttonComponent.rect, String.Empty, transparentGUIStyle))
             DeleteSelectedObject();
     }
 
@@ -1380,12 +1380,12 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     public virtual void DeleteSelectedObject()
     {
-        int i = FindPrefabIndexByName(selectedObject.name);
-        GameObject prefabObj = prefabsArray[i] as GameObject;
+        int prefabIndex = FindPrefabIndexByName(selectedObject.name);
+        GameObject prefabObj = prefabsArray[prefabIndex] as GameObject;
         InGameEditorObjectParams prefabParamsComponent = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
 
-        if (i > -1)
-            prefabsCountArray[i]--;
+        if (prefabIndex > -1)
+            prefabsCountArray[prefabIndex]--;
         if (prefabParamsComponent.editorScrollbarMode == InGameEditorScrollbarModeEnum.Baskets)
         {
             basketPlaced    = false;
@@ -1398,14 +1398,14 @@ public class InGameEditorUI : MonoBehaviour
             DetermineCorrectScrollbarMode();
             RepopulateScrollbar();
         }
-        else if (prefabParamsComponent.numAllowed > 0 && prefabsCountArray[i] < prefabParamsComponent.numAllowed)
+        else if (prefabParamsComponent.numAllowed > 0 && prefabsCountArray[prefabIndex] < prefabParamsComponent.numAllowed)
         {
-            for (int ii = 0; ii < numScrollbarObjects; ++ii)
+            for (int slot = 0; slot < numScrollbarObjects; ++slot)
             {
-                if (scrollbarObjectPrefabIndexArray[ii] == i)
+                if (scrollbarObjectPrefabIndexArray[slot] == prefabIndex)
                 {
-                    BLEEDLevelSaveLoad.DeleteObject(scrollbarObjectArray[ii]);
-                    scrollbarObjectArray[ii] = CreateNewScrollbarObject(i);
+                    BLEEDLevelSaveLoad.DeleteObject(scrollbarObjectArray[slot]);
+                    scrollbarObjectArray[slot] = CreateNewScrollbarObject(prefabIndex);
                 }
             }
         }
@@ -1426,13 +1426,13 @@ public class InGameEditorUI : MonoBehaviour
     /// <summary>
     /// Returns the stacking entry for the object, or null if it has none.
     /// </summary>
-    public virtual StackableObject GetStackableObject(GameObject @object)
+    public virtual StackableObject GetStackableObject(GameObject placedObject)
     {
         foreach (object obj in stackableObjectArray)
         {
             StackableObject stackObj  = obj as StackableObject;
 
-            if (stackObj._object == @object)
+            if (stackObj._object == placedObject)
             {
                 return stackObj;
             }
@@ -1441,7 +1441,7 @@ public class InGameEditorUI : MonoBehaviour
         return null;
     }
 
-    public virtual void RemoveStackableObject(GameObject @object)
+    public virtual void RemoveStackableObject(GameObject placedObject)
     {
         int i = 0;
 
@@ -1449,7 +1449,7 @@ public class InGameEditorUI : MonoBehaviour
         {
             StackableObject stackObj  = obj as StackableObject;
 
-            if (stackObj._object == @object)
+            if (stackObj._object == placedObject)
             {
                 // Leaves the loop straight after removing, so the enumerator never steps over the
                 // changed list.
