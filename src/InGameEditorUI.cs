@@ -562,9 +562,8 @@ public class InGameEditorUI : MonoBehaviour
                             {
                                 // Find the first available z to sit just above the object below it.
                                 float objBelowZPos    = editorParams.maxZ;
-                                foreach (object obj in stackableObjectArray)
+                                foreach (StackableObject stackObj in stackableObjectArray)
                                 {
-                                    StackableObject stackObj  = obj as StackableObject;
                                     GameObject stackedObj    = stackObj._object;
                                     if (stackedObj != selectedObject && (prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams))
                                     {
@@ -1121,9 +1120,8 @@ public class InGameEditorUI : MonoBehaviour
             spr.material.color = new Color(tempColor.r * 0.5f, tempColor.g * 0.8f, tempColor.b, tempColor.a);
         }
 
-        foreach (object child in obj.transform) {
-            Transform transChild = child as Transform;
-            HighlightObject(transChild.gameObject);
+        foreach (Transform child in obj.transform) {
+            HighlightObject(child.gameObject);
         }
     }
 
@@ -1136,9 +1134,8 @@ public class InGameEditorUI : MonoBehaviour
             spr.material.color = new Color(tempColor.r * 2.0f, tempColor.g * 1.25f, tempColor.b, tempColor.a);
         }
 
-        foreach (object child in obj.transform) {
-            Transform transChild = child as Transform;
-            UnhighlightObject(transChild.gameObject);
+        foreach (Transform child in obj.transform) {
+            UnhighlightObject(child.gameObject);
         }
     }
 
@@ -1155,9 +1152,8 @@ public class InGameEditorUI : MonoBehaviour
             spr.material.color = new Color(tempColor.r * 0.0f, tempColor.g * 0.0f, tempColor.b * 0.0f, tempColor.a);
         }
 
-        foreach (object child in obj.transform) {
-            Transform transChild = child as Transform;
-            ShadeObject(transChild.gameObject);
+        foreach (Transform child in obj.transform) {
+            ShadeObject(child.gameObject);
         }
     }
 
@@ -1232,11 +1228,9 @@ public class InGameEditorUI : MonoBehaviour
     public virtual int FindPrefabIndexByName(String name)
     {
         int i = 0;
-        foreach (object obj in prefabsArray)
+        foreach (GameObject prefab in prefabsArray)
         {
-            GameObject tempObj = obj as GameObject;
-
-            if (tempObj.name == name) {
+            if (prefab.name == name) {
                 return i;
             }
             ++i;
@@ -1256,16 +1250,14 @@ public class InGameEditorUI : MonoBehaviour
         if (collider)
         {
             obj.AddComponent(typeof(InGameEditorDragObject));
-            InGameEditorDragObject dragObject  = null;
-
-            dragObject = obj.GetComponent(typeof(InGameEditorDragObject)) as InGameEditorDragObject;
+            InGameEditorDragObject dragObject = obj.GetComponent(typeof(InGameEditorDragObject)) as InGameEditorDragObject;
 
             dragObject.hostObject = hostObject;
 
             foundCollider = true;
         }
 
-        foreach (Transform child in tr.gameObject.transform)
+        foreach (Transform child in tr)
         {
             foundCollider = SetScriptOnColliders(child, foundCollider, hostObject);
         }
@@ -1428,10 +1420,8 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     public virtual StackableObject GetStackableObject(GameObject placedObject)
     {
-        foreach (object obj in stackableObjectArray)
+        foreach (StackableObject stackObj in stackableObjectArray)
         {
-            StackableObject stackObj  = obj as StackableObject;
-
             if (stackObj._object == placedObject)
             {
                 return stackObj;
@@ -1445,10 +1435,8 @@ public class InGameEditorUI : MonoBehaviour
     {
         int i = 0;
 
-        foreach (object obj in stackableObjectArray)
+        foreach (StackableObject stackObj in stackableObjectArray)
         {
-            StackableObject stackObj  = obj as StackableObject;
-
             if (stackObj._object == placedObject)
             {
                 // Leaves the loop straight after removing, so the enumerator never steps over the
