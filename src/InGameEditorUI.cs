@@ -1113,11 +1113,11 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     public static void HighlightObject(GameObject obj)
     {
-        Renderer spr = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
+        Renderer objectRenderer = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
 
-        if (spr) {
-            Color tempColor = spr.material.color;
-            spr.material.color = new Color(tempColor.r * 0.5f, tempColor.g * 0.8f, tempColor.b, tempColor.a);
+        if (objectRenderer) {
+            Color color = objectRenderer.material.color;
+            objectRenderer.material.color = new Color(color.r * 0.5f, color.g * 0.8f, color.b, color.a);
         }
 
         foreach (Transform child in obj.transform) {
@@ -1127,11 +1127,11 @@ public class InGameEditorUI : MonoBehaviour
 
     public static void UnhighlightObject(GameObject obj)
     {
-        Renderer spr = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
+        Renderer objectRenderer = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
 
-        if (spr) {
-            Color tempColor = spr.material.color;
-            spr.material.color = new Color(tempColor.r * 2.0f, tempColor.g * 1.25f, tempColor.b, tempColor.a);
+        if (objectRenderer) {
+            Color color = objectRenderer.material.color;
+            objectRenderer.material.color = new Color(color.r * 2.0f, color.g * 1.25f, color.b, color.a);
         }
 
         foreach (Transform child in obj.transform) {
@@ -1145,11 +1145,11 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     public static void ShadeObject(GameObject obj)
     {
-        Renderer spr = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
+        Renderer objectRenderer = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
 
-        if (spr) {
-            Color tempColor = spr.material.color;
-            spr.material.color = new Color(tempColor.r * 0.0f, tempColor.g * 0.0f, tempColor.b * 0.0f, tempColor.a);
+        if (objectRenderer) {
+            Color color = objectRenderer.material.color;
+            objectRenderer.material.color = new Color(color.r * 0.0f, color.g * 0.0f, color.b * 0.0f, color.a);
         }
 
         foreach (Transform child in obj.transform) {
