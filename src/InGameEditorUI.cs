@@ -127,14 +127,14 @@ public class InGameEditorUI : MonoBehaviour
         // distance -cam.z.
         Camera.main.transform.position = new Vector3(Camera.main.transform.position.x, -7, Camera.main.transform.position.z);
 
-        var inGameEditorCamera = Camera.main;
+        var mainCamera = Camera.main;
         // Adds the editor camera component only once, even if Awake runs with one already
         // attached.
-        var editorCameraComponent = (InGameEditorCamera)inGameEditorCamera.GetComponent(typeof (InGameEditorCamera));
+        var editorCameraComponent = (InGameEditorCamera)mainCamera.GetComponent(typeof (InGameEditorCamera));
         if (!editorCameraComponent) 
         {
             Debug.Log("=*= Adding InGameEditorCamera");
-            inGameEditorCamera.gameObject.AddComponent(typeof (InGameEditorCamera));
+            mainCamera.gameObject.AddComponent(typeof (InGameEditorCamera));
         }
         else 
         { 
@@ -157,8 +157,8 @@ public class InGameEditorUI : MonoBehaviour
 
         // One counter per prefab, in the same order as prefabsArray.
         prefabsCountArray = new int[prefabsArray.length];
-        for (int i1 = 0; i1 < prefabsCountArray.Length; i1++)
-            prefabsCountArray[i1] = 0;
+        for (int i = 0; i < prefabsCountArray.Length; i++)
+            prefabsCountArray[i] = 0;
 
         selectedObjectIndex = BLEEDLevelSaveLoad.GetPlacedObjectArrayByRef().length;
 
@@ -173,7 +173,7 @@ public class InGameEditorUI : MonoBehaviour
 
         BLEEDLevelSaveLoad.LoadInGameEditorLighting();
 
-        int i2 = 0;
+        int prefabIndex = 0;
         InGameEditorObjectParams editorObjectParams = null;
 
         // Only objects whose prefab has InGameEditorObjectParams become draggable, counted and
@@ -183,11 +183,11 @@ public class InGameEditorUI : MonoBehaviour
             VerifyEditorOverrideParams(obj);
 
             // ADD SCRIPT TO objects new style
-            i2 = FindPrefabIndexByName(obj.name);
-            if (i2 > -1)
+            prefabIndex = FindPrefabIndexByName(obj.name);
+            if (prefabIndex > -1)
             {
-                GameObject tempObj    = prefabsArray[i2] as GameObject;
-                editorObjectParams    = tempObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
+                GameObject prefab    = prefabsArray[prefabIndex] as GameObject;
+                editorObjectParams    = prefab.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
                 if (editorObjectParams)
                 {
                     obj.AddComponent("InGameEditorDragObject");
@@ -203,7 +203,7 @@ public class InGameEditorUI : MonoBehaviour
 
                     // Restores the usage counts from the loaded level, so numAllowed limits hold
                     // across sessions.
-                    prefabsCountArray[i2]++;
+                    prefabsCountArray[prefabIndex]++;
                     // Handle basket/character limits for the loaded level.
                     if (editorObjectParams.editorScrollbarMode == InGameEditorScrollbarModeEnum.Baskets)
                         basketPlaced    = true;
@@ -211,14 +211,14 @@ public class InGameEditorUI : MonoBehaviour
                         characterPlaced = true;
 
                     // Add to the z-collapsing array.
-                    StackableObject obj1  = new StackableObject();
+                    StackableObject stackableObject  = new StackableObject();
 
-                    obj1._object    = obj;
+                    stackableObject._object    = obj;
                     // Depth is kept as a truncated int, for example z -2.7 is stored as -2.
-                    obj1._zValue    = (int)obj.transform.position.z;
+                    stackableObject._zValue    = (int)obj.transform.position.z;
 
-                    stackableObjectArray.Add(obj1);
-                    Debug.Log("CreatingStackableObject" + (stackableObjectArray.length+1) + ":" + obj.name + " z=" + obj1._zValue);
+                    stackableObjectArray.Add(stackableObject);
+                    Debug.Log("CreatingStackableObject" + (stackableObjectArray.length+1) + ":" + obj.name + " z=" + stackableObject._zValue);
                 }
             }
         }
@@ -253,12 +253,12 @@ public class InGameEditorUI : MonoBehaviour
 
         DPGame.gInGameEditorUI = null;
         // Restore the default camera state.
-        Camera camera0 = Camera.main;
+        Camera mainCamera = Camera.main;
         // The main camera may already be gone during teardown, so both it and its GameObject are
         // checked.
-        if (camera0 && camera0.gameObject)
+        if (mainCamera && mainCamera.gameObject)
         {
-            var editorCameraComponent = camera0.GetComponent(typeof (InGameEditorCamera)) as InGameEditorCamera;
+            var editorCameraComponent = mainCamera.GetComponent(typeof (InGameEditorCamera)) as InGameEditorCamera;
             if (editorCameraComponent) 
             {
                 Debug.Log("=*= Removing InGameEditorCamera");
@@ -310,8 +310,8 @@ public class InGameEditorUI : MonoBehaviour
                 // DoToolbarWindow.
                 GUI.Window(0, toolbarWindowRect, id => DoToolbarWindow(), String.Empty, toolbarWindowGUIStyle);
 
-                Vector2 otwPos    = Vector2.zero;
-                Vector2 otwSize   = Vector2.zero;
+                Vector2 trashButtonPos    = Vector2.zero;
+                Vector2 trashButtonSize   = Vector2.zero;
 
                 toolbarTrashButtonComponent     = DPGame.gFronEnd.uiComponentHash["ToolbarEditTrashButton"] as UIComponent;
 
@@ -330,7 +330,7 @@ public class InGameEditorUI : MonoBehaviour
                     DeleteSelectedObject();
 
                 int prefabIndex;
-                GameObject tempPrefabObj;
+                GameObject prefabObj;
                 InGameEditorObjectParams editorParams;
 
                 // With two or more touches, all editing input is ignored for this pass.
@@ -338,7 +338,7 @@ public class InGameEditorUI : MonoBehaviour
                 {
                     if (Input.GetMouseButton(0))
                     {
-                        Vector2 tempPos   = Input.mousePosition;
+                        Vector2 pointerPos   = Input.mousePosition;
 
                         // Dragging: the object follows the pointer, is kept inside the editable
                         // area and stays at its front-most depth.
@@ -347,21 +347,21 @@ public class InGameEditorUI : MonoBehaviour
                             dirty = true;
 
                             prefabIndex   = FindPrefabIndexByName(selectedObject.name);
-                            tempPrefabObj  = prefabsArray[prefabIndex] as GameObject;
-                            editorParams     = tempPrefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
+                            prefabObj  = prefabsArray[prefabIndex] as GameObject;
+                            editorParams     = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
 
                             // Bound the object within the level.
                             // Assumes the width is along the X axis and the height is along the Y axis.
                             Vector2 topLeft        = new Vector2(10000, 10000);
                             Vector2 bottomRight    = new Vector2(-10000, -10000);
-                            foreach (Renderer sprRen in selectedObject.GetComponentsInChildren(typeof(Renderer)))
+                            foreach (Renderer childRenderer in selectedObject.GetComponentsInChildren(typeof(Renderer)))
                             {
                                 // Renderers with zero-size bounds are skipped, so they do not pull
                                 // the box toward their origin.
-                                if (sprRen.bounds.extents.magnitude != 0)
+                                if (childRenderer.bounds.extents.magnitude != 0)
                                 {
-                                    topLeft = Vector2.Min(topLeft, sprRen.bounds.min);
-                                    bottomRight = Vector2.Max(bottomRight, sprRen.bounds.max);
+                                    topLeft = Vector2.Min(topLeft, childRenderer.bounds.min);
+                                    bottomRight = Vector2.Max(bottomRight, childRenderer.bounds.max);
                                 }
                             }
 
@@ -374,11 +374,11 @@ public class InGameEditorUI : MonoBehaviour
 
                             Vector3 topRightView  = cam.ScreenToWorldPoint(new Vector3(editableAreaComponent.rect.x + editableAreaComponent.rect.width, Screen.height - editableAreaComponent.rect.y, -cam.transform.position.z));
 
-                            Vector3 objMousePos   = cam.ScreenToWorldPoint(new Vector3(tempPos.x, tempPos.y, -cam.transform.position.z));
+                            Vector3 pointerWorldPos   = cam.ScreenToWorldPoint(new Vector3(pointerPos.x, pointerPos.y, -cam.transform.position.z));
 
                             Vector3 newPosition = selectedObject.transform.position;
-                            newPosition.x = objMousePos.x - offset.x;
-                            newPosition.y = objMousePos.y - offset.y;
+                            newPosition.x = pointerWorldPos.x - offset.x;
+                            newPosition.y = pointerWorldPos.y - offset.y;
                             // Held at minZ while dragging, so the object draws in front of its
                             // depth range.
                             newPosition.z = editorParams.minZ;
@@ -408,13 +408,13 @@ public class InGameEditorUI : MonoBehaviour
                             toolbarWindowComponent           = DPGame.gFronEnd.uiComponentHash["ToolbarWindow"] as UIComponent;
                             toolbarTrashButtonComponent      = DPGame.gFronEnd.uiComponentHash["ToolbarEditTrashButton"] as UIComponent;
 
-                            otwPos      = new Vector2(toolbarTrashButtonComponent.rect.x, toolbarTrashButtonComponent.rect.y + toolbarWindowComponent.rect.y);
-                            otwSize     = new Vector2(toolbarTrashButtonComponent.rect.width, toolbarTrashButtonComponent.rect.height);
+                            trashButtonPos      = new Vector2(toolbarTrashButtonComponent.rect.x, toolbarTrashButtonComponent.rect.y + toolbarWindowComponent.rect.y);
+                            trashButtonSize     = new Vector2(toolbarTrashButtonComponent.rect.width, toolbarTrashButtonComponent.rect.height);
 
                             // Same Y flip as above: the pointer is tested against the trash rect
                             // in GUI space. The open flag decides whether release deletes.
-                            if (tempPos.x > otwPos.x && tempPos.x < otwPos.x + otwSize.x &&
-                                Screen.height - tempPos.y > otwPos.y && Screen.height - tempPos.y < otwPos.y + otwSize.y)
+                            if (pointerPos.x > trashButtonPos.x && pointerPos.x < trashButtonPos.x + trashButtonSize.x &&
+                                Screen.height - pointerPos.y > trashButtonPos.y && Screen.height - pointerPos.y < trashButtonPos.y + trashButtonSize.y)
                                 isTrashcanOpen = true;
                             else
                                 isTrashcanOpen = false;
@@ -424,7 +424,7 @@ public class InGameEditorUI : MonoBehaviour
                             var scrollbarItem1Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem1"] as UIComponent;
                             // Once the finger leaves the tray band, the scroll gesture becomes a
                             // spawn of the slot first touched.
-                            if (tempPos.y < scrollbarItem1Component.rect.y - (scrollbarItem1Component.rect.height * 0.5f))
+                            if (pointerPos.y < scrollbarItem1Component.rect.y - (scrollbarItem1Component.rect.height * 0.5f))
                             {
                                 // The slot index may point past the last item when the finger
                                 // started to the right of it. In that case nothing is created, and
@@ -435,8 +435,8 @@ public class InGameEditorUI : MonoBehaviour
                                 if (clickedScrollbarObjectIndex < scrollbarObjectPrefabIndexArray.Length && selectedObject) 
                                 {
                                     prefabIndex   = FindPrefabIndexByName(selectedObject.name);
-                                    tempPrefabObj  = prefabsArray[prefabIndex] as GameObject;
-                                    editorParams     = tempPrefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
+                                    prefabObj  = prefabsArray[prefabIndex] as GameObject;
+                                    editorParams     = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
 
                                     selectedObject.AddComponent("InGameEditorDragObject");
                                     bool foundCollider = false;
@@ -476,13 +476,13 @@ public class InGameEditorUI : MonoBehaviour
                             }
                             else
                             {
-                                float deltaScrollbarScrollOffsetX         = tempPos.x - lastScrollingMousePos.x;
+                                float deltaScrollbarScrollOffsetX         = pointerPos.x - lastScrollingMousePos.x;
 
                                 // Moving the finger left raises the offset. The result is clamped
                                 // to 0..scrollbarMaxScrollOffsetX.
                                 scrollbarScrollOffsetX  = Math.Min(Math.Max(0.0f, scrollbarScrollOffsetX - deltaScrollbarScrollOffsetX), scrollbarMaxScrollOffsetX);
 
-                                lastScrollingMousePos   = tempPos;
+                                lastScrollingMousePos   = pointerPos;
                             }
                         }
                         else
@@ -490,27 +490,27 @@ public class InGameEditorUI : MonoBehaviour
                             var scrollbarItem1Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem1"] as UIComponent;
                             // A press inside the tray band starts scrolling and records which slot
                             // was hit.
-                            if (tempPos.y > scrollbarItem1Component.rect.y - (scrollbarItem1Component.rect.height * 0.5f))
+                            if (pointerPos.y > scrollbarItem1Component.rect.y - (scrollbarItem1Component.rect.height * 0.5f))
                             {
                                 isScrolling = true;
-                                lastScrollingMousePos = tempPos;
-                                lastUpdateScrollingMousePos = tempPos;
+                                lastScrollingMousePos = pointerPos;
+                                lastUpdateScrollingMousePos = pointerPos;
 
                                 var scrollbarItem2Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem2"] as UIComponent;
                                 // Slot pitch is the distance between the first two tray anchors,
                                 // not either one's width.
-                                float scrollbarItem2ComponentWidth    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
+                                float scrollbarSlotPitch    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
 
                                 // Slot = truncate((x + offset - pitch/2) / pitch), floored at 0.
                                 // For example, pitch 100, offset 150 and x 260 give (410 - 50) /
                                 // 100 = 3.6, so slot 3.
-                                clickedScrollbarObjectIndex = (int)Math.Max(0.0f, (tempPos.x + scrollbarScrollOffsetX - (scrollbarItem2ComponentWidth / 2)) / scrollbarItem2ComponentWidth);
+                                clickedScrollbarObjectIndex = (int)Math.Max(0.0f, (pointerPos.x + scrollbarScrollOffsetX - (scrollbarSlotPitch / 2)) / scrollbarSlotPitch);
                             }
                             else
                             {
                                 if (!isDraggingObject) 
                                 {
-                                    Ray ray   = Camera.main.ScreenPointToRay(tempPos);
+                                    Ray ray   = Camera.main.ScreenPointToRay(pointerPos);
                                     RaycastHit hit;
                                     // The ray can hit a child collider. The drag script may sit on
                                     // the hit object or below it.
@@ -526,18 +526,18 @@ public class InGameEditorUI : MonoBehaviour
                                             isDraggingObject        = true;
 
                                             prefabIndex        = FindPrefabIndexByName(selectedObject.name);
-                                            tempPrefabObj         = prefabsArray[prefabIndex] as GameObject;
-                                            editorParams = tempPrefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
+                                            prefabObj         = prefabsArray[prefabIndex] as GameObject;
+                                            editorParams = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
 
                                             // Set the dragged object to the top of the stack.
                                             SetMaxCollapseObjectZ((int)selectedObject.transform.position.z);
                                             Vector3 selectedPosition = selectedObject.transform.position;
                                             selectedPosition.z = editorParams.minZ;
                                             selectedObject.transform.position = selectedPosition;
-                                            Vector3 mousePos   = cam.ScreenToWorldPoint(new Vector3(tempPos.x, tempPos.y, -cam.transform.position.z));
+                                            Vector3 pointerWorldPos   = cam.ScreenToWorldPoint(new Vector3(pointerPos.x, pointerPos.y, -cam.transform.position.z));
                                             // Taken after the move to minZ, so only X and Y of the
                                             // offset matter during the drag.
-                                            offset = mousePos - selectedObject.transform.position;
+                                            offset = pointerWorldPos - selectedObject.transform.position;
                                         }
                                     }
                                 }
@@ -550,8 +550,8 @@ public class InGameEditorUI : MonoBehaviour
                         if (isDraggingObject)
                         {
                             prefabIndex        = FindPrefabIndexByName(selectedObject.name);
-                            tempPrefabObj         = prefabsArray[prefabIndex] as GameObject;
-                            editorParams = tempPrefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
+                            prefabObj         = prefabsArray[prefabIndex] as GameObject;
+                            editorParams = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
 
                             // If the trash can is open, delete the object.
                             if (isTrashcanOpen && selectedObject)
@@ -562,16 +562,15 @@ public class InGameEditorUI : MonoBehaviour
                             {
                                 // Find the first available z to sit just above the object below it.
                                 float objBelowZPos    = editorParams.maxZ;
-                                foreach (object obj in stackableObjectArray)
+                                foreach (StackableObject stackObj in stackableObjectArray)
                                 {
-                                    StackableObject stackObj  = obj as StackableObject;
-                                    GameObject hostObj    = stackObj._object;
-                                    if (hostObj != selectedObject && (tempPrefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams))
+                                    GameObject stackedObj    = stackObj._object;
+                                    if (stackedObj != selectedObject && (prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams))
                                     {
-                                        if (hostObj.transform.position.z < objBelowZPos)
+                                        if (stackedObj.transform.position.z < objBelowZPos)
                                         {
-                                            if (hostObj.transform.position.z >= editorParams.minZ)
-                                                objBelowZPos    = hostObj.transform.position.z;
+                                            if (stackedObj.transform.position.z >= editorParams.minZ)
+                                                objBelowZPos    = stackedObj.transform.position.z;
                                         }
                                     }
                                 }
@@ -614,8 +613,8 @@ public class InGameEditorUI : MonoBehaviour
                 if (helpScreenTextureArray[currentHelpScreenIndex] == null)
                     helpScreenTextureArray[currentHelpScreenIndex]  = Resources.Load("Tutorial/DP_ui_editor_tut_screen_0" + (currentHelpScreenIndex+1)) as Texture;
 
-                UIComponent fullscreenButtonComponentHash  = DPGame.gFronEnd.uiComponentHash["FullScreenButton"] as UIComponent;
-                if (GUI.Button(fullscreenButtonComponentHash.rect, String.Empty, transparentGUIStyle)) 
+                UIComponent fullscreenButtonComponent  = DPGame.gFronEnd.uiComponentHash["FullScreenButton"] as UIComponent;
+                if (GUI.Button(fullscreenButtonComponent.rect, String.Empty, transparentGUIStyle)) 
                 {
                     DPGame.gFronEnd.PlayAudioClip(DPGame.gFronEnd.buttonPressClip);
 
@@ -661,11 +660,11 @@ public class InGameEditorUI : MonoBehaviour
                     inGameEditorUIState = InGameEditorUIStateEnum.Edit;
                 }
 
-                UIComponent helpScreenComponentHash = DPGame.gFronEnd.uiComponentHash["HelpScreen"] as UIComponent;
-                GUI.DrawTexture(helpScreenComponentHash.rect, helpScreenTextureArray[currentHelpScreenIndex]);
+                UIComponent helpScreenComponent = DPGame.gFronEnd.uiComponentHash["HelpScreen"] as UIComponent;
+                GUI.DrawTexture(helpScreenComponent.rect, helpScreenTextureArray[currentHelpScreenIndex]);
 
-                UIComponent helpContinueButtonComponentHash = DPGame.gFronEnd.uiComponentHash["HelpScreenContinueButton"] as UIComponent;
-                GUI.DrawTexture(helpContinueButtonComponentHash.rect, continueButtonTexture);
+                UIComponent helpContinueButtonComponent = DPGame.gFronEnd.uiComponentHash["HelpScreenContinueButton"] as UIComponent;
+                GUI.DrawTexture(helpContinueButtonComponent.rect, continueButtonTexture);
             }
         }
     }
@@ -682,8 +681,8 @@ public class InGameEditorUI : MonoBehaviour
         // If we're in the middle of scrolling...
         var scrollbarItem1Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem1"] as UIComponent;
         var scrollbarItem2Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem2"] as UIComponent;
-        float scrollbarItem2ComponentWidth    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
-        int cd;
+        float scrollbarSlotPitch    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
+        int nearestSlot;
         if (isScrolling)
         {
             // Pixels per second from the pointer's movement since the last frame. Moving left
@@ -694,11 +693,11 @@ public class InGameEditorUI : MonoBehaviour
             // Nearest slot to the current offset. For example, offset 230 and pitch 100 give (230
             // + 50) / 100, so slot 2. The target becomes 300 when moving forward and 200
             // otherwise.
-            cd   = (int)((scrollbarScrollOffsetX + (scrollbarItem2ComponentWidth / 2)) / scrollbarItem2ComponentWidth);
+            nearestSlot   = (int)((scrollbarScrollOffsetX + (scrollbarSlotPitch / 2)) / scrollbarSlotPitch);
             if (scrollVelocity > 0)
-                scrollbarDesiredScrollOffsetX   = (cd + 1) * scrollbarItem2ComponentWidth;
+                scrollbarDesiredScrollOffsetX   = (nearestSlot + 1) * scrollbarSlotPitch;
             else
-                scrollbarDesiredScrollOffsetX   = cd * scrollbarItem2ComponentWidth;
+                scrollbarDesiredScrollOffsetX   = nearestSlot * scrollbarSlotPitch;
             scrollbarDesiredScrollOffsetX   = Math.Min(Math.Max(0.0f, scrollbarDesiredScrollOffsetX), scrollbarMaxScrollOffsetX);
         }
         else
@@ -720,24 +719,24 @@ public class InGameEditorUI : MonoBehaviour
                     scrollVelocity          = 0.0f;
                 }
 
-                cd  = (int)((scrollbarScrollOffsetX + (scrollbarItem2ComponentWidth / 2)) / scrollbarItem2ComponentWidth);
+                nearestSlot  = (int)((scrollbarScrollOffsetX + (scrollbarSlotPitch / 2)) / scrollbarSlotPitch);
                 if (scrollVelocity > 0)
-                    scrollbarDesiredScrollOffsetX   = (cd + 1) * scrollbarItem2ComponentWidth;
+                    scrollbarDesiredScrollOffsetX   = (nearestSlot + 1) * scrollbarSlotPitch;
                 else
-                    scrollbarDesiredScrollOffsetX   = (cd) * scrollbarItem2ComponentWidth;
+                    scrollbarDesiredScrollOffsetX   = (nearestSlot) * scrollbarSlotPitch;
                 scrollbarDesiredScrollOffsetX   = Math.Min(Math.Max(0.0f, scrollbarDesiredScrollOffsetX), scrollbarMaxScrollOffsetX);
 
                 if (scrollVelocity != 0)
                 {
                     // Slows by 1000 px/s each second. The result is truncated to an int and forced
                     // to 0 if it would change sign.
-                    float f   = (scrollVelocity > 0 ? -1000.0f : 1000.0f);
-                    int ss   = (int)(scrollVelocity + (f * Time.deltaTime));
+                    float slowDown   = (scrollVelocity > 0 ? -1000.0f : 1000.0f);
+                    int slowedVelocity   = (int)(scrollVelocity + (slowDown * Time.deltaTime));
 
-                    if (scrollVelocity > 0 && ss < 0 || scrollVelocity < 0 && ss > 0)
+                    if (scrollVelocity > 0 && slowedVelocity < 0 || scrollVelocity < 0 && slowedVelocity > 0)
                         scrollVelocity = 0;
                     else
-                        scrollVelocity  = ss;
+                        scrollVelocity  = slowedVelocity;
                 }
             }
             else
@@ -789,13 +788,13 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     public virtual void DoToolbarWindow()
     {
-        UIComponent tempUIComponent = null;
+        UIComponent buttonComponent = null;
 
         //*** QUIT BUTTON ***
-        tempUIComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditQuitButton"] as UIComponent;
-        GUI.DrawTexture(tempUIComponent.rect, quitButtonTexture);
+        buttonComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditQuitButton"] as UIComponent;
+        GUI.DrawTexture(buttonComponent.rect, quitButtonTexture);
         // Quit also fires on the hardware back or menu key.
-        if (GUI.Button(tempUIComponent.rect, string.Empty, transparentGUIStyle)
+        if (GUI.Button(buttonComponent.rect, string.Empty, transparentGUIStyle)
             || DPGame.gFronEnd.IsBackDown()
             || DPGame.gFronEnd.IsMenuDown())
         {
@@ -823,12 +822,12 @@ public class InGameEditorUI : MonoBehaviour
             dirty = false;
         }
 
-        tempUIComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditPlayButton"] as UIComponent;
-        GUI.DrawTexture(tempUIComponent.rect, playButtonTexture);
+        buttonComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditPlayButton"] as UIComponent;
+        GUI.DrawTexture(buttonComponent.rect, playButtonTexture);
         // Play-testing needs a spawn object among the placed objects. Each character spawn also
         // sets the level's defaultCharacterType.
         bool wasCharacterPlaced = false;
-        if (GUI.Button(tempUIComponent.rect, String.Empty, transparentGUIStyle)) 
+        if (GUI.Button(buttonComponent.rect, String.Empty, transparentGUIStyle)) 
         {
             DPGame.gFronEnd.PlayAudioClip(DPGame.gFronEnd.buttonPressClip);
 
@@ -883,10 +882,10 @@ public class InGameEditorUI : MonoBehaviour
 
                     dirty   = false;
                 }
-                for (int i1 = 0; i1 < scrollbarObjectArray.Length; ++i1)
+                for (int i = 0; i < scrollbarObjectArray.Length; ++i)
                 {
-                    BLEEDLevelSaveLoad.DeleteObject(scrollbarObjectArray[i1]);
-                    scrollbarObjectArray[i1] = null;
+                    BLEEDLevelSaveLoad.DeleteObject(scrollbarObjectArray[i]);
+                    scrollbarObjectArray[i] = null;
                 }
                 BLEEDLevelSaveLoad.LevelSave(fileName, BLEEDIO.GetReadWritePath("LevelData/"));
 
@@ -901,13 +900,13 @@ public class InGameEditorUI : MonoBehaviour
             }
         }
 
-        tempUIComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditTrashButton"] as UIComponent;
+        buttonComponent = DPGame.gFronEnd.uiComponentHash["ToolbarEditTrashButton"] as UIComponent;
         if (isTrashcanOpen)
-            GUI.DrawTexture(tempUIComponent.rect, trashButtonOpenTexture);
+            GUI.DrawTexture(buttonComponent.rect, trashButtonOpenTexture);
         else
-            GUI.DrawTexture(tempUIComponent.rect, trashButtonClosedTexture);
+            GUI.DrawTexture(buttonComponent.rect, trashButtonClosedTexture);
 
-        if (!isDraggingObject && selectedObject != null && GUI.Button(tempUIComponent.rect, String.Empty, transparentGUIStyle))
+        if (!isDraggingObject && selectedObject != null && GUI.Button(buttonComponent.rect, String.Empty, transparentGUIStyle))
             DeleteSelectedObject();
     }
 
@@ -1015,38 +1014,38 @@ public class InGameEditorUI : MonoBehaviour
     private GameObject CreateNewScrollbarObject(int prefabIndex)
     {
         GameObject prefabObj;
-        GameObject obj;
+        GameObject clone;
         InGameEditorObjectParams prefabParamsComponent;
-        // Despite the name, this is the clone's Y. Snap-to-ground prefabs use snapYOffset instead.
-        float zPos = -11.5f;
+        // The clone's Y. Snap-to-ground prefabs use snapYOffset instead.
+        float yPos = -11.5f;
 
         prefabObj = prefabsArray[prefabIndex] as GameObject;
 
         prefabParamsComponent = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
         if (prefabParamsComponent && prefabParamsComponent.snapToGround) {
-            zPos = prefabParamsComponent.snapYOffset;
+            yPos = prefabParamsComponent.snapYOffset;
         }
 
-        obj = BLEEDLevelSaveLoad.CloneObject(prefabObj.name, new Vector3(-7.3f, zPos, -5.0f), Quaternion.identity);
-        VerifyEditorOverrideParams(obj);
+        clone = BLEEDLevelSaveLoad.CloneObject(prefabObj.name, new Vector3(-7.3f, yPos, -5.0f), Quaternion.identity);
+        VerifyEditorOverrideParams(clone);
 
         // Disable script components that are used only at runtime.
-        if (obj) {
-            BLEEDLevelSaveLoad.DeleteRuntimeComponents(obj);
+        if (clone) {
+            BLEEDLevelSaveLoad.DeleteRuntimeComponents(clone);
 
             bool foundCollider = false;
-            SetScriptOnColliders(obj.transform, foundCollider, obj);
+            SetScriptOnColliders(clone.transform, foundCollider, clone);
 
             // Near-zero X scale is replaced with 1, so the clone is visible.
-            if (obj.transform.localScale.x < 0.0001f)
-                obj.transform.localScale = new Vector3(1,1,1);
+            if (clone.transform.localScale.x < 0.0001f)
+                clone.transform.localScale = new Vector3(1,1,1);
 
             // The clone takes the prefab's exact name, because FindPrefabIndexByName matches on
             // it.
-            obj.name = prefabObj.name;
+            clone.name = prefabObj.name;
         }
 
-        return obj;
+        return clone;
     }
 
     /// <summary>
@@ -1058,7 +1057,7 @@ public class InGameEditorUI : MonoBehaviour
         SetSelectedObject(null);
 
         GameObject prefabObj;
-        GameObject obj;
+        GameObject newObject;
 
         prefabObj = prefabsArray[prefabIndex] as GameObject;
 
@@ -1069,42 +1068,42 @@ public class InGameEditorUI : MonoBehaviour
         if (prefabParamsComponent.numAllowed > 0 && prefabsCountArray[prefabIndex] >= prefabParamsComponent.numAllowed)
             return;
 
-        float zPos = -11.5f;
+        float yPos = -11.5f;
 
         if (prefabParamsComponent && prefabParamsComponent.snapToGround) {
-            zPos = prefabParamsComponent.snapYOffset;
+            yPos = prefabParamsComponent.snapYOffset;
         }
 
-        obj = BLEEDLevelSaveLoad.CloneObject(prefabObj.name, new Vector3(-7.3f, zPos, prefabParamsComponent.minZ), Quaternion.identity);
-        VerifyEditorOverrideParams(obj);
+        newObject = BLEEDLevelSaveLoad.CloneObject(prefabObj.name, new Vector3(-7.3f, yPos, prefabParamsComponent.minZ), Quaternion.identity);
+        VerifyEditorOverrideParams(newObject);
         // The count rises before the null check, so it grows even if cloning returned nothing.
         prefabsCountArray[prefabIndex]++;
 
         // Disable script components that are used only at runtime.
-        if (obj) {
-            BLEEDLevelSaveLoad.DeleteRuntimeComponents(obj);
+        if (newObject) {
+            BLEEDLevelSaveLoad.DeleteRuntimeComponents(newObject);
 
             bool foundCollider = false;
-            SetScriptOnColliders(obj.transform, foundCollider, obj);
+            SetScriptOnColliders(newObject.transform, foundCollider, newObject);
 
-            if (Math.Abs(obj.transform.localScale.x) < 0.0001f)
-                obj.transform.localScale = new Vector3(1,1,1);
+            if (Math.Abs(newObject.transform.localScale.x) < 0.0001f)
+                newObject.transform.localScale = new Vector3(1,1,1);
 
-            obj.name = prefabObj.name;
+            newObject.name = prefabObj.name;
 
-            selectedObject = obj;
+            selectedObject = newObject;
 
             // The highlight is applied once, by Update two frames later, after the new object's
             // own Start has run.
             newObjectNeedsHighlightedCounter = 2;
 
             // Add to the z-collapsing array.
-            StackableObject obj1  = new StackableObject();
+            StackableObject stackableObject  = new StackableObject();
 
-            obj1._object    = obj;
-            obj1._zValue    = (int)obj.transform.position.z;
+            stackableObject._object    = newObject;
+            stackableObject._zValue    = (int)newObject.transform.position.z;
 
-            stackableObjectArray.Add(obj1);
+            stackableObjectArray.Add(stackableObject);
         }
     }
 
@@ -1114,31 +1113,29 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     public static void HighlightObject(GameObject obj)
     {
-        Renderer spr = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
+        Renderer objectRenderer = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
 
-        if (spr) {
-            Color tempColor = spr.material.color;
-            spr.material.color = new Color(tempColor.r * 0.5f, tempColor.g * 0.8f, tempColor.b, tempColor.a);
+        if (objectRenderer) {
+            Color color = objectRenderer.material.color;
+            objectRenderer.material.color = new Color(color.r * 0.5f, color.g * 0.8f, color.b, color.a);
         }
 
-        foreach (object child in obj.transform) {
-            Transform transChild = child as Transform;
-            HighlightObject(transChild.gameObject);
+        foreach (Transform child in obj.transform) {
+            HighlightObject(child.gameObject);
         }
     }
 
     public static void UnhighlightObject(GameObject obj)
     {
-        Renderer spr = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
+        Renderer objectRenderer = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
 
-        if (spr) {
-            Color tempColor = spr.material.color;
-            spr.material.color = new Color(tempColor.r * 2.0f, tempColor.g * 1.25f, tempColor.b, tempColor.a);
+        if (objectRenderer) {
+            Color color = objectRenderer.material.color;
+            objectRenderer.material.color = new Color(color.r * 2.0f, color.g * 1.25f, color.b, color.a);
         }
 
-        foreach (object child in obj.transform) {
-            Transform transChild = child as Transform;
-            UnhighlightObject(transChild.gameObject);
+        foreach (Transform child in obj.transform) {
+            UnhighlightObject(child.gameObject);
         }
     }
 
@@ -1148,16 +1145,15 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     public static void ShadeObject(GameObject obj)
     {
-        Renderer spr = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
+        Renderer objectRenderer = obj.GetComponentInChildren(typeof(Renderer)) as Renderer;
 
-        if (spr) {
-            Color tempColor = spr.material.color;
-            spr.material.color = new Color(tempColor.r * 0.0f, tempColor.g * 0.0f, tempColor.b * 0.0f, tempColor.a);
+        if (objectRenderer) {
+            Color color = objectRenderer.material.color;
+            objectRenderer.material.color = new Color(color.r * 0.0f, color.g * 0.0f, color.b * 0.0f, color.a);
         }
 
-        foreach (object child in obj.transform) {
-            Transform transChild = child as Transform;
-            ShadeObject(transChild.gameObject);
+        foreach (Transform child in obj.transform) {
+            ShadeObject(child.gameObject);
         }
     }
 
@@ -1232,11 +1228,9 @@ public class InGameEditorUI : MonoBehaviour
     public virtual int FindPrefabIndexByName(String name)
     {
         int i = 0;
-        foreach (object obj in prefabsArray)
+        foreach (GameObject prefab in prefabsArray)
         {
-            GameObject tempObj = obj as GameObject;
-
-            if (tempObj.name == name) {
+            if (prefab.name == name) {
                 return i;
             }
             ++i;
@@ -1256,16 +1250,14 @@ public class InGameEditorUI : MonoBehaviour
         if (collider)
         {
             obj.AddComponent(typeof(InGameEditorDragObject));
-            InGameEditorDragObject dragObject  = null;
-
-            dragObject = obj.GetComponent(typeof(InGameEditorDragObject)) as InGameEditorDragObject;
+            InGameEditorDragObject dragObject = obj.GetComponent(typeof(InGameEditorDragObject)) as InGameEditorDragObject;
 
             dragObject.hostObject = hostObject;
 
             foundCollider = true;
         }
 
-        foreach (Transform child in tr.gameObject.transform)
+        foreach (Transform child in tr)
         {
             foundCollider = SetScriptOnColliders(child, foundCollider, hostObject);
         }
@@ -1321,7 +1313,7 @@ public class InGameEditorUI : MonoBehaviour
 
         var scrollbarItem1Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem1"] as UIComponent;
         var scrollbarItem2Component    = DPGame.gFronEnd.uiComponentHash["EditorScrollbarItem2"] as UIComponent;
-        float scrollbarItem2ComponentWidth    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
+        float scrollbarSlotPitch    = scrollbarItem2Component.rect.x - scrollbarItem1Component.rect.x;
 
         scrollbarObjectArray = new GameObject[numScrollbarObjects];
         scrollbarObjectPositionArray = new Vector3[numScrollbarObjects];
@@ -1340,7 +1332,7 @@ public class InGameEditorUI : MonoBehaviour
             scrollbarObjectPrefabIndexArray[i] = nextPrefabIndex;
             scrollbarObjectArray[i] = CreateNewScrollbarObject(nextPrefabIndex);
             // Slots are laid out one pitch apart from the first anchor, at z 90.
-            scrollbarObjectPositionArray[i] = new Vector3(scrollbarItem1Component.rect.x + (scrollbarItem2ComponentWidth * i), scrollbarItem1Component.rect.y, 90.0f);
+            scrollbarObjectPositionArray[i] = new Vector3(scrollbarItem1Component.rect.x + (scrollbarSlotPitch * i), scrollbarItem1Component.rect.y, 90.0f);
 
             prefabObj = prefabsArray[nextPrefabIndex] as GameObject;
 
@@ -1357,7 +1349,7 @@ public class InGameEditorUI : MonoBehaviour
         needShadeUnavailableObjectsCounter = 2;
 
         // Calculate the max scroll offset
-        scrollbarMaxScrollOffsetX = Math.Max(0.0f, (numScrollbarObjects * scrollbarItem2ComponentWidth) + scrollbarItem2ComponentWidth - Screen.width);
+        scrollbarMaxScrollOffsetX = Math.Max(0.0f, (numScrollbarObjects * scrollbarSlotPitch) + scrollbarSlotPitch - Screen.width);
     }
 
     /// <summary>
@@ -1380,12 +1372,12 @@ public class InGameEditorUI : MonoBehaviour
     /// </summary>
     public virtual void DeleteSelectedObject()
     {
-        int i = FindPrefabIndexByName(selectedObject.name);
-        GameObject prefabObj = prefabsArray[i] as GameObject;
+        int prefabIndex = FindPrefabIndexByName(selectedObject.name);
+        GameObject prefabObj = prefabsArray[prefabIndex] as GameObject;
         InGameEditorObjectParams prefabParamsComponent = prefabObj.GetComponent(typeof(InGameEditorObjectParams)) as InGameEditorObjectParams;
 
-        if (i > -1)
-            prefabsCountArray[i]--;
+        if (prefabIndex > -1)
+            prefabsCountArray[prefabIndex]--;
         if (prefabParamsComponent.editorScrollbarMode == InGameEditorScrollbarModeEnum.Baskets)
         {
             basketPlaced    = false;
@@ -1398,14 +1390,14 @@ public class InGameEditorUI : MonoBehaviour
             DetermineCorrectScrollbarMode();
             RepopulateScrollbar();
         }
-        else if (prefabParamsComponent.numAllowed > 0 && prefabsCountArray[i] < prefabParamsComponent.numAllowed)
+        else if (prefabParamsComponent.numAllowed > 0 && prefabsCountArray[prefabIndex] < prefabParamsComponent.numAllowed)
         {
-            for (int ii = 0; ii < numScrollbarObjects; ++ii)
+            for (int slot = 0; slot < numScrollbarObjects; ++slot)
             {
-                if (scrollbarObjectPrefabIndexArray[ii] == i)
+                if (scrollbarObjectPrefabIndexArray[slot] == prefabIndex)
                 {
-                    BLEEDLevelSaveLoad.DeleteObject(scrollbarObjectArray[ii]);
-                    scrollbarObjectArray[ii] = CreateNewScrollbarObject(i);
+                    BLEEDLevelSaveLoad.DeleteObject(scrollbarObjectArray[slot]);
+                    scrollbarObjectArray[slot] = CreateNewScrollbarObject(prefabIndex);
                 }
             }
         }
@@ -1426,13 +1418,11 @@ public class InGameEditorUI : MonoBehaviour
     /// <summary>
     /// Returns the stacking entry for the object, or null if it has none.
     /// </summary>
-    public virtual StackableObject GetStackableObject(GameObject @object)
+    public virtual StackableObject GetStackableObject(GameObject placedObject)
     {
-        foreach (object obj in stackableObjectArray)
+        foreach (StackableObject stackObj in stackableObjectArray)
         {
-            StackableObject stackObj  = obj as StackableObject;
-
-            if (stackObj._object == @object)
+            if (stackObj._object == placedObject)
             {
                 return stackObj;
             }
@@ -1441,15 +1431,13 @@ public class InGameEditorUI : MonoBehaviour
         return null;
     }
 
-    public virtual void RemoveStackableObject(GameObject @object)
+    public virtual void RemoveStackableObject(GameObject placedObject)
     {
         int i = 0;
 
-        foreach (object obj in stackableObjectArray)
+        foreach (StackableObject stackObj in stackableObjectArray)
         {
-            StackableObject stackObj  = obj as StackableObject;
-
-            if (stackObj._object == @object)
+            if (stackObj._object == placedObject)
             {
                 // Leaves the loop straight after removing, so the enumerator never steps over the
                 // changed list.
