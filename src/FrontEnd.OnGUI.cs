@@ -52,9 +52,9 @@ public partial class FrontEnd : MonoBehaviour
 		int num18 = 0;
 		var flag2 = false;
 		var flag3 = false;
-		UIComponent uiComponent20;
-		float num23;
-		Rect position3;
+		UIComponent ballButton1;
+		float ballPageWidth;
+		Rect buttonRect;
 		UIComponent uiComponent22;
 		AchievementNotification achievementNotification;
 		AchievementInfo achievementInfo;
@@ -1208,10 +1208,10 @@ public partial class FrontEnd : MonoBehaviour
 							// The split line halfway between the character row and the ball row
 							// decides which row a drag scrolls. It compares against Screen.height
 							// − y because mouse y runs bottom-up while GUI rects run top-down.
-							var num33 = uiComponent.rect.y + uiComponent.rect.height;
+							var splitY = uiComponent.rect.y + uiComponent.rect.height;
 							uiComponent = uiComponentHash["CharBallMenuBallButton1"] as UIComponent;
-							num33 += (uiComponent.rect.y - num33)*0.5f;
-							lowerScrolling = Screen.height - Input.mousePosition.y >= num33;
+							splitY += (uiComponent.rect.y - splitY)*0.5f;
+							lowerScrolling = Screen.height - Input.mousePosition.y >= splitY;
 							// A row scrolls only if it holds more than 7 entries. That is when
 							// (count − 1) / 7 is above zero.
 							if ((!lowerScrolling && (((DPGame.info.characterInfoArray.Length - 1)/7) > 0)) || (lowerScrolling && (((DPGame.info.ballInfoArray.Length - 1)/7) > 0)))
@@ -1314,47 +1314,47 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					horizScrollOffset = (int)Math.Min(horizScrollOffset + screenSize.x*(12)/480f, desiredHorizScrollOffset);
 				}
-				uiComponent17 = uiComponentHash["CharBallMenuCharButton1"] as UIComponent;
-				UIComponent uiComponent31 = uiComponentHash["CharBallMenuCharButton2"] as UIComponent;
-				UIComponent uiComponent32 = uiComponentHash["CharBallMenuCharButton7"] as UIComponent;
-				UIComponent uiComponent33 = uiComponentHash["CharBallMenuCharButtonTexture1"] as UIComponent;
-				UIComponent uiComponent34 = uiComponentHash["CharBallMenuCharButtonTexture2"] as UIComponent;
-				UIComponent uiComponent35 = uiComponentHash["CharBallMenuCharButtonTexture7"] as UIComponent;
-				widthDif = uiComponent32.rect.x - uiComponent17.rect.x;
-				widthDifLower = uiComponent31.rect.x - uiComponent17.rect.x;
-				uiComponent20 = uiComponentHash["CharBallMenuBallButton1"] as UIComponent;
-				UIComponent uiComponent36 = uiComponentHash["CharBallMenuBallButton2"] as UIComponent;
-				UIComponent uiComponent37 = uiComponentHash["CharBallMenuBallButton7"] as UIComponent;
-				UIComponent uiComponent38 = uiComponentHash["CharBallMenuBallButtonTexture1"] as UIComponent;
-				UIComponent uiComponent39 = uiComponentHash["CharBallMenuBallButtonTexture2"] as UIComponent;
-				UIComponent uiComponent40 = uiComponentHash["CharBallMenuBallButtonTexture7"] as UIComponent;
-				num23 = uiComponent37.rect.x - uiComponent20.rect.x;
-				float num24 = uiComponent36.rect.x - uiComponent20.rect.x;
-				position3 = new Rect();
-				Rect rect = new Rect();
+				UIComponent charButton1 = uiComponentHash["CharBallMenuCharButton1"] as UIComponent;
+				UIComponent charButton2 = uiComponentHash["CharBallMenuCharButton2"] as UIComponent;
+				UIComponent charButton7 = uiComponentHash["CharBallMenuCharButton7"] as UIComponent;
+				UIComponent charTexture1 = uiComponentHash["CharBallMenuCharButtonTexture1"] as UIComponent;
+				UIComponent charTexture2 = uiComponentHash["CharBallMenuCharButtonTexture2"] as UIComponent;
+				UIComponent charTexture7 = uiComponentHash["CharBallMenuCharButtonTexture7"] as UIComponent;
+				widthDif = charButton7.rect.x - charButton1.rect.x;
+				widthDifLower = charButton2.rect.x - charButton1.rect.x;
+				ballButton1 = uiComponentHash["CharBallMenuBallButton1"] as UIComponent;
+				UIComponent ballButton2 = uiComponentHash["CharBallMenuBallButton2"] as UIComponent;
+				UIComponent ballButton7 = uiComponentHash["CharBallMenuBallButton7"] as UIComponent;
+				UIComponent ballTexture1 = uiComponentHash["CharBallMenuBallButtonTexture1"] as UIComponent;
+				UIComponent ballTexture2 = uiComponentHash["CharBallMenuBallButtonTexture2"] as UIComponent;
+				UIComponent ballTexture7 = uiComponentHash["CharBallMenuBallButtonTexture7"] as UIComponent;
+				ballPageWidth = ballButton7.rect.x - ballButton1.rect.x;
+				float ballStep = ballButton2.rect.x - ballButton1.rect.x;
+				buttonRect = new Rect();
+				Rect textureRect = new Rect();
 				for (i = 0; i < DPGame.info.characterInfoArray.Length; i++)
 				{
 					// The seventh character, index 6, is not placed on a second page. It is drawn
 					// in the ball row, at slot 5, using the ball row's y.
 					if (i == 6)
 					{
-						position3 = new Rect(uiComponent17.rect.x + (5*widthDifLower) + horizScrollOffset, uiComponent20.rect.y, uiComponent17.rect.width, uiComponent17.rect.height);
-						rect = new Rect(uiComponent33.rect.x + ((5*widthDifLower) + horizScrollOffset), uiComponent38.rect.y, uiComponent33.rect.width, uiComponent33.rect.height);
+						buttonRect = new Rect(charButton1.rect.x + (5*widthDifLower) + horizScrollOffset, ballButton1.rect.y, charButton1.rect.width, charButton1.rect.height);
+						textureRect = new Rect(charTexture1.rect.x + ((5*widthDifLower) + horizScrollOffset), ballTexture1.rect.y, charTexture1.rect.width, charTexture1.rect.height);
 					}
 					else
 					{
-						position3 = new Rect(uiComponent17.rect.x + (i%7*widthDifLower) + ((i/7)*widthDif) + horizScrollOffset, uiComponent17.rect.y, uiComponent17.rect.width, uiComponent17.rect.height);
-						rect = new Rect(uiComponent33.rect.x + ((i%7*widthDifLower) + ((i/7)*widthDif) + horizScrollOffset), uiComponent33.rect.y, uiComponent33.rect.width, uiComponent33.rect.height);
+						buttonRect = new Rect(charButton1.rect.x + (i%7*widthDifLower) + ((i/7)*widthDif) + horizScrollOffset, charButton1.rect.y, charButton1.rect.width, charButton1.rect.height);
+						textureRect = new Rect(charTexture1.rect.x + ((i%7*widthDifLower) + ((i/7)*widthDif) + horizScrollOffset), charTexture1.rect.y, charTexture1.rect.width, charTexture1.rect.height);
 					}
 					if (characterType == i)
 					{
-						GUI.DrawTexture(rect, ballAndCharacterSelectTexture);
+						GUI.DrawTexture(textureRect, ballAndCharacterSelectTexture);
 					}
 					if (!DPGame.status.characterStatusArray[i].locked)
 					{
-						GUI.DrawTexture(rect, ballAndCharacterBackgroundTexture);
-						GUI.DrawTexture(rect, charButtonTextureArray[i]);
-						if (GUI.Button(position3, string.Empty, transparentGUIStyle))
+						GUI.DrawTexture(textureRect, ballAndCharacterBackgroundTexture);
+						GUI.DrawTexture(textureRect, charButtonTextureArray[i]);
+						if (GUI.Button(buttonRect, string.Empty, transparentGUIStyle))
 						{
 							if (horizScrollOffset == desiredHorizScrollOffset)
 							{
@@ -1385,12 +1385,12 @@ public partial class FrontEnd : MonoBehaviour
 					}
 					else
 					{
-						GUI.DrawTexture(rect, ballAndCharacterGrayBackgroundTexture);
+						GUI.DrawTexture(textureRect, ballAndCharacterGrayBackgroundTexture);
 						if (charButtonTextureArray[i] != null)
 						{
-							GUI.DrawTexture(rect, charButtonLockedTextureArray[i]);
+							GUI.DrawTexture(textureRect, charButtonLockedTextureArray[i]);
 						}
-						if (GUI.Button(position3, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
+						if (GUI.Button(buttonRect, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
 						{
 							if (characterTypePage != i/7)
 							{
@@ -1424,23 +1424,23 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				for (i = 0; i < DPGame.info.ballInfoArray.Length; i++)
 				{
-					position3 = new Rect(uiComponent20.rect.x + (i%7*num24) + ((i/7)*num23) + horizScrollOffsetLower, uiComponent20.rect.y, uiComponent20.rect.width, uiComponent20.rect.height);
-					rect = new Rect(uiComponent38.rect.x + (i%7*num24) + ((i/7)*num23) + horizScrollOffsetLower, uiComponent38.rect.y, uiComponent38.rect.width, uiComponent38.rect.height);
+					buttonRect = new Rect(ballButton1.rect.x + (i%7*ballStep) + ((i/7)*ballPageWidth) + horizScrollOffsetLower, ballButton1.rect.y, ballButton1.rect.width, ballButton1.rect.height);
+					textureRect = new Rect(ballTexture1.rect.x + (i%7*ballStep) + ((i/7)*ballPageWidth) + horizScrollOffsetLower, ballTexture1.rect.y, ballTexture1.rect.width, ballTexture1.rect.height);
 					if (ballType == i)
 					{
-						GUI.DrawTexture(rect, ballAndCharacterSelectTexture);
+						GUI.DrawTexture(textureRect, ballAndCharacterSelectTexture);
 					}
 					if (!DPGame.status.ballStatusArray[i].locked)
 					{
-						GUI.DrawTexture(rect, ballAndCharacterBackgroundTexture);
-						GUI.DrawTexture(rect, ballButtonTextureArray[i]);
-						if (GUI.Button(position3, string.Empty, transparentGUIStyle))
+						GUI.DrawTexture(textureRect, ballAndCharacterBackgroundTexture);
+						GUI.DrawTexture(textureRect, ballButtonTextureArray[i]);
+						if (GUI.Button(buttonRect, string.Empty, transparentGUIStyle))
 						{
 							// Ball pages are worked out from i / 7, the page each ball is drawn on.
 							if (ballTypePage != i/7)
 							{
 								ballTypePage = i/7;
-								desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*num23);
+								desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*ballPageWidth);
 							}
 							else
 							{
@@ -1458,17 +1458,17 @@ public partial class FrontEnd : MonoBehaviour
 					}
 					else
 					{
-						GUI.DrawTexture(rect, ballAndCharacterGrayBackgroundTexture);
+						GUI.DrawTexture(textureRect, ballAndCharacterGrayBackgroundTexture);
 						if (ballButtonTextureArray[i] != null)
 						{
-							GUI.DrawTexture(rect, ballButtonLockedTextureArray[i]);
+							GUI.DrawTexture(textureRect, ballButtonLockedTextureArray[i]);
 						}
-						if (GUI.Button(position3, string.Empty, transparentGUIStyle))
+						if (GUI.Button(buttonRect, string.Empty, transparentGUIStyle))
 						{
 							if (ballTypePage != i/7)
 							{
 								ballTypePage = i/7;
-								desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*num23);
+								desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*ballPageWidth);
 							}
 						}
 					}
