@@ -31,26 +31,26 @@ public partial class FrontEnd : MonoBehaviour
 		Vector2 vector3;
 		UIComponent uiComponent9;
 		Player player3;
-		Vector2 topLeftPosition;
-		Vector2 topLeftPosition2;
-		UIComponent uiComponent11;
+		Vector2 ball1Position;
+		Vector2 ball2Position;
+		UIComponent buttonPart;
 		UIComponent uiComponent12;
-		UIComponent uiComponent13;
-		UIComponent uiComponent14;
-		UIComponent uiComponent15;
-		UIComponent uiComponent16;
-		UIComponent uiComponent17;
+		UIComponent buttonRow1Col1;
+		UIComponent buttonRow1Col2;
+		UIComponent buttonRow2Col1;
+		UIComponent buttonRow1Col6;
+		UIComponent textureRow1Col1;
 		float widthDif;
 		float heightDif;
 		float widthDifLower;
 		float heightDifLower;
+		int row;
 		int column;
-		int num16;
-		Rect position;
-		Rect position2;
-		int num17 = 0;
-		int num18 = 0;
-		var flag2 = false;
+		Rect levelButtonRect;
+		Rect levelTextureRect;
+		int rowCounter = 0;
+		int columnCounter = 0;
+		var ballLit = false;
 		var flag3 = false;
 		UIComponent ballButton1;
 		float ballPageWidth;
@@ -1036,53 +1036,53 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				
+				row = 0;
+				rowCounter = 0;
+				columnCounter = 0;
+				var page = 0;
 				column = 0;
-				num17 = 0;
-				num18 = 0;
-				var columnCount = 0;
-				num16 = 0;
 				
 				uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
 				s = "LevelButtonBall1";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
+				buttonPart = uiComponentHash[s] as UIComponent;
 				// Ball, logo and number positions are stored relative to the first button's
 				// texture. The same offsets can then be added to every button in the grid.
-				topLeftPosition = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
+				ball1Position = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
 				s = "LevelButtonBall2";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
-				topLeftPosition2 = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
+				buttonPart = uiComponentHash[s] as UIComponent;
+				ball2Position = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
 				s = "LevelButtonBall3";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
-				Vector2 ball3Position = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
-				Vector2 ballSize = new Vector2(uiComponent11.rect.width, uiComponent11.rect.height);
+				buttonPart = uiComponentHash[s] as UIComponent;
+				Vector2 ball3Position = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
+				Vector2 ballSize = new Vector2(buttonPart.rect.width, buttonPart.rect.height);
 				s = "LevelButtonDPLogo";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
-				Vector2 leftLogoPosition = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
-				Vector2 vector5 = new Vector2(uiComponent11.rect.width, uiComponent11.rect.height);
+				buttonPart = uiComponentHash[s] as UIComponent;
+				Vector2 leftLogoPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
+				Vector2 logoSize = new Vector2(buttonPart.rect.width, buttonPart.rect.height);
 				s = "LevelButtonNumber";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
-				Vector2 vector6 = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
-				Vector2 vector7 = new Vector2(uiComponent11.rect.width, uiComponent11.rect.height);
+				buttonPart = uiComponentHash[s] as UIComponent;
+				Vector2 numberPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
+				Vector2 numberSize = new Vector2(buttonPart.rect.width, buttonPart.rect.height);
 				uiComponent12 = uiComponentHash["FontDigit"] as UIComponent;
 				vector2 = new Vector2(uiComponent12.rect.width, uiComponent12.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
 				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
-				uiComponent13 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
-				uiComponent14 = uiComponentHash["LevelMenuLevelButtonRow1Col2"] as UIComponent;
-				uiComponent15 = uiComponentHash["LevelMenuLevelButtonRow2Col1"] as UIComponent;
-				uiComponent16 = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
-				uiComponent17 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
-				UIComponent uiComponent28 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col2"] as UIComponent;
-				UIComponent uiComponent29 = uiComponentHash["LevelMenuLevelButtonTextureRow2Col1"] as UIComponent;
-				UIComponent uiComponent30 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
-				// widthDif is the step between columns, heightDif the step between rows, and num9
+				buttonRow1Col1 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
+				buttonRow1Col2 = uiComponentHash["LevelMenuLevelButtonRow1Col2"] as UIComponent;
+				buttonRow2Col1 = uiComponentHash["LevelMenuLevelButtonRow2Col1"] as UIComponent;
+				buttonRow1Col6 = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
+				textureRow1Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
+				UIComponent textureRow1Col2 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col2"] as UIComponent;
+				UIComponent textureRow2Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow2Col1"] as UIComponent;
+				UIComponent textureRow1Col6 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
+				// widthDif is the step between columns, heightDif the step between rows, and pageWidth
 				// the width of a whole page (column 1 to column 6). The Lower values are the same
 				// steps for the texture rectangles.
-				widthDif = uiComponent14.rect.x - uiComponent13.rect.x;
-				float num9 = uiComponent16.rect.x - uiComponent13.rect.x;
-				heightDif = uiComponent15.rect.y - uiComponent13.rect.y;
-				widthDifLower = uiComponent28.rect.x - uiComponent17.rect.x;
-				heightDifLower = uiComponent29.rect.y - uiComponent17.rect.y;
+				widthDif = buttonRow1Col2.rect.x - buttonRow1Col1.rect.x;
+				float pageWidth = buttonRow1Col6.rect.x - buttonRow1Col1.rect.x;
+				heightDif = buttonRow2Col1.rect.y - buttonRow1Col1.rect.y;
+				widthDifLower = textureRow1Col2.rect.x - textureRow1Col1.rect.x;
+				heightDifLower = textureRow2Col1.rect.y - textureRow1Col1.rect.y;
 				
 				// Only standard levels are listed here. Custom levels start at firstCustomLevel −
 				// 1 and are reached from the custom-shot screen.
@@ -1102,24 +1102,24 @@ public partial class FrontEnd : MonoBehaviour
 					}
 					// Each page is 5 columns × 3 rows. Level i sits in column i % 5 and row (i /
 					// 5) % 3; level 17, for example, is column 2, row 0.
-					num16 = i % 5;
-					column = i/5%3;
-					position = new Rect(uiComponent13.rect.x + (columnCount*num9) + (num16*widthDif) + horizScrollOffset, uiComponent13.rect.y + (column*heightDif), uiComponent13.rect.width, uiComponent13.rect.height);
-					position2 = new Rect(uiComponent17.rect.x + (columnCount*num9) + (num16*widthDifLower) + horizScrollOffset, uiComponent17.rect.y + (column*heightDifLower), uiComponent17.rect.width, uiComponent17.rect.height);
+					column = i % 5;
+					row = i/5%3;
+					levelButtonRect = new Rect(buttonRow1Col1.rect.x + (page*pageWidth) + (column*widthDif) + horizScrollOffset, buttonRow1Col1.rect.y + (row*heightDif), buttonRow1Col1.rect.width, buttonRow1Col1.rect.height);
+					levelTextureRect = new Rect(textureRow1Col1.rect.x + (page*pageWidth) + (column*widthDifLower) + horizScrollOffset, textureRow1Col1.rect.y + (row*heightDifLower), textureRow1Col1.rect.width, textureRow1Col1.rect.height);
 					// An index at or past the last status entry is drawn locked with no button.
 					// The grid does not read status the array does not hold.
 					if(i >= DPGame.status.worldStatusArray[world].levelStatusArray.Length-1) 
 					{
-						GUI.DrawTexture(position2, lockedLevelTexture);
+						GUI.DrawTexture(levelTextureRect, lockedLevelTexture);
 					}
 					else if (DPGame.status.worldStatusArray[world].levelStatusArray[i].locked)
 					{
-						GUI.DrawTexture(position2, lockedLevelTexture);
+						GUI.DrawTexture(levelTextureRect, lockedLevelTexture);
 						if(DPGame.info.worldInfoArray[world].levelInfoArray[i].dpLevel == id)
 						{
-							GUI.DrawTexture(new Rect(position.x + leftLogoPosition.x, position.y + leftLogoPosition.y, vector5.x, vector5.y), levelButtonDPLogoTexture);
+							GUI.DrawTexture(new Rect(levelButtonRect.x + leftLogoPosition.x, levelButtonRect.y + leftLogoPosition.y, logoSize.x, logoSize.y), levelButtonDPLogoTexture);
 						}
-						if (GUI.Button(position, string.Empty, transparentGUIStyle))
+						if (GUI.Button(levelButtonRect, string.Empty, transparentGUIStyle))
 						{
 							// A tap on a locked level can still scroll its page into view, but
 							// never starts it.
@@ -1128,36 +1128,36 @@ public partial class FrontEnd : MonoBehaviour
 								if (levelPage != i/15)
 								{
 									levelPage = i/15;
-									desiredHorizScrollOffset = (int)((0 - levelPage)*num9);
+									desiredHorizScrollOffset = (int)((0 - levelPage)*pageWidth);
 								}
 							}
 						}
 					}
 					else
 					{
-						GUI.DrawTexture(position2, levelButtonBackgroundTexture);
+						GUI.DrawTexture(levelTextureRect, levelButtonBackgroundTexture);
 						if(DPGame.info.worldInfoArray[world].levelInfoArray[i].dpLevel == id)
 						{
-							GUI.DrawTexture(new Rect(position.x + leftLogoPosition.x, position.y + leftLogoPosition.y, vector5.x, vector5.y), levelButtonDPLogoTexture);
+							GUI.DrawTexture(new Rect(levelButtonRect.x + leftLogoPosition.x, levelButtonRect.y + leftLogoPosition.y, logoSize.x, logoSize.y), levelButtonDPLogoTexture);
 						}
-						flag2 = false;
+						ballLit = false;
 						// Each ball lights when the high score reaches one of the three target
 						// scores, targetScore[0] to [2].
-						flag2 = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[0];
-						GUI.DrawTexture(new Rect(position2.x + topLeftPosition.x, position2.y + topLeftPosition.y, ballSize.x, ballSize.y), flag2 ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
-						flag2 = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[1];
-						GUI.DrawTexture(new Rect(position2.x + topLeftPosition2.x, position2.y + topLeftPosition2.y, ballSize.x, ballSize.y), flag2 ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
-						flag2 = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[2];
-						GUI.DrawTexture(new Rect(position2.x + ball3Position.x, position2.y + ball3Position.y, ballSize.x, ballSize.y), flag2 ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
-						Hud.DrawHudString(string.Empty + (i + 1), new Vector2(position.x + vector6.x, position.y + vector6.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
+						ballLit = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[0];
+						GUI.DrawTexture(new Rect(levelTextureRect.x + ball1Position.x, levelTextureRect.y + ball1Position.y, ballSize.x, ballSize.y), ballLit ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
+						ballLit = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[1];
+						GUI.DrawTexture(new Rect(levelTextureRect.x + ball2Position.x, levelTextureRect.y + ball2Position.y, ballSize.x, ballSize.y), ballLit ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
+						ballLit = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[2];
+						GUI.DrawTexture(new Rect(levelTextureRect.x + ball3Position.x, levelTextureRect.y + ball3Position.y, ballSize.x, ballSize.y), ballLit ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
+						Hud.DrawHudString(string.Empty + (i + 1), new Vector2(levelButtonRect.x + numberPosition.x, levelButtonRect.y + numberPosition.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
 						// Tapping a level on another page scrolls to that page. Only a tap on the
 						// page already shown starts the level.
-						if (GUI.Button(position, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
+						if (GUI.Button(levelButtonRect, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
 						{
 							if (levelPage != i/15)
 							{
 								levelPage = i/15;
-								desiredHorizScrollOffset = (int)((0 - levelPage)*num9);
+								desiredHorizScrollOffset = (int)((0 - levelPage)*pageWidth);
 							}
 							else
 							{
@@ -1172,17 +1172,17 @@ public partial class FrontEnd : MonoBehaviour
 							}
 						}
 					}
-					// This counter repeats the page maths of i / 15. columnCount moves up once
+					// This counter repeats the page maths of i / 15. page moves up once
 					// every 15 buttons and positions the following pages.
-					num18++;
-					if (num18 > 4)
+					columnCounter++;
+					if (columnCounter > 4)
 					{
-						num18 = 0;
-						num17++;
-						if (num17 > 2)
+						columnCounter = 0;
+						rowCounter++;
+						if (rowCounter > 2)
 						{
-							num17 = 0;
-							columnCount++;
+							rowCounter = 0;
+							page++;
 						}
 					}
 				}
@@ -3467,44 +3467,44 @@ public partial class FrontEnd : MonoBehaviour
 				GUI.DrawTexture(uiComponent.rect, frontEndBackgroundTexture);
 				uiComponent = uiComponentHash["CustomShotLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, customShotHeaderTexture);
+				row = 0;
+				rowCounter = 0;
+				columnCounter = 0;
+				page = 0;
 				column = 0;
-				num17 = 0;
-				num18 = 0;
-				columnCount = 0;
-				num16 = 0;
 				uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
 				s = "LevelButtonNumber";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
-				vector6 = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
-				vector7 = new Vector2(uiComponent3.rect.width, uiComponent3.rect.height);
+				buttonPart = uiComponentHash[s] as UIComponent;
+				numberPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
+				numberSize = new Vector2(uiComponent3.rect.width, uiComponent3.rect.height);
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
 				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
 				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
-				uiComponent13 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
-				uiComponent14 = uiComponentHash["LevelMenuLevelButtonRow1Col2"] as UIComponent;
-				uiComponent15 = uiComponentHash["LevelMenuLevelButtonRow2Col1"] as UIComponent;
-				uiComponent16 = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
-				uiComponent17 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
-				uiComponent28 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col2"] as UIComponent;
-				uiComponent29 = uiComponentHash["LevelMenuLevelButtonTextureRow2Col1"] as UIComponent;
-				uiComponent30 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
-				widthDif = uiComponent14.rect.x - uiComponent13.rect.x;
-				num9 = uiComponent16.rect.x - uiComponent13.rect.x;
-				heightDif = uiComponent15.rect.y - uiComponent13.rect.y;
-				widthDifLower = uiComponent28.rect.x - uiComponent17.rect.x;
-				heightDifLower = uiComponent29.rect.y - uiComponent17.rect.y;
+				buttonRow1Col1 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
+				buttonRow1Col2 = uiComponentHash["LevelMenuLevelButtonRow1Col2"] as UIComponent;
+				buttonRow2Col1 = uiComponentHash["LevelMenuLevelButtonRow2Col1"] as UIComponent;
+				buttonRow1Col6 = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
+				textureRow1Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
+				textureRow1Col2 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col2"] as UIComponent;
+				textureRow2Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow2Col1"] as UIComponent;
+				textureRow1Col6 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
+				widthDif = buttonRow1Col2.rect.x - buttonRow1Col1.rect.x;
+				pageWidth = buttonRow1Col6.rect.x - buttonRow1Col1.rect.x;
+				heightDif = buttonRow2Col1.rect.y - buttonRow1Col1.rect.y;
+				widthDifLower = textureRow1Col2.rect.x - textureRow1Col1.rect.x;
+				heightDifLower = textureRow2Col1.rect.y - textureRow1Col1.rect.y;
 				// There are always 15 custom slots on one page. Slot i opens level
 				// firstCustomLevel − 1 + i in the editor.
 				for (i = 0; i < 15; i++)
 				{
-					num16 = i % 5;
-					column = i/5%3;
-					position = new Rect(uiComponent13.rect.x + (columnCount*num9) + (num16*widthDif) + horizScrollOffset, uiComponent13.rect.y + (column*heightDif), uiComponent13.rect.width, uiComponent13.rect.height);
-					position2 = new Rect(uiComponent17.rect.x + (columnCount*num9) + (num16*widthDifLower) + horizScrollOffset, uiComponent17.rect.y + (column*heightDifLower), uiComponent17.rect.width, uiComponent17.rect.height);
-					GUI.DrawTexture(position2, levelButtonBackgroundTexture);
-					Hud.DrawHudString(string.Empty + (i + 1), new Vector2(position.x + vector6.x, position.y + vector6.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
-					if (GUI.Button(position, string.Empty, transparentGUIStyle))
+					column = i % 5;
+					row = i/5%3;
+					levelButtonRect = new Rect(buttonRow1Col1.rect.x + (page*pageWidth) + (column*widthDif) + horizScrollOffset, buttonRow1Col1.rect.y + (row*heightDif), buttonRow1Col1.rect.width, buttonRow1Col1.rect.height);
+					levelTextureRect = new Rect(textureRow1Col1.rect.x + (page*pageWidth) + (column*widthDifLower) + horizScrollOffset, textureRow1Col1.rect.y + (row*heightDifLower), textureRow1Col1.rect.width, textureRow1Col1.rect.height);
+					GUI.DrawTexture(levelTextureRect, levelButtonBackgroundTexture);
+					Hud.DrawHudString(string.Empty + (i + 1), new Vector2(levelButtonRect.x + numberPosition.x, levelButtonRect.y + numberPosition.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
+					if (GUI.Button(levelButtonRect, string.Empty, transparentGUIStyle))
 					{
 						PlayAudioClip(buttonPressClip);
 						SetLevel((DPGame.info.worldInfoArray[world].firstCustomLevel - 1) + i);
@@ -3512,15 +3512,15 @@ public partial class FrontEnd : MonoBehaviour
 						PushFrontEndState(frontEndState);
 						SetFrontEndState(FrontEndStateEnum.InGameEditor);
 					}
-					num18++;
-					if (num18 > 4)
+					columnCounter++;
+					if (columnCounter > 4)
 					{
-						num18 = 0;
-						num17++;
-						if (num17 > 2)
+						columnCounter = 0;
+						rowCounter++;
+						if (rowCounter > 2)
 						{
-							num17 = 0;
-							columnCount++;
+							rowCounter = 0;
+							page++;
 						}
 					}
 				}
