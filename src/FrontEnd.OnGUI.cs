@@ -34,7 +34,6 @@ public partial class FrontEnd : MonoBehaviour
 		Vector2 ball1Position;
 		Vector2 ball2Position;
 		UIComponent buttonPart;
-		UIComponent uiComponent12;
 		UIComponent buttonRow1Col1;
 		UIComponent buttonRow1Col2;
 		UIComponent buttonRow2Col1;
@@ -862,14 +861,11 @@ public partial class FrontEnd : MonoBehaviour
 			case FrontEndStateEnum.WorldSelect:
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, frontEndBackgroundTexture);
-				// This name is built but not used. The lookups below use fixed keys.
-				s = "WorldMenuWorldButton" + (i + 1);
 				uiComponent = uiComponentHash["WorldMenuWorldButton1"] as UIComponent;
 				uiComponent3 = uiComponentHash["WorldMenuWorldTexture1"] as UIComponent;
 				// The first and second world buttons give the carousel pitch. World i sits at the
 				// first button's position plus i × (second.x − first.x).
 				vector2 = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
-				vector3 = new Vector2(uiComponent3.rect.x, uiComponent3.rect.y);
 				uiComponent = uiComponentHash["WorldMenuWorldButton2"] as UIComponent;
 				uiComponent3 = uiComponentHash["WorldMenuWorldTexture2"] as UIComponent;
 				uiComponent8 = uiComponentHash["WorldSelectLabel"] as UIComponent;
@@ -986,7 +982,6 @@ public partial class FrontEnd : MonoBehaviour
 					uiComponent = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
 					uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
 					vector2 = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
-					vector3 = new Vector2(uiComponent3.rect.x, uiComponent3.rect.y);
 					uiComponent = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
 					uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
 					if (Input.touchCount < 2)
@@ -1062,9 +1057,8 @@ public partial class FrontEnd : MonoBehaviour
 				s = "LevelButtonNumber";
 				buttonPart = uiComponentHash[s] as UIComponent;
 				Vector2 numberPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
-				Vector2 numberSize = new Vector2(buttonPart.rect.width, buttonPart.rect.height);
-				uiComponent12 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent12.rect.width, uiComponent12.rect.height);
+				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
+				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
 				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				buttonRow1Col1 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
@@ -1074,7 +1068,6 @@ public partial class FrontEnd : MonoBehaviour
 				textureRow1Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
 				UIComponent textureRow1Col2 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col2"] as UIComponent;
 				UIComponent textureRow2Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow2Col1"] as UIComponent;
-				UIComponent textureRow1Col6 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
 				// widthDif is the step between columns, heightDif the step between rows, and pageWidth
 				// the width of a whole page (column 1 to column 6). The Lower values are the same
 				// steps for the texture rectangles.
@@ -1140,7 +1133,6 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							GUI.DrawTexture(new Rect(levelButtonRect.x + leftLogoPosition.x, levelButtonRect.y + leftLogoPosition.y, logoSize.x, logoSize.y), levelButtonDPLogoTexture);
 						}
-						ballLit = false;
 						// Each ball lights when the high score reaches one of the three target
 						// scores, targetScore[0] to [2].
 						ballLit = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[0];
@@ -1195,7 +1187,6 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent = uiComponentHash["CharBallMenuCharButton1"] as UIComponent;
 				uiComponent3 = uiComponentHash["CharBallMenuCharButtonTexture1"] as UIComponent;
 				vector2 = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
-				vector3 = new Vector2(uiComponent3.rect.x, uiComponent3.rect.y);
 				uiComponent = uiComponentHash["CharBallMenuCharButton6"] as UIComponent;
 				uiComponent3 = uiComponentHash["CharBallMenuCharButtonTexture6"] as UIComponent;
 				if (Input.touchCount < 2)
@@ -1673,7 +1664,6 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoPauseWindow(windowIndex); windowId = 2; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
 				
-				uiComponent = uiComponentHash["PauseWindowPlayButton"] as UIComponent;
 				uiComponent = uiComponentHash["RetryButton"] as UIComponent;
 				// The resume area is the strip right of the retry button and above the toolbar.
 				// Tapping it, or pressing menu, unpauses.
@@ -3476,7 +3466,6 @@ public partial class FrontEnd : MonoBehaviour
 				s = "LevelButtonNumber";
 				buttonPart = uiComponentHash[s] as UIComponent;
 				numberPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
-				numberSize = new Vector2(uiComponent3.rect.width, uiComponent3.rect.height);
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
 				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
@@ -3488,7 +3477,6 @@ public partial class FrontEnd : MonoBehaviour
 				textureRow1Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
 				textureRow1Col2 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col2"] as UIComponent;
 				textureRow2Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow2Col1"] as UIComponent;
-				textureRow1Col6 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
 				widthDif = buttonRow1Col2.rect.x - buttonRow1Col1.rect.x;
 				pageWidth = buttonRow1Col6.rect.x - buttonRow1Col1.rect.x;
 				heightDif = buttonRow2Col1.rect.y - buttonRow1Col1.rect.y;
