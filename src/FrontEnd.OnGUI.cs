@@ -30,7 +30,7 @@ public partial class FrontEnd : MonoBehaviour
 		UIComponent uiComponent8;
 		Vector2 vector3;
 		UIComponent uiComponent9;
-		Player player3;
+		Player player1;
 		Vector2 ball1Position;
 		Vector2 ball2Position;
 		UIComponent buttonPart;
@@ -50,33 +50,30 @@ public partial class FrontEnd : MonoBehaviour
 		int rowCounter = 0;
 		int columnCounter = 0;
 		var ballLit = false;
-		var flag3 = false;
+		var unlocksNextWorld = false;
 		UIComponent ballButton1;
 		float ballPageWidth;
 		Rect buttonRect;
-		UIComponent uiComponent22;
+		UIComponent ballAndPlayerLabel;
 		AchievementNotification achievementNotification;
 		AchievementInfo achievementInfo;
-		AchievementInfo achievementInfo2;
-		AchievementNotification achievementNotification2;
-		AchievementInfo achievementInfo3;
-		string s2;
+		AchievementInfo candidateInfo;
+		AchievementNotification postedNotification;
+		AchievementInfo postedInfo;
+		string tweet;
 		DescriptionLine descriptionLine;
-		string s3;
-		string s4;
-		string s5;
-		string s6;
-		string s7;
+		string linkDescription;
+		string imageLink;
+		string caption;
+		string link;
 		var flag7 = false;
 		HorseStateEnum horseState;
-		HorseStateEnum horseState2;
-		ShotStateEnum shotState;
+		ShotStateEnum remoteShotState;
 		HorseShotResults horseShotResults;
-		ShotStateEnum shotState2;
 		ShotResults shotResults;
-		string str22;
+		string profileCheckUrl;
 		WebLinkData webLinkData;
-		string str23;
+		string loginUrl;
 		// The counter only runs down, once per GUI call. The share buttons refuse a new post while
 		// it is above zero, so one tap cannot queue two posts.
 		if (facebookCooldown >= 0f)
@@ -495,7 +492,7 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						description = appStoreObjectsArray[selectedStoreItemIndex] as asObjectToBuyDescription;
 						PlayAudioClip(buttonPressClip);
-						var flag5 = false;
+						var purchaseRequested = false;
 						Debug.Log("==***== IABAndroid.purchaseProduct(" + description._appStoreIdSD + ")");
 						// When payments are disabled the request is never sent and the store goes
 						// straight to Failed. Otherwise it waits in Pending for the billing
@@ -504,9 +501,9 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							IABAndroid.purchaseProduct(description._appStoreIdSD);
 							storeState = StoreStateEnum.Pending;
-							flag5 = true;
+							purchaseRequested = true;
 						}
-						if (!flag5)
+						if (!purchaseRequested)
 						{
 							storeState = StoreStateEnum.Failed;
 						}
@@ -1182,8 +1179,8 @@ public partial class FrontEnd : MonoBehaviour
 				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
 				return;
 			case FrontEndStateEnum.CharacterAndBallSelect:
-				uiComponent22 = uiComponentHash["BallAndPlayerSelectLabel"] as UIComponent;
-				GUI.Label(uiComponent22.rect, string.Empty, ballAndPlayerLabelGUIStyle);
+				ballAndPlayerLabel = uiComponentHash["BallAndPlayerSelectLabel"] as UIComponent;
+				GUI.Label(ballAndPlayerLabel.rect, string.Empty, ballAndPlayerLabelGUIStyle);
 				uiComponent = uiComponentHash["CharBallMenuCharButton1"] as UIComponent;
 				uiComponent3 = uiComponentHash["CharBallMenuCharButtonTexture1"] as UIComponent;
 				vector2 = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
@@ -1522,11 +1519,11 @@ public partial class FrontEnd : MonoBehaviour
 							{
 								shotOverDelayTimer = shotOverDelayTime;
 							}
-							Rigidbody component = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
+							Rigidbody ballRigidbody = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
 							// A force of −v / fixedDeltaTime × mass, applied in one physics step,
 							// cancels the ball's velocity. The ball stops in the hoop and does not
 							// bounce out during the delay.
-							component.AddForce(((-component.velocity/Time.fixedDeltaTime)*component.mass));
+							ballRigidbody.AddForce(((-ballRigidbody.velocity/Time.fixedDeltaTime)*ballRigidbody.mass));
 							bIsShotOverDelay = true;
 						}
 						else if (shotOverDelayTimer <= 0 && !(ScoreKeeper.ballBonusTimer > 0) && !(ScoreKeeper.greatShotTimer > 0))
@@ -1550,20 +1547,20 @@ public partial class FrontEnd : MonoBehaviour
 								{
 									if (ScoreKeeper.shotTotal >= DPGame.info.worldInfoArray[world].levelInfoArray[level].targetScore[0])
 									{
-										flag3 = false;
+										unlocksNextWorld = false;
 										Debug.Log("Level=" + level + " length=" + DPGame.info.worldInfoArray[world].levelInfoArray.Length + " world=" + world + " alllevels=" + DPGame.status.allLevelsUnlocked + " lite=" + DPGame.isLiteVersion);
 										// Passing the last standard level, or any level beyond
 										// world 0 in the lite build, unlocks the next world and
 										// its first level in place of the next level.
 										if (level + 1 > DPGame.info.worldInfoArray[world].firstCustomLevel - 2)
 										{
-											flag3 = true;
+											unlocksNextWorld = true;
 										}
 										else if (world > 0 && DPGame.isLiteVersion)
 										{
-											flag3 = true;
+											unlocksNextWorld = true;
 										}
-										if (flag3)
+										if (unlocksNextWorld)
 										{
 											// The world is only unlocked if a next world exists
 											// and is still locked, so the save is never repeated
@@ -1591,11 +1588,11 @@ public partial class FrontEnd : MonoBehaviour
 								}
 							}
 							// Single player always scores as player index 0.
-							player3 = ScoreKeeper.playerScoreArray[0] as Player;
-							if (!DPGame.status.characterStatusArray[player3.characterType].madeBasket)
+							player1 = ScoreKeeper.playerScoreArray[0] as Player;
+							if (!DPGame.status.characterStatusArray[player1.characterType].madeBasket)
 							{
-								DPGame.status.characterStatusArray[player3.characterType].madeBasket = true;
-								DPGame.SaveCharacterMadeBasket(player3.characterType);
+								DPGame.status.characterStatusArray[player1.characterType].madeBasket = true;
+								DPGame.SaveCharacterMadeBasket(player1.characterType);
 							}
 							DPGame.DetectAchievementOnBasket();
 							updatedGameCenterAchievements = false;
@@ -1874,10 +1871,10 @@ public partial class FrontEnd : MonoBehaviour
 					var indexTemp = 0;
 					while (indexTemp < DPGame.info.achievementInfoArray.Length)
 					{
-						achievementInfo2 = DPGame.info.achievementInfoArray[indexTemp] as AchievementInfo;
-						if (achievementInfo2.name == achievementNotification.name)
+						candidateInfo = DPGame.info.achievementInfoArray[indexTemp] as AchievementInfo;
+						if (candidateInfo.name == achievementNotification.name)
 						{
-							achievementInfo = achievementInfo2;
+							achievementInfo = candidateInfo;
 							break;
 						}
 						indexTemp++;
@@ -1888,22 +1885,22 @@ public partial class FrontEnd : MonoBehaviour
 						if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 						{
 							Debug.Log("Twitter");
-							achievementNotification2 = DPGame.achievementNotificationQueue[0] as AchievementNotification;
-							achievementInfo3 = DPGame.GetAchievementInfoByName(achievementNotification2.name);
+							postedNotification = DPGame.achievementNotificationQueue[0] as AchievementNotification;
+							postedInfo = DPGame.GetAchievementInfoByName(postedNotification.name);
 							// The post text is the name plus all description lines, then a link.
-							s2 = "#BriteTraGame: " + achievementNotification2.name + "- ";
-							if (achievementInfo3 != null)
+							tweet = "#BriteTraGame: " + postedNotification.name + "- ";
+							if (postedInfo != null)
 							{
 								indexTemp = 0;
-								while (indexTemp < achievementInfo3.descriptionLineArray.Length)
+								while (indexTemp < postedInfo.descriptionLineArray.Length)
 								{
-									descriptionLine = achievementInfo3.descriptionLineArray[indexTemp] as DescriptionLine;
-									s2 += descriptionLine.line;
+									descriptionLine = postedInfo.descriptionLineArray[indexTemp] as DescriptionLine;
+									tweet += descriptionLine.line;
 									indexTemp++;
 								}
-								s2 += " http://t.co/dJEqE8c";
-								DPGame.twitterMessageQueue.push(new TwitterMessage(s2));
-								Debug.Log("TWITTER: Adding Message:" + achievementNotification2.name);
+								tweet += " http://t.co/dJEqE8c";
+								DPGame.twitterMessageQueue.push(new TwitterMessage(tweet));
+								Debug.Log("TWITTER: Adding Message:" + postedNotification.name);
 								// The prompt opens only when the share flow is idle. Otherwise the
 								// message waits in the queue.
 								if (DPGame.GetTwitterState() == TwitterStateEnum.Idle)
@@ -1917,25 +1914,24 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							Debug.Log("FACEBOOK");
 							facebookCooldown = 3f;
-							achievementNotification2 = DPGame.achievementNotificationQueue[0] as AchievementNotification;
-							achievementInfo3 = DPGame.GetAchievementInfoByName(achievementNotification2.name);
-							s3 = null;
-							s4 = null;
-							s5 = null;
-							s6 = null;
+							postedNotification = DPGame.achievementNotificationQueue[0] as AchievementNotification;
+							postedInfo = DPGame.GetAchievementInfoByName(postedNotification.name);
+							linkDescription = null;
+							imageLink = null;
+							caption = null;
 							indexTemp = 0;
-							while (indexTemp < achievementInfo3.descriptionLineArray.Length)
+							while (indexTemp < postedInfo.descriptionLineArray.Length)
 							{
-								descriptionLine = achievementInfo3.descriptionLineArray[indexTemp] as DescriptionLine;
-								s6 += descriptionLine.line;
+								descriptionLine = postedInfo.descriptionLineArray[indexTemp] as DescriptionLine;
+								caption += descriptionLine.line;
 								indexTemp++;
 							}
-							s7 = "https://market.android.com/details?id=com.selterio.test.britetra";
-							s3 = "BriteTra - " + achievementNotification2.name;
-							s4 = "http://www.rewards.example/images/app_icons/dp_app_icon_72.png";
+							link = "https://market.android.com/details?id=com.selterio.test.britetra";
+							linkDescription = "BriteTra - " + postedNotification.name;
+							imageLink = "http://www.rewards.example/images/app_icons/dp_app_icon_72.png";
 							// The queue is cleared first so it only ever holds the latest post.
 							DPGame.facebookMessageQueue.Clear();
-							DPGame.facebookMessageQueue.push(new FacebookMessage(string.Empty, s7, s3, s4, s6));
+							DPGame.facebookMessageQueue.push(new FacebookMessage(string.Empty, link, linkDescription, imageLink, caption));
 							// With no valid session the flow logs in first and then sends.
 							// Otherwise it sends at once.
 							flag7 = FacebookAndroid.isSessionValid();
@@ -1967,12 +1963,12 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						Debug.Log("Facebook");
 						facebookCooldown = 3f;
-						s6 = DPGame.info.worldInfoArray[world].displayName + " Level " + (level + 1) + " - " + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore;
-						s7 = "https://market.android.com/details?id=com.selterio.test.britetra";
-						s3 = "BriteTra - High Score!";
-						s4 = "http://www.rewards.example/images/app_icons/dp_app_icon_72.png";
+						caption = DPGame.info.worldInfoArray[world].displayName + " Level " + (level + 1) + " - " + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore;
+						link = "https://market.android.com/details?id=com.selterio.test.britetra";
+						linkDescription = "BriteTra - High Score!";
+						imageLink = "http://www.rewards.example/images/app_icons/dp_app_icon_72.png";
 						DPGame.facebookMessageQueue.Clear();
-						DPGame.facebookMessageQueue.push(new FacebookMessage(string.Empty, s7, s3, s4, s6));
+						DPGame.facebookMessageQueue.push(new FacebookMessage(string.Empty, link, linkDescription, imageLink, caption));
 						flag7 = FacebookAndroid.isSessionValid();
 						if (!flag7)
 						{
@@ -2170,7 +2166,7 @@ public partial class FrontEnd : MonoBehaviour
 				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoSinglePlayerStartToolbarWindow(windowIndex);windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.InGameMultiplayerStart:
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				if (GUI.Button(new Rect(-4, -4, screenSize.x + 8, uiComponent8.rect.y + 4), string.Empty))
@@ -2227,16 +2223,16 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent3 = uiComponentHash["MultiplayerStartScreenScore"] as UIComponent;
 				uiComponent = uiComponentHash["MultiplayerPlayer1ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player1Texture);
-				Hud.DrawHudString(string.Empty + player3.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+				Hud.DrawHudString(string.Empty + player1.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 				uiComponent = uiComponentHash["MultiplayerPlayer1ShotsLeftLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, shotsRemainingTexture);
 				// When it is player 2's turn, player 1 has already shot this round and shows one
 				// ball fewer. For example, with 3 remaining on player 2's turn, player 1 shows 2.
-				var num49 = ScoreKeeper.currentPlayerIndex != 0 ? ScoreKeeper.shotsRemaining - 1 :ScoreKeeper.shotsRemaining;
+				var player1BallsLeft = ScoreKeeper.currentPlayerIndex != 0 ? ScoreKeeper.shotsRemaining - 1 :ScoreKeeper.shotsRemaining;
 				for (i = 0; i < 3; i++)
 				{
 					uiComponent = uiComponentHash["MultiplayerPlayer1Ball" + (i + 1)] as UIComponent;
-					if (i < num49)
+					if (i < player1BallsLeft)
 					{
 						GUI.DrawTexture(uiComponent.rect, startScreenBallTexture);
 					}
@@ -2271,12 +2267,12 @@ public partial class FrontEnd : MonoBehaviour
 				if (ScoreKeeper.shotsRemaining == 0)
 				{
 					// The winner is chosen only once no shots remain. Equal totals show a tie.
-					if (player3.totalScore > player.totalScore)
+					if (player1.totalScore > player.totalScore)
 					{
 						uiComponent = uiComponentHash["Player1WinsLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, player1WinsTexture);
 					}
-					else if (player.totalScore > player3.totalScore)
+					else if (player.totalScore > player1.totalScore)
 					{
 						uiComponent = uiComponentHash["Player2WinsLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, player2WinsTexture);
@@ -2328,8 +2324,8 @@ public partial class FrontEnd : MonoBehaviour
 							player.prevArrowShaftRotation = Quaternion.identity;
 							PlayAudioClip(randomSuccessClips[UnityEngine.Random.Range(0, randomSuccessClips.Length)]);
 							shotOverDelayTimer = shotOverDelayTime;
-							Rigidbody component2 = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
-							component2.AddForce(((-component2.velocity/Time.fixedDeltaTime)*component2.mass));
+							Rigidbody ballRigidbody = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
+							ballRigidbody.AddForce(((-ballRigidbody.velocity/Time.fixedDeltaTime)*ballRigidbody.mass));
 							bIsShotOverDelay = true;
 						}
 						else if (shotOverDelayTimer <= 0 && !(ScoreKeeper.ballBonusTimer > 0) && !(ScoreKeeper.greatShotTimer > 0))
@@ -2355,7 +2351,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				return;
 			case FrontEndStateEnum.InGameMultiplayerHorseStart:
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				if (GUI.Button(new Rect(-4, -4, screenSize.x + 8, uiComponent8.rect.y + 4), string.Empty))
@@ -2373,7 +2369,7 @@ public partial class FrontEnd : MonoBehaviour
 						PushFrontEndState(frontEndState);
 						SetFrontEndState(FrontEndStateEnum.InGameInstantReplay);
 					}
-					else if (player3.horseLetters < 4 && player.horseLetters < 4)
+					else if (player1.horseLetters < 4 && player.horseLetters < 4)
 					{
 						PlayAudioClip(buttonPressClip);
 						if (!firstAttemptSinceLoad)
@@ -2415,7 +2411,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				uiComponent8 = uiComponentHash["MultiplayerHorseStartWindow"] as UIComponent;
 				GUI.DrawTexture(uiComponent8.rect, backgroundPanelTexture);
-				if (player3.horseLetters >= 4 || player.horseLetters >= 4)
+				if (player1.horseLetters >= 4 || player.horseLetters >= 4)
 				{
 					uiComponent = uiComponentHash["ResultsHeaderLabel"] as UIComponent;
 					GUI.Label(uiComponent.rect, string.Empty, resultsLabelGUIStyle);
@@ -2430,10 +2426,10 @@ public partial class FrontEnd : MonoBehaviour
 					uiComponent = uiComponentHash["MultiplayerPlayer2HeaderLabel"] as UIComponent;
 					GUI.DrawTexture(uiComponent.rect, player2HeaderTexture);
 				}
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				// Reaching 4 letters loses, so player 1 at 4 means player 2 wins.
-				if (player3.horseLetters >= 4)
+				if (player1.horseLetters >= 4)
 				{
 					uiComponent = uiComponentHash["Player2WinsLabel"] as UIComponent;
 					GUI.DrawTexture(uiComponent.rect, player2WinsTexture);
@@ -2503,8 +2499,8 @@ public partial class FrontEnd : MonoBehaviour
 							player.prevArrowShaftScale = Vector3.zero;
 							player.prevArrowShaftRotation = Quaternion.identity;
 							shotOverDelayTimer = shotOverDelayTime;
-							Rigidbody component3 = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
-							component3.AddForce(((-component3.velocity/Time.fixedDeltaTime)*component3.mass));
+							Rigidbody ballRigidbody = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
+							ballRigidbody.AddForce(((-ballRigidbody.velocity/Time.fixedDeltaTime)*ballRigidbody.mass));
 							bIsShotOverDelay = true;
 						}
 						else if (shotOverDelayTimer <= 0 && !(ScoreKeeper.ballBonusTimer > 0) && !(ScoreKeeper.greatShotTimer > 0))
@@ -2545,7 +2541,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				return;
 			case FrontEndStateEnum.OnlineHorseLocalPlayerStart:
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				// Only the player whose turn it is may start play. The other side just sees the
@@ -2565,7 +2561,7 @@ public partial class FrontEnd : MonoBehaviour
 							PushFrontEndState(frontEndState);
 							SetFrontEndState(FrontEndStateEnum.InGameInstantReplay);
 						}
-						else if (player3.horseLetters < 4 && player.horseLetters < 4)
+						else if (player1.horseLetters < 4 && player.horseLetters < 4)
 						{
 							PlayAudioClip(buttonPressClip);
 							ScoreKeeper.ResetScore();
@@ -2620,7 +2616,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				else
 				{
-					if (player3.horseLetters >= 4 || player.horseLetters >= 4)
+					if (player1.horseLetters >= 4 || player.horseLetters >= 4)
 					{
 						uiComponent = uiComponentHash["ResultsHeaderLabel"] as UIComponent;
 						GUI.Label(uiComponent.rect, string.Empty, resultsLabelGUIStyle);
@@ -2636,14 +2632,14 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.DrawTexture(uiComponent.rect, player2HeaderTexture);
 					}
 				}
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				if(confirmingQuit)
 				{
 					uiComponent = uiComponentHash["OnlineQuitConfirmationLabel"] as UIComponent;
 					GUI.DrawTexture(uiComponent.rect, onlineQuitConfirmationTexture);
 				}
-				else if(player3.horseLetters >= 4)
+				else if(player1.horseLetters >= 4)
 				{
 					uiComponent = uiComponentHash["Player2WinsLabel"] as UIComponent;
 					GUI.DrawTexture(uiComponent.rect, player2WinsTexture);
@@ -2657,13 +2653,13 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					if (ScoreKeeper.currentPlayerIndex == (localPlayerIsPlayer1 ? 0 : 1))
 					{
-						horseState2 = ScoreKeeper.horseState;
-						if (horseState2 == HorseStateEnum.Free)
+						horseState = ScoreKeeper.horseState;
+						if (horseState == HorseStateEnum.Free)
 						{
 							uiComponent8 = uiComponentHash["MakeAnyShotLabel"] as UIComponent;
 							GUI.DrawTexture(uiComponent8.rect, makeAnyShotTexture);
 						}
-						else if (horseState2 == HorseStateEnum.Copy)
+						else if (horseState == HorseStateEnum.Copy)
 						{
 							if (ScoreKeeper.currentPlayerIndex == 0)
 							{
@@ -2681,28 +2677,28 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						// The remote player's last sent shot state picks the waiting, in-air,
 						// missed, made or disconnected message.
-						shotState = remotePlayerShotState;
-						if (shotState == ShotStateEnum.Aiming)
+						remoteShotState = remotePlayerShotState;
+						if (remoteShotState == ShotStateEnum.Aiming)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.DrawTexture(uiComponent8.rect, !localPlayerIsPlayer1 ? onlineWaitingForPlayer1Texture : onlineWaitingForPlayer2Texture);
 						}
-						else if (shotState == ShotStateEnum.Airborne)
+						else if (remoteShotState == ShotStateEnum.Airborne)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, onlineBallInAirTexture);
 						}
-						else if (shotState == ShotStateEnum.Missed)
+						else if (remoteShotState == ShotStateEnum.Missed)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, !localPlayerIsPlayer1 ? onlinePlayer1MissedShotTexture : onlinePlayer2MissedShotTexture);
 						}
-						else if (shotState == ShotStateEnum.Made)
+						else if (remoteShotState == ShotStateEnum.Made)
 						{
 							uiComponent = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent.rect, !localPlayerIsPlayer1 ? onlinePlayer1MadeShotTexture : onlinePlayer2MadeShotTexture);
 						}
-						else if (shotState == ShotStateEnum.Disconnected)
+						else if (remoteShotState == ShotStateEnum.Disconnected)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, !localPlayerIsPlayer1 ? onlinePlayer1DisconnectedTexture : onlinePlayer2DisconnectedTexture);
@@ -2799,8 +2795,8 @@ public partial class FrontEnd : MonoBehaviour
 							player.prevArrowShaftScale = Vector3.zero;
 							player.prevArrowShaftRotation = Quaternion.identity;
 							shotOverDelayTimer = shotOverDelayTime;
-							Rigidbody component4 = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
-							component4.AddForce(((-component4.velocity/Time.fixedDeltaTime)*component4.mass));
+							Rigidbody ballRigidbody = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
+							ballRigidbody.AddForce(((-ballRigidbody.velocity/Time.fixedDeltaTime)*ballRigidbody.mass));
 							bIsShotOverDelay = true;
 						}
 						else if (shotOverDelayTimer <= 0 && !(ScoreKeeper.ballBonusTimer > 0) && !(ScoreKeeper.greatShotTimer > 0))
@@ -2850,7 +2846,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				break;
 			case FrontEndStateEnum.OnlineLocalPlayerStart:
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				if (GUI.Button(new Rect(-4, -4, screenSize.x + 8, uiComponent8.rect.y + 4), string.Empty))
@@ -2915,13 +2911,13 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent3 = uiComponentHash["MultiplayerStartScreenScore"] as UIComponent;
 				uiComponent = uiComponentHash["MultiplayerPlayer1ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player1Texture);
-				Hud.DrawHudString(string.Empty + player3.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+				Hud.DrawHudString(string.Empty + player1.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 				uiComponent = uiComponentHash["MultiplayerPlayer1ShotsLeftLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, shotsRemainingTexture);
-				num49 = ScoreKeeper.currentPlayerIndex != 0 ? ScoreKeeper.shotsRemaining - 1 : ScoreKeeper.shotsRemaining;
+				player1BallsLeft = ScoreKeeper.currentPlayerIndex != 0 ? ScoreKeeper.shotsRemaining - 1 : ScoreKeeper.shotsRemaining;
 				// Online start screens draw only the balls still left. Local play draws grey balls
 				// for the ones used.
-				for (i = 0; i < num49; i++)
+				for (i = 0; i < player1BallsLeft; i++)
 				{
 					uiComponent = uiComponentHash["MultiplayerPlayer1Ball" + (i + 1)] as UIComponent;
 					GUI.DrawTexture(uiComponent.rect, startScreenBallTexture);
@@ -2949,12 +2945,12 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				else if (ScoreKeeper.shotsRemaining == 0)
 				{
-					if (player3.totalScore > player.totalScore)
+					if (player1.totalScore > player.totalScore)
 					{
 						uiComponent = uiComponentHash["Player1WinsLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, player1WinsTexture);
 					}
-					else if (player.totalScore > player3.totalScore)
+					else if (player.totalScore > player1.totalScore)
 					{
 						uiComponent = uiComponentHash["Player2WinsLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, player2WinsTexture);
@@ -2982,28 +2978,28 @@ public partial class FrontEnd : MonoBehaviour
 					}
 					else
 					{
-						shotState2 = remotePlayerShotState;
-						if (shotState2 == ShotStateEnum.Aiming)
+						remoteShotState = remotePlayerShotState;
+						if (remoteShotState == ShotStateEnum.Aiming)
 						{
 							uiComponent = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.DrawTexture(uiComponent.rect, !localPlayerIsPlayer1 ? onlineWaitingForPlayer1Texture : onlineWaitingForPlayer2Texture);
 						}
-						else if (shotState2 == ShotStateEnum.Airborne)
+						else if (remoteShotState == ShotStateEnum.Airborne)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, onlineBallInAirTexture);
 						}
-						else if (shotState2 == ShotStateEnum.Missed)
+						else if (remoteShotState == ShotStateEnum.Missed)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, !localPlayerIsPlayer1 ? onlinePlayer1MissedShotTexture : onlinePlayer2MissedShotTexture);
 						}
-						else if (shotState2 == ShotStateEnum.Made)
+						else if (remoteShotState == ShotStateEnum.Made)
 						{
 							uiComponent = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent.rect, !localPlayerIsPlayer1 ? onlinePlayer1MadeShotTexture : onlinePlayer2MadeShotTexture);
 						}
-						else if (shotState2 == ShotStateEnum.Disconnected)
+						else if (remoteShotState == ShotStateEnum.Disconnected)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, !localPlayerIsPlayer1 ? onlinePlayer1DisconnectedTexture : onlinePlayer2DisconnectedTexture);
@@ -3098,8 +3094,8 @@ public partial class FrontEnd : MonoBehaviour
 							player.prevArrowShaftRotation = Quaternion.identity;
 							PlayAudioClip(randomSuccessClips[UnityEngine.Random.Range(0, randomSuccessClips.Length)]);
 							shotOverDelayTimer = shotOverDelayTime;
-							Rigidbody component5 = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
-							component5.AddForce(((-component5.velocity/Time.fixedDeltaTime)*component5.mass));
+							Rigidbody ballRigidbody = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
+							ballRigidbody.AddForce(((-ballRigidbody.velocity/Time.fixedDeltaTime)*ballRigidbody.mass));
 							bIsShotOverDelay = true;
 						}
 						else if (shotOverDelayTimer <= 0 && !(ScoreKeeper.ballBonusTimer > 0) && !(ScoreKeeper.greatShotTimer > 0))
@@ -3235,12 +3231,12 @@ public partial class FrontEnd : MonoBehaviour
 				
 				if (GUI.Button(webLinkData.rect, string.Empty, transparentGUIStyle))
 				{
-					str22 = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
+					profileCheckUrl = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
 					// The page opens only when the network is reachable. Otherwise a cannot-open
 					// message is shown.
 					if (iPhoneSettings.internetReachability != iPhoneNetworkReachability.NotReachable)
 					{
-						ic.LaunchWebView(str22);
+						ic.LaunchWebView(profileCheckUrl);
 					}
 					else
 					{
@@ -3335,9 +3331,9 @@ public partial class FrontEnd : MonoBehaviour
 				GUI.DrawTexture(uiComponent7.rect, perfectBallLoginButtonTexture);
 				if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 				{
-					str23 = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
+					loginUrl = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
 					DPGame.globalErrorString += "Login URL:" + "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID;
-					ic.LaunchWebView(str23);
+					ic.LaunchWebView(loginUrl);
 					SetFrontEndState(PopFrontEndState());
 				}
 				uiComponent = uiComponentHash["PerfectBallCancelButton"] as UIComponent;
