@@ -11,15 +11,9 @@ public partial class FrontEnd : MonoBehaviour
 	//
 	public virtual void OnGUI()
 	{
-		// The value stands as it is. It is compared against each level's dpLevel flag to decide
-		// whether the level button gets the logo.
-		var id = true;
-		// This alias reaches the instance methods of the replay and web-view helpers from inside
-		// the big switch.
-		var ic = this;
 		if (!started) return;
 		int i = 0;
-		string s;
+		string tickerUrl;
 		Player player;
 		UIComponent uiComponent;
 		UIComponent uiComponent2;
@@ -66,7 +60,6 @@ public partial class FrontEnd : MonoBehaviour
 		string imageLink;
 		string caption;
 		string link;
-		var flag7 = false;
 		HorseStateEnum horseState;
 		ShotStateEnum remoteShotState;
 		HorseShotResults horseShotResults;
@@ -213,22 +206,22 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent = uiComponentHash["MainMenuTickerWindow"] as UIComponent;
 				if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 				{
-					s = WebView.GetTickerURL(currentTickerNewsItemIndex);
+					tickerUrl = WebView.GetTickerURL(currentTickerNewsItemIndex);
 					// An empty URL means the current ticker item has no link, so the tap does
 					// nothing.
-					if (s != string.Empty)
+					if (tickerUrl != string.Empty)
 					{
-						Debug.Log("Launching URL:" + s);
-						Application.OpenURL(s);
+						Debug.Log("Launching URL:" + tickerUrl);
+						Application.OpenURL(tickerUrl);
 					}
 				}
 				
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				// GUI.Window ids must be unique within a frame. The toolbar always uses 0, the
 				// ticker and info windows 1, and the pause window 2.
-				Rect elemScreenRect = uiComponent8.rect; Rect winScreenRect = elemScreenRect; GUI.WindowFunction func = windowIndex => DoMainMenuToolbarWindow(windowIndex); int windowId = 0; string text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoMainMenuToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				uiComponent8 = uiComponentHash["MainMenuTickerWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoMainMenuTickerWindow(windowIndex); windowId = 1; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(1, uiComponent8.rect, DoMainMenuTickerWindow, string.Empty, toolbarWindowGUIStyle);
 				// The popup timer eases toward onlinePopupTime while the popup is shown and back
 				// toward 0 while it is hidden. It is clamped at both ends so the slide never
 				// overshoots.
@@ -258,8 +251,7 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.DrawTexture(uiComponent7.rect, facebookButtonTexture);
 						if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 						{
-							s = "http://m.facebook.com/BriteTra";
-							Application.OpenURL(s);
+							Application.OpenURL("http://m.facebook.com/BriteTra");
 						}
 					}
 					if ((onlinePopupTimer/onlinePopupTime) >= 0.66f)
@@ -269,8 +261,7 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.DrawTexture(uiComponent7.rect, twitterButtonTexture);
 						if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 						{
-							s = "http://www.twitter.com/britetra";
-							Application.OpenURL(s);
+							Application.OpenURL("http://www.twitter.com/britetra");
 						}
 					}
 					if ((onlinePopupTimer/onlinePopupTime) >= 0.25f)
@@ -280,8 +271,7 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.DrawTexture(uiComponent7.rect, youTubeButtonTexture);
 						if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 						{
-							s = "http://m.youtube.com/#/samplechannel";
-							Application.OpenURL(s);
+							Application.OpenURL("http://m.youtube.com/#/samplechannel");
 						}
 					}
 				}
@@ -297,9 +287,9 @@ public partial class FrontEnd : MonoBehaviour
 				GUI.DrawTexture(uiComponent.rect, creditsHeaderTexture);
 				
 				uiComponent8 = uiComponentHash["InfoWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoInfoWindow(windowIndex); windowId = 1; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, transparentGUIStyle);
+				GUI.Window(1, uiComponent8.rect, DoInfoWindow, string.Empty, transparentGUIStyle);
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.Leaderboards:
 				uiComponent = uiComponentHash["FullScreenButton"] as UIComponent;
@@ -811,7 +801,7 @@ public partial class FrontEnd : MonoBehaviour
 					SetFrontEndState(FrontEndStateEnum.OnlineMatchmaking);
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.MultiplayerModeSelect:
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
@@ -853,7 +843,7 @@ public partial class FrontEnd : MonoBehaviour
 					SetFrontEndState(FrontEndStateEnum.WorldSelect);
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.WorldSelect:
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
@@ -963,7 +953,7 @@ public partial class FrontEnd : MonoBehaviour
 					i++;
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				return;
 			case FrontEndStateEnum.LevelSelect:
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
@@ -1035,24 +1025,19 @@ public partial class FrontEnd : MonoBehaviour
 				column = 0;
 				
 				uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
-				s = "LevelButtonBall1";
-				buttonPart = uiComponentHash[s] as UIComponent;
+				buttonPart = uiComponentHash["LevelButtonBall1"] as UIComponent;
 				// Ball, logo and number positions are stored relative to the first button's
 				// texture. The same offsets can then be added to every button in the grid.
 				ball1Position = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
-				s = "LevelButtonBall2";
-				buttonPart = uiComponentHash[s] as UIComponent;
+				buttonPart = uiComponentHash["LevelButtonBall2"] as UIComponent;
 				ball2Position = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
-				s = "LevelButtonBall3";
-				buttonPart = uiComponentHash[s] as UIComponent;
+				buttonPart = uiComponentHash["LevelButtonBall3"] as UIComponent;
 				Vector2 ball3Position = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
 				Vector2 ballSize = new Vector2(buttonPart.rect.width, buttonPart.rect.height);
-				s = "LevelButtonDPLogo";
-				buttonPart = uiComponentHash[s] as UIComponent;
+				buttonPart = uiComponentHash["LevelButtonDPLogo"] as UIComponent;
 				Vector2 leftLogoPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
 				Vector2 logoSize = new Vector2(buttonPart.rect.width, buttonPart.rect.height);
-				s = "LevelButtonNumber";
-				buttonPart = uiComponentHash[s] as UIComponent;
+				buttonPart = uiComponentHash["LevelButtonNumber"] as UIComponent;
 				Vector2 numberPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
 				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
@@ -1105,7 +1090,7 @@ public partial class FrontEnd : MonoBehaviour
 					else if (DPGame.status.worldStatusArray[world].levelStatusArray[i].locked)
 					{
 						GUI.DrawTexture(levelTextureRect, lockedLevelTexture);
-						if(DPGame.info.worldInfoArray[world].levelInfoArray[i].dpLevel == id)
+						if(DPGame.info.worldInfoArray[world].levelInfoArray[i].dpLevel)
 						{
 							GUI.DrawTexture(new Rect(levelButtonRect.x + leftLogoPosition.x, levelButtonRect.y + leftLogoPosition.y, logoSize.x, logoSize.y), levelButtonDPLogoTexture);
 						}
@@ -1126,7 +1111,7 @@ public partial class FrontEnd : MonoBehaviour
 					else
 					{
 						GUI.DrawTexture(levelTextureRect, levelButtonBackgroundTexture);
-						if(DPGame.info.worldInfoArray[world].levelInfoArray[i].dpLevel == id)
+						if(DPGame.info.worldInfoArray[world].levelInfoArray[i].dpLevel)
 						{
 							GUI.DrawTexture(new Rect(levelButtonRect.x + leftLogoPosition.x, levelButtonRect.y + leftLogoPosition.y, logoSize.x, logoSize.y), levelButtonDPLogoTexture);
 						}
@@ -1176,7 +1161,7 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				return;
 			case FrontEndStateEnum.CharacterAndBallSelect:
 				ballAndPlayerLabel = uiComponentHash["BallAndPlayerSelectLabel"] as UIComponent;
@@ -1462,7 +1447,7 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				return;
 			case FrontEndStateEnum.InGameSinglePlayerPlaying:
 				// The perfect-ball notice shows once when play begins. The state moves to
@@ -1601,7 +1586,7 @@ public partial class FrontEnd : MonoBehaviour
 							ScoreKeeper.OnShotEnded();
 							// The replay is saved after the shot ends, so it holds the finished
 							// attempt.
-							ic.SaveLevelReplay();
+							SaveLevelReplay();
 							if (perfectBallState == PerfectBallStateEnum.PostNotification)
 							{
 								SetPerfectBallState(PerfectBallStateEnum.PostResults);
@@ -1659,7 +1644,7 @@ public partial class FrontEnd : MonoBehaviour
 			case FrontEndStateEnum.InGamePaused:
 
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoPauseWindow(windowIndex); windowId = 2; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(2, uiComponent8.rect, DoPauseWindow, string.Empty, toolbarWindowGUIStyle);
 				
 				uiComponent = uiComponentHash["RetryButton"] as UIComponent;
 				// The resume area is the strip right of the retry button and above the toolbar.
@@ -1934,8 +1919,7 @@ public partial class FrontEnd : MonoBehaviour
 							DPGame.facebookMessageQueue.push(new FacebookMessage(string.Empty, link, linkDescription, imageLink, caption));
 							// With no valid session the flow logs in first and then sends.
 							// Otherwise it sends at once.
-							flag7 = FacebookAndroid.isSessionValid();
-							if (!flag7)
+							if (!FacebookAndroid.isSessionValid())
 							{
 								DPGame.SetFacebookState(FacebookStateEnum.LoggingIn);
 							}
@@ -1969,8 +1953,7 @@ public partial class FrontEnd : MonoBehaviour
 						imageLink = "http://www.rewards.example/images/app_icons/dp_app_icon_72.png";
 						DPGame.facebookMessageQueue.Clear();
 						DPGame.facebookMessageQueue.push(new FacebookMessage(string.Empty, link, linkDescription, imageLink, caption));
-						flag7 = FacebookAndroid.isSessionValid();
-						if (!flag7)
+						if (!FacebookAndroid.isSessionValid())
 						{
 							DPGame.SetFacebookState(FacebookStateEnum.LoggingIn);
 						}
@@ -2163,7 +2146,7 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoSinglePlayerStartToolbarWindow(windowIndex);windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoSinglePlayerStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.InGameMultiplayerStart:
 				player1 = ScoreKeeper.playerScoreArray[0] as Player;
@@ -2180,7 +2163,7 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							// The level is relaunched with recording on, except for the very first
 							// attempt, which was already launched.
-							ic.RelaunchLevel(VCRINITMODE.RECORD);
+							RelaunchLevel(VCRINITMODE.RECORD);
 						}
 						if (ScoreKeeper.viewingInstantReplay)
 						{
@@ -2195,7 +2178,7 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						ScoreKeeper.instantReplayAvailable = false;
 						ScoreKeeper.StartGame(GameModeEnum.Multiplayer);
-						ic.RelaunchLevel(VCRINITMODE.RECORD);
+						RelaunchLevel(VCRINITMODE.RECORD);
 						firstAttemptSinceLoad = true;
 					}
 				}
@@ -2294,7 +2277,7 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent.rect, player2ShotTexture);
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoMultiplayerStartToolbarWindow(windowIndex);windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoMultiplayerStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.InGameMultiplayerPlaying:
 				if (!ScoreKeeper.shotStarted || ScoreKeeper.shotInProgress)
@@ -2365,7 +2348,7 @@ public partial class FrontEnd : MonoBehaviour
 						ScoreKeeper.viewingInstantReplay = true;
 						ScoreKeeper.SetInputEnabled(false);
 						ScoreKeeper.ResetScore();
-						ic.RelaunchLevel(VCRINITMODE.PLAY);
+						RelaunchLevel(VCRINITMODE.PLAY);
 						PushFrontEndState(frontEndState);
 						SetFrontEndState(FrontEndStateEnum.InGameInstantReplay);
 					}
@@ -2378,11 +2361,11 @@ public partial class FrontEnd : MonoBehaviour
 							{
 								// For a copy turn the level is relaunched paused, not recording,
 								// so the recorded shot stays the one being copied.
-								ic.RelaunchLevel(VCRINITMODE.PAUSE);
+								RelaunchLevel(VCRINITMODE.PAUSE);
 							}
 							else
 							{
-								ic.RelaunchLevel(VCRINITMODE.RECORD);
+								RelaunchLevel(VCRINITMODE.RECORD);
 							}
 						}
 						if (ScoreKeeper.viewingInstantReplay)
@@ -2404,7 +2387,7 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						ScoreKeeper.instantReplayAvailable = false;
 						ScoreKeeper.StartGame(GameModeEnum.MultiplayerHorse);
-						ic.RelaunchLevel(VCRINITMODE.RECORD);
+						RelaunchLevel(VCRINITMODE.RECORD);
 						ScoreKeeper.SetInputEnabled(false);
 						SetFrontEndState(FrontEndStateEnum.InGameMultiplayerHorseStart);
 					}
@@ -2473,7 +2456,7 @@ public partial class FrontEnd : MonoBehaviour
 				GUI.DrawTexture(uiComponent.rect, player2Texture);
 				Hud.DrawHudString(CreateHorseLettersString(1), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoMultiplayerHorseStartToolbarWindow(windowIndex);windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoMultiplayerHorseStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.InGameMultiplayerHorsePlaying:
 				uiComponent = uiComponentHash["PauseButton"] as UIComponent;
@@ -2557,7 +2540,7 @@ public partial class FrontEnd : MonoBehaviour
 							ScoreKeeper.viewingInstantReplay = true;
 							ScoreKeeper.SetInputEnabled(false);
 							ScoreKeeper.ResetScore();
-							ic.RelaunchLevel(VCRINITMODE.PLAY);
+							RelaunchLevel(VCRINITMODE.PLAY);
 							PushFrontEndState(frontEndState);
 							SetFrontEndState(FrontEndStateEnum.InGameInstantReplay);
 						}
@@ -2569,11 +2552,11 @@ public partial class FrontEnd : MonoBehaviour
 							{
 								if (ScoreKeeper.horseState == HorseStateEnum.Copy)
 								{
-									ic.RelaunchLevel(VCRINITMODE.PAUSE);
+									RelaunchLevel(VCRINITMODE.PAUSE);
 								}
 								else
 								{
-									ic.RelaunchLevel(VCRINITMODE.RECORD);
+									RelaunchLevel(VCRINITMODE.RECORD);
 								}
 							}
 							if (ScoreKeeper.viewingInstantReplay)
@@ -2593,7 +2576,7 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							ScoreKeeper.instantReplayAvailable = false;
 							ScoreKeeper.StartGame(GameModeEnum.MultiplayerHorse);
-							ic.RelaunchLevel(VCRINITMODE.RECORD);
+							RelaunchLevel(VCRINITMODE.RECORD);
 							ScoreKeeper.SetInputEnabled(false);
 							SetFrontEndState(FrontEndStateEnum.InGameMultiplayerHorseStart);
 						}
@@ -2717,7 +2700,7 @@ public partial class FrontEnd : MonoBehaviour
 				GUI.DrawTexture(uiComponent.rect, player2Texture);
 				Hud.DrawHudString(CreateHorseLettersString(1), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoOnlineHorseStartToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoOnlineHorseStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				return;
 			case FrontEndStateEnum.OnlineHorseLocalPlayerPlaying:
 				uiComponent = uiComponentHash["PauseButton"] as UIComponent;
@@ -2858,7 +2841,7 @@ public partial class FrontEnd : MonoBehaviour
 							PlayAudioClip(buttonPressClip);
 							if (!firstAttemptSinceLoad)
 							{
-								ic.RelaunchLevel(VCRINITMODE.RECORD);
+								RelaunchLevel(VCRINITMODE.RECORD);
 							}
 							if (ScoreKeeper.viewingInstantReplay)
 							{
@@ -3007,7 +2990,7 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoOnlineMultiplayerStartToolbarWindow(windowIndex);windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoOnlineMultiplayerStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				
 				// When the turn time runs out on the start screen, play begins by itself, so a
 				// player who is away still takes the turn.
@@ -3181,9 +3164,9 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, frontEndBackgroundTexture);
 				uiComponent8 = uiComponentHash["ScoreMetricsWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoScoreMetricsWindow(windowIndex); windowId = 1; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text);
+				GUI.Window(1, uiComponent8.rect, DoScoreMetricsWindow, string.Empty);
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.OnlineHandShaking:
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
@@ -3236,7 +3219,7 @@ public partial class FrontEnd : MonoBehaviour
 					// message is shown.
 					if (iPhoneSettings.internetReachability != iPhoneNetworkReachability.NotReachable)
 					{
-						ic.LaunchWebView(profileCheckUrl);
+						LaunchWebView(profileCheckUrl);
 					}
 					else
 					{
@@ -3333,7 +3316,7 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					loginUrl = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
 					DPGame.globalErrorString += "Login URL:" + "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID;
-					ic.LaunchWebView(loginUrl);
+					LaunchWebView(loginUrl);
 					SetFrontEndState(PopFrontEndState());
 				}
 				uiComponent = uiComponentHash["PerfectBallCancelButton"] as UIComponent;
@@ -3391,12 +3374,12 @@ public partial class FrontEnd : MonoBehaviour
 				ScoreKeeper.instantReplayAvailable = false;
 				if (ScoreKeeper.viewingInstantReplay)
 				{
-					ic.RelaunchLevel(VCRINITMODE.RECORD);
+					RelaunchLevel(VCRINITMODE.RECORD);
 					ScoreKeeper.viewingInstantReplay = false;
 				}
 				else
 				{
-					ic.RelaunchLevel(VCRINITMODE.RECORD);
+					RelaunchLevel(VCRINITMODE.RECORD);
 					ScoreKeeper.ResetScore();
 				}
 				// Perfect-ball state is reset before DeterminePerfectBall picks a new shot for
@@ -3459,8 +3442,7 @@ public partial class FrontEnd : MonoBehaviour
 				page = 0;
 				column = 0;
 				uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
-				s = "LevelButtonNumber";
-				buttonPart = uiComponentHash[s] as UIComponent;
+				buttonPart = uiComponentHash["LevelButtonNumber"] as UIComponent;
 				numberPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
 				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
@@ -3509,7 +3491,7 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 			break;
 		}
 	}
