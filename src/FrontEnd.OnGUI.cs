@@ -893,11 +893,11 @@ public partial class FrontEnd : MonoBehaviour
 							else if (Math.Abs(Input.mousePosition.x - horizScrollPosition.x) > screenSize.x*0.1f)
 							{
 								PlayAudioClip(swipeClip);
-								world = (int)-Math.Round((double)(horizScrollOffset/(uiComponent.rect.x - vector2.x)));
+								world = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - vector2.x));
 							}
 							// The world is clamped to the valid range. A swipe past the last
 							// world, or before the first, then settles on the end world.
-							world = (int)Mathf.Min(Mathf.Max(0, world), DPGame.info.worldInfoArray.Length - 1);
+							world = Mathf.Min(Mathf.Max(0, world), DPGame.info.worldInfoArray.Length - 1);
 							// The target offset is the negative of world × pitch. Elsewhere the
 							// current offset eases toward it.
 							desiredHorizScrollOffset = (int)((0 - world)*(uiComponent.rect.x - vector2.x));
@@ -1002,11 +1002,11 @@ public partial class FrontEnd : MonoBehaviour
 								else if (Math.Abs(Input.mousePosition.x - horizScrollPosition.x) > screenSize.x*0.1f)
 								{
 									PlayAudioClip(swipeClip);
-									levelPage = (int)-Math.Round((double)(horizScrollOffset/(uiComponent.rect.x - vector2.x)));
+									levelPage = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - vector2.x));
 								}
 								// The page is clamped between 0 and the last page, the same value
 								// as the swipe-enable test above.
-								levelPage = (int)Mathf.Min(Mathf.Max(0, levelPage), (DPGame.info.worldInfoArray[world].firstCustomLevel - 2)/15);
+								levelPage = Mathf.Min(Mathf.Max(0, levelPage), (DPGame.info.worldInfoArray[world].firstCustomLevel - 2)/15);
 								desiredHorizScrollOffset = (int)((0 - levelPage)*(uiComponent.rect.x - vector2.x));
 								horizScrolling = false;
 							}
@@ -1233,17 +1233,17 @@ public partial class FrontEnd : MonoBehaviour
 								PlayAudioClip(swipeClip);
 								if (!lowerScrolling)
 								{
-									characterTypePage = (int)-Math.Round((double)(horizScrollOffset/(uiComponent.rect.x - vector2.x)));
+									characterTypePage = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - vector2.x));
 								}
 								else
 								{
-									ballTypePage = (int)-Math.Round((double)(horizScrollOffsetLower/(uiComponent.rect.x - vector2.x)));
+									ballTypePage = (int)-Math.Round(horizScrollOffsetLower/(uiComponent.rect.x - vector2.x));
 								}
 							}
 							// Both pages are clamped every time, even though only one row was
 							// dragged. Then both target offsets are set.
-							characterTypePage = (int)Mathf.Min(Mathf.Max(0, characterTypePage), ((DPGame.info.characterInfoArray.Length - 1)/7));
-							ballTypePage = (int)Mathf.Min(Mathf.Max(0, ballTypePage), ((DPGame.info.ballInfoArray.Length - 1)/7));
+							characterTypePage = Mathf.Min(Mathf.Max(0, characterTypePage), ((DPGame.info.characterInfoArray.Length - 1)/7));
+							ballTypePage = Mathf.Min(Mathf.Max(0, ballTypePage), ((DPGame.info.ballInfoArray.Length - 1)/7));
 							desiredHorizScrollOffset = (int)((0 - characterTypePage)*(uiComponent.rect.x - vector2.x));
 							desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*(uiComponent.rect.x - vector2.x));
 							horizScrolling = false;
