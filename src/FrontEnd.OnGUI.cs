@@ -140,7 +140,7 @@ public partial class FrontEnd : MonoBehaviour
 					PlayAudioClip(buttonPressClip);
 					// Mode 1 is the single-player value of gameMode. The two-player paths below
 					// use 2 and 4.
-					gameMode = 1;
+					gameMode = (int)GameModeEnum.SinglePlayer;
 					numberOfPlayers = 1;
 					levelSelectMode = LevelSelectModeEnum.Game;
 					world = 0;
@@ -191,7 +191,7 @@ public partial class FrontEnd : MonoBehaviour
 						}
 						else
 						{
-							gameMode = 2;
+							gameMode = (int)GameModeEnum.Multiplayer;
 							levelSelectMode = LevelSelectModeEnum.Game;
 							world = 0;
 							SetLevel(0);
@@ -776,7 +776,7 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					PlayAudioClip(buttonPressClip);
 					PushFrontEndState(FrontEndStateEnum.MultiplayerTypeSelect);
-					gameMode = 2;
+					gameMode = (int)GameModeEnum.Multiplayer;
 					levelSelectMode = LevelSelectModeEnum.Game;
 					world = 0;
 					SetLevel(0);
@@ -814,7 +814,7 @@ public partial class FrontEnd : MonoBehaviour
 				if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 				{
 					PlayAudioClip(buttonPressClip);
-					gameMode = 2;
+					gameMode = (int)GameModeEnum.Multiplayer;
 					levelSelectMode = LevelSelectModeEnum.Game;
 					world = 0;
 					SetLevel(0);
@@ -832,7 +832,7 @@ public partial class FrontEnd : MonoBehaviour
 					PlayAudioClip(buttonPressClip);
 					// Mode 4 is the copy-the-shot game. Battle uses mode 2, the same value as
 					// local two-player.
-					gameMode = 4;
+					gameMode = (int)GameModeEnum.MultiplayerHorse;
 					levelSelectMode = LevelSelectModeEnum.Game;
 					world = 0;
 					SetLevel(0);
