@@ -20,9 +20,9 @@ public partial class FrontEnd : MonoBehaviour
 		UIComponent uiComponent3;
 		UIComponent uiComponent4;
 		UIComponent uiComponent7;
-		Vector2 vector2;
+		Vector2 digitSize;
 		UIComponent uiComponent8;
-		Vector2 vector3;
+		Vector2 digitTextSize;
 		UIComponent uiComponent9;
 		Player player1;
 		Vector2 ball1Position;
@@ -307,9 +307,9 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent = uiComponentHash["ToolbarWindow"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, toolbarTexture);
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				// -1 means nothing is selected yet. The store always opens with the first item
 				// highlighted, so the purchase logic below always has a valid index.
 				if (selectedStoreItemIndex == -1)
@@ -338,7 +338,7 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent3.rect, ballAndCharacterGrayBackgroundTexture);
 					GUI.DrawTexture(uiComponent3.rect, charButtonLockedTextureArray[5]);
 					uiComponent8 = uiComponentHash["StorePriceComponent1"] as UIComponent;
-					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
 				}
 				if (selectedStoreItemIndex == 0)
 				{
@@ -371,7 +371,7 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent3.rect, ballAndCharacterGrayBackgroundTexture);
 					GUI.DrawTexture(uiComponent3.rect, charButtonLockedTextureArray[6]);
 					uiComponent8 = uiComponentHash["StorePriceComponent2"] as UIComponent;
-					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
 				}
 				if (selectedStoreItemIndex == 1)
 				{
@@ -402,7 +402,7 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent3.rect, ballAndCharacterGrayBackgroundTexture);
 					GUI.DrawTexture(uiComponent3.rect, storeLevelsLockedTexture);
 					uiComponent8 = uiComponentHash["StorePriceComponent3"] as UIComponent;
-					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
 				}
 				if (selectedStoreItemIndex == 2)
 				{
@@ -433,7 +433,7 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent3.rect, ballAndCharacterGrayBackgroundTexture);
 					GUI.DrawTexture(uiComponent3.rect, storeEditorLockedTexture);
 					uiComponent8 = uiComponentHash["StorePriceComponent4"] as UIComponent;
-					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
 				}
 				if (selectedStoreItemIndex == 3)
 				{
@@ -852,7 +852,7 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent3 = uiComponentHash["WorldMenuWorldTexture1"] as UIComponent;
 				// The first and second world buttons give the carousel pitch. World i sits at the
 				// first button's position plus i × (second.x − first.x).
-				vector2 = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
+				Vector2 firstButtonPosition = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
 				uiComponent = uiComponentHash["WorldMenuWorldButton2"] as UIComponent;
 				uiComponent3 = uiComponentHash["WorldMenuWorldTexture2"] as UIComponent;
 				uiComponent8 = uiComponentHash["WorldSelectLabel"] as UIComponent;
@@ -893,14 +893,14 @@ public partial class FrontEnd : MonoBehaviour
 							else if (Math.Abs(Input.mousePosition.x - horizScrollPosition.x) > screenSize.x*0.1f)
 							{
 								PlayAudioClip(swipeClip);
-								world = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - vector2.x));
+								world = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - firstButtonPosition.x));
 							}
 							// The world is clamped to the valid range. A swipe past the last
 							// world, or before the first, then settles on the end world.
 							world = Mathf.Min(Mathf.Max(0, world), DPGame.info.worldInfoArray.Length - 1);
 							// The target offset is the negative of world × pitch. Elsewhere the
 							// current offset eases toward it.
-							desiredHorizScrollOffset = (int)((0 - world)*(uiComponent.rect.x - vector2.x));
+							desiredHorizScrollOffset = (int)((0 - world)*(uiComponent.rect.x - firstButtonPosition.x));
 							horizScrolling = false;
 						}
 					}
@@ -912,7 +912,7 @@ public partial class FrontEnd : MonoBehaviour
 				i = 0;
 				while (i < DPGame.info.worldInfoArray.Length)
 				{
-					Vector2 buttonPosition = new Vector2(vector2.x + i*(uiComponent.rect.x - vector2.x), vector2.y);
+					Vector2 buttonPosition = new Vector2(firstButtonPosition.x + i*(uiComponent.rect.x - firstButtonPosition.x), firstButtonPosition.y);
 					if (DPGame.status.worldStatusArray[i].locked)
 					{
 						GUI.DrawTexture(new Rect(buttonPosition.x + horizScrollOffset, buttonPosition.y, uiComponent3.rect.width, uiComponent3.rect.height), lockedWorldButtonTextureArray[i]);
@@ -939,13 +939,13 @@ public partial class FrontEnd : MonoBehaviour
 							else if (world == i + 1)
 							{
 								PlayAudioClip(swipeClip);
-								desiredHorizScrollOffset = (int)(desiredHorizScrollOffset + (uiComponent.rect.x - vector2.x));
+								desiredHorizScrollOffset = (int)(desiredHorizScrollOffset + (uiComponent.rect.x - firstButtonPosition.x));
 								world = i;
 							}
 							else if (world == i - 1)
 							{
 								PlayAudioClip(swipeClip);
-								desiredHorizScrollOffset = (int)(desiredHorizScrollOffset - (uiComponent.rect.x - vector2.x));
+								desiredHorizScrollOffset = (int)(desiredHorizScrollOffset - (uiComponent.rect.x - firstButtonPosition.x));
 								world = i;
 							}
 						}
@@ -968,7 +968,7 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					uiComponent = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
 					uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
-					vector2 = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
+					firstButtonPosition = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
 					uiComponent = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
 					uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
 					if (Input.touchCount < 2)
@@ -1002,12 +1002,12 @@ public partial class FrontEnd : MonoBehaviour
 								else if (Math.Abs(Input.mousePosition.x - horizScrollPosition.x) > screenSize.x*0.1f)
 								{
 									PlayAudioClip(swipeClip);
-									levelPage = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - vector2.x));
+									levelPage = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - firstButtonPosition.x));
 								}
 								// The page is clamped between 0 and the last page, the same value
 								// as the swipe-enable test above.
 								levelPage = Mathf.Min(Mathf.Max(0, levelPage), (DPGame.info.worldInfoArray[world].firstCustomLevel - 2)/15);
-								desiredHorizScrollOffset = (int)((0 - levelPage)*(uiComponent.rect.x - vector2.x));
+								desiredHorizScrollOffset = (int)((0 - levelPage)*(uiComponent.rect.x - firstButtonPosition.x));
 								horizScrolling = false;
 							}
 						}
@@ -1040,9 +1040,9 @@ public partial class FrontEnd : MonoBehaviour
 				buttonPart = uiComponentHash["LevelButtonNumber"] as UIComponent;
 				Vector2 numberPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				buttonRow1Col1 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
 				buttonRow1Col2 = uiComponentHash["LevelMenuLevelButtonRow1Col2"] as UIComponent;
 				buttonRow2Col1 = uiComponentHash["LevelMenuLevelButtonRow2Col1"] as UIComponent;
@@ -1123,7 +1123,7 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.DrawTexture(new Rect(levelTextureRect.x + ball2Position.x, levelTextureRect.y + ball2Position.y, ballSize.x, ballSize.y), ballLit ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
 						ballLit = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[2];
 						GUI.DrawTexture(new Rect(levelTextureRect.x + ball3Position.x, levelTextureRect.y + ball3Position.y, ballSize.x, ballSize.y), ballLit ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
-						Hud.DrawHudString(string.Empty + (i + 1), new Vector2(levelButtonRect.x + numberPosition.x, levelButtonRect.y + numberPosition.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
+						Hud.DrawHudString(string.Empty + (i + 1), new Vector2(levelButtonRect.x + numberPosition.x, levelButtonRect.y + numberPosition.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
 						// Tapping a level on another page scrolls to that page. Only a tap on the
 						// page already shown starts the level.
 						if (GUI.Button(levelButtonRect, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
@@ -1168,7 +1168,7 @@ public partial class FrontEnd : MonoBehaviour
 				GUI.Label(ballAndPlayerLabel.rect, string.Empty, ballAndPlayerLabelGUIStyle);
 				uiComponent = uiComponentHash["CharBallMenuCharButton1"] as UIComponent;
 				uiComponent3 = uiComponentHash["CharBallMenuCharButtonTexture1"] as UIComponent;
-				vector2 = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
+				firstButtonPosition = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
 				uiComponent = uiComponentHash["CharBallMenuCharButton6"] as UIComponent;
 				uiComponent3 = uiComponentHash["CharBallMenuCharButtonTexture6"] as UIComponent;
 				if (Input.touchCount < 2)
@@ -1233,19 +1233,19 @@ public partial class FrontEnd : MonoBehaviour
 								PlayAudioClip(swipeClip);
 								if (!lowerScrolling)
 								{
-									characterTypePage = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - vector2.x));
+									characterTypePage = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - firstButtonPosition.x));
 								}
 								else
 								{
-									ballTypePage = (int)-Math.Round(horizScrollOffsetLower/(uiComponent.rect.x - vector2.x));
+									ballTypePage = (int)-Math.Round(horizScrollOffsetLower/(uiComponent.rect.x - firstButtonPosition.x));
 								}
 							}
 							// Both pages are clamped every time, even though only one row was
 							// dragged. Then both target offsets are set.
 							characterTypePage = Mathf.Min(Mathf.Max(0, characterTypePage), ((DPGame.info.characterInfoArray.Length - 1)/7));
 							ballTypePage = Mathf.Min(Mathf.Max(0, ballTypePage), ((DPGame.info.ballInfoArray.Length - 1)/7));
-							desiredHorizScrollOffset = (int)((0 - characterTypePage)*(uiComponent.rect.x - vector2.x));
-							desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*(uiComponent.rect.x - vector2.x));
+							desiredHorizScrollOffset = (int)((0 - characterTypePage)*(uiComponent.rect.x - firstButtonPosition.x));
+							desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*(uiComponent.rect.x - firstButtonPosition.x));
 							horizScrolling = false;
 						}
 						horizScrolling = false;
@@ -2021,9 +2021,9 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.Label(uiComponent.rect, string.Empty, resultsLabelGUIStyle);
 					}
 					uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-					vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+					digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 					uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-					vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+					digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 					uiComponent3 = uiComponentHash["StartScreenScore"] as UIComponent;
 					// The old-high-score label shows on the first visit, and when this attempt did
 					// not beat the score saved at relaunch.
@@ -2031,19 +2031,19 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						uiComponent = uiComponentHash["HighScoreLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, startScreenOldHighScoreTexture);
-						Hud.DrawHudString(string.Empty + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+						Hud.DrawHudString(string.Empty + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 					}
 					else
 					{
 						uiComponent = uiComponentHash["NewHighScoreLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, startScreenNewHighScoreTexture);
-						Hud.DrawHudString(string.Empty + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray2, HudStringJustificationEnum.Right, false, true);
+						Hud.DrawHudString(string.Empty + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray2, HudStringJustificationEnum.Right, false, true);
 					}
 					if (!firstAttemptSinceLoad)
 					{
 						uiComponent = uiComponentHash["YourScoreLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, startScreenScoreTexture);
-						Hud.DrawHudString(string.Empty + ScoreKeeper.shotTotal, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+						Hud.DrawHudString(string.Empty + ScoreKeeper.shotTotal, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 					}
 					if (!firstAttemptSinceLoad && !DPGame.currentLevelInfo.custom)
 					{
@@ -2093,7 +2093,7 @@ public partial class FrontEnd : MonoBehaviour
 								uiComponent3 = uiComponentHash["SinglePlayerResultsScreenTargetScore"] as UIComponent;
 							}
 							GUI.DrawTexture(uiComponent.rect, targetScoreTexture);
-							Hud.DrawHudString(string.Empty + DPGame.info.worldInfoArray[world].levelInfoArray[level].targetScore[0], new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+							Hud.DrawHudString(string.Empty + DPGame.info.worldInfoArray[world].levelInfoArray[level].targetScore[0], new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 						}
 						else
 						{
@@ -2106,7 +2106,7 @@ public partial class FrontEnd : MonoBehaviour
 									uiComponent = uiComponentHash["SinglePlayerResultsScreenNextTargetLabel"] as UIComponent;
 									GUI.DrawTexture(uiComponent.rect, nextTargetScoreTexture);
 									uiComponent3 = uiComponentHash["SinglePlayerResultsScreenNextTargetScore"] as UIComponent;
-									Hud.DrawHudString(string.Empty + DPGame.info.worldInfoArray[world].levelInfoArray[level + 1].targetScore[0], new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+									Hud.DrawHudString(string.Empty + DPGame.info.worldInfoArray[world].levelInfoArray[level + 1].targetScore[0], new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 								}
 								else if (!DPGame.isLiteVersion || world != (DPGame.info.worldInfoArray.Length - 1))
 								{
@@ -2200,13 +2200,13 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent.rect, player2HeaderTexture);
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerStartScreenScore"] as UIComponent;
 				uiComponent = uiComponentHash["MultiplayerPlayer1ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player1Texture);
-				Hud.DrawHudString(string.Empty + player1.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+				Hud.DrawHudString(string.Empty + player1.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 				uiComponent = uiComponentHash["MultiplayerPlayer1ShotsLeftLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, shotsRemainingTexture);
 				// When it is player 2's turn, player 1 has already shot this round and shows one
@@ -2226,7 +2226,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				uiComponent = uiComponentHash["MultiplayerPlayer2ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player2Texture);
-				Hud.DrawHudString(string.Empty + player.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+				Hud.DrawHudString(string.Empty + player.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 				uiComponent = uiComponentHash["MultiplayerPlayer2ShotsLeftLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, shotsRemainingTexture);
 				for (i = 0; i < 3; i++)
@@ -2242,9 +2242,9 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerStartScreenScore"] as UIComponent;
 				uiComponent8 = uiComponentHash["MultiplayerStartWindow"] as UIComponent;
 				if (ScoreKeeper.shotsRemaining == 0)
@@ -2445,16 +2445,16 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["HorseFontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerHorseStartScreenScore"] as UIComponent;
 				uiComponent = uiComponentHash["MultiplayerHorsePlayer1ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player1Texture);
-				Hud.DrawHudString(CreateHorseLettersString(0), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
+				Hud.DrawHudString(CreateHorseLettersString(0), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
 				uiComponent = uiComponentHash["MultiplayerHorsePlayer2ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player2Texture);
-				Hud.DrawHudString(CreateHorseLettersString(1), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
+				Hud.DrawHudString(CreateHorseLettersString(1), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				GUI.Window(0, uiComponent8.rect, DoMultiplayerHorseStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
@@ -2689,16 +2689,16 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["HorseFontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerHorseStartScreenScore"] as UIComponent;
 				uiComponent = uiComponentHash["MultiplayerHorsePlayer1ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player1Texture);
-				Hud.DrawHudString(CreateHorseLettersString(0), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
+				Hud.DrawHudString(CreateHorseLettersString(0), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
 				uiComponent = uiComponentHash["MultiplayerHorsePlayer2ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player2Texture);
-				Hud.DrawHudString(CreateHorseLettersString(1), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
+				Hud.DrawHudString(CreateHorseLettersString(1), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				GUI.Window(0, uiComponent8.rect, DoOnlineHorseStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				return;
@@ -2888,13 +2888,13 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerStartScreenScore"] as UIComponent;
 				uiComponent = uiComponentHash["MultiplayerPlayer1ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player1Texture);
-				Hud.DrawHudString(string.Empty + player1.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+				Hud.DrawHudString(string.Empty + player1.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 				uiComponent = uiComponentHash["MultiplayerPlayer1ShotsLeftLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, shotsRemainingTexture);
 				player1BallsLeft = ScoreKeeper.currentPlayerIndex != 0 ? ScoreKeeper.shotsRemaining - 1 : ScoreKeeper.shotsRemaining;
@@ -2907,7 +2907,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				uiComponent = uiComponentHash["MultiplayerPlayer2ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player2Texture);
-				Hud.DrawHudString(string.Empty + player.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+				Hud.DrawHudString(string.Empty + player.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 				uiComponent = uiComponentHash["MultiplayerPlayer2ShotsLeftLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, shotsRemainingTexture);
 				for (i = 0; i < ScoreKeeper.shotsRemaining; i++)
@@ -2916,9 +2916,9 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent.rect, startScreenBallTexture);
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerStartScreenScore"] as UIComponent;
 				uiComponent8 = uiComponentHash["MultiplayerStartWindow"] as UIComponent;
 				if (confirmingQuit)
@@ -3445,9 +3445,9 @@ public partial class FrontEnd : MonoBehaviour
 				buttonPart = uiComponentHash["LevelButtonNumber"] as UIComponent;
 				numberPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				buttonRow1Col1 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
 				buttonRow1Col2 = uiComponentHash["LevelMenuLevelButtonRow1Col2"] as UIComponent;
 				buttonRow2Col1 = uiComponentHash["LevelMenuLevelButtonRow2Col1"] as UIComponent;
@@ -3469,7 +3469,7 @@ public partial class FrontEnd : MonoBehaviour
 					levelButtonRect = new Rect(buttonRow1Col1.rect.x + (page*pageWidth) + (column*widthDif) + horizScrollOffset, buttonRow1Col1.rect.y + (row*heightDif), buttonRow1Col1.rect.width, buttonRow1Col1.rect.height);
 					levelTextureRect = new Rect(textureRow1Col1.rect.x + (page*pageWidth) + (column*widthDifLower) + horizScrollOffset, textureRow1Col1.rect.y + (row*heightDifLower), textureRow1Col1.rect.width, textureRow1Col1.rect.height);
 					GUI.DrawTexture(levelTextureRect, levelButtonBackgroundTexture);
-					Hud.DrawHudString(string.Empty + (i + 1), new Vector2(levelButtonRect.x + numberPosition.x, levelButtonRect.y + numberPosition.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
+					Hud.DrawHudString(string.Empty + (i + 1), new Vector2(levelButtonRect.x + numberPosition.x, levelButtonRect.y + numberPosition.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
 					if (GUI.Button(levelButtonRect, string.Empty, transparentGUIStyle))
 					{
 						PlayAudioClip(buttonPressClip);
