@@ -11,73 +11,62 @@ public partial class FrontEnd : MonoBehaviour
 	//
 	public virtual void OnGUI()
 	{
-		// The value stands as it is. It is compared against each level's dpLevel flag to decide
-		// whether the level button gets the logo.
-		var id = true;
-		// This alias reaches the instance methods of the replay and web-view helpers from inside
-		// the big switch.
-		var ic = this;
 		if (!started) return;
 		int i = 0;
-		string s;
+		string tickerUrl;
 		Player player;
 		UIComponent uiComponent;
 		UIComponent uiComponent2;
 		UIComponent uiComponent3;
 		UIComponent uiComponent4;
 		UIComponent uiComponent7;
-		Vector2 vector2;
+		Vector2 digitSize;
 		UIComponent uiComponent8;
-		Vector2 vector3;
+		Vector2 digitTextSize;
 		UIComponent uiComponent9;
-		Player player3;
-		Vector2 topLeftPosition;
-		Vector2 topLeftPosition2;
-		UIComponent uiComponent11;
-		UIComponent uiComponent12;
-		UIComponent uiComponent13;
-		UIComponent uiComponent14;
-		UIComponent uiComponent15;
-		UIComponent uiComponent16;
-		UIComponent uiComponent17;
+		Player player1;
+		Vector2 ball1Position;
+		Vector2 ball2Position;
+		UIComponent buttonPart;
+		UIComponent buttonRow1Col1;
+		UIComponent buttonRow1Col2;
+		UIComponent buttonRow2Col1;
+		UIComponent buttonRow1Col6;
+		UIComponent textureRow1Col1;
 		float widthDif;
 		float heightDif;
 		float widthDifLower;
 		float heightDifLower;
+		int row;
 		int column;
-		int num16;
-		Rect position;
-		Rect position2;
-		int num17 = 0;
-		int num18 = 0;
-		var flag2 = false;
-		var flag3 = false;
-		UIComponent uiComponent20;
-		float num23;
-		Rect position3;
-		UIComponent uiComponent22;
+		Rect levelButtonRect;
+		Rect levelTextureRect;
+		int rowCounter = 0;
+		int columnCounter = 0;
+		var ballLit = false;
+		var unlocksNextWorld = false;
+		UIComponent ballButton1;
+		float ballPageWidth;
+		Rect buttonRect;
+		UIComponent ballAndPlayerLabel;
 		AchievementNotification achievementNotification;
 		AchievementInfo achievementInfo;
-		AchievementInfo achievementInfo2;
-		AchievementNotification achievementNotification2;
-		AchievementInfo achievementInfo3;
-		string s2;
+		AchievementInfo candidateInfo;
+		AchievementNotification postedNotification;
+		AchievementInfo postedInfo;
+		string tweet;
 		DescriptionLine descriptionLine;
-		string s3;
-		string s4;
-		string s5;
-		string s6;
-		string s7;
-		var flag7 = false;
+		string linkDescription;
+		string imageLink;
+		string caption;
+		string link;
 		HorseStateEnum horseState;
-		HorseStateEnum horseState2;
-		ShotStateEnum shotState;
+		ShotStateEnum remoteShotState;
 		HorseShotResults horseShotResults;
-		ShotStateEnum shotState2;
 		ShotResults shotResults;
-		string str22;
+		string profileCheckUrl;
 		WebLinkData webLinkData;
-		string str23;
+		string loginUrl;
 		// The counter only runs down, once per GUI call. The share buttons refuse a new post while
 		// it is above zero, so one tap cannot queue two posts.
 		if (facebookCooldown >= 0f)
@@ -151,7 +140,7 @@ public partial class FrontEnd : MonoBehaviour
 					PlayAudioClip(buttonPressClip);
 					// Mode 1 is the single-player value of gameMode. The two-player paths below
 					// use 2 and 4.
-					gameMode = 1;
+					gameMode = (int)GameModeEnum.SinglePlayer;
 					numberOfPlayers = 1;
 					levelSelectMode = LevelSelectModeEnum.Game;
 					world = 0;
@@ -202,7 +191,7 @@ public partial class FrontEnd : MonoBehaviour
 						}
 						else
 						{
-							gameMode = 2;
+							gameMode = (int)GameModeEnum.Multiplayer;
 							levelSelectMode = LevelSelectModeEnum.Game;
 							world = 0;
 							SetLevel(0);
@@ -217,22 +206,22 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent = uiComponentHash["MainMenuTickerWindow"] as UIComponent;
 				if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 				{
-					s = WebView.GetTickerURL(currentTickerNewsItemIndex);
+					tickerUrl = WebView.GetTickerURL(currentTickerNewsItemIndex);
 					// An empty URL means the current ticker item has no link, so the tap does
 					// nothing.
-					if (s != string.Empty)
+					if (tickerUrl != string.Empty)
 					{
-						Debug.Log("Launching URL:" + s);
-						Application.OpenURL(s);
+						Debug.Log("Launching URL:" + tickerUrl);
+						Application.OpenURL(tickerUrl);
 					}
 				}
 				
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				// GUI.Window ids must be unique within a frame. The toolbar always uses 0, the
 				// ticker and info windows 1, and the pause window 2.
-				Rect elemScreenRect = uiComponent8.rect; Rect winScreenRect = elemScreenRect; GUI.WindowFunction func = windowIndex => DoMainMenuToolbarWindow(windowIndex); int windowId = 0; string text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoMainMenuToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				uiComponent8 = uiComponentHash["MainMenuTickerWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoMainMenuTickerWindow(windowIndex); windowId = 1; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(1, uiComponent8.rect, DoMainMenuTickerWindow, string.Empty, toolbarWindowGUIStyle);
 				// The popup timer eases toward onlinePopupTime while the popup is shown and back
 				// toward 0 while it is hidden. It is clamped at both ends so the slide never
 				// overshoots.
@@ -262,8 +251,7 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.DrawTexture(uiComponent7.rect, facebookButtonTexture);
 						if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 						{
-							s = "http://m.facebook.com/BriteTra";
-							Application.OpenURL(s);
+							Application.OpenURL("http://m.facebook.com/BriteTra");
 						}
 					}
 					if ((onlinePopupTimer/onlinePopupTime) >= 0.66f)
@@ -273,8 +261,7 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.DrawTexture(uiComponent7.rect, twitterButtonTexture);
 						if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 						{
-							s = "http://www.twitter.com/britetra";
-							Application.OpenURL(s);
+							Application.OpenURL("http://www.twitter.com/britetra");
 						}
 					}
 					if ((onlinePopupTimer/onlinePopupTime) >= 0.25f)
@@ -284,8 +271,7 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.DrawTexture(uiComponent7.rect, youTubeButtonTexture);
 						if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 						{
-							s = "http://m.youtube.com/#/samplechannel";
-							Application.OpenURL(s);
+							Application.OpenURL("http://m.youtube.com/#/samplechannel");
 						}
 					}
 				}
@@ -301,9 +287,9 @@ public partial class FrontEnd : MonoBehaviour
 				GUI.DrawTexture(uiComponent.rect, creditsHeaderTexture);
 				
 				uiComponent8 = uiComponentHash["InfoWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoInfoWindow(windowIndex); windowId = 1; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, transparentGUIStyle);
+				GUI.Window(1, uiComponent8.rect, DoInfoWindow, string.Empty, transparentGUIStyle);
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.Leaderboards:
 				uiComponent = uiComponentHash["FullScreenButton"] as UIComponent;
@@ -321,9 +307,9 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent = uiComponentHash["ToolbarWindow"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, toolbarTexture);
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				// -1 means nothing is selected yet. The store always opens with the first item
 				// highlighted, so the purchase logic below always has a valid index.
 				if (selectedStoreItemIndex == -1)
@@ -352,7 +338,7 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent3.rect, ballAndCharacterGrayBackgroundTexture);
 					GUI.DrawTexture(uiComponent3.rect, charButtonLockedTextureArray[5]);
 					uiComponent8 = uiComponentHash["StorePriceComponent1"] as UIComponent;
-					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
 				}
 				if (selectedStoreItemIndex == 0)
 				{
@@ -385,7 +371,7 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent3.rect, ballAndCharacterGrayBackgroundTexture);
 					GUI.DrawTexture(uiComponent3.rect, charButtonLockedTextureArray[6]);
 					uiComponent8 = uiComponentHash["StorePriceComponent2"] as UIComponent;
-					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
 				}
 				if (selectedStoreItemIndex == 1)
 				{
@@ -416,7 +402,7 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent3.rect, ballAndCharacterGrayBackgroundTexture);
 					GUI.DrawTexture(uiComponent3.rect, storeLevelsLockedTexture);
 					uiComponent8 = uiComponentHash["StorePriceComponent3"] as UIComponent;
-					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
 				}
 				if (selectedStoreItemIndex == 2)
 				{
@@ -447,7 +433,7 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent3.rect, ballAndCharacterGrayBackgroundTexture);
 					GUI.DrawTexture(uiComponent3.rect, storeEditorLockedTexture);
 					uiComponent8 = uiComponentHash["StorePriceComponent4"] as UIComponent;
-					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString("$" + description._price, new Vector2(uiComponent8.rect.x, uiComponent8.rect.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, true);
 				}
 				if (selectedStoreItemIndex == 3)
 				{
@@ -496,7 +482,7 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						description = appStoreObjectsArray[selectedStoreItemIndex] as asObjectToBuyDescription;
 						PlayAudioClip(buttonPressClip);
-						var flag5 = false;
+						var purchaseRequested = false;
 						Debug.Log("==***== IABAndroid.purchaseProduct(" + description._appStoreIdSD + ")");
 						// When payments are disabled the request is never sent and the store goes
 						// straight to Failed. Otherwise it waits in Pending for the billing
@@ -505,9 +491,9 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							IABAndroid.purchaseProduct(description._appStoreIdSD);
 							storeState = StoreStateEnum.Pending;
-							flag5 = true;
+							purchaseRequested = true;
 						}
-						if (!flag5)
+						if (!purchaseRequested)
 						{
 							storeState = StoreStateEnum.Failed;
 						}
@@ -790,7 +776,7 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					PlayAudioClip(buttonPressClip);
 					PushFrontEndState(FrontEndStateEnum.MultiplayerTypeSelect);
-					gameMode = 2;
+					gameMode = (int)GameModeEnum.Multiplayer;
 					levelSelectMode = LevelSelectModeEnum.Game;
 					world = 0;
 					SetLevel(0);
@@ -815,7 +801,7 @@ public partial class FrontEnd : MonoBehaviour
 					SetFrontEndState(FrontEndStateEnum.OnlineMatchmaking);
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.MultiplayerModeSelect:
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
@@ -828,7 +814,7 @@ public partial class FrontEnd : MonoBehaviour
 				if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 				{
 					PlayAudioClip(buttonPressClip);
-					gameMode = 2;
+					gameMode = (int)GameModeEnum.Multiplayer;
 					levelSelectMode = LevelSelectModeEnum.Game;
 					world = 0;
 					SetLevel(0);
@@ -846,7 +832,7 @@ public partial class FrontEnd : MonoBehaviour
 					PlayAudioClip(buttonPressClip);
 					// Mode 4 is the copy-the-shot game. Battle uses mode 2, the same value as
 					// local two-player.
-					gameMode = 4;
+					gameMode = (int)GameModeEnum.MultiplayerHorse;
 					levelSelectMode = LevelSelectModeEnum.Game;
 					world = 0;
 					SetLevel(0);
@@ -857,19 +843,16 @@ public partial class FrontEnd : MonoBehaviour
 					SetFrontEndState(FrontEndStateEnum.WorldSelect);
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.WorldSelect:
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, frontEndBackgroundTexture);
-				// This name is built but not used. The lookups below use fixed keys.
-				s = "WorldMenuWorldButton" + (i + 1);
 				uiComponent = uiComponentHash["WorldMenuWorldButton1"] as UIComponent;
 				uiComponent3 = uiComponentHash["WorldMenuWorldTexture1"] as UIComponent;
 				// The first and second world buttons give the carousel pitch. World i sits at the
 				// first button's position plus i × (second.x − first.x).
-				vector2 = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
-				vector3 = new Vector2(uiComponent3.rect.x, uiComponent3.rect.y);
+				Vector2 firstButtonPosition = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
 				uiComponent = uiComponentHash["WorldMenuWorldButton2"] as UIComponent;
 				uiComponent3 = uiComponentHash["WorldMenuWorldTexture2"] as UIComponent;
 				uiComponent8 = uiComponentHash["WorldSelectLabel"] as UIComponent;
@@ -910,14 +893,14 @@ public partial class FrontEnd : MonoBehaviour
 							else if (Math.Abs(Input.mousePosition.x - horizScrollPosition.x) > screenSize.x*0.1f)
 							{
 								PlayAudioClip(swipeClip);
-								world = (int)-Math.Round((double)(horizScrollOffset/(uiComponent.rect.x - vector2.x)));
+								world = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - firstButtonPosition.x));
 							}
 							// The world is clamped to the valid range. A swipe past the last
 							// world, or before the first, then settles on the end world.
-							world = (int)Mathf.Min(Mathf.Max(0, world), DPGame.info.worldInfoArray.Length - 1);
+							world = Mathf.Min(Mathf.Max(0, world), DPGame.info.worldInfoArray.Length - 1);
 							// The target offset is the negative of world × pitch. Elsewhere the
 							// current offset eases toward it.
-							desiredHorizScrollOffset = (int)((0 - world)*(uiComponent.rect.x - vector2.x));
+							desiredHorizScrollOffset = (int)((0 - world)*(uiComponent.rect.x - firstButtonPosition.x));
 							horizScrolling = false;
 						}
 					}
@@ -929,7 +912,7 @@ public partial class FrontEnd : MonoBehaviour
 				i = 0;
 				while (i < DPGame.info.worldInfoArray.Length)
 				{
-					Vector2 buttonPosition = new Vector2(vector2.x + i*(uiComponent.rect.x - vector2.x), vector2.y);
+					Vector2 buttonPosition = new Vector2(firstButtonPosition.x + i*(uiComponent.rect.x - firstButtonPosition.x), firstButtonPosition.y);
 					if (DPGame.status.worldStatusArray[i].locked)
 					{
 						GUI.DrawTexture(new Rect(buttonPosition.x + horizScrollOffset, buttonPosition.y, uiComponent3.rect.width, uiComponent3.rect.height), lockedWorldButtonTextureArray[i]);
@@ -956,13 +939,13 @@ public partial class FrontEnd : MonoBehaviour
 							else if (world == i + 1)
 							{
 								PlayAudioClip(swipeClip);
-								desiredHorizScrollOffset = (int)(desiredHorizScrollOffset + (uiComponent.rect.x - vector2.x));
+								desiredHorizScrollOffset = (int)(desiredHorizScrollOffset + (uiComponent.rect.x - firstButtonPosition.x));
 								world = i;
 							}
 							else if (world == i - 1)
 							{
 								PlayAudioClip(swipeClip);
-								desiredHorizScrollOffset = (int)(desiredHorizScrollOffset - (uiComponent.rect.x - vector2.x));
+								desiredHorizScrollOffset = (int)(desiredHorizScrollOffset - (uiComponent.rect.x - firstButtonPosition.x));
 								world = i;
 							}
 						}
@@ -970,7 +953,7 @@ public partial class FrontEnd : MonoBehaviour
 					i++;
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				return;
 			case FrontEndStateEnum.LevelSelect:
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
@@ -985,8 +968,7 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					uiComponent = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
 					uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
-					vector2 = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
-					vector3 = new Vector2(uiComponent3.rect.x, uiComponent3.rect.y);
+					firstButtonPosition = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
 					uiComponent = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
 					uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
 					if (Input.touchCount < 2)
@@ -1020,12 +1002,12 @@ public partial class FrontEnd : MonoBehaviour
 								else if (Math.Abs(Input.mousePosition.x - horizScrollPosition.x) > screenSize.x*0.1f)
 								{
 									PlayAudioClip(swipeClip);
-									levelPage = (int)-Math.Round((double)(horizScrollOffset/(uiComponent.rect.x - vector2.x)));
+									levelPage = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - firstButtonPosition.x));
 								}
 								// The page is clamped between 0 and the last page, the same value
 								// as the swipe-enable test above.
-								levelPage = (int)Mathf.Min(Mathf.Max(0, levelPage), (DPGame.info.worldInfoArray[world].firstCustomLevel - 2)/15);
-								desiredHorizScrollOffset = (int)((0 - levelPage)*(uiComponent.rect.x - vector2.x));
+								levelPage = Mathf.Min(Mathf.Max(0, levelPage), (DPGame.info.worldInfoArray[world].firstCustomLevel - 2)/15);
+								desiredHorizScrollOffset = (int)((0 - levelPage)*(uiComponent.rect.x - firstButtonPosition.x));
 								horizScrolling = false;
 							}
 						}
@@ -1036,53 +1018,46 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				
+				row = 0;
+				rowCounter = 0;
+				columnCounter = 0;
+				var page = 0;
 				column = 0;
-				num17 = 0;
-				num18 = 0;
-				var columnCount = 0;
-				num16 = 0;
 				
 				uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
-				s = "LevelButtonBall1";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
+				buttonPart = uiComponentHash["LevelButtonBall1"] as UIComponent;
 				// Ball, logo and number positions are stored relative to the first button's
 				// texture. The same offsets can then be added to every button in the grid.
-				topLeftPosition = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
-				s = "LevelButtonBall2";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
-				topLeftPosition2 = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
-				s = "LevelButtonBall3";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
-				Vector2 ball3Position = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
-				Vector2 ballSize = new Vector2(uiComponent11.rect.width, uiComponent11.rect.height);
-				s = "LevelButtonDPLogo";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
-				Vector2 leftLogoPosition = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
-				Vector2 vector5 = new Vector2(uiComponent11.rect.width, uiComponent11.rect.height);
-				s = "LevelButtonNumber";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
-				Vector2 vector6 = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
-				Vector2 vector7 = new Vector2(uiComponent11.rect.width, uiComponent11.rect.height);
-				uiComponent12 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent12.rect.width, uiComponent12.rect.height);
+				ball1Position = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
+				buttonPart = uiComponentHash["LevelButtonBall2"] as UIComponent;
+				ball2Position = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
+				buttonPart = uiComponentHash["LevelButtonBall3"] as UIComponent;
+				Vector2 ball3Position = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
+				Vector2 ballSize = new Vector2(buttonPart.rect.width, buttonPart.rect.height);
+				buttonPart = uiComponentHash["LevelButtonDPLogo"] as UIComponent;
+				Vector2 leftLogoPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
+				Vector2 logoSize = new Vector2(buttonPart.rect.width, buttonPart.rect.height);
+				buttonPart = uiComponentHash["LevelButtonNumber"] as UIComponent;
+				Vector2 numberPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
+				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
-				uiComponent13 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
-				uiComponent14 = uiComponentHash["LevelMenuLevelButtonRow1Col2"] as UIComponent;
-				uiComponent15 = uiComponentHash["LevelMenuLevelButtonRow2Col1"] as UIComponent;
-				uiComponent16 = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
-				uiComponent17 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
-				UIComponent uiComponent28 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col2"] as UIComponent;
-				UIComponent uiComponent29 = uiComponentHash["LevelMenuLevelButtonTextureRow2Col1"] as UIComponent;
-				UIComponent uiComponent30 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
-				// widthDif is the step between columns, heightDif the step between rows, and num9
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				buttonRow1Col1 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
+				buttonRow1Col2 = uiComponentHash["LevelMenuLevelButtonRow1Col2"] as UIComponent;
+				buttonRow2Col1 = uiComponentHash["LevelMenuLevelButtonRow2Col1"] as UIComponent;
+				buttonRow1Col6 = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
+				textureRow1Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
+				UIComponent textureRow1Col2 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col2"] as UIComponent;
+				UIComponent textureRow2Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow2Col1"] as UIComponent;
+				// widthDif is the step between columns, heightDif the step between rows, and pageWidth
 				// the width of a whole page (column 1 to column 6). The Lower values are the same
 				// steps for the texture rectangles.
-				widthDif = uiComponent14.rect.x - uiComponent13.rect.x;
-				float num9 = uiComponent16.rect.x - uiComponent13.rect.x;
-				heightDif = uiComponent15.rect.y - uiComponent13.rect.y;
-				widthDifLower = uiComponent28.rect.x - uiComponent17.rect.x;
-				heightDifLower = uiComponent29.rect.y - uiComponent17.rect.y;
+				widthDif = buttonRow1Col2.rect.x - buttonRow1Col1.rect.x;
+				float pageWidth = buttonRow1Col6.rect.x - buttonRow1Col1.rect.x;
+				heightDif = buttonRow2Col1.rect.y - buttonRow1Col1.rect.y;
+				widthDifLower = textureRow1Col2.rect.x - textureRow1Col1.rect.x;
+				heightDifLower = textureRow2Col1.rect.y - textureRow1Col1.rect.y;
 				
 				// Only standard levels are listed here. Custom levels start at firstCustomLevel −
 				// 1 and are reached from the custom-shot screen.
@@ -1102,24 +1077,24 @@ public partial class FrontEnd : MonoBehaviour
 					}
 					// Each page is 5 columns × 3 rows. Level i sits in column i % 5 and row (i /
 					// 5) % 3; level 17, for example, is column 2, row 0.
-					num16 = i % 5;
-					column = i/5%3;
-					position = new Rect(uiComponent13.rect.x + (columnCount*num9) + (num16*widthDif) + horizScrollOffset, uiComponent13.rect.y + (column*heightDif), uiComponent13.rect.width, uiComponent13.rect.height);
-					position2 = new Rect(uiComponent17.rect.x + (columnCount*num9) + (num16*widthDifLower) + horizScrollOffset, uiComponent17.rect.y + (column*heightDifLower), uiComponent17.rect.width, uiComponent17.rect.height);
+					column = i % 5;
+					row = i/5%3;
+					levelButtonRect = new Rect(buttonRow1Col1.rect.x + (page*pageWidth) + (column*widthDif) + horizScrollOffset, buttonRow1Col1.rect.y + (row*heightDif), buttonRow1Col1.rect.width, buttonRow1Col1.rect.height);
+					levelTextureRect = new Rect(textureRow1Col1.rect.x + (page*pageWidth) + (column*widthDifLower) + horizScrollOffset, textureRow1Col1.rect.y + (row*heightDifLower), textureRow1Col1.rect.width, textureRow1Col1.rect.height);
 					// An index at or past the last status entry is drawn locked with no button.
 					// The grid does not read status the array does not hold.
 					if(i >= DPGame.status.worldStatusArray[world].levelStatusArray.Length-1) 
 					{
-						GUI.DrawTexture(position2, lockedLevelTexture);
+						GUI.DrawTexture(levelTextureRect, lockedLevelTexture);
 					}
 					else if (DPGame.status.worldStatusArray[world].levelStatusArray[i].locked)
 					{
-						GUI.DrawTexture(position2, lockedLevelTexture);
-						if(DPGame.info.worldInfoArray[world].levelInfoArray[i].dpLevel == id)
+						GUI.DrawTexture(levelTextureRect, lockedLevelTexture);
+						if(DPGame.info.worldInfoArray[world].levelInfoArray[i].dpLevel)
 						{
-							GUI.DrawTexture(new Rect(position.x + leftLogoPosition.x, position.y + leftLogoPosition.y, vector5.x, vector5.y), levelButtonDPLogoTexture);
+							GUI.DrawTexture(new Rect(levelButtonRect.x + leftLogoPosition.x, levelButtonRect.y + leftLogoPosition.y, logoSize.x, logoSize.y), levelButtonDPLogoTexture);
 						}
-						if (GUI.Button(position, string.Empty, transparentGUIStyle))
+						if (GUI.Button(levelButtonRect, string.Empty, transparentGUIStyle))
 						{
 							// A tap on a locked level can still scroll its page into view, but
 							// never starts it.
@@ -1128,36 +1103,35 @@ public partial class FrontEnd : MonoBehaviour
 								if (levelPage != i/15)
 								{
 									levelPage = i/15;
-									desiredHorizScrollOffset = (int)((0 - levelPage)*num9);
+									desiredHorizScrollOffset = (int)((0 - levelPage)*pageWidth);
 								}
 							}
 						}
 					}
 					else
 					{
-						GUI.DrawTexture(position2, levelButtonBackgroundTexture);
-						if(DPGame.info.worldInfoArray[world].levelInfoArray[i].dpLevel == id)
+						GUI.DrawTexture(levelTextureRect, levelButtonBackgroundTexture);
+						if(DPGame.info.worldInfoArray[world].levelInfoArray[i].dpLevel)
 						{
-							GUI.DrawTexture(new Rect(position.x + leftLogoPosition.x, position.y + leftLogoPosition.y, vector5.x, vector5.y), levelButtonDPLogoTexture);
+							GUI.DrawTexture(new Rect(levelButtonRect.x + leftLogoPosition.x, levelButtonRect.y + leftLogoPosition.y, logoSize.x, logoSize.y), levelButtonDPLogoTexture);
 						}
-						flag2 = false;
 						// Each ball lights when the high score reaches one of the three target
 						// scores, targetScore[0] to [2].
-						flag2 = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[0];
-						GUI.DrawTexture(new Rect(position2.x + topLeftPosition.x, position2.y + topLeftPosition.y, ballSize.x, ballSize.y), flag2 ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
-						flag2 = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[1];
-						GUI.DrawTexture(new Rect(position2.x + topLeftPosition2.x, position2.y + topLeftPosition2.y, ballSize.x, ballSize.y), flag2 ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
-						flag2 = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[2];
-						GUI.DrawTexture(new Rect(position2.x + ball3Position.x, position2.y + ball3Position.y, ballSize.x, ballSize.y), flag2 ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
-						Hud.DrawHudString(string.Empty + (i + 1), new Vector2(position.x + vector6.x, position.y + vector6.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
+						ballLit = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[0];
+						GUI.DrawTexture(new Rect(levelTextureRect.x + ball1Position.x, levelTextureRect.y + ball1Position.y, ballSize.x, ballSize.y), ballLit ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
+						ballLit = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[1];
+						GUI.DrawTexture(new Rect(levelTextureRect.x + ball2Position.x, levelTextureRect.y + ball2Position.y, ballSize.x, ballSize.y), ballLit ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
+						ballLit = DPGame.status.worldStatusArray[world].levelStatusArray[i].highScore >= DPGame.info.worldInfoArray[world].levelInfoArray[i].targetScore[2];
+						GUI.DrawTexture(new Rect(levelTextureRect.x + ball3Position.x, levelTextureRect.y + ball3Position.y, ballSize.x, ballSize.y), ballLit ? levelButtonLitBallTexture : levelButtonUnlitBallTexture);
+						Hud.DrawHudString(string.Empty + (i + 1), new Vector2(levelButtonRect.x + numberPosition.x, levelButtonRect.y + numberPosition.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
 						// Tapping a level on another page scrolls to that page. Only a tap on the
 						// page already shown starts the level.
-						if (GUI.Button(position, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
+						if (GUI.Button(levelButtonRect, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
 						{
 							if (levelPage != i/15)
 							{
 								levelPage = i/15;
-								desiredHorizScrollOffset = (int)((0 - levelPage)*num9);
+								desiredHorizScrollOffset = (int)((0 - levelPage)*pageWidth);
 							}
 							else
 							{
@@ -1172,30 +1146,29 @@ public partial class FrontEnd : MonoBehaviour
 							}
 						}
 					}
-					// This counter repeats the page maths of i / 15. columnCount moves up once
+					// This counter repeats the page maths of i / 15. page moves up once
 					// every 15 buttons and positions the following pages.
-					num18++;
-					if (num18 > 4)
+					columnCounter++;
+					if (columnCounter > 4)
 					{
-						num18 = 0;
-						num17++;
-						if (num17 > 2)
+						columnCounter = 0;
+						rowCounter++;
+						if (rowCounter > 2)
 						{
-							num17 = 0;
-							columnCount++;
+							rowCounter = 0;
+							page++;
 						}
 					}
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				return;
 			case FrontEndStateEnum.CharacterAndBallSelect:
-				uiComponent22 = uiComponentHash["BallAndPlayerSelectLabel"] as UIComponent;
-				GUI.Label(uiComponent22.rect, string.Empty, ballAndPlayerLabelGUIStyle);
+				ballAndPlayerLabel = uiComponentHash["BallAndPlayerSelectLabel"] as UIComponent;
+				GUI.Label(ballAndPlayerLabel.rect, string.Empty, ballAndPlayerLabelGUIStyle);
 				uiComponent = uiComponentHash["CharBallMenuCharButton1"] as UIComponent;
 				uiComponent3 = uiComponentHash["CharBallMenuCharButtonTexture1"] as UIComponent;
-				vector2 = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
-				vector3 = new Vector2(uiComponent3.rect.x, uiComponent3.rect.y);
+				firstButtonPosition = new Vector2(uiComponent.rect.x, uiComponent.rect.y);
 				uiComponent = uiComponentHash["CharBallMenuCharButton6"] as UIComponent;
 				uiComponent3 = uiComponentHash["CharBallMenuCharButtonTexture6"] as UIComponent;
 				if (Input.touchCount < 2)
@@ -1208,10 +1181,10 @@ public partial class FrontEnd : MonoBehaviour
 							// The split line halfway between the character row and the ball row
 							// decides which row a drag scrolls. It compares against Screen.height
 							// − y because mouse y runs bottom-up while GUI rects run top-down.
-							var num33 = uiComponent.rect.y + uiComponent.rect.height;
+							var splitY = uiComponent.rect.y + uiComponent.rect.height;
 							uiComponent = uiComponentHash["CharBallMenuBallButton1"] as UIComponent;
-							num33 += (uiComponent.rect.y - num33)*0.5f;
-							lowerScrolling = Screen.height - Input.mousePosition.y >= num33;
+							splitY += (uiComponent.rect.y - splitY)*0.5f;
+							lowerScrolling = Screen.height - Input.mousePosition.y >= splitY;
 							// A row scrolls only if it holds more than 7 entries. That is when
 							// (count − 1) / 7 is above zero.
 							if ((!lowerScrolling && (((DPGame.info.characterInfoArray.Length - 1)/7) > 0)) || (lowerScrolling && (((DPGame.info.ballInfoArray.Length - 1)/7) > 0)))
@@ -1260,19 +1233,19 @@ public partial class FrontEnd : MonoBehaviour
 								PlayAudioClip(swipeClip);
 								if (!lowerScrolling)
 								{
-									characterTypePage = (int)-Math.Round((double)(horizScrollOffset/(uiComponent.rect.x - vector2.x)));
+									characterTypePage = (int)-Math.Round(horizScrollOffset/(uiComponent.rect.x - firstButtonPosition.x));
 								}
 								else
 								{
-									ballTypePage = (int)-Math.Round((double)(horizScrollOffsetLower/(uiComponent.rect.x - vector2.x)));
+									ballTypePage = (int)-Math.Round(horizScrollOffsetLower/(uiComponent.rect.x - firstButtonPosition.x));
 								}
 							}
 							// Both pages are clamped every time, even though only one row was
 							// dragged. Then both target offsets are set.
-							characterTypePage = (int)Mathf.Min(Mathf.Max(0, characterTypePage), ((DPGame.info.characterInfoArray.Length - 1)/7));
-							ballTypePage = (int)Mathf.Min(Mathf.Max(0, ballTypePage), ((DPGame.info.ballInfoArray.Length - 1)/7));
-							desiredHorizScrollOffset = (int)((0 - characterTypePage)*(uiComponent.rect.x - vector2.x));
-							desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*(uiComponent.rect.x - vector2.x));
+							characterTypePage = Mathf.Min(Mathf.Max(0, characterTypePage), ((DPGame.info.characterInfoArray.Length - 1)/7));
+							ballTypePage = Mathf.Min(Mathf.Max(0, ballTypePage), ((DPGame.info.ballInfoArray.Length - 1)/7));
+							desiredHorizScrollOffset = (int)((0 - characterTypePage)*(uiComponent.rect.x - firstButtonPosition.x));
+							desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*(uiComponent.rect.x - firstButtonPosition.x));
 							horizScrolling = false;
 						}
 						horizScrolling = false;
@@ -1314,47 +1287,47 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					horizScrollOffset = (int)Math.Min(horizScrollOffset + screenSize.x*(12)/480f, desiredHorizScrollOffset);
 				}
-				uiComponent17 = uiComponentHash["CharBallMenuCharButton1"] as UIComponent;
-				UIComponent uiComponent31 = uiComponentHash["CharBallMenuCharButton2"] as UIComponent;
-				UIComponent uiComponent32 = uiComponentHash["CharBallMenuCharButton7"] as UIComponent;
-				UIComponent uiComponent33 = uiComponentHash["CharBallMenuCharButtonTexture1"] as UIComponent;
-				UIComponent uiComponent34 = uiComponentHash["CharBallMenuCharButtonTexture2"] as UIComponent;
-				UIComponent uiComponent35 = uiComponentHash["CharBallMenuCharButtonTexture7"] as UIComponent;
-				widthDif = uiComponent32.rect.x - uiComponent17.rect.x;
-				widthDifLower = uiComponent31.rect.x - uiComponent17.rect.x;
-				uiComponent20 = uiComponentHash["CharBallMenuBallButton1"] as UIComponent;
-				UIComponent uiComponent36 = uiComponentHash["CharBallMenuBallButton2"] as UIComponent;
-				UIComponent uiComponent37 = uiComponentHash["CharBallMenuBallButton7"] as UIComponent;
-				UIComponent uiComponent38 = uiComponentHash["CharBallMenuBallButtonTexture1"] as UIComponent;
-				UIComponent uiComponent39 = uiComponentHash["CharBallMenuBallButtonTexture2"] as UIComponent;
-				UIComponent uiComponent40 = uiComponentHash["CharBallMenuBallButtonTexture7"] as UIComponent;
-				num23 = uiComponent37.rect.x - uiComponent20.rect.x;
-				float num24 = uiComponent36.rect.x - uiComponent20.rect.x;
-				position3 = new Rect();
-				Rect rect = new Rect();
+				UIComponent charButton1 = uiComponentHash["CharBallMenuCharButton1"] as UIComponent;
+				UIComponent charButton2 = uiComponentHash["CharBallMenuCharButton2"] as UIComponent;
+				UIComponent charButton7 = uiComponentHash["CharBallMenuCharButton7"] as UIComponent;
+				UIComponent charTexture1 = uiComponentHash["CharBallMenuCharButtonTexture1"] as UIComponent;
+				UIComponent charTexture2 = uiComponentHash["CharBallMenuCharButtonTexture2"] as UIComponent;
+				UIComponent charTexture7 = uiComponentHash["CharBallMenuCharButtonTexture7"] as UIComponent;
+				widthDif = charButton7.rect.x - charButton1.rect.x;
+				widthDifLower = charButton2.rect.x - charButton1.rect.x;
+				ballButton1 = uiComponentHash["CharBallMenuBallButton1"] as UIComponent;
+				UIComponent ballButton2 = uiComponentHash["CharBallMenuBallButton2"] as UIComponent;
+				UIComponent ballButton7 = uiComponentHash["CharBallMenuBallButton7"] as UIComponent;
+				UIComponent ballTexture1 = uiComponentHash["CharBallMenuBallButtonTexture1"] as UIComponent;
+				UIComponent ballTexture2 = uiComponentHash["CharBallMenuBallButtonTexture2"] as UIComponent;
+				UIComponent ballTexture7 = uiComponentHash["CharBallMenuBallButtonTexture7"] as UIComponent;
+				ballPageWidth = ballButton7.rect.x - ballButton1.rect.x;
+				float ballStep = ballButton2.rect.x - ballButton1.rect.x;
+				buttonRect = new Rect();
+				Rect textureRect = new Rect();
 				for (i = 0; i < DPGame.info.characterInfoArray.Length; i++)
 				{
 					// The seventh character, index 6, is not placed on a second page. It is drawn
 					// in the ball row, at slot 5, using the ball row's y.
 					if (i == 6)
 					{
-						position3 = new Rect(uiComponent17.rect.x + (5*widthDifLower) + horizScrollOffset, uiComponent20.rect.y, uiComponent17.rect.width, uiComponent17.rect.height);
-						rect = new Rect(uiComponent33.rect.x + ((5*widthDifLower) + horizScrollOffset), uiComponent38.rect.y, uiComponent33.rect.width, uiComponent33.rect.height);
+						buttonRect = new Rect(charButton1.rect.x + (5*widthDifLower) + horizScrollOffset, ballButton1.rect.y, charButton1.rect.width, charButton1.rect.height);
+						textureRect = new Rect(charTexture1.rect.x + ((5*widthDifLower) + horizScrollOffset), ballTexture1.rect.y, charTexture1.rect.width, charTexture1.rect.height);
 					}
 					else
 					{
-						position3 = new Rect(uiComponent17.rect.x + (i%7*widthDifLower) + ((i/7)*widthDif) + horizScrollOffset, uiComponent17.rect.y, uiComponent17.rect.width, uiComponent17.rect.height);
-						rect = new Rect(uiComponent33.rect.x + ((i%7*widthDifLower) + ((i/7)*widthDif) + horizScrollOffset), uiComponent33.rect.y, uiComponent33.rect.width, uiComponent33.rect.height);
+						buttonRect = new Rect(charButton1.rect.x + (i%7*widthDifLower) + ((i/7)*widthDif) + horizScrollOffset, charButton1.rect.y, charButton1.rect.width, charButton1.rect.height);
+						textureRect = new Rect(charTexture1.rect.x + ((i%7*widthDifLower) + ((i/7)*widthDif) + horizScrollOffset), charTexture1.rect.y, charTexture1.rect.width, charTexture1.rect.height);
 					}
 					if (characterType == i)
 					{
-						GUI.DrawTexture(rect, ballAndCharacterSelectTexture);
+						GUI.DrawTexture(textureRect, ballAndCharacterSelectTexture);
 					}
 					if (!DPGame.status.characterStatusArray[i].locked)
 					{
-						GUI.DrawTexture(rect, ballAndCharacterBackgroundTexture);
-						GUI.DrawTexture(rect, charButtonTextureArray[i]);
-						if (GUI.Button(position3, string.Empty, transparentGUIStyle))
+						GUI.DrawTexture(textureRect, ballAndCharacterBackgroundTexture);
+						GUI.DrawTexture(textureRect, charButtonTextureArray[i]);
+						if (GUI.Button(buttonRect, string.Empty, transparentGUIStyle))
 						{
 							if (horizScrollOffset == desiredHorizScrollOffset)
 							{
@@ -1385,12 +1358,12 @@ public partial class FrontEnd : MonoBehaviour
 					}
 					else
 					{
-						GUI.DrawTexture(rect, ballAndCharacterGrayBackgroundTexture);
+						GUI.DrawTexture(textureRect, ballAndCharacterGrayBackgroundTexture);
 						if (charButtonTextureArray[i] != null)
 						{
-							GUI.DrawTexture(rect, charButtonLockedTextureArray[i]);
+							GUI.DrawTexture(textureRect, charButtonLockedTextureArray[i]);
 						}
-						if (GUI.Button(position3, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
+						if (GUI.Button(buttonRect, string.Empty, transparentGUIStyle) && (horizScrollOffset == desiredHorizScrollOffset))
 						{
 							if (characterTypePage != i/7)
 							{
@@ -1424,23 +1397,23 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				for (i = 0; i < DPGame.info.ballInfoArray.Length; i++)
 				{
-					position3 = new Rect(uiComponent20.rect.x + (i%7*num24) + ((i/7)*num23) + horizScrollOffsetLower, uiComponent20.rect.y, uiComponent20.rect.width, uiComponent20.rect.height);
-					rect = new Rect(uiComponent38.rect.x + (i%7*num24) + ((i/7)*num23) + horizScrollOffsetLower, uiComponent38.rect.y, uiComponent38.rect.width, uiComponent38.rect.height);
+					buttonRect = new Rect(ballButton1.rect.x + (i%7*ballStep) + ((i/7)*ballPageWidth) + horizScrollOffsetLower, ballButton1.rect.y, ballButton1.rect.width, ballButton1.rect.height);
+					textureRect = new Rect(ballTexture1.rect.x + (i%7*ballStep) + ((i/7)*ballPageWidth) + horizScrollOffsetLower, ballTexture1.rect.y, ballTexture1.rect.width, ballTexture1.rect.height);
 					if (ballType == i)
 					{
-						GUI.DrawTexture(rect, ballAndCharacterSelectTexture);
+						GUI.DrawTexture(textureRect, ballAndCharacterSelectTexture);
 					}
 					if (!DPGame.status.ballStatusArray[i].locked)
 					{
-						GUI.DrawTexture(rect, ballAndCharacterBackgroundTexture);
-						GUI.DrawTexture(rect, ballButtonTextureArray[i]);
-						if (GUI.Button(position3, string.Empty, transparentGUIStyle))
+						GUI.DrawTexture(textureRect, ballAndCharacterBackgroundTexture);
+						GUI.DrawTexture(textureRect, ballButtonTextureArray[i]);
+						if (GUI.Button(buttonRect, string.Empty, transparentGUIStyle))
 						{
 							// Ball pages are worked out from i / 7, the page each ball is drawn on.
 							if (ballTypePage != i/7)
 							{
 								ballTypePage = i/7;
-								desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*num23);
+								desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*ballPageWidth);
 							}
 							else
 							{
@@ -1458,23 +1431,23 @@ public partial class FrontEnd : MonoBehaviour
 					}
 					else
 					{
-						GUI.DrawTexture(rect, ballAndCharacterGrayBackgroundTexture);
+						GUI.DrawTexture(textureRect, ballAndCharacterGrayBackgroundTexture);
 						if (ballButtonTextureArray[i] != null)
 						{
-							GUI.DrawTexture(rect, ballButtonLockedTextureArray[i]);
+							GUI.DrawTexture(textureRect, ballButtonLockedTextureArray[i]);
 						}
-						if (GUI.Button(position3, string.Empty, transparentGUIStyle))
+						if (GUI.Button(buttonRect, string.Empty, transparentGUIStyle))
 						{
 							if (ballTypePage != i/7)
 							{
 								ballTypePage = i/7;
-								desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*num23);
+								desiredHorizScrollOffsetLower = (int)((0 - ballTypePage)*ballPageWidth);
 							}
 						}
 					}
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				return;
 			case FrontEndStateEnum.InGameSinglePlayerPlaying:
 				// The perfect-ball notice shows once when play begins. The state moves to
@@ -1531,11 +1504,11 @@ public partial class FrontEnd : MonoBehaviour
 							{
 								shotOverDelayTimer = shotOverDelayTime;
 							}
-							Rigidbody component = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
+							Rigidbody ballRigidbody = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
 							// A force of −v / fixedDeltaTime × mass, applied in one physics step,
 							// cancels the ball's velocity. The ball stops in the hoop and does not
 							// bounce out during the delay.
-							component.AddForce(((-component.velocity/Time.fixedDeltaTime)*component.mass));
+							ballRigidbody.AddForce(((-ballRigidbody.velocity/Time.fixedDeltaTime)*ballRigidbody.mass));
 							bIsShotOverDelay = true;
 						}
 						else if (shotOverDelayTimer <= 0 && !(ScoreKeeper.ballBonusTimer > 0) && !(ScoreKeeper.greatShotTimer > 0))
@@ -1559,20 +1532,20 @@ public partial class FrontEnd : MonoBehaviour
 								{
 									if (ScoreKeeper.shotTotal >= DPGame.info.worldInfoArray[world].levelInfoArray[level].targetScore[0])
 									{
-										flag3 = false;
+										unlocksNextWorld = false;
 										Debug.Log("Level=" + level + " length=" + DPGame.info.worldInfoArray[world].levelInfoArray.Length + " world=" + world + " alllevels=" + DPGame.status.allLevelsUnlocked + " lite=" + DPGame.isLiteVersion);
 										// Passing the last standard level, or any level beyond
 										// world 0 in the lite build, unlocks the next world and
 										// its first level in place of the next level.
 										if (level + 1 > DPGame.info.worldInfoArray[world].firstCustomLevel - 2)
 										{
-											flag3 = true;
+											unlocksNextWorld = true;
 										}
 										else if (world > 0 && DPGame.isLiteVersion)
 										{
-											flag3 = true;
+											unlocksNextWorld = true;
 										}
-										if (flag3)
+										if (unlocksNextWorld)
 										{
 											// The world is only unlocked if a next world exists
 											// and is still locked, so the save is never repeated
@@ -1600,11 +1573,11 @@ public partial class FrontEnd : MonoBehaviour
 								}
 							}
 							// Single player always scores as player index 0.
-							player3 = ScoreKeeper.playerScoreArray[0] as Player;
-							if (!DPGame.status.characterStatusArray[player3.characterType].madeBasket)
+							player1 = ScoreKeeper.playerScoreArray[0] as Player;
+							if (!DPGame.status.characterStatusArray[player1.characterType].madeBasket)
 							{
-								DPGame.status.characterStatusArray[player3.characterType].madeBasket = true;
-								DPGame.SaveCharacterMadeBasket(player3.characterType);
+								DPGame.status.characterStatusArray[player1.characterType].madeBasket = true;
+								DPGame.SaveCharacterMadeBasket(player1.characterType);
 							}
 							DPGame.DetectAchievementOnBasket();
 							updatedGameCenterAchievements = false;
@@ -1613,7 +1586,7 @@ public partial class FrontEnd : MonoBehaviour
 							ScoreKeeper.OnShotEnded();
 							// The replay is saved after the shot ends, so it holds the finished
 							// attempt.
-							ic.SaveLevelReplay();
+							SaveLevelReplay();
 							if (perfectBallState == PerfectBallStateEnum.PostNotification)
 							{
 								SetPerfectBallState(PerfectBallStateEnum.PostResults);
@@ -1671,9 +1644,8 @@ public partial class FrontEnd : MonoBehaviour
 			case FrontEndStateEnum.InGamePaused:
 
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoPauseWindow(windowIndex); windowId = 2; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(2, uiComponent8.rect, DoPauseWindow, string.Empty, toolbarWindowGUIStyle);
 				
-				uiComponent = uiComponentHash["PauseWindowPlayButton"] as UIComponent;
 				uiComponent = uiComponentHash["RetryButton"] as UIComponent;
 				// The resume area is the strip right of the retry button and above the toolbar.
 				// Tapping it, or pressing menu, unpauses.
@@ -1884,10 +1856,10 @@ public partial class FrontEnd : MonoBehaviour
 					var indexTemp = 0;
 					while (indexTemp < DPGame.info.achievementInfoArray.Length)
 					{
-						achievementInfo2 = DPGame.info.achievementInfoArray[indexTemp] as AchievementInfo;
-						if (achievementInfo2.name == achievementNotification.name)
+						candidateInfo = DPGame.info.achievementInfoArray[indexTemp] as AchievementInfo;
+						if (candidateInfo.name == achievementNotification.name)
 						{
-							achievementInfo = achievementInfo2;
+							achievementInfo = candidateInfo;
 							break;
 						}
 						indexTemp++;
@@ -1898,22 +1870,22 @@ public partial class FrontEnd : MonoBehaviour
 						if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 						{
 							Debug.Log("Twitter");
-							achievementNotification2 = DPGame.achievementNotificationQueue[0] as AchievementNotification;
-							achievementInfo3 = DPGame.GetAchievementInfoByName(achievementNotification2.name);
+							postedNotification = DPGame.achievementNotificationQueue[0] as AchievementNotification;
+							postedInfo = DPGame.GetAchievementInfoByName(postedNotification.name);
 							// The post text is the name plus all description lines, then a link.
-							s2 = "#BriteTraGame: " + achievementNotification2.name + "- ";
-							if (achievementInfo3 != null)
+							tweet = "#BriteTraGame: " + postedNotification.name + "- ";
+							if (postedInfo != null)
 							{
 								indexTemp = 0;
-								while (indexTemp < achievementInfo3.descriptionLineArray.Length)
+								while (indexTemp < postedInfo.descriptionLineArray.Length)
 								{
-									descriptionLine = achievementInfo3.descriptionLineArray[indexTemp] as DescriptionLine;
-									s2 += descriptionLine.line;
+									descriptionLine = postedInfo.descriptionLineArray[indexTemp] as DescriptionLine;
+									tweet += descriptionLine.line;
 									indexTemp++;
 								}
-								s2 += " http://t.co/dJEqE8c";
-								DPGame.twitterMessageQueue.push(new TwitterMessage(s2));
-								Debug.Log("TWITTER: Adding Message:" + achievementNotification2.name);
+								tweet += " http://t.co/dJEqE8c";
+								DPGame.twitterMessageQueue.push(new TwitterMessage(tweet));
+								Debug.Log("TWITTER: Adding Message:" + postedNotification.name);
 								// The prompt opens only when the share flow is idle. Otherwise the
 								// message waits in the queue.
 								if (DPGame.GetTwitterState() == TwitterStateEnum.Idle)
@@ -1927,29 +1899,27 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							Debug.Log("FACEBOOK");
 							facebookCooldown = 3f;
-							achievementNotification2 = DPGame.achievementNotificationQueue[0] as AchievementNotification;
-							achievementInfo3 = DPGame.GetAchievementInfoByName(achievementNotification2.name);
-							s3 = null;
-							s4 = null;
-							s5 = null;
-							s6 = null;
+							postedNotification = DPGame.achievementNotificationQueue[0] as AchievementNotification;
+							postedInfo = DPGame.GetAchievementInfoByName(postedNotification.name);
+							linkDescription = null;
+							imageLink = null;
+							caption = null;
 							indexTemp = 0;
-							while (indexTemp < achievementInfo3.descriptionLineArray.Length)
+							while (indexTemp < postedInfo.descriptionLineArray.Length)
 							{
-								descriptionLine = achievementInfo3.descriptionLineArray[indexTemp] as DescriptionLine;
-								s6 += descriptionLine.line;
+								descriptionLine = postedInfo.descriptionLineArray[indexTemp] as DescriptionLine;
+								caption += descriptionLine.line;
 								indexTemp++;
 							}
-							s7 = "https://market.android.com/details?id=com.selterio.test.britetra";
-							s3 = "BriteTra - " + achievementNotification2.name;
-							s4 = "http://www.rewards.example/images/app_icons/dp_app_icon_72.png";
+							link = "https://market.android.com/details?id=com.selterio.test.britetra";
+							linkDescription = "BriteTra - " + postedNotification.name;
+							imageLink = "http://www.rewards.example/images/app_icons/dp_app_icon_72.png";
 							// The queue is cleared first so it only ever holds the latest post.
 							DPGame.facebookMessageQueue.Clear();
-							DPGame.facebookMessageQueue.push(new FacebookMessage(string.Empty, s7, s3, s4, s6));
+							DPGame.facebookMessageQueue.push(new FacebookMessage(string.Empty, link, linkDescription, imageLink, caption));
 							// With no valid session the flow logs in first and then sends.
 							// Otherwise it sends at once.
-							flag7 = FacebookAndroid.isSessionValid();
-							if (!flag7)
+							if (!FacebookAndroid.isSessionValid())
 							{
 								DPGame.SetFacebookState(FacebookStateEnum.LoggingIn);
 							}
@@ -1977,14 +1947,13 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						Debug.Log("Facebook");
 						facebookCooldown = 3f;
-						s6 = DPGame.info.worldInfoArray[world].displayName + " Level " + (level + 1) + " - " + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore;
-						s7 = "https://market.android.com/details?id=com.selterio.test.britetra";
-						s3 = "BriteTra - High Score!";
-						s4 = "http://www.rewards.example/images/app_icons/dp_app_icon_72.png";
+						caption = DPGame.info.worldInfoArray[world].displayName + " Level " + (level + 1) + " - " + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore;
+						link = "https://market.android.com/details?id=com.selterio.test.britetra";
+						linkDescription = "BriteTra - High Score!";
+						imageLink = "http://www.rewards.example/images/app_icons/dp_app_icon_72.png";
 						DPGame.facebookMessageQueue.Clear();
-						DPGame.facebookMessageQueue.push(new FacebookMessage(string.Empty, s7, s3, s4, s6));
-						flag7 = FacebookAndroid.isSessionValid();
-						if (!flag7)
+						DPGame.facebookMessageQueue.push(new FacebookMessage(string.Empty, link, linkDescription, imageLink, caption));
+						if (!FacebookAndroid.isSessionValid())
 						{
 							DPGame.SetFacebookState(FacebookStateEnum.LoggingIn);
 						}
@@ -2052,9 +2021,9 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.Label(uiComponent.rect, string.Empty, resultsLabelGUIStyle);
 					}
 					uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-					vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+					digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 					uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-					vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+					digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 					uiComponent3 = uiComponentHash["StartScreenScore"] as UIComponent;
 					// The old-high-score label shows on the first visit, and when this attempt did
 					// not beat the score saved at relaunch.
@@ -2062,19 +2031,19 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						uiComponent = uiComponentHash["HighScoreLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, startScreenOldHighScoreTexture);
-						Hud.DrawHudString(string.Empty + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+						Hud.DrawHudString(string.Empty + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 					}
 					else
 					{
 						uiComponent = uiComponentHash["NewHighScoreLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, startScreenNewHighScoreTexture);
-						Hud.DrawHudString(string.Empty + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray2, HudStringJustificationEnum.Right, false, true);
+						Hud.DrawHudString(string.Empty + DPGame.status.worldStatusArray[world].levelStatusArray[level].highScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray2, HudStringJustificationEnum.Right, false, true);
 					}
 					if (!firstAttemptSinceLoad)
 					{
 						uiComponent = uiComponentHash["YourScoreLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, startScreenScoreTexture);
-						Hud.DrawHudString(string.Empty + ScoreKeeper.shotTotal, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+						Hud.DrawHudString(string.Empty + ScoreKeeper.shotTotal, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 					}
 					if (!firstAttemptSinceLoad && !DPGame.currentLevelInfo.custom)
 					{
@@ -2124,7 +2093,7 @@ public partial class FrontEnd : MonoBehaviour
 								uiComponent3 = uiComponentHash["SinglePlayerResultsScreenTargetScore"] as UIComponent;
 							}
 							GUI.DrawTexture(uiComponent.rect, targetScoreTexture);
-							Hud.DrawHudString(string.Empty + DPGame.info.worldInfoArray[world].levelInfoArray[level].targetScore[0], new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+							Hud.DrawHudString(string.Empty + DPGame.info.worldInfoArray[world].levelInfoArray[level].targetScore[0], new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 						}
 						else
 						{
@@ -2137,7 +2106,7 @@ public partial class FrontEnd : MonoBehaviour
 									uiComponent = uiComponentHash["SinglePlayerResultsScreenNextTargetLabel"] as UIComponent;
 									GUI.DrawTexture(uiComponent.rect, nextTargetScoreTexture);
 									uiComponent3 = uiComponentHash["SinglePlayerResultsScreenNextTargetScore"] as UIComponent;
-									Hud.DrawHudString(string.Empty + DPGame.info.worldInfoArray[world].levelInfoArray[level + 1].targetScore[0], new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+									Hud.DrawHudString(string.Empty + DPGame.info.worldInfoArray[world].levelInfoArray[level + 1].targetScore[0], new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 								}
 								else if (!DPGame.isLiteVersion || world != (DPGame.info.worldInfoArray.Length - 1))
 								{
@@ -2177,10 +2146,10 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoSinglePlayerStartToolbarWindow(windowIndex);windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoSinglePlayerStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.InGameMultiplayerStart:
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				if (GUI.Button(new Rect(-4, -4, screenSize.x + 8, uiComponent8.rect.y + 4), string.Empty))
@@ -2194,7 +2163,7 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							// The level is relaunched with recording on, except for the very first
 							// attempt, which was already launched.
-							ic.RelaunchLevel(VCRINITMODE.RECORD);
+							RelaunchLevel(VCRINITMODE.RECORD);
 						}
 						if (ScoreKeeper.viewingInstantReplay)
 						{
@@ -2209,7 +2178,7 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						ScoreKeeper.instantReplayAvailable = false;
 						ScoreKeeper.StartGame(GameModeEnum.Multiplayer);
-						ic.RelaunchLevel(VCRINITMODE.RECORD);
+						RelaunchLevel(VCRINITMODE.RECORD);
 						firstAttemptSinceLoad = true;
 					}
 				}
@@ -2231,22 +2200,22 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent.rect, player2HeaderTexture);
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerStartScreenScore"] as UIComponent;
 				uiComponent = uiComponentHash["MultiplayerPlayer1ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player1Texture);
-				Hud.DrawHudString(string.Empty + player3.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+				Hud.DrawHudString(string.Empty + player1.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 				uiComponent = uiComponentHash["MultiplayerPlayer1ShotsLeftLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, shotsRemainingTexture);
 				// When it is player 2's turn, player 1 has already shot this round and shows one
 				// ball fewer. For example, with 3 remaining on player 2's turn, player 1 shows 2.
-				var num49 = ScoreKeeper.currentPlayerIndex != 0 ? ScoreKeeper.shotsRemaining - 1 :ScoreKeeper.shotsRemaining;
+				var player1BallsLeft = ScoreKeeper.currentPlayerIndex != 0 ? ScoreKeeper.shotsRemaining - 1 :ScoreKeeper.shotsRemaining;
 				for (i = 0; i < 3; i++)
 				{
 					uiComponent = uiComponentHash["MultiplayerPlayer1Ball" + (i + 1)] as UIComponent;
-					if (i < num49)
+					if (i < player1BallsLeft)
 					{
 						GUI.DrawTexture(uiComponent.rect, startScreenBallTexture);
 					}
@@ -2257,7 +2226,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				uiComponent = uiComponentHash["MultiplayerPlayer2ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player2Texture);
-				Hud.DrawHudString(string.Empty + player.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+				Hud.DrawHudString(string.Empty + player.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 				uiComponent = uiComponentHash["MultiplayerPlayer2ShotsLeftLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, shotsRemainingTexture);
 				for (i = 0; i < 3; i++)
@@ -2273,20 +2242,20 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerStartScreenScore"] as UIComponent;
 				uiComponent8 = uiComponentHash["MultiplayerStartWindow"] as UIComponent;
 				if (ScoreKeeper.shotsRemaining == 0)
 				{
 					// The winner is chosen only once no shots remain. Equal totals show a tie.
-					if (player3.totalScore > player.totalScore)
+					if (player1.totalScore > player.totalScore)
 					{
 						uiComponent = uiComponentHash["Player1WinsLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, player1WinsTexture);
 					}
-					else if (player.totalScore > player3.totalScore)
+					else if (player.totalScore > player1.totalScore)
 					{
 						uiComponent = uiComponentHash["Player2WinsLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, player2WinsTexture);
@@ -2308,7 +2277,7 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent.rect, player2ShotTexture);
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoMultiplayerStartToolbarWindow(windowIndex);windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoMultiplayerStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.InGameMultiplayerPlaying:
 				if (!ScoreKeeper.shotStarted || ScoreKeeper.shotInProgress)
@@ -2338,8 +2307,8 @@ public partial class FrontEnd : MonoBehaviour
 							player.prevArrowShaftRotation = Quaternion.identity;
 							PlayAudioClip(randomSuccessClips[UnityEngine.Random.Range(0, randomSuccessClips.Length)]);
 							shotOverDelayTimer = shotOverDelayTime;
-							Rigidbody component2 = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
-							component2.AddForce(((-component2.velocity/Time.fixedDeltaTime)*component2.mass));
+							Rigidbody ballRigidbody = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
+							ballRigidbody.AddForce(((-ballRigidbody.velocity/Time.fixedDeltaTime)*ballRigidbody.mass));
 							bIsShotOverDelay = true;
 						}
 						else if (shotOverDelayTimer <= 0 && !(ScoreKeeper.ballBonusTimer > 0) && !(ScoreKeeper.greatShotTimer > 0))
@@ -2365,7 +2334,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				return;
 			case FrontEndStateEnum.InGameMultiplayerHorseStart:
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				if (GUI.Button(new Rect(-4, -4, screenSize.x + 8, uiComponent8.rect.y + 4), string.Empty))
@@ -2379,11 +2348,11 @@ public partial class FrontEnd : MonoBehaviour
 						ScoreKeeper.viewingInstantReplay = true;
 						ScoreKeeper.SetInputEnabled(false);
 						ScoreKeeper.ResetScore();
-						ic.RelaunchLevel(VCRINITMODE.PLAY);
+						RelaunchLevel(VCRINITMODE.PLAY);
 						PushFrontEndState(frontEndState);
 						SetFrontEndState(FrontEndStateEnum.InGameInstantReplay);
 					}
-					else if (player3.horseLetters < 4 && player.horseLetters < 4)
+					else if (player1.horseLetters < 4 && player.horseLetters < 4)
 					{
 						PlayAudioClip(buttonPressClip);
 						if (!firstAttemptSinceLoad)
@@ -2392,11 +2361,11 @@ public partial class FrontEnd : MonoBehaviour
 							{
 								// For a copy turn the level is relaunched paused, not recording,
 								// so the recorded shot stays the one being copied.
-								ic.RelaunchLevel(VCRINITMODE.PAUSE);
+								RelaunchLevel(VCRINITMODE.PAUSE);
 							}
 							else
 							{
-								ic.RelaunchLevel(VCRINITMODE.RECORD);
+								RelaunchLevel(VCRINITMODE.RECORD);
 							}
 						}
 						if (ScoreKeeper.viewingInstantReplay)
@@ -2418,14 +2387,14 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						ScoreKeeper.instantReplayAvailable = false;
 						ScoreKeeper.StartGame(GameModeEnum.MultiplayerHorse);
-						ic.RelaunchLevel(VCRINITMODE.RECORD);
+						RelaunchLevel(VCRINITMODE.RECORD);
 						ScoreKeeper.SetInputEnabled(false);
 						SetFrontEndState(FrontEndStateEnum.InGameMultiplayerHorseStart);
 					}
 				}
 				uiComponent8 = uiComponentHash["MultiplayerHorseStartWindow"] as UIComponent;
 				GUI.DrawTexture(uiComponent8.rect, backgroundPanelTexture);
-				if (player3.horseLetters >= 4 || player.horseLetters >= 4)
+				if (player1.horseLetters >= 4 || player.horseLetters >= 4)
 				{
 					uiComponent = uiComponentHash["ResultsHeaderLabel"] as UIComponent;
 					GUI.Label(uiComponent.rect, string.Empty, resultsLabelGUIStyle);
@@ -2440,10 +2409,10 @@ public partial class FrontEnd : MonoBehaviour
 					uiComponent = uiComponentHash["MultiplayerPlayer2HeaderLabel"] as UIComponent;
 					GUI.DrawTexture(uiComponent.rect, player2HeaderTexture);
 				}
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				// Reaching 4 letters loses, so player 1 at 4 means player 2 wins.
-				if (player3.horseLetters >= 4)
+				if (player1.horseLetters >= 4)
 				{
 					uiComponent = uiComponentHash["Player2WinsLabel"] as UIComponent;
 					GUI.DrawTexture(uiComponent.rect, player2WinsTexture);
@@ -2476,18 +2445,18 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["HorseFontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerHorseStartScreenScore"] as UIComponent;
 				uiComponent = uiComponentHash["MultiplayerHorsePlayer1ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player1Texture);
-				Hud.DrawHudString(CreateHorseLettersString(0), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
+				Hud.DrawHudString(CreateHorseLettersString(0), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
 				uiComponent = uiComponentHash["MultiplayerHorsePlayer2ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player2Texture);
-				Hud.DrawHudString(CreateHorseLettersString(1), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
+				Hud.DrawHudString(CreateHorseLettersString(1), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoMultiplayerHorseStartToolbarWindow(windowIndex);windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoMultiplayerHorseStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.InGameMultiplayerHorsePlaying:
 				uiComponent = uiComponentHash["PauseButton"] as UIComponent;
@@ -2513,8 +2482,8 @@ public partial class FrontEnd : MonoBehaviour
 							player.prevArrowShaftScale = Vector3.zero;
 							player.prevArrowShaftRotation = Quaternion.identity;
 							shotOverDelayTimer = shotOverDelayTime;
-							Rigidbody component3 = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
-							component3.AddForce(((-component3.velocity/Time.fixedDeltaTime)*component3.mass));
+							Rigidbody ballRigidbody = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
+							ballRigidbody.AddForce(((-ballRigidbody.velocity/Time.fixedDeltaTime)*ballRigidbody.mass));
 							bIsShotOverDelay = true;
 						}
 						else if (shotOverDelayTimer <= 0 && !(ScoreKeeper.ballBonusTimer > 0) && !(ScoreKeeper.greatShotTimer > 0))
@@ -2555,7 +2524,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				return;
 			case FrontEndStateEnum.OnlineHorseLocalPlayerStart:
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				// Only the player whose turn it is may start play. The other side just sees the
@@ -2571,11 +2540,11 @@ public partial class FrontEnd : MonoBehaviour
 							ScoreKeeper.viewingInstantReplay = true;
 							ScoreKeeper.SetInputEnabled(false);
 							ScoreKeeper.ResetScore();
-							ic.RelaunchLevel(VCRINITMODE.PLAY);
+							RelaunchLevel(VCRINITMODE.PLAY);
 							PushFrontEndState(frontEndState);
 							SetFrontEndState(FrontEndStateEnum.InGameInstantReplay);
 						}
-						else if (player3.horseLetters < 4 && player.horseLetters < 4)
+						else if (player1.horseLetters < 4 && player.horseLetters < 4)
 						{
 							PlayAudioClip(buttonPressClip);
 							ScoreKeeper.ResetScore();
@@ -2583,11 +2552,11 @@ public partial class FrontEnd : MonoBehaviour
 							{
 								if (ScoreKeeper.horseState == HorseStateEnum.Copy)
 								{
-									ic.RelaunchLevel(VCRINITMODE.PAUSE);
+									RelaunchLevel(VCRINITMODE.PAUSE);
 								}
 								else
 								{
-									ic.RelaunchLevel(VCRINITMODE.RECORD);
+									RelaunchLevel(VCRINITMODE.RECORD);
 								}
 							}
 							if (ScoreKeeper.viewingInstantReplay)
@@ -2607,7 +2576,7 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							ScoreKeeper.instantReplayAvailable = false;
 							ScoreKeeper.StartGame(GameModeEnum.MultiplayerHorse);
-							ic.RelaunchLevel(VCRINITMODE.RECORD);
+							RelaunchLevel(VCRINITMODE.RECORD);
 							ScoreKeeper.SetInputEnabled(false);
 							SetFrontEndState(FrontEndStateEnum.InGameMultiplayerHorseStart);
 						}
@@ -2630,7 +2599,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				else
 				{
-					if (player3.horseLetters >= 4 || player.horseLetters >= 4)
+					if (player1.horseLetters >= 4 || player.horseLetters >= 4)
 					{
 						uiComponent = uiComponentHash["ResultsHeaderLabel"] as UIComponent;
 						GUI.Label(uiComponent.rect, string.Empty, resultsLabelGUIStyle);
@@ -2646,14 +2615,14 @@ public partial class FrontEnd : MonoBehaviour
 						GUI.DrawTexture(uiComponent.rect, player2HeaderTexture);
 					}
 				}
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				if(confirmingQuit)
 				{
 					uiComponent = uiComponentHash["OnlineQuitConfirmationLabel"] as UIComponent;
 					GUI.DrawTexture(uiComponent.rect, onlineQuitConfirmationTexture);
 				}
-				else if(player3.horseLetters >= 4)
+				else if(player1.horseLetters >= 4)
 				{
 					uiComponent = uiComponentHash["Player2WinsLabel"] as UIComponent;
 					GUI.DrawTexture(uiComponent.rect, player2WinsTexture);
@@ -2667,13 +2636,13 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					if (ScoreKeeper.currentPlayerIndex == (localPlayerIsPlayer1 ? 0 : 1))
 					{
-						horseState2 = ScoreKeeper.horseState;
-						if (horseState2 == HorseStateEnum.Free)
+						horseState = ScoreKeeper.horseState;
+						if (horseState == HorseStateEnum.Free)
 						{
 							uiComponent8 = uiComponentHash["MakeAnyShotLabel"] as UIComponent;
 							GUI.DrawTexture(uiComponent8.rect, makeAnyShotTexture);
 						}
-						else if (horseState2 == HorseStateEnum.Copy)
+						else if (horseState == HorseStateEnum.Copy)
 						{
 							if (ScoreKeeper.currentPlayerIndex == 0)
 							{
@@ -2691,28 +2660,28 @@ public partial class FrontEnd : MonoBehaviour
 					{
 						// The remote player's last sent shot state picks the waiting, in-air,
 						// missed, made or disconnected message.
-						shotState = remotePlayerShotState;
-						if (shotState == ShotStateEnum.Aiming)
+						remoteShotState = remotePlayerShotState;
+						if (remoteShotState == ShotStateEnum.Aiming)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.DrawTexture(uiComponent8.rect, !localPlayerIsPlayer1 ? onlineWaitingForPlayer1Texture : onlineWaitingForPlayer2Texture);
 						}
-						else if (shotState == ShotStateEnum.Airborne)
+						else if (remoteShotState == ShotStateEnum.Airborne)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, onlineBallInAirTexture);
 						}
-						else if (shotState == ShotStateEnum.Missed)
+						else if (remoteShotState == ShotStateEnum.Missed)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, !localPlayerIsPlayer1 ? onlinePlayer1MissedShotTexture : onlinePlayer2MissedShotTexture);
 						}
-						else if (shotState == ShotStateEnum.Made)
+						else if (remoteShotState == ShotStateEnum.Made)
 						{
 							uiComponent = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent.rect, !localPlayerIsPlayer1 ? onlinePlayer1MadeShotTexture : onlinePlayer2MadeShotTexture);
 						}
-						else if (shotState == ShotStateEnum.Disconnected)
+						else if (remoteShotState == ShotStateEnum.Disconnected)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, !localPlayerIsPlayer1 ? onlinePlayer1DisconnectedTexture : onlinePlayer2DisconnectedTexture);
@@ -2720,18 +2689,18 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["HorseFontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerHorseStartScreenScore"] as UIComponent;
 				uiComponent = uiComponentHash["MultiplayerHorsePlayer1ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player1Texture);
-				Hud.DrawHudString(CreateHorseLettersString(0), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
+				Hud.DrawHudString(CreateHorseLettersString(0), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
 				uiComponent = uiComponentHash["MultiplayerHorsePlayer2ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player2Texture);
-				Hud.DrawHudString(CreateHorseLettersString(1), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
+				Hud.DrawHudString(CreateHorseLettersString(1), new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, true, true);
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoOnlineHorseStartToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoOnlineHorseStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				return;
 			case FrontEndStateEnum.OnlineHorseLocalPlayerPlaying:
 				uiComponent = uiComponentHash["PauseButton"] as UIComponent;
@@ -2809,8 +2778,8 @@ public partial class FrontEnd : MonoBehaviour
 							player.prevArrowShaftScale = Vector3.zero;
 							player.prevArrowShaftRotation = Quaternion.identity;
 							shotOverDelayTimer = shotOverDelayTime;
-							Rigidbody component4 = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
-							component4.AddForce(((-component4.velocity/Time.fixedDeltaTime)*component4.mass));
+							Rigidbody ballRigidbody = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
+							ballRigidbody.AddForce(((-ballRigidbody.velocity/Time.fixedDeltaTime)*ballRigidbody.mass));
 							bIsShotOverDelay = true;
 						}
 						else if (shotOverDelayTimer <= 0 && !(ScoreKeeper.ballBonusTimer > 0) && !(ScoreKeeper.greatShotTimer > 0))
@@ -2860,7 +2829,7 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				break;
 			case FrontEndStateEnum.OnlineLocalPlayerStart:
-				player3 = ScoreKeeper.playerScoreArray[0] as Player;
+				player1 = ScoreKeeper.playerScoreArray[0] as Player;
 				player = ScoreKeeper.playerScoreArray[1] as Player;
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
 				if (GUI.Button(new Rect(-4, -4, screenSize.x + 8, uiComponent8.rect.y + 4), string.Empty))
@@ -2872,7 +2841,7 @@ public partial class FrontEnd : MonoBehaviour
 							PlayAudioClip(buttonPressClip);
 							if (!firstAttemptSinceLoad)
 							{
-								ic.RelaunchLevel(VCRINITMODE.RECORD);
+								RelaunchLevel(VCRINITMODE.RECORD);
 							}
 							if (ScoreKeeper.viewingInstantReplay)
 							{
@@ -2919,26 +2888,26 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerStartScreenScore"] as UIComponent;
 				uiComponent = uiComponentHash["MultiplayerPlayer1ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player1Texture);
-				Hud.DrawHudString(string.Empty + player3.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+				Hud.DrawHudString(string.Empty + player1.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 				uiComponent = uiComponentHash["MultiplayerPlayer1ShotsLeftLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, shotsRemainingTexture);
-				num49 = ScoreKeeper.currentPlayerIndex != 0 ? ScoreKeeper.shotsRemaining - 1 : ScoreKeeper.shotsRemaining;
+				player1BallsLeft = ScoreKeeper.currentPlayerIndex != 0 ? ScoreKeeper.shotsRemaining - 1 : ScoreKeeper.shotsRemaining;
 				// Online start screens draw only the balls still left. Local play draws grey balls
 				// for the ones used.
-				for (i = 0; i < num49; i++)
+				for (i = 0; i < player1BallsLeft; i++)
 				{
 					uiComponent = uiComponentHash["MultiplayerPlayer1Ball" + (i + 1)] as UIComponent;
 					GUI.DrawTexture(uiComponent.rect, startScreenBallTexture);
 				}
 				uiComponent = uiComponentHash["MultiplayerPlayer2ScoreLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, player2Texture);
-				Hud.DrawHudString(string.Empty + player.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), vector2, vector3, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
+				Hud.DrawHudString(string.Empty + player.totalScore, new Vector2(uiComponent3.rect.x, uiComponent.rect.y), digitSize, digitTextSize, hud.fontTextureArray, HudStringJustificationEnum.Right, false, true);
 				uiComponent = uiComponentHash["MultiplayerPlayer2ShotsLeftLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, shotsRemainingTexture);
 				for (i = 0; i < ScoreKeeper.shotsRemaining; i++)
@@ -2947,9 +2916,9 @@ public partial class FrontEnd : MonoBehaviour
 					GUI.DrawTexture(uiComponent.rect, startScreenBallTexture);
 				}
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
 				uiComponent3 = uiComponentHash["MultiplayerStartScreenScore"] as UIComponent;
 				uiComponent8 = uiComponentHash["MultiplayerStartWindow"] as UIComponent;
 				if (confirmingQuit)
@@ -2959,12 +2928,12 @@ public partial class FrontEnd : MonoBehaviour
 				}
 				else if (ScoreKeeper.shotsRemaining == 0)
 				{
-					if (player3.totalScore > player.totalScore)
+					if (player1.totalScore > player.totalScore)
 					{
 						uiComponent = uiComponentHash["Player1WinsLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, player1WinsTexture);
 					}
-					else if (player.totalScore > player3.totalScore)
+					else if (player.totalScore > player1.totalScore)
 					{
 						uiComponent = uiComponentHash["Player2WinsLabel"] as UIComponent;
 						GUI.DrawTexture(uiComponent.rect, player2WinsTexture);
@@ -2992,28 +2961,28 @@ public partial class FrontEnd : MonoBehaviour
 					}
 					else
 					{
-						shotState2 = remotePlayerShotState;
-						if (shotState2 == ShotStateEnum.Aiming)
+						remoteShotState = remotePlayerShotState;
+						if (remoteShotState == ShotStateEnum.Aiming)
 						{
 							uiComponent = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.DrawTexture(uiComponent.rect, !localPlayerIsPlayer1 ? onlineWaitingForPlayer1Texture : onlineWaitingForPlayer2Texture);
 						}
-						else if (shotState2 == ShotStateEnum.Airborne)
+						else if (remoteShotState == ShotStateEnum.Airborne)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, onlineBallInAirTexture);
 						}
-						else if (shotState2 == ShotStateEnum.Missed)
+						else if (remoteShotState == ShotStateEnum.Missed)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, !localPlayerIsPlayer1 ? onlinePlayer1MissedShotTexture : onlinePlayer2MissedShotTexture);
 						}
-						else if (shotState2 == ShotStateEnum.Made)
+						else if (remoteShotState == ShotStateEnum.Made)
 						{
 							uiComponent = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent.rect, !localPlayerIsPlayer1 ? onlinePlayer1MadeShotTexture : onlinePlayer2MadeShotTexture);
 						}
-						else if (shotState2 == ShotStateEnum.Disconnected)
+						else if (remoteShotState == ShotStateEnum.Disconnected)
 						{
 							uiComponent8 = uiComponentHash["OnlineMessageLabel"] as UIComponent;
 							GUI.Label(uiComponent8.rect, !localPlayerIsPlayer1 ? onlinePlayer1DisconnectedTexture : onlinePlayer2DisconnectedTexture);
@@ -3021,7 +2990,7 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoOnlineMultiplayerStartToolbarWindow(windowIndex);windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoOnlineMultiplayerStartToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				
 				// When the turn time runs out on the start screen, play begins by itself, so a
 				// player who is away still takes the turn.
@@ -3108,8 +3077,8 @@ public partial class FrontEnd : MonoBehaviour
 							player.prevArrowShaftRotation = Quaternion.identity;
 							PlayAudioClip(randomSuccessClips[UnityEngine.Random.Range(0, randomSuccessClips.Length)]);
 							shotOverDelayTimer = shotOverDelayTime;
-							Rigidbody component5 = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
-							component5.AddForce(((-component5.velocity/Time.fixedDeltaTime)*component5.mass));
+							Rigidbody ballRigidbody = DPGame.basketball.GetComponent(typeof(Rigidbody)) as Rigidbody;
+							ballRigidbody.AddForce(((-ballRigidbody.velocity/Time.fixedDeltaTime)*ballRigidbody.mass));
 							bIsShotOverDelay = true;
 						}
 						else if (shotOverDelayTimer <= 0 && !(ScoreKeeper.ballBonusTimer > 0) && !(ScoreKeeper.greatShotTimer > 0))
@@ -3195,9 +3164,9 @@ public partial class FrontEnd : MonoBehaviour
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, frontEndBackgroundTexture);
 				uiComponent8 = uiComponentHash["ScoreMetricsWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoScoreMetricsWindow(windowIndex); windowId = 1; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text);
+				GUI.Window(1, uiComponent8.rect, DoScoreMetricsWindow, string.Empty);
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0; text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 				break;
 			case FrontEndStateEnum.OnlineHandShaking:
 				uiComponent = uiComponentHash["FrontEndBackground"] as UIComponent;
@@ -3245,12 +3214,12 @@ public partial class FrontEnd : MonoBehaviour
 				
 				if (GUI.Button(webLinkData.rect, string.Empty, transparentGUIStyle))
 				{
-					str22 = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
+					profileCheckUrl = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
 					// The page opens only when the network is reachable. Otherwise a cannot-open
 					// message is shown.
 					if (iPhoneSettings.internetReachability != iPhoneNetworkReachability.NotReachable)
 					{
-						ic.LaunchWebView(str22);
+						LaunchWebView(profileCheckUrl);
 					}
 					else
 					{
@@ -3345,9 +3314,9 @@ public partial class FrontEnd : MonoBehaviour
 				GUI.DrawTexture(uiComponent7.rect, perfectBallLoginButtonTexture);
 				if (GUI.Button(uiComponent.rect, string.Empty, transparentGUIStyle))
 				{
-					str23 = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
+					loginUrl = "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID + "/hash/" + DPGame.realRewardsHashPassword + "/channel_id/YOUR_CHANNEL_ID";
 					DPGame.globalErrorString += "Login URL:" + "https://www.rewards.example/register/profilecheck.ashx?vars=/uuid/" + DPGame.realRewardsUUID + "/udid/" + DPGame.uniqueDeviceID;
-					ic.LaunchWebView(str23);
+					LaunchWebView(loginUrl);
 					SetFrontEndState(PopFrontEndState());
 				}
 				uiComponent = uiComponentHash["PerfectBallCancelButton"] as UIComponent;
@@ -3405,12 +3374,12 @@ public partial class FrontEnd : MonoBehaviour
 				ScoreKeeper.instantReplayAvailable = false;
 				if (ScoreKeeper.viewingInstantReplay)
 				{
-					ic.RelaunchLevel(VCRINITMODE.RECORD);
+					RelaunchLevel(VCRINITMODE.RECORD);
 					ScoreKeeper.viewingInstantReplay = false;
 				}
 				else
 				{
-					ic.RelaunchLevel(VCRINITMODE.RECORD);
+					RelaunchLevel(VCRINITMODE.RECORD);
 					ScoreKeeper.ResetScore();
 				}
 				// Perfect-ball state is reset before DeterminePerfectBall picks a new shot for
@@ -3467,44 +3436,41 @@ public partial class FrontEnd : MonoBehaviour
 				GUI.DrawTexture(uiComponent.rect, frontEndBackgroundTexture);
 				uiComponent = uiComponentHash["CustomShotLabel"] as UIComponent;
 				GUI.DrawTexture(uiComponent.rect, customShotHeaderTexture);
+				row = 0;
+				rowCounter = 0;
+				columnCounter = 0;
+				page = 0;
 				column = 0;
-				num17 = 0;
-				num18 = 0;
-				columnCount = 0;
-				num16 = 0;
 				uiComponent3 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
-				s = "LevelButtonNumber";
-				uiComponent11 = uiComponentHash[s] as UIComponent;
-				vector6 = new Vector2(uiComponent11.rect.x - uiComponent3.rect.x, uiComponent11.rect.y - uiComponent3.rect.y);
-				vector7 = new Vector2(uiComponent3.rect.width, uiComponent3.rect.height);
+				buttonPart = uiComponentHash["LevelButtonNumber"] as UIComponent;
+				numberPosition = new Vector2(buttonPart.rect.x - uiComponent3.rect.x, buttonPart.rect.y - uiComponent3.rect.y);
 				uiComponent2 = uiComponentHash["FontDigit"] as UIComponent;
-				vector2 = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				digitSize = new Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
 				uiComponent8 = uiComponentHash["FontDigitText"] as UIComponent;
-				vector3 = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
-				uiComponent13 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
-				uiComponent14 = uiComponentHash["LevelMenuLevelButtonRow1Col2"] as UIComponent;
-				uiComponent15 = uiComponentHash["LevelMenuLevelButtonRow2Col1"] as UIComponent;
-				uiComponent16 = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
-				uiComponent17 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
-				uiComponent28 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col2"] as UIComponent;
-				uiComponent29 = uiComponentHash["LevelMenuLevelButtonTextureRow2Col1"] as UIComponent;
-				uiComponent30 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col6"] as UIComponent;
-				widthDif = uiComponent14.rect.x - uiComponent13.rect.x;
-				num9 = uiComponent16.rect.x - uiComponent13.rect.x;
-				heightDif = uiComponent15.rect.y - uiComponent13.rect.y;
-				widthDifLower = uiComponent28.rect.x - uiComponent17.rect.x;
-				heightDifLower = uiComponent29.rect.y - uiComponent17.rect.y;
+				digitTextSize = new Vector2(uiComponent8.rect.width, uiComponent8.rect.height);
+				buttonRow1Col1 = uiComponentHash["LevelMenuLevelButtonRow1Col1"] as UIComponent;
+				buttonRow1Col2 = uiComponentHash["LevelMenuLevelButtonRow1Col2"] as UIComponent;
+				buttonRow2Col1 = uiComponentHash["LevelMenuLevelButtonRow2Col1"] as UIComponent;
+				buttonRow1Col6 = uiComponentHash["LevelMenuLevelButtonRow1Col6"] as UIComponent;
+				textureRow1Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col1"] as UIComponent;
+				textureRow1Col2 = uiComponentHash["LevelMenuLevelButtonTextureRow1Col2"] as UIComponent;
+				textureRow2Col1 = uiComponentHash["LevelMenuLevelButtonTextureRow2Col1"] as UIComponent;
+				widthDif = buttonRow1Col2.rect.x - buttonRow1Col1.rect.x;
+				pageWidth = buttonRow1Col6.rect.x - buttonRow1Col1.rect.x;
+				heightDif = buttonRow2Col1.rect.y - buttonRow1Col1.rect.y;
+				widthDifLower = textureRow1Col2.rect.x - textureRow1Col1.rect.x;
+				heightDifLower = textureRow2Col1.rect.y - textureRow1Col1.rect.y;
 				// There are always 15 custom slots on one page. Slot i opens level
 				// firstCustomLevel − 1 + i in the editor.
 				for (i = 0; i < 15; i++)
 				{
-					num16 = i % 5;
-					column = i/5%3;
-					position = new Rect(uiComponent13.rect.x + (columnCount*num9) + (num16*widthDif) + horizScrollOffset, uiComponent13.rect.y + (column*heightDif), uiComponent13.rect.width, uiComponent13.rect.height);
-					position2 = new Rect(uiComponent17.rect.x + (columnCount*num9) + (num16*widthDifLower) + horizScrollOffset, uiComponent17.rect.y + (column*heightDifLower), uiComponent17.rect.width, uiComponent17.rect.height);
-					GUI.DrawTexture(position2, levelButtonBackgroundTexture);
-					Hud.DrawHudString(string.Empty + (i + 1), new Vector2(position.x + vector6.x, position.y + vector6.y), vector2, vector3, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
-					if (GUI.Button(position, string.Empty, transparentGUIStyle))
+					column = i % 5;
+					row = i/5%3;
+					levelButtonRect = new Rect(buttonRow1Col1.rect.x + (page*pageWidth) + (column*widthDif) + horizScrollOffset, buttonRow1Col1.rect.y + (row*heightDif), buttonRow1Col1.rect.width, buttonRow1Col1.rect.height);
+					levelTextureRect = new Rect(textureRow1Col1.rect.x + (page*pageWidth) + (column*widthDifLower) + horizScrollOffset, textureRow1Col1.rect.y + (row*heightDifLower), textureRow1Col1.rect.width, textureRow1Col1.rect.height);
+					GUI.DrawTexture(levelTextureRect, levelButtonBackgroundTexture);
+					Hud.DrawHudString(string.Empty + (i + 1), new Vector2(levelButtonRect.x + numberPosition.x, levelButtonRect.y + numberPosition.y), digitSize, digitTextSize, fontTextureArray, HudStringJustificationEnum.Centered, false, false);
+					if (GUI.Button(levelButtonRect, string.Empty, transparentGUIStyle))
 					{
 						PlayAudioClip(buttonPressClip);
 						SetLevel((DPGame.info.worldInfoArray[world].firstCustomLevel - 1) + i);
@@ -3512,20 +3478,20 @@ public partial class FrontEnd : MonoBehaviour
 						PushFrontEndState(frontEndState);
 						SetFrontEndState(FrontEndStateEnum.InGameEditor);
 					}
-					num18++;
-					if (num18 > 4)
+					columnCounter++;
+					if (columnCounter > 4)
 					{
-						num18 = 0;
-						num17++;
-						if (num17 > 2)
+						columnCounter = 0;
+						rowCounter++;
+						if (rowCounter > 2)
 						{
-							num17 = 0;
-							columnCount++;
+							rowCounter = 0;
+							page++;
 						}
 					}
 				}
 				uiComponent8 = uiComponentHash["ToolbarWindow"] as UIComponent;
-				elemScreenRect = uiComponent8.rect; winScreenRect = elemScreenRect; func = windowIndex => DoBackToolbarWindow(windowIndex); windowId = 0;text = string.Empty; GUI.Window(windowId, winScreenRect, func, text, toolbarWindowGUIStyle);
+				GUI.Window(0, uiComponent8.rect, DoBackToolbarWindow, string.Empty, toolbarWindowGUIStyle);
 			break;
 		}
 	}
