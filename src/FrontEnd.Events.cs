@@ -197,7 +197,6 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	public virtual void OnlineHandleHandShakeMessage(string paramString)
 	{
 		bool onlineAllowedValue = true;
-		FrontEnd thiz = this;;
 		if(frontEndState == FrontEndStateEnum.OnlineHandShaking)
 		{
 			int rHandShakeNumber = UnityScript.Lang.UnityBuiltins.parseInt(paramString);
@@ -256,7 +255,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 				// splits it at the first '-'.
 				GameCenterMultiplayerBinding.sendMessageToAllPeers("FrontEnd", "OnlineHandleLoadLevelMessage", "" + world + "-" + level, true);
 				levelSelectMode = LevelSelectModeEnum.Game;
-				thiz.LaunchLevel();
+				LaunchLevel();
 				UnityEngine.GameObject briteTraGameObject = UnityEngine.GameObject.Find("BriteTraGamePrefab");
 				hud = briteTraGameObject.GetComponent("Hud") as Hud;
 				firstAttemptSinceLoad = true;
@@ -274,7 +273,6 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	
 	public virtual void OnlineHandleLoadLevelMessage(string messageParams)
 	{
-		FrontEnd thiz = this;;
 		UnityEngine.Debug.Log("HandleLoadLevelMessage" + messageParams);
 		// Player 1 chose this level itself and has already launched it, so only the other side
 		// acts on the message.
@@ -303,7 +301,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 			SetLevel(rLevel);
 			UnityEngine.Debug.Log("Loading Level: World=" + world + " level=" + level);
 			levelSelectMode = LevelSelectModeEnum.Game;
-			thiz.LaunchLevel();
+			LaunchLevel();
 			UnityEngine.GameObject briteTraGameObject = UnityEngine.GameObject.Find("BriteTraGamePrefab");
 			hud = briteTraGameObject.GetComponent("Hud") as Hud;
 			firstAttemptSinceLoad = true;

@@ -52,7 +52,6 @@ public partial class FrontEnd : MonoBehaviour
 	/// </summary>
 	public virtual void DoMultiplayerHorseStartToolbarWindow(int windowID)
 	{
-		FrontEnd frontEnd = this;
 		UIComponent uiComponent = null;
 		Player player = (ScoreKeeper.playerScoreArray[0] as Player);
 		Player player2 = (ScoreKeeper.playerScoreArray[1] as Player);
@@ -77,7 +76,7 @@ public partial class FrontEnd : MonoBehaviour
 						// In the copy state the level is relaunched paused rather than recording,
 						// which leaves the earlier recording in place for instant replay.
 						VCRINITMODE vcrInitMode = (ScoreKeeper.horseState == HorseStateEnum.Copy) ? VCRINITMODE.PAUSE : VCRINITMODE.RECORD;
-						frontEnd.RelaunchLevel(vcrInitMode);
+						RelaunchLevel(vcrInitMode);
 					}
 					if (ScoreKeeper.viewingInstantReplay)
 					{
@@ -99,7 +98,7 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					ScoreKeeper.instantReplayAvailable = false;
 					ScoreKeeper.StartGame(GameModeEnum.MultiplayerHorse);
-					frontEnd.RelaunchLevel(VCRINITMODE.RECORD);
+					RelaunchLevel(VCRINITMODE.RECORD);
 					ScoreKeeper.SetInputEnabled(false);
 					this.SetFrontEndState(FrontEndStateEnum.InGameMultiplayerHorseStart);
 				}
@@ -155,7 +154,7 @@ public partial class FrontEnd : MonoBehaviour
 		if (GUI.Button(uiComponent.rect, string.Empty, this.transparentGUIStyle))
 		{
 			this.PlayAudioClip(this.buttonPressClip);
-			frontEnd.SetMuteOption(!DPGame.status.muteOptionOn);
+			SetMuteOption(!DPGame.status.muteOptionOn);
 		}
 	}
 	/// <summary>
@@ -164,7 +163,6 @@ public partial class FrontEnd : MonoBehaviour
 	/// </summary>
 	public virtual void DoOnlineHorseStartToolbarWindow(int windowID)
 	{
-		FrontEnd frontEnd = this;
 		UIComponent uiComponent = null;
 		Player player = (ScoreKeeper.playerScoreArray[0] as Player);
 		Player player2 = (ScoreKeeper.playerScoreArray[1] as Player);
@@ -221,7 +219,7 @@ public partial class FrontEnd : MonoBehaviour
 							ScoreKeeper.viewingInstantReplay = true;
 							ScoreKeeper.SetInputEnabled(false);
 							ScoreKeeper.ResetScore();
-							frontEnd.RelaunchLevel(VCRINITMODE.PLAY);
+							RelaunchLevel(VCRINITMODE.PLAY);
 							this.PushFrontEndState(this.frontEndState);
 							this.SetFrontEndState(FrontEndStateEnum.InGameInstantReplay);
 							return;
@@ -231,7 +229,7 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							// Online, the copy state relaunches in play mode rather than pause.
 							VCRINITMODE vcrInitMode = (ScoreKeeper.horseState == HorseStateEnum.Copy) ? VCRINITMODE.PLAY : VCRINITMODE.RECORD;
-							frontEnd.RelaunchLevel(vcrInitMode);
+							RelaunchLevel(vcrInitMode);
 						}
 						if (ScoreKeeper.viewingInstantReplay)
 						{
@@ -295,7 +293,7 @@ public partial class FrontEnd : MonoBehaviour
 			if (GUI.Button(uiComponent.rect, string.Empty, this.transparentGUIStyle))
 			{
 				this.PlayAudioClip(this.buttonPressClip);
-				frontEnd.SetMuteOption(!DPGame.status.muteOptionOn);
+				SetMuteOption(!DPGame.status.muteOptionOn);
 			}
 		}
 	}
@@ -305,7 +303,6 @@ public partial class FrontEnd : MonoBehaviour
 	/// </summary>
 	public virtual void DoOnlineMultiplayerStartToolbarWindow(int windowID)
 	{
-		FrontEnd frontEnd = this;
 		UIComponent uiComponent = null;
 		if (this.confirmingQuit)
 		{
@@ -353,7 +350,7 @@ public partial class FrontEnd : MonoBehaviour
 							if (!this.firstAttemptSinceLoad)
 							{
 								this.PlayAudioClip(this.buttonPressClip);
-								frontEnd.RelaunchLevel(VCRINITMODE.RECORD);
+								RelaunchLevel(VCRINITMODE.RECORD);
 							}
 							if (ScoreKeeper.viewingInstantReplay)
 							{
@@ -410,7 +407,7 @@ public partial class FrontEnd : MonoBehaviour
 			if (GUI.Button(uiComponent.rect, string.Empty, this.transparentGUIStyle))
 			{
 				this.PlayAudioClip(this.buttonPressClip);
-				frontEnd.SetMuteOption(!DPGame.status.muteOptionOn);
+				SetMuteOption(!DPGame.status.muteOptionOn);
 			}
 		}
 	}

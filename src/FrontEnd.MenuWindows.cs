@@ -35,7 +35,6 @@ public partial class FrontEnd : MonoBehaviour {
 	/// and hit-tested on every pass.
 	/// </summary>
 	public virtual void DoMainMenuToolbarWindow (int windowID) {
-		FrontEnd _this = this;
 		UIComponent comp = null;
 
 		// Achievements if game center is available
@@ -99,7 +98,7 @@ public partial class FrontEnd : MonoBehaviour {
 		
 		if ( GUI.Button( comp.rect, "", transparentGUIStyle ) ) {
 			PlayAudioClip( buttonPressClip );
-			_this.SetMuteOption ( !DPGame.status.muteOptionOn );
+			SetMuteOption ( !DPGame.status.muteOptionOn );
 		}
 		
 		comp = uiComponentHash[ "ToolbarHelpButton" ] as UIComponent;
@@ -147,7 +146,6 @@ public partial class FrontEnd : MonoBehaviour {
 	/// Draws the back toolbar for the sub-screens, plus the page dots for any screen that pages.
 	/// </summary>
 	public virtual void DoBackToolbarWindow(int windowID) {	
-		FrontEnd _this = this;
 		UIComponent comp = null;
 
 		// The menu key on the select screens and the custom-shot screen drops the whole state
@@ -184,7 +182,7 @@ public partial class FrontEnd : MonoBehaviour {
 				// The relaunch is done once and the flag cleared, so a later back press does not
 				// reload again. The old replay is dropped because the reload starts a new
 				// recording.
-				_this.RelaunchLevel( VCRINITMODE.RECORD );
+				RelaunchLevel( VCRINITMODE.RECORD );
 				relaunchLevelNeeded = false;
 				ScoreKeeper.instantReplayAvailable = false;
 			}
@@ -355,7 +353,6 @@ public partial class FrontEnd : MonoBehaviour {
 	/// list, replay, character select and mute.
 	/// </summary>
 	public virtual void DoSinglePlayerStartToolbarWindow(int windowID) {
-		FrontEnd _this = this;
 		UIComponent comp = null;
 
 		// While achievement notifications are queued, only the continue button shows. Each press,
@@ -439,7 +436,7 @@ public partial class FrontEnd : MonoBehaviour {
 							
 							level++;
 							
-							_this.LaunchLevel();	
+							LaunchLevel();	
 							
 							// LaunchLevel loads a fresh game prefab, so the Hud reference is
 							// fetched again instead of keeping the old one.
@@ -537,7 +534,7 @@ public partial class FrontEnd : MonoBehaviour {
 							firstAttemptSinceLoad = false;
 
 							if (ScoreKeeper.viewingInstantReplay) {
-								_this.RelaunchLevel( VCRINITMODE.RECORD );
+								RelaunchLevel( VCRINITMODE.RECORD );
 								ScoreKeeper.viewingInstantReplay = false;
 							} else {
 								ScoreKeeper.ResetScore( );
@@ -584,10 +581,10 @@ public partial class FrontEnd : MonoBehaviour {
 					// Both branches relaunch in record mode. Only the non-replay path resets the
 					// score after the relaunch.
 					if (ScoreKeeper.viewingInstantReplay) {
-						_this.RelaunchLevel( VCRINITMODE.RECORD );
+						RelaunchLevel( VCRINITMODE.RECORD );
 						ScoreKeeper.viewingInstantReplay = false;
 					} else {
-						_this.RelaunchLevel( VCRINITMODE.RECORD );	
+						RelaunchLevel( VCRINITMODE.RECORD );	
 						ScoreKeeper.ResetScore( );
 					}
 					
@@ -700,7 +697,7 @@ public partial class FrontEnd : MonoBehaviour {
 			
 			if ( GUI.Button( comp.rect, "", transparentGUIStyle ) ) {
 				PlayAudioClip( buttonPressClip );
-				_this.SetMuteOption ( !DPGame.status.muteOptionOn );
+				SetMuteOption ( !DPGame.status.muteOptionOn );
 			}
 		}
 	}
@@ -710,7 +707,6 @@ public partial class FrontEnd : MonoBehaviour {
 	/// flight.
 	/// </summary>
 	public virtual void DoPauseWindow(int windowID) {
-		FrontEnd _this = this;
 		UIComponent comp = null;
 
 		comp = uiComponentHash[ "ToolbarMuteButton"] as UIComponent;
@@ -718,7 +714,7 @@ public partial class FrontEnd : MonoBehaviour {
 		
 		if ( GUI.Button( comp.rect, "", transparentGUIStyle ) ) {
 			PlayAudioClip( buttonPressClip );
-			_this.SetMuteOption ( !DPGame.status.muteOptionOn );
+			SetMuteOption ( !DPGame.status.muteOptionOn );
 		}
 		
 
@@ -752,7 +748,6 @@ public partial class FrontEnd : MonoBehaviour {
 	/// new match.
 	/// </summary>
 	public virtual void DoMultiplayerStartToolbarWindow(int windowID) {
-		FrontEnd _this = this;
 		UIComponent comp = null;
 		
 		comp = uiComponentHash[ "ToolbarContinueButton" ] as UIComponent;
@@ -763,7 +758,7 @@ public partial class FrontEnd : MonoBehaviour {
 				// On the first attempt the level is already loaded, so it is not relaunched.
 				if ( !firstAttemptSinceLoad ) {
 					PlayAudioClip( buttonPressClip );
-					_this.RelaunchLevel( VCRINITMODE.RECORD );
+					RelaunchLevel( VCRINITMODE.RECORD );
 				}
 				
 				if (ScoreKeeper.viewingInstantReplay) {
@@ -783,7 +778,7 @@ public partial class FrontEnd : MonoBehaviour {
 				
 				ScoreKeeper.StartGame( GameModeEnum.Multiplayer );
 					
-				_this.RelaunchLevel( VCRINITMODE.RECORD );
+				RelaunchLevel( VCRINITMODE.RECORD );
 				
 				// After a new match is set up and relaunched, this flag makes the next continue
 				// skip a second relaunch.
@@ -855,7 +850,7 @@ public partial class FrontEnd : MonoBehaviour {
 		
 		if ( GUI.Button( comp.rect, "", transparentGUIStyle ) ) {
 			PlayAudioClip( buttonPressClip );
-			_this.SetMuteOption ( !DPGame.status.muteOptionOn );
+			SetMuteOption ( !DPGame.status.muteOptionOn );
 		}
 	}
 }

@@ -333,8 +333,6 @@ public partial class FrontEnd : MonoBehaviour {
 	}
 	
 	public virtual void  Start () {
-		// The anonymous handlers below call back through h rather than through this directly.
-		FrontEnd h=this;
 		started=true;
 		UnityEngine.Debug.Log("BriteTra started");
 		FacebookAndroid.init("YOUR_FACEBOOK_APP_ID");
@@ -356,14 +354,14 @@ public partial class FrontEnd : MonoBehaviour {
 			GameCenterMultiplayerManager.playerConnectionFailed+=OnlinePlayerConnectionFailed;
 			GameCenterMultiplayerManager.matchmakerCancelled+=OnlineMatchmakerCancelled;
 			GameCenterMultiplayerManager.matchmakerFoundMatch+=delegate(GameCenterMatch match) {
-				h.OnlineMatchmakerFoundMatch(match);
+				OnlineMatchmakerFoundMatch(match);
 			};
 			GameCenterManager.reportScoreFailed+=delegate(string n) {
-				h.OnGameCenterReportScoreFailed(n);
+				OnGameCenterReportScoreFailed(n);
 			};
 			GameCenterManager.reportScoreFinished+=OnGameCenterReportScoreFinished;
 			GameCenterManager.reportAchievementFailed+=delegate(string n) {
-				h.OnGameCenterReportAchievementFailed(n);
+				OnGameCenterReportAchievementFailed(n);
 			};
 			GameCenterManager.reportAchievementFinished+=OnGameCenterReportAchievementFinished;
 		}
@@ -414,7 +412,7 @@ public partial class FrontEnd : MonoBehaviour {
 		
 		// UI components are built for the current resolution before any state is set, so the first
 		// screen has its components ready.
-		h.CreateUIComponents(DPGame.GetCurrentResolution());
+		CreateUIComponents(DPGame.GetCurrentResolution());
 			
 		// Saved progress and achievement status must be loaded before the first screen is chosen,
 		// so that screen reflects them.
