@@ -7,7 +7,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
         {
             // The current volume is saved before it is zeroed, so unmuting restores it.
             oldAudioVolume = UnityEngine.AudioListener.volume;
-            UnityEngine.AudioListener.volume = ((float)0);
+            UnityEngine.AudioListener.volume = 0f;
         }
         else
             UnityEngine.AudioListener.volume = oldAudioVolume;
@@ -623,7 +623,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		if(!DPGame.status.muteOptionOn)
 		{
 			oldAudioVolume = UnityEngine.AudioListener.volume;
-			UnityEngine.AudioListener.volume = ((float)0);
+			UnityEngine.AudioListener.volume = 0f;
 		}
 		audioOffForWebView = true;
 	}

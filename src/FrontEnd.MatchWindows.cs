@@ -438,7 +438,7 @@ public partial class FrontEnd : MonoBehaviour
 		// scaleX 1 the offset is zero.
 		double offsetX = (double)Screen.width * (scaleX - 1.0) * 0.5;
 		double offsetY = (double)Screen.height * (scaleY - 1.0) * 0.5;
-		Vector3 position = new Vector3((float)(-(float)offsetX), (float)(-(float)offsetY), 0f);
+		Vector3 position = new Vector3(-(float)offsetX, -(float)offsetY, 0f);
 		Quaternion rotation = Quaternion.Euler(0f, 0f, 0f);
 		Vector3 scale = new Vector3((float)scaleX, (float)scaleY, 1f);
 		Matrix4x4 scaleMatrix = Matrix4x4.TRS(position, rotation, scale);
@@ -469,7 +469,7 @@ public partial class FrontEnd : MonoBehaviour
 				// Only lines inside the visible band are drawn: a line is skipped once it has
 				// scrolled more than two line spacings above the top or has not yet reached the
 				// bottom of the window.
-				if (!((double)lineY + (double)scrollOffset * scaleY <= checked((float)(0 - (float)lineSpacing) * 2f)) && !((double)lineY + (double)scrollOffset * scaleY >= (double)height))
+				if (!((double)lineY + (double)scrollOffset * scaleY <= checked((0 - (float)lineSpacing) * 2f)) && !((double)lineY + (double)scrollOffset * scaleY >= (double)height))
 				{
 					if (isHeader)
 					{
@@ -588,7 +588,7 @@ public partial class FrontEnd : MonoBehaviour
 		try
 		{
 			string name = Boo.Lang.Runtime.RuntimeServices.op_Addition(DPGame.info.worldInfoArray[this.world].levelInfoArray[this.level].fileName, "_replay");
-			BLEEDXML.WriteObjectToXML((object)VCRManager.VCR_GetRData(), BLEEDIO.GetReadWritePath("Replays/"), name);
+			BLEEDXML.WriteObjectToXML(VCRManager.VCR_GetRData(), BLEEDIO.GetReadWritePath("Replays/"), name);
 		}
 		catch (Exception ex)
 		{

@@ -276,7 +276,7 @@ public partial class FrontEnd : MonoBehaviour
 		{
 			// The second character is optional. Unity's bool conversion is also false for a
 			// destroyed object.
-			if ((bool)DPGame.scrCharacter2)
+			if (DPGame.scrCharacter2)
 			{
 				DPGame.scrCharacter2.ReturnBall();
 			}
@@ -289,13 +289,13 @@ public partial class FrontEnd : MonoBehaviour
 			// it is not in the scene.
 			DPGame.basketball.SendMessage("ResetSimulation", 0);
 			GameObject globalScripts = GameObject.Find("GlobalScripts");
-			if ((bool)globalScripts)
+			if (globalScripts)
 			{
 				globalScripts.SendMessage("ResetSimulation", 0);
 			}
 			VCRManager.VCR_Rewind();
 			DPGame.scrCharacter.ResetSimulation();
-			if ((bool)DPGame.scrCharacter2)
+			if (DPGame.scrCharacter2)
 			{
 				DPGame.scrCharacter2.ResetSimulation();
 			}

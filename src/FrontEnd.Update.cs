@@ -49,7 +49,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 			}
 			catch (Exception)
 			{
-				UnityEngine.Debug.Log((object)"Invalid Ticker String");
+				UnityEngine.Debug.Log("Invalid Ticker String");
 			}
 		}
 		int i, j;
@@ -59,17 +59,17 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		// found, so the scan repeats until every level is posted.
 		if (!updatedGameCenterScores && GameCenterBinding.isPlayerAuthenticated() && !scorePostPending)
 		{
-			UnityEngine.Debug.Log((object)"**==** Updating GameCenter high scores.");
+			UnityEngine.Debug.Log("**==** Updating GameCenter high scores.");
 			i = default(int);
 			j = default(int);
 			updatedGameCenterScores = true;
 			i = 0;
 			// Both loops stop once a score is reported, so scorePostWorld and scorePostLevel name
 			// the one score that the pending flag waits for.
-			for (; i < UnityScript.Lang.Extensions.get_length((Array)DPGame.status.worldStatusArray) && !scorePostPending; i = checked(i + 1))
+			for (; i < UnityScript.Lang.Extensions.get_length(DPGame.status.worldStatusArray) && !scorePostPending; i = checked(i + 1))
 			{
 				j = 0;
-				for (; j < UnityScript.Lang.Extensions.get_length((Array)DPGame.status.worldStatusArray[i].levelStatusArray) && !scorePostPending; j = checked(j + 1))
+				for (; j < UnityScript.Lang.Extensions.get_length(DPGame.status.worldStatusArray[i].levelStatusArray) && !scorePostPending; j = checked(j + 1))
 				{
 					if (!DPGame.status.worldStatusArray[i].levelStatusArray[j].highScorePosted)
 					{
@@ -117,7 +117,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 						{
 							category = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("DP_", DPGame.info.worldInfoArray[scorePostWorld].displayName), "_Level_"), (object)checked(scorePostLevel + 1));
 						}
-						UnityEngine.Debug.Log((object)Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("POSTING SCORE: Category=", category), ", Score="), (object)DPGame.status.worldStatusArray[scorePostWorld].levelStatusArray[scorePostLevel].highScore));
+						UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("POSTING SCORE: Category=", category), ", Score="), (object)DPGame.status.worldStatusArray[scorePostWorld].levelStatusArray[scorePostLevel].highScore));
 						GameCenterBinding.reportScore(DPGame.status.worldStatusArray[scorePostWorld].levelStatusArray[scorePostLevel].highScore, category);
 						scorePostPending = true;
 					}
@@ -138,7 +138,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 				// this access throws.
 				if (achievement.completed == isTrue && !achievement.postedToGameCenter)
 				{
-					UnityEngine.Debug.Log((object)Boo.Lang.Runtime.RuntimeServices.op_Addition("POSTING ACHIEVEMENT TO GAMECENTER:", achievement.gameCenterId));
+					UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("POSTING ACHIEVEMENT TO GAMECENTER:", achievement.gameCenterId));
 					achievementPostPending = true;
 					updatedGameCenterAchievements = false;
 					achievementPostIndex = i;
@@ -146,11 +146,11 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 					{
 						// Progress is always reported as 100 percent; the prefix differs for the
 						// 1024x768 resolution.
-						GameCenterBinding.reportAchievement(Boo.Lang.Runtime.RuntimeServices.op_Addition("DPHD_", achievement.gameCenterId), (float)100);
+						GameCenterBinding.reportAchievement(Boo.Lang.Runtime.RuntimeServices.op_Addition("DPHD_", achievement.gameCenterId), 100f);
 					}
 					else
 					{
-						GameCenterBinding.reportAchievement(Boo.Lang.Runtime.RuntimeServices.op_Addition("DP_", achievement.gameCenterId), (float)100);
+						GameCenterBinding.reportAchievement(Boo.Lang.Runtime.RuntimeServices.op_Addition("DP_", achievement.gameCenterId), 100f);
 					}
 					break;
 				}
@@ -162,7 +162,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 			audioOffForWebView = false;
 			if (DPGame.status.muteOptionOn)
 			{
-				UnityEngine.AudioListener.volume = (float)0;
+				UnityEngine.AudioListener.volume = 0f;
 			}
 			else
 			{
