@@ -196,7 +196,6 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	
 	public virtual void OnlineHandleHandShakeMessage(string paramString)
 	{
-		bool onlineAllowedValue = true;
 		if(frontEndState == FrontEndStateEnum.OnlineHandShaking)
 		{
 			int rHandShakeNumber = UnityScript.Lang.UnityBuiltins.parseInt(paramString);
@@ -227,7 +226,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 					{
 						for (j = 0; j < DPGame.info.worldInfoArray[i].firstCustomLevel - 1; j += 1)
 						{
-        					if(DPGame.info.worldInfoArray[i].levelInfoArray[j].onlineAllowed == onlineAllowedValue)
+        					if(DPGame.info.worldInfoArray[i].levelInfoArray[j].onlineAllowed)
         					{
         						world = i;
         						SetLevel(j);

@@ -10,7 +10,6 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
 		{
 			m_bBackPressed = true;
@@ -136,7 +135,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 				achievement = DPGame.achievementArray[i] as Achievement;
 				// A null entry or one that is not an Achievement makes the as-cast yield null and
 				// this access throws.
-				if (achievement.completed == isTrue && !achievement.postedToGameCenter)
+				if (achievement.completed && !achievement.postedToGameCenter)
 				{
 					UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("POSTING ACHIEVEMENT TO GAMECENTER:", achievement.gameCenterId));
 					achievementPostPending = true;
@@ -258,7 +257,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		else if (state == FrontEndStateEnum.InGameSinglePlayerPlaying)
 		{
 			// Shot time accumulates only while a shot has started and is still in progress.
-			if (ScoreKeeper.shotStarted == isTrue && ScoreKeeper.shotInProgress == isTrue)
+			if (ScoreKeeper.shotStarted && ScoreKeeper.shotInProgress)
 			{
 				ScoreKeeper.shotTimer += UnityEngine.Time.deltaTime;
 			}

@@ -40,11 +40,9 @@ public class IntroScreenElement : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Start()
 	{
-		bool trueValue = default(bool);
-		trueValue = true;
 		// HD-only elements are hidden below e1024x768, but they still move and scale like the
 		// others.
-		if (hdOnly == trueValue && DPGame.GetCurrentResolution() != ResolutionsEnum.e1024x768)
+		if (hdOnly && DPGame.GetCurrentResolution() != ResolutionsEnum.e1024x768)
 		{
 			gameObject.renderer.enabled = false;
 		}
@@ -80,12 +78,12 @@ public class IntroScreenElement : MonoBehaviour
 		}
 		// instantElement takes priority over scaleUp. Every branch waits timeActivated seconds
 		// before acting.
-		if (instantElement == trueValue)
+		if (instantElement)
 		{
 			yield return new WaitForSeconds(timeActivated);
 			instantlyGo = true;
 		}
-		else if (scaleUp == trueValue)
+		else if (scaleUp)
 		{
 			// Collapses X and Y scale to zero so the element grows from nothing.
 			transform.localScale = new Vector3(0f, transform.localScale.y, transform.localScale.z);
@@ -107,9 +105,7 @@ public class IntroScreenElement : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool trueValue = default(bool);
-		trueValue = true;
-		if (movingNow == trueValue)
+		if (movingNow)
 		{
 			if (transform.localPosition.x > finalXPosition)
 			{
@@ -146,7 +142,7 @@ public class IntroScreenElement : MonoBehaviour
 			}
 		}
 		float scaleRatio = default(float);
-		if (scaleMe == trueValue)
+		if (scaleMe)
 		{
 			if (transform.localScale.x < targetXScale)
 			{
@@ -164,7 +160,7 @@ public class IntroScreenElement : MonoBehaviour
 				scaleMe = false;
 			}
 		}
-		if (instantlyGo == trueValue)
+		if (instantlyGo)
 		{
 			// Instant elements jump to the final position in a single frame.
 			transform.localPosition = new Vector3(finalXPosition, finalYPosition, finalZPosition);
