@@ -206,8 +206,8 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 			{
 				localPlayerIsPlayer1 = true;
 				int attempts = 0;
-				int i = default(int);
-				int j = default(int);
+				int i;
+				int j;
 				// Up to 100 random picks are tried to find a level with onlineAllowed set. If all
 				// of them fail, an ordered scan follows.
 				for (i = 0; i < 100; i += 1)

@@ -103,15 +103,11 @@ public partial class FrontEnd : MonoBehaviour
 			case FrontEndStateEnum.TitleScreen:
 			{
 				titleStartScreen = (UnityEngine.Object.Instantiate(Resources.Load("GamePrefabs/StartScreen")) as GameObject);
-				Transform positionTransform = titleStartScreen.transform;
-				Vector3 position = new Vector3(0f, 1.415844f, -24.5f);
-				positionTransform.position = position;
+				titleStartScreen.transform.position = new Vector3(0f, 1.415844f, -24.5f);
 				// This scales the title width by 4:3 divided by the screen aspect. A 16:9 screen
 				// gives 1.333 / 1.778 = 0.75.
 				double aspectScale = 1.333333f / ((float)Screen.width / (float)Screen.height);
-				Transform scaleTransform = titleStartScreen.transform;
-				Vector3 scale = new Vector3((float)aspectScale, 1.07f, 1f);
-				scaleTransform.localScale = scale;
+				titleStartScreen.transform.localScale = new Vector3((float)aspectScale, 1.07f, 1f);
 				musicPlayer.PlayStinger();
 				break;
 			}

@@ -59,8 +59,6 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		if (!updatedGameCenterScores && GameCenterBinding.isPlayerAuthenticated() && !scorePostPending)
 		{
 			UnityEngine.Debug.Log("**==** Updating GameCenter high scores.");
-			i = default(int);
-			j = default(int);
 			updatedGameCenterScores = true;
 			i = 0;
 			// Both loops stop once a score is reported, so scorePostWorld and scorePostLevel name

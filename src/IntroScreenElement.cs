@@ -46,21 +46,14 @@ public class IntroScreenElement : MonoBehaviour
 		{
 			gameObject.renderer.enabled = false;
 		}
-		float initialXScale = default(float);
-		initialXScale = transform.localScale.x;
-		targetXScale = initialXScale;
-		float initialYScale = default(float);
-		initialYScale = transform.localScale.y;
-		targetYScale = initialYScale;
-		float initialXPosition = default(float);
+		targetXScale = transform.localScale.x;
+		targetYScale = transform.localScale.y;
 		// The start position is the final position shifted by introOffset along the chosen side.
 		// For example, FromLeft with finalXPosition 5 and offset 15 starts at x = -10. Any other
 		// direction starts in place.
-		initialXPosition = finalXPosition;
-		float initialYPosition = default(float);
-		initialYPosition = finalYPosition;
-		IntroDirectionEnum introDirection = default(IntroDirectionEnum);
-		introDirection = introDirectionChooser;
+		float initialXPosition = finalXPosition;
+		float initialYPosition = finalYPosition;
+		IntroDirectionEnum introDirection = introDirectionChooser;
 		if (introDirection == IntroDirectionEnum.FromLeft)
 		{
 			initialXPosition -= introOffset;
@@ -126,8 +119,7 @@ public class IntroScreenElement : MonoBehaviour
 			// Only upward travel is handled, so FromBottom is the one vertical entry.
 			if (transform.localPosition.y < finalYPosition)
 			{
-				float differenceY = default(float);
-				differenceY = finalYPosition - transform.localPosition.y;
+				float differenceY = finalYPosition - transform.localPosition.y;
 				elementVelocityCurve += 1f * Time.deltaTime;
 				elementVelocityBase = Mathf.Min(Time.deltaTime + elementVelocityCurve, differenceY);
 				transform.Translate(0, elementVelocityBase, 0);
