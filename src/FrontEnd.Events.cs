@@ -64,13 +64,13 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	public virtual void DoScoreMetricsWindow(int windowID)
 	{
 		UIComponent toolbarComponent = null;
-		UIComponent buttonHLComponent = null;
+		UIComponent levelLabel2Component = null;
 		int titleHeight = 25;
 		float scrollRectHeight = default(float);
 		float scrollWidth = default(float);
 		float scrollWindowHeight = default(float);
-		float scrollWindowX = default(float);
 		float scrollWindowY = default(float);
+		float scrollWindowX = default(float);
 		toolbarComponent = uiComponentHash["ToolbarWindow"] as UIComponent;
 		UnityEngine.Rect scoreMetricsWindowRect = new UnityEngine.Rect(0, 0, screenSize.x, toolbarComponent.rect.y);
 		UnityEngine.GUIStyle titleLabelStyle = new UnityEngine.GUIStyle();
@@ -82,31 +82,31 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		scrollRectHeight = DPGame.scoreMetricsArray.length * titleHeight * 2;
 		scrollWidth = scoreMetricsWindowRect.width - 20;
 		scrollWindowHeight = scoreMetricsWindowRect.height - 100;
-		scrollWindowX = 50 + scoreMetricsWindowRect.y;
-		scrollWindowY = 10 + scoreMetricsWindowRect.x;
-		UnityEngine.GUI.Box(new UnityEngine.Rect(scrollWindowY, scrollWindowX, scrollWidth, scrollWindowHeight), string.Empty);
-		UnityEngine.GUI.Label(new UnityEngine.Rect(scrollWindowY, scrollWindowX, scrollWidth, 25), "BriteTra Score Metrics", titleLabelStyle);
+		scrollWindowY = 50 + scoreMetricsWindowRect.y;
+		scrollWindowX = 10 + scoreMetricsWindowRect.x;
+		UnityEngine.GUI.Box(new UnityEngine.Rect(scrollWindowX, scrollWindowY, scrollWidth, scrollWindowHeight), string.Empty);
+		UnityEngine.GUI.Label(new UnityEngine.Rect(scrollWindowX, scrollWindowY, scrollWidth, 25), "BriteTra Score Metrics", titleLabelStyle);
 		toolbarComponent = uiComponentHash["ScoreMetricsLevelLabel1"] as UIComponent;
-		buttonHLComponent = uiComponentHash["ScoreMetricsLevelLabel2"] as UIComponent;
+		levelLabel2Component = uiComponentHash["ScoreMetricsLevelLabel2"] as UIComponent;
 		// The row height is the vertical gap between the two level label components in the layout.
-		titleHeight = (int)(buttonHLComponent.rect.y - toolbarComponent.rect.y);
-		storeScrollViewVector = UnityEngine.GUI.BeginScrollView(new UnityEngine.Rect(scrollWindowY, scrollWindowX + titleHeight, scrollWidth, scrollWindowHeight-titleHeight-titleHeight), storeScrollViewVector, new UnityEngine.Rect(0, 0, scrollWidth - 20, scrollRectHeight));
+		titleHeight = (int)(levelLabel2Component.rect.y - toolbarComponent.rect.y);
+		storeScrollViewVector = UnityEngine.GUI.BeginScrollView(new UnityEngine.Rect(scrollWindowX, scrollWindowY + titleHeight, scrollWidth, scrollWindowHeight-titleHeight-titleHeight), storeScrollViewVector, new UnityEngine.Rect(0, 0, scrollWidth - 20, scrollRectHeight));
 		float currentY = toolbarComponent.rect.y;
 		int counter = 0;
 		UIComponent scoreMetricsLevelLabelComponent = uiComponentHash["ScoreMetricsLevelLabel1"] as UIComponent;
 		UIComponent scoreMetricsScoreLabelComponent = uiComponentHash["ScoreMetricsScoreLabel"] as UIComponent;
 		UIComponent scoreMetricsTimesLabelComponent = uiComponentHash["ScoreMetricsTimesLabel"] as UIComponent;
 		UIComponent scoreMetricsClearButtonComponent = uiComponentHash["ScoreMetricsClearButton"] as UIComponent;
-		object i;
-		ScoreMetric scoremetric;
-		System.Collections.IEnumerator iterator__i = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(DPGame.scoreMetricsArray);
-		while (iterator__i.MoveNext())
+		object entry;
+		ScoreMetric scoreMetric;
+		System.Collections.IEnumerator iterator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(DPGame.scoreMetricsArray);
+		while (iterator.MoveNext())
 		{
-    		i = iterator__i.Current;
-    		scoremetric = i as ScoreMetric;
-    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsLevelLabelComponent.rect.x, currentY, scoreMetricsLevelLabelComponent.rect.width, scoreMetricsLevelLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(scoremetric.world, "-"), scoremetric.level));
-    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsScoreLabelComponent.rect.x, currentY, scoreMetricsScoreLabelComponent.rect.width, scoreMetricsScoreLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, scoremetric.score));
-    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsTimesLabelComponent.rect.x, currentY, scoreMetricsTimesLabelComponent.rect.width, scoreMetricsTimesLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, scoremetric.times));
+    		entry = iterator.Current;
+    		scoreMetric = entry as ScoreMetric;
+    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsLevelLabelComponent.rect.x, currentY, scoreMetricsLevelLabelComponent.rect.width, scoreMetricsLevelLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(scoreMetric.world, "-"), scoreMetric.level));
+    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsScoreLabelComponent.rect.x, currentY, scoreMetricsScoreLabelComponent.rect.width, scoreMetricsScoreLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, scoreMetric.score));
+    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsTimesLabelComponent.rect.x, currentY, scoreMetricsTimesLabelComponent.rect.width, scoreMetricsTimesLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, scoreMetric.times));
 		    currentY += titleHeight;
 		    counter = counter + 1;
 		}
@@ -198,11 +198,11 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	{
 		if(frontEndState == FrontEndStateEnum.OnlineHandShaking)
 		{
-			int rHandShakeNumber = UnityScript.Lang.UnityBuiltins.parseInt(paramString);
+			int remoteHandShakeNumber = UnityScript.Lang.UnityBuiltins.parseInt(paramString);
 			UnityEngine.Debug.Log("HandleHandShakeMessage");
 			// Only the side with the strictly higher number chooses the level and sends it. The
 			// other side waits for OnlineHandleLoadLevelMessage.
-			if(handShakeNumber > 0 && handShakeNumber > rHandShakeNumber)
+			if(handShakeNumber > 0 && handShakeNumber > remoteHandShakeNumber)
 			{
 				localPlayerIsPlayer1 = true;
 				int attempts = 0;
@@ -286,18 +286,18 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 				SetFrontEndState(FrontEndStateEnum.MainMenu);
 				return;
 			}
-			int rWorld = UnityScript.Lang.UnityBuiltins.parseInt(messageParams.Substring(0, index));
-			int rLevel = UnityScript.Lang.UnityBuiltins.parseInt(messageParams.Substring(index + 1, UnityScript.Lang.Extensions.get_length(messageParams) - (index + 1)));
+			int remoteWorld = UnityScript.Lang.UnityBuiltins.parseInt(messageParams.Substring(0, index));
+			int remoteLevel = UnityScript.Lang.UnityBuiltins.parseInt(messageParams.Substring(index + 1, UnityScript.Lang.Extensions.get_length(messageParams) - (index + 1)));
 			// The indices come from the peer. They are bounds-checked against local world data
 			// before any array access.
-			if(rWorld < 0 || rWorld >= UnityScript.Lang.Extensions.get_length(DPGame.info.worldInfoArray) || rLevel < 0 || rLevel >= DPGame.info.worldInfoArray[rWorld].firstCustomLevel)
+			if(remoteWorld < 0 || remoteWorld >= UnityScript.Lang.Extensions.get_length(DPGame.info.worldInfoArray) || remoteLevel < 0 || remoteLevel >= DPGame.info.worldInfoArray[remoteWorld].firstCustomLevel)
 			{
 				frontEndStateStack.clear();
 				SetFrontEndState(FrontEndStateEnum.MainMenu);
 				return;
 			}
-			world = rWorld;
-			SetLevel(rLevel);
+			world = remoteWorld;
+			SetLevel(remoteLevel);
 			UnityEngine.Debug.Log("Loading Level: World=" + world + " level=" + level);
 			levelSelectMode = LevelSelectModeEnum.Game;
 			LaunchLevel();

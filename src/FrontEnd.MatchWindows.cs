@@ -9,42 +9,42 @@ public partial class FrontEnd : MonoBehaviour
 	/// </summary>
 	private string CreateHorseLettersString(int playerIndex)
 	{
-		string text = null;
+		string letters = null;
 		Player player = (ScoreKeeper.playerScoreArray[playerIndex] as Player);
 		int horseLetters = player.horseLetters;
 		if (horseLetters == 0)
 		{
-			text = "dude";
+			letters = "dude";
 		}
 		else
 		{
 			if (horseLetters == 1)
 			{
-				text = "Dude";
+				letters = "Dude";
 			}
 			else
 			{
 				if (horseLetters == 2)
 				{
-					text = "DUde";
+					letters = "DUde";
 				}
 				else
 				{
 					if (horseLetters == 3)
 					{
-						text = "DUDe";
+						letters = "DUDe";
 					}
 					else
 					{
 						if (horseLetters == 4)
 						{
-							text = "DUDE";
+							letters = "DUDE";
 						}
 					}
 				}
 			}
 		}
-		return text;
+		return letters;
 	}
 	/// <summary>
 	/// Draws the toolbar between turns of a local letter-elimination match; it runs every GUI pass,
@@ -53,7 +53,7 @@ public partial class FrontEnd : MonoBehaviour
 	public virtual void DoMultiplayerHorseStartToolbarWindow(int windowID)
 	{
 		UIComponent uiComponent = null;
-		Player player = (ScoreKeeper.playerScoreArray[0] as Player);
+		Player player1 = (ScoreKeeper.playerScoreArray[0] as Player);
 		Player player2 = (ScoreKeeper.playerScoreArray[1] as Player);
 		Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("ReplayRequired=", ScoreKeeper.horseReplayRequired));
 		// While a replay is required the continue and character buttons are hidden, so the player
@@ -67,7 +67,7 @@ public partial class FrontEnd : MonoBehaviour
 				this.PlayAudioClip(this.buttonPressClip);
 				// Reaching 4 letters means the match is over, so continue starts a fresh match
 				// instead of the next turn.
-				if (player.horseLetters < 4 && player2.horseLetters < 4)
+				if (player1.horseLetters < 4 && player2.horseLetters < 4)
 				{
 					// The first attempt after a load already has a freshly loaded level, so it is
 					// not relaunched.
@@ -164,7 +164,7 @@ public partial class FrontEnd : MonoBehaviour
 	public virtual void DoOnlineHorseStartToolbarWindow(int windowID)
 	{
 		UIComponent uiComponent = null;
-		Player player = (ScoreKeeper.playerScoreArray[0] as Player);
+		Player player1 = (ScoreKeeper.playerScoreArray[0] as Player);
 		Player player2 = (ScoreKeeper.playerScoreArray[1] as Player);
 		// Leaving an online match takes two steps: levels sets confirmingQuit, and continue then
 		// confirms the quit while back cancels it.
@@ -204,7 +204,7 @@ public partial class FrontEnd : MonoBehaviour
 			// The local player is index 0 when player 1 and index 1 otherwise.
 			if (ScoreKeeper.currentPlayerIndex == (this.localPlayerIsPlayer1 ? 0 : 1))
 			{
-				if (player.horseLetters < 4 && player2.horseLetters < 4)
+				if (player1.horseLetters < 4 && player2.horseLetters < 4)
 				{
 					uiComponent = (this.uiComponentHash["ToolbarContinueButton"] as UIComponent);
 					GUI.DrawTexture(uiComponent.rect, this.continueButtonTexture);
@@ -252,7 +252,7 @@ public partial class FrontEnd : MonoBehaviour
 			{
 				this.confirmingQuit = true;
 			}
-			if (player.horseLetters < 4 && player2.horseLetters < 4)
+			if (player1.horseLetters < 4 && player2.horseLetters < 4)
 			{
 				if (ScoreKeeper.currentPlayerIndex == (this.localPlayerIsPlayer1 ? 0 : 1))
 				{
@@ -266,7 +266,7 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 			}
-			if (player.horseLetters < 4 && player2.horseLetters < 4)
+			if (player1.horseLetters < 4 && player2.horseLetters < 4)
 			{
 				if (ScoreKeeper.currentPlayerIndex == (this.localPlayerIsPlayer1 ? 0 : 1))
 				{
@@ -508,8 +508,8 @@ public partial class FrontEnd : MonoBehaviour
 				this.LaunchLevel();
 				// The hud has to be fetched again after each launch because the level objects are
 				// recreated.
-				GameObject gameObject = GameObject.Find("BriteTraGamePrefab");
-				this.hud = (gameObject.GetComponent("Hud") as Hud);
+				GameObject gamePrefab = GameObject.Find("BriteTraGamePrefab");
+				this.hud = (gamePrefab.GetComponent("Hud") as Hud);
 				this.firstAttemptSinceLoad = true;
 				ScoreKeeper.SetInputEnabled(false);
 				// Game modes 1, 2 and 4 each have a start state; any other mode loads the level
@@ -618,7 +618,7 @@ public partial class FrontEnd : MonoBehaviour
 		catch (Exception)
 		{
 		}
-		GameObject gameObject = GameObject.Find("BriteTraGamePrefab");
-		this.hud = (gameObject.GetComponent("Hud") as Hud);
+		GameObject gamePrefab = GameObject.Find("BriteTraGamePrefab");
+		this.hud = (gamePrefab.GetComponent("Hud") as Hud);
 	}
 }
