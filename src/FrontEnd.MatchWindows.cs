@@ -515,7 +515,7 @@ public partial class FrontEnd : MonoBehaviour
 				// Game modes 1, 2 and 4 each have a start state; any other mode loads the level
 				// but leaves the front-end state unchanged.
 				int currentGameMode = this.gameMode;
-				if (currentGameMode == 1)
+				if (currentGameMode == (int)GameModeEnum.SinglePlayer)
 				{
 					this.DeterminePerfectBall();
 					// The previous high score is kept so the end of a single player run can
@@ -524,12 +524,12 @@ public partial class FrontEnd : MonoBehaviour
 					this.SetFrontEndState(FrontEndStateEnum.InGameSinglePlayerStart);
 					return;
 				}
-				if (currentGameMode == 2)
+				if (currentGameMode == (int)GameModeEnum.Multiplayer)
 				{
 					this.SetFrontEndState(FrontEndStateEnum.InGameMultiplayerStart);
 					return;
 				}
-				if (currentGameMode == 4)
+				if (currentGameMode == (int)GameModeEnum.MultiplayerHorse)
 				{
 					this.SetFrontEndState(FrontEndStateEnum.InGameMultiplayerHorseStart);
 				}
