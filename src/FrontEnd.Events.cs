@@ -591,16 +591,16 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	{
 		string digits = "0123456789ABCDEF";
 		// The index runs from 0 to 15, the same way as in PlayCelebrationClip.
-		int r = (int)System.Math.Floor(UnityEngine.Random.Range(0, 0.999f) * 16);
-		return Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, digits[r]);
+		int index = (int)System.Math.Floor(UnityEngine.Random.Range(0, 0.999f) * 16);
+		return Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, digits[index]);
 	}
 	
-	private static string S4()
+	private static string FourHexDigits()
 	{
 		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(GetRandomHexDigit(), GetRandomHexDigit()), GetRandomHexDigit()), GetRandomHexDigit());
 	}
 	
-	private static string S3()
+	private static string ThreeHexDigits()
 	{
 		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(GetRandomHexDigit(), GetRandomHexDigit()), GetRandomHexDigit());
 	}
@@ -610,7 +610,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		// Builds a 36-character string in the 8-4-4-4-12 layout. The third group always starts
 		// with "4" and the fourth always starts with "A", for example
 		// "1F3C9A0B-77E2-4D1E-A3F0-0B12C4D5E6F7".
-		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(S4(), S4()), "-"), S4()), "-4"), S3()), "-A"), S3()), "-"), S4()), S4()), S4());
+		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(FourHexDigits(), FourHexDigits()), "-"), FourHexDigits()), "-4"), ThreeHexDigits()), "-A"), ThreeHexDigits()), "-"), FourHexDigits()), FourHexDigits()), FourHexDigits());
 	}
 	
 	private void LaunchWebView(string url)

@@ -259,11 +259,11 @@ public partial class FrontEnd : MonoBehaviour {
 		// The dots are drawn only when some axis has more than one page.
 		if ( numxPages > 1 || numyPages > 1 ) {
 			UIComponent pageComp = uiComponentHash[ "CurrentPageIndicator" ] as UIComponent;
-			int halfxPages = (int)(pageComp.rect.width / 2);
+			int halfDotWidth = (int)(pageComp.rect.width / 2);
 			
 			// Centres the row of dots on the indicator's x. For example, with width 20 the half
 			// width is 10, and 3 pages start at x - 30, then step by 20.
-			float offset = pageComp.rect.x - (halfxPages * numxPages);
+			float offset = pageComp.rect.x - (halfDotWidth * numxPages);
 			
 			// When a ball row exists, the character row moves up half a dot height and the ball
 			// row moves down half, so they stack around the indicator's y.
@@ -281,7 +281,7 @@ public partial class FrontEnd : MonoBehaviour {
 				}
 			}
 			
-			offset = pageComp.rect.x - (halfxPages * numyPages);
+			offset = pageComp.rect.x - (halfDotWidth * numyPages);
 			
 			yOffset = numyPages > 0 ? pageComp.rect.y + pageComp.rect.height / 2 : pageComp.rect.y;
 			
