@@ -38,7 +38,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		}
 		// The flag makes the ticker response parse once; a malformed response is logged and
 		// dropped.
-		if ((object)DPGame.tickerWWW != null && DPGame.waitingForTickerResponse && DPGame.tickerWWW.isDone)
+		if (DPGame.tickerWWW != null && DPGame.waitingForTickerResponse && DPGame.tickerWWW.isDone)
 		{
 			DPGame.waitingForTickerResponse = false;
 			try
