@@ -40,29 +40,20 @@ public class IntroScreenElement : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Start()
 	{
-		bool trueValue = default(bool);
-		trueValue = true;
 		// HD-only elements are hidden below e1024x768, but they still move and scale like the
 		// others.
-		if (hdOnly == trueValue && DPGame.GetCurrentResolution() != ResolutionsEnum.e1024x768)
+		if (hdOnly && DPGame.GetCurrentResolution() != ResolutionsEnum.e1024x768)
 		{
 			gameObject.renderer.enabled = false;
 		}
-		float initialXScale = default(float);
-		initialXScale = transform.localScale.x;
-		targetXScale = initialXScale;
-		float initialYScale = default(float);
-		initialYScale = transform.localScale.y;
-		targetYScale = initialYScale;
-		float initialXPosition = default(float);
+		targetXScale = transform.localScale.x;
+		targetYScale = transform.localScale.y;
 		// The start position is the final position shifted by introOffset along the chosen side.
 		// For example, FromLeft with finalXPosition 5 and offset 15 starts at x = -10. Any other
 		// direction starts in place.
-		initialXPosition = finalXPosition;
-		float initialYPosition = default(float);
-		initialYPosition = finalYPosition;
-		IntroDirectionEnum introDirection = default(IntroDirectionEnum);
-		introDirection = introDirectionChooser;
+		float initialXPosition = finalXPosition;
+		float initialYPosition = finalYPosition;
+		IntroDirectionEnum introDirection = introDirectionChooser;
 		if (introDirection == IntroDirectionEnum.FromLeft)
 		{
 			initialXPosition -= introOffset;
@@ -80,12 +71,12 @@ public class IntroScreenElement : MonoBehaviour
 		}
 		// instantElement takes priority over scaleUp. Every branch waits timeActivated seconds
 		// before acting.
-		if (instantElement == trueValue)
+		if (instantElement)
 		{
 			yield return new WaitForSeconds(timeActivated);
 			instantlyGo = true;
 		}
-		else if (scaleUp == trueValue)
+		else if (scaleUp)
 		{
 			// Collapses X and Y scale to zero so the element grows from nothing.
 			transform.localScale = new Vector3(0f, transform.localScale.y, transform.localScale.z);
@@ -107,9 +98,7 @@ public class IntroScreenElement : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool trueValue = default(bool);
-		trueValue = true;
-		if (movingNow == trueValue)
+		if (movingNow)
 		{
 			if (transform.localPosition.x > finalXPosition)
 			{
@@ -130,8 +119,7 @@ public class IntroScreenElement : MonoBehaviour
 			// Only upward travel is handled, so FromBottom is the one vertical entry.
 			if (transform.localPosition.y < finalYPosition)
 			{
-				float differenceY = default(float);
-				differenceY = finalYPosition - transform.localPosition.y;
+				float differenceY = finalYPosition - transform.localPosition.y;
 				elementVelocityCurve += 1f * Time.deltaTime;
 				elementVelocityBase = Mathf.Min(Time.deltaTime + elementVelocityCurve, differenceY);
 				transform.Translate(0, elementVelocityBase, 0);
@@ -146,7 +134,7 @@ public class IntroScreenElement : MonoBehaviour
 			}
 		}
 		float scaleRatio = default(float);
-		if (scaleMe == trueValue)
+		if (scaleMe)
 		{
 			if (transform.localScale.x < targetXScale)
 			{
@@ -164,7 +152,7 @@ public class IntroScreenElement : MonoBehaviour
 				scaleMe = false;
 			}
 		}
-		if (instantlyGo == trueValue)
+		if (instantlyGo)
 		{
 			// Instant elements jump to the final position in a single frame.
 			transform.localPosition = new Vector3(finalXPosition, finalYPosition, finalZPosition);

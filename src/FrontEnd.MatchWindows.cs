@@ -9,42 +9,42 @@ public partial class FrontEnd : MonoBehaviour
 	/// </summary>
 	private string CreateHorseLettersString(int playerIndex)
 	{
-		string text = null;
+		string letters = null;
 		Player player = (ScoreKeeper.playerScoreArray[playerIndex] as Player);
 		int horseLetters = player.horseLetters;
 		if (horseLetters == 0)
 		{
-			text = "dude";
+			letters = "dude";
 		}
 		else
 		{
 			if (horseLetters == 1)
 			{
-				text = "Dude";
+				letters = "Dude";
 			}
 			else
 			{
 				if (horseLetters == 2)
 				{
-					text = "DUde";
+					letters = "DUde";
 				}
 				else
 				{
 					if (horseLetters == 3)
 					{
-						text = "DUDe";
+						letters = "DUDe";
 					}
 					else
 					{
 						if (horseLetters == 4)
 						{
-							text = "DUDE";
+							letters = "DUDE";
 						}
 					}
 				}
 			}
 		}
-		return text;
+		return letters;
 	}
 	/// <summary>
 	/// Draws the toolbar between turns of a local letter-elimination match; it runs every GUI pass,
@@ -52,9 +52,8 @@ public partial class FrontEnd : MonoBehaviour
 	/// </summary>
 	public virtual void DoMultiplayerHorseStartToolbarWindow(int windowID)
 	{
-		FrontEnd frontEnd = this;
 		UIComponent uiComponent = null;
-		Player player = (ScoreKeeper.playerScoreArray[0] as Player);
+		Player player1 = (ScoreKeeper.playerScoreArray[0] as Player);
 		Player player2 = (ScoreKeeper.playerScoreArray[1] as Player);
 		Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("ReplayRequired=", ScoreKeeper.horseReplayRequired));
 		// While a replay is required the continue and character buttons are hidden, so the player
@@ -68,7 +67,7 @@ public partial class FrontEnd : MonoBehaviour
 				this.PlayAudioClip(this.buttonPressClip);
 				// Reaching 4 letters means the match is over, so continue starts a fresh match
 				// instead of the next turn.
-				if (player.horseLetters < 4 && player2.horseLetters < 4)
+				if (player1.horseLetters < 4 && player2.horseLetters < 4)
 				{
 					// The first attempt after a load already has a freshly loaded level, so it is
 					// not relaunched.
@@ -77,7 +76,7 @@ public partial class FrontEnd : MonoBehaviour
 						// In the copy state the level is relaunched paused rather than recording,
 						// which leaves the earlier recording in place for instant replay.
 						VCRINITMODE vcrInitMode = (ScoreKeeper.horseState == HorseStateEnum.Copy) ? VCRINITMODE.PAUSE : VCRINITMODE.RECORD;
-						frontEnd.RelaunchLevel(vcrInitMode);
+						RelaunchLevel(vcrInitMode);
 					}
 					if (ScoreKeeper.viewingInstantReplay)
 					{
@@ -99,7 +98,7 @@ public partial class FrontEnd : MonoBehaviour
 				{
 					ScoreKeeper.instantReplayAvailable = false;
 					ScoreKeeper.StartGame(GameModeEnum.MultiplayerHorse);
-					frontEnd.RelaunchLevel(VCRINITMODE.RECORD);
+					RelaunchLevel(VCRINITMODE.RECORD);
 					ScoreKeeper.SetInputEnabled(false);
 					this.SetFrontEndState(FrontEndStateEnum.InGameMultiplayerHorseStart);
 				}
@@ -155,7 +154,7 @@ public partial class FrontEnd : MonoBehaviour
 		if (GUI.Button(uiComponent.rect, string.Empty, this.transparentGUIStyle))
 		{
 			this.PlayAudioClip(this.buttonPressClip);
-			frontEnd.SetMuteOption(!DPGame.status.muteOptionOn);
+			SetMuteOption(!DPGame.status.muteOptionOn);
 		}
 	}
 	/// <summary>
@@ -164,9 +163,8 @@ public partial class FrontEnd : MonoBehaviour
 	/// </summary>
 	public virtual void DoOnlineHorseStartToolbarWindow(int windowID)
 	{
-		FrontEnd frontEnd = this;
 		UIComponent uiComponent = null;
-		Player player = (ScoreKeeper.playerScoreArray[0] as Player);
+		Player player1 = (ScoreKeeper.playerScoreArray[0] as Player);
 		Player player2 = (ScoreKeeper.playerScoreArray[1] as Player);
 		// Leaving an online match takes two steps: levels sets confirmingQuit, and continue then
 		// confirms the quit while back cancels it.
@@ -206,7 +204,7 @@ public partial class FrontEnd : MonoBehaviour
 			// The local player is index 0 when player 1 and index 1 otherwise.
 			if (ScoreKeeper.currentPlayerIndex == (this.localPlayerIsPlayer1 ? 0 : 1))
 			{
-				if (player.horseLetters < 4 && player2.horseLetters < 4)
+				if (player1.horseLetters < 4 && player2.horseLetters < 4)
 				{
 					uiComponent = (this.uiComponentHash["ToolbarContinueButton"] as UIComponent);
 					GUI.DrawTexture(uiComponent.rect, this.continueButtonTexture);
@@ -221,7 +219,7 @@ public partial class FrontEnd : MonoBehaviour
 							ScoreKeeper.viewingInstantReplay = true;
 							ScoreKeeper.SetInputEnabled(false);
 							ScoreKeeper.ResetScore();
-							frontEnd.RelaunchLevel(VCRINITMODE.PLAY);
+							RelaunchLevel(VCRINITMODE.PLAY);
 							this.PushFrontEndState(this.frontEndState);
 							this.SetFrontEndState(FrontEndStateEnum.InGameInstantReplay);
 							return;
@@ -231,7 +229,7 @@ public partial class FrontEnd : MonoBehaviour
 						{
 							// Online, the copy state relaunches in play mode rather than pause.
 							VCRINITMODE vcrInitMode = (ScoreKeeper.horseState == HorseStateEnum.Copy) ? VCRINITMODE.PLAY : VCRINITMODE.RECORD;
-							frontEnd.RelaunchLevel(vcrInitMode);
+							RelaunchLevel(vcrInitMode);
 						}
 						if (ScoreKeeper.viewingInstantReplay)
 						{
@@ -254,7 +252,7 @@ public partial class FrontEnd : MonoBehaviour
 			{
 				this.confirmingQuit = true;
 			}
-			if (player.horseLetters < 4 && player2.horseLetters < 4)
+			if (player1.horseLetters < 4 && player2.horseLetters < 4)
 			{
 				if (ScoreKeeper.currentPlayerIndex == (this.localPlayerIsPlayer1 ? 0 : 1))
 				{
@@ -268,7 +266,7 @@ public partial class FrontEnd : MonoBehaviour
 					}
 				}
 			}
-			if (player.horseLetters < 4 && player2.horseLetters < 4)
+			if (player1.horseLetters < 4 && player2.horseLetters < 4)
 			{
 				if (ScoreKeeper.currentPlayerIndex == (this.localPlayerIsPlayer1 ? 0 : 1))
 				{
@@ -295,7 +293,7 @@ public partial class FrontEnd : MonoBehaviour
 			if (GUI.Button(uiComponent.rect, string.Empty, this.transparentGUIStyle))
 			{
 				this.PlayAudioClip(this.buttonPressClip);
-				frontEnd.SetMuteOption(!DPGame.status.muteOptionOn);
+				SetMuteOption(!DPGame.status.muteOptionOn);
 			}
 		}
 	}
@@ -305,7 +303,6 @@ public partial class FrontEnd : MonoBehaviour
 	/// </summary>
 	public virtual void DoOnlineMultiplayerStartToolbarWindow(int windowID)
 	{
-		FrontEnd frontEnd = this;
 		UIComponent uiComponent = null;
 		if (this.confirmingQuit)
 		{
@@ -353,7 +350,7 @@ public partial class FrontEnd : MonoBehaviour
 							if (!this.firstAttemptSinceLoad)
 							{
 								this.PlayAudioClip(this.buttonPressClip);
-								frontEnd.RelaunchLevel(VCRINITMODE.RECORD);
+								RelaunchLevel(VCRINITMODE.RECORD);
 							}
 							if (ScoreKeeper.viewingInstantReplay)
 							{
@@ -410,7 +407,7 @@ public partial class FrontEnd : MonoBehaviour
 			if (GUI.Button(uiComponent.rect, string.Empty, this.transparentGUIStyle))
 			{
 				this.PlayAudioClip(this.buttonPressClip);
-				frontEnd.SetMuteOption(!DPGame.status.muteOptionOn);
+				SetMuteOption(!DPGame.status.muteOptionOn);
 			}
 		}
 	}
@@ -441,7 +438,7 @@ public partial class FrontEnd : MonoBehaviour
 		// scaleX 1 the offset is zero.
 		double offsetX = (double)Screen.width * (scaleX - 1.0) * 0.5;
 		double offsetY = (double)Screen.height * (scaleY - 1.0) * 0.5;
-		Vector3 position = new Vector3((float)(-(float)offsetX), (float)(-(float)offsetY), 0f);
+		Vector3 position = new Vector3(-(float)offsetX, -(float)offsetY, 0f);
 		Quaternion rotation = Quaternion.Euler(0f, 0f, 0f);
 		Vector3 scale = new Vector3((float)scaleX, (float)scaleY, 1f);
 		Matrix4x4 scaleMatrix = Matrix4x4.TRS(position, rotation, scale);
@@ -472,7 +469,7 @@ public partial class FrontEnd : MonoBehaviour
 				// Only lines inside the visible band are drawn: a line is skipped once it has
 				// scrolled more than two line spacings above the top or has not yet reached the
 				// bottom of the window.
-				if (!((double)lineY + (double)scrollOffset * scaleY <= checked((float)(0 - (float)lineSpacing) * 2f)) && !((double)lineY + (double)scrollOffset * scaleY >= (double)height))
+				if (!((double)lineY + (double)scrollOffset * scaleY <= checked((0 - (float)lineSpacing) * 2f)) && !((double)lineY + (double)scrollOffset * scaleY >= (double)height))
 				{
 					if (isHeader)
 					{
@@ -511,14 +508,14 @@ public partial class FrontEnd : MonoBehaviour
 				this.LaunchLevel();
 				// The hud has to be fetched again after each launch because the level objects are
 				// recreated.
-				GameObject gameObject = GameObject.Find("BriteTraGamePrefab");
-				this.hud = (gameObject.GetComponent("Hud") as Hud);
+				GameObject gamePrefab = GameObject.Find("BriteTraGamePrefab");
+				this.hud = (gamePrefab.GetComponent("Hud") as Hud);
 				this.firstAttemptSinceLoad = true;
 				ScoreKeeper.SetInputEnabled(false);
 				// Game modes 1, 2 and 4 each have a start state; any other mode loads the level
 				// but leaves the front-end state unchanged.
 				int currentGameMode = this.gameMode;
-				if (currentGameMode == 1)
+				if (currentGameMode == (int)GameModeEnum.SinglePlayer)
 				{
 					this.DeterminePerfectBall();
 					// The previous high score is kept so the end of a single player run can
@@ -527,12 +524,12 @@ public partial class FrontEnd : MonoBehaviour
 					this.SetFrontEndState(FrontEndStateEnum.InGameSinglePlayerStart);
 					return;
 				}
-				if (currentGameMode == 2)
+				if (currentGameMode == (int)GameModeEnum.Multiplayer)
 				{
 					this.SetFrontEndState(FrontEndStateEnum.InGameMultiplayerStart);
 					return;
 				}
-				if (currentGameMode == 4)
+				if (currentGameMode == (int)GameModeEnum.MultiplayerHorse)
 				{
 					this.SetFrontEndState(FrontEndStateEnum.InGameMultiplayerHorseStart);
 				}
@@ -591,7 +588,7 @@ public partial class FrontEnd : MonoBehaviour
 		try
 		{
 			string name = Boo.Lang.Runtime.RuntimeServices.op_Addition(DPGame.info.worldInfoArray[this.world].levelInfoArray[this.level].fileName, "_replay");
-			BLEEDXML.WriteObjectToXML((object)VCRManager.VCR_GetRData(), BLEEDIO.GetReadWritePath("Replays/"), name);
+			BLEEDXML.WriteObjectToXML(VCRManager.VCR_GetRData(), BLEEDIO.GetReadWritePath("Replays/"), name);
 		}
 		catch (Exception ex)
 		{
@@ -621,7 +618,7 @@ public partial class FrontEnd : MonoBehaviour
 		catch (Exception)
 		{
 		}
-		GameObject gameObject = GameObject.Find("BriteTraGamePrefab");
-		this.hud = (gameObject.GetComponent("Hud") as Hud);
+		GameObject gamePrefab = GameObject.Find("BriteTraGamePrefab");
+		this.hud = (gamePrefab.GetComponent("Hud") as Hud);
 	}
 }

@@ -7,7 +7,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
         {
             // The current volume is saved before it is zeroed, so unmuting restores it.
             oldAudioVolume = UnityEngine.AudioListener.volume;
-            UnityEngine.AudioListener.volume = ((float)0);
+            UnityEngine.AudioListener.volume = 0f;
         }
         else
             UnityEngine.AudioListener.volume = oldAudioVolume;
@@ -64,13 +64,13 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	public virtual void DoScoreMetricsWindow(int windowID)
 	{
 		UIComponent toolbarComponent = null;
-		UIComponent buttonHLComponent = null;
+		UIComponent levelLabel2Component = null;
 		int titleHeight = 25;
 		float scrollRectHeight = default(float);
 		float scrollWidth = default(float);
 		float scrollWindowHeight = default(float);
-		float scrollWindowX = default(float);
 		float scrollWindowY = default(float);
+		float scrollWindowX = default(float);
 		toolbarComponent = uiComponentHash["ToolbarWindow"] as UIComponent;
 		UnityEngine.Rect scoreMetricsWindowRect = new UnityEngine.Rect(0, 0, screenSize.x, toolbarComponent.rect.y);
 		UnityEngine.GUIStyle titleLabelStyle = new UnityEngine.GUIStyle();
@@ -82,31 +82,31 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		scrollRectHeight = DPGame.scoreMetricsArray.length * titleHeight * 2;
 		scrollWidth = scoreMetricsWindowRect.width - 20;
 		scrollWindowHeight = scoreMetricsWindowRect.height - 100;
-		scrollWindowX = 50 + scoreMetricsWindowRect.y;
-		scrollWindowY = 10 + scoreMetricsWindowRect.x;
-		UnityEngine.GUI.Box(new UnityEngine.Rect(scrollWindowY, scrollWindowX, scrollWidth, scrollWindowHeight), string.Empty);
-		UnityEngine.GUI.Label(new UnityEngine.Rect(scrollWindowY, scrollWindowX, scrollWidth, 25), "BriteTra Score Metrics", titleLabelStyle);
+		scrollWindowY = 50 + scoreMetricsWindowRect.y;
+		scrollWindowX = 10 + scoreMetricsWindowRect.x;
+		UnityEngine.GUI.Box(new UnityEngine.Rect(scrollWindowX, scrollWindowY, scrollWidth, scrollWindowHeight), string.Empty);
+		UnityEngine.GUI.Label(new UnityEngine.Rect(scrollWindowX, scrollWindowY, scrollWidth, 25), "BriteTra Score Metrics", titleLabelStyle);
 		toolbarComponent = uiComponentHash["ScoreMetricsLevelLabel1"] as UIComponent;
-		buttonHLComponent = uiComponentHash["ScoreMetricsLevelLabel2"] as UIComponent;
+		levelLabel2Component = uiComponentHash["ScoreMetricsLevelLabel2"] as UIComponent;
 		// The row height is the vertical gap between the two level label components in the layout.
-		titleHeight = (int)(buttonHLComponent.rect.y - toolbarComponent.rect.y);
-		storeScrollViewVector = UnityEngine.GUI.BeginScrollView(new UnityEngine.Rect(scrollWindowY, scrollWindowX + titleHeight, scrollWidth, scrollWindowHeight-titleHeight-titleHeight), storeScrollViewVector, new UnityEngine.Rect(0, 0, scrollWidth - 20, scrollRectHeight));
+		titleHeight = (int)(levelLabel2Component.rect.y - toolbarComponent.rect.y);
+		storeScrollViewVector = UnityEngine.GUI.BeginScrollView(new UnityEngine.Rect(scrollWindowX, scrollWindowY + titleHeight, scrollWidth, scrollWindowHeight-titleHeight-titleHeight), storeScrollViewVector, new UnityEngine.Rect(0, 0, scrollWidth - 20, scrollRectHeight));
 		float currentY = toolbarComponent.rect.y;
 		int counter = 0;
 		UIComponent scoreMetricsLevelLabelComponent = uiComponentHash["ScoreMetricsLevelLabel1"] as UIComponent;
 		UIComponent scoreMetricsScoreLabelComponent = uiComponentHash["ScoreMetricsScoreLabel"] as UIComponent;
 		UIComponent scoreMetricsTimesLabelComponent = uiComponentHash["ScoreMetricsTimesLabel"] as UIComponent;
 		UIComponent scoreMetricsClearButtonComponent = uiComponentHash["ScoreMetricsClearButton"] as UIComponent;
-		object i;
-		ScoreMetric scoremetric;
-		System.Collections.IEnumerator iterator__i = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(DPGame.scoreMetricsArray);
-		while (iterator__i.MoveNext())
+		object entry;
+		ScoreMetric scoreMetric;
+		System.Collections.IEnumerator iterator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(DPGame.scoreMetricsArray);
+		while (iterator.MoveNext())
 		{
-    		i = iterator__i.Current;
-    		scoremetric = i as ScoreMetric;
-    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsLevelLabelComponent.rect.x, currentY, scoreMetricsLevelLabelComponent.rect.width, scoreMetricsLevelLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(scoremetric.world, "-"), scoremetric.level));
-    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsScoreLabelComponent.rect.x, currentY, scoreMetricsScoreLabelComponent.rect.width, scoreMetricsScoreLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, scoremetric.score));
-    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsTimesLabelComponent.rect.x, currentY, scoreMetricsTimesLabelComponent.rect.width, scoreMetricsTimesLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, scoremetric.times));
+    		entry = iterator.Current;
+    		scoreMetric = entry as ScoreMetric;
+    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsLevelLabelComponent.rect.x, currentY, scoreMetricsLevelLabelComponent.rect.width, scoreMetricsLevelLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(scoreMetric.world, "-"), scoreMetric.level));
+    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsScoreLabelComponent.rect.x, currentY, scoreMetricsScoreLabelComponent.rect.width, scoreMetricsScoreLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, scoreMetric.score));
+    		UnityEngine.GUI.Label(new UnityEngine.Rect(scoreMetricsTimesLabelComponent.rect.x, currentY, scoreMetricsTimesLabelComponent.rect.width, scoreMetricsTimesLabelComponent.rect.height), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, scoreMetric.times));
 		    currentY += titleHeight;
 		    counter = counter + 1;
 		}
@@ -196,20 +196,18 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	
 	public virtual void OnlineHandleHandShakeMessage(string paramString)
 	{
-		bool onlineAllowedValue = true;
-		FrontEnd thiz = this;;
 		if(frontEndState == FrontEndStateEnum.OnlineHandShaking)
 		{
-			int rHandShakeNumber = UnityScript.Lang.UnityBuiltins.parseInt(paramString);
+			int remoteHandShakeNumber = UnityScript.Lang.UnityBuiltins.parseInt(paramString);
 			UnityEngine.Debug.Log("HandleHandShakeMessage");
 			// Only the side with the strictly higher number chooses the level and sends it. The
 			// other side waits for OnlineHandleLoadLevelMessage.
-			if(handShakeNumber > 0 && handShakeNumber > rHandShakeNumber)
+			if(handShakeNumber > 0 && handShakeNumber > remoteHandShakeNumber)
 			{
 				localPlayerIsPlayer1 = true;
 				int attempts = 0;
-				int i = default(int);
-				int j = default(int);
+				int i;
+				int j;
 				// Up to 100 random picks are tried to find a level with onlineAllowed set. If all
 				// of them fail, an ordered scan follows.
 				for (i = 0; i < 100; i += 1)
@@ -228,7 +226,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 					{
 						for (j = 0; j < DPGame.info.worldInfoArray[i].firstCustomLevel - 1; j += 1)
 						{
-        					if(DPGame.info.worldInfoArray[i].levelInfoArray[j].onlineAllowed == onlineAllowedValue)
+        					if(DPGame.info.worldInfoArray[i].levelInfoArray[j].onlineAllowed)
         					{
         						world = i;
         						SetLevel(j);
@@ -256,7 +254,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 				// splits it at the first '-'.
 				GameCenterMultiplayerBinding.sendMessageToAllPeers("FrontEnd", "OnlineHandleLoadLevelMessage", "" + world + "-" + level, true);
 				levelSelectMode = LevelSelectModeEnum.Game;
-				thiz.LaunchLevel();
+				LaunchLevel();
 				UnityEngine.GameObject briteTraGameObject = UnityEngine.GameObject.Find("BriteTraGamePrefab");
 				hud = briteTraGameObject.GetComponent("Hud") as Hud;
 				firstAttemptSinceLoad = true;
@@ -274,7 +272,6 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	
 	public virtual void OnlineHandleLoadLevelMessage(string messageParams)
 	{
-		FrontEnd thiz = this;;
 		UnityEngine.Debug.Log("HandleLoadLevelMessage" + messageParams);
 		// Player 1 chose this level itself and has already launched it, so only the other side
 		// acts on the message.
@@ -289,21 +286,21 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 				SetFrontEndState(FrontEndStateEnum.MainMenu);
 				return;
 			}
-			int rWorld = UnityScript.Lang.UnityBuiltins.parseInt(messageParams.Substring(0, index));
-			int rLevel = UnityScript.Lang.UnityBuiltins.parseInt(messageParams.Substring(index + 1, UnityScript.Lang.Extensions.get_length(messageParams) - (index + 1)));
+			int remoteWorld = UnityScript.Lang.UnityBuiltins.parseInt(messageParams.Substring(0, index));
+			int remoteLevel = UnityScript.Lang.UnityBuiltins.parseInt(messageParams.Substring(index + 1, UnityScript.Lang.Extensions.get_length(messageParams) - (index + 1)));
 			// The indices come from the peer. They are bounds-checked against local world data
 			// before any array access.
-			if(rWorld < 0 || rWorld >= UnityScript.Lang.Extensions.get_length(DPGame.info.worldInfoArray) || rLevel < 0 || rLevel >= DPGame.info.worldInfoArray[rWorld].firstCustomLevel)
+			if(remoteWorld < 0 || remoteWorld >= UnityScript.Lang.Extensions.get_length(DPGame.info.worldInfoArray) || remoteLevel < 0 || remoteLevel >= DPGame.info.worldInfoArray[remoteWorld].firstCustomLevel)
 			{
 				frontEndStateStack.clear();
 				SetFrontEndState(FrontEndStateEnum.MainMenu);
 				return;
 			}
-			world = rWorld;
-			SetLevel(rLevel);
+			world = remoteWorld;
+			SetLevel(remoteLevel);
 			UnityEngine.Debug.Log("Loading Level: World=" + world + " level=" + level);
 			levelSelectMode = LevelSelectModeEnum.Game;
-			thiz.LaunchLevel();
+			LaunchLevel();
 			UnityEngine.GameObject briteTraGameObject = UnityEngine.GameObject.Find("BriteTraGamePrefab");
 			hud = briteTraGameObject.GetComponent("Hud") as Hud;
 			firstAttemptSinceLoad = true;
@@ -594,16 +591,16 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	{
 		string digits = "0123456789ABCDEF";
 		// The index runs from 0 to 15, the same way as in PlayCelebrationClip.
-		int r = (int)System.Math.Floor(UnityEngine.Random.Range(0, 0.999f) * 16);
-		return Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, digits[r]);
+		int index = (int)System.Math.Floor(UnityEngine.Random.Range(0, 0.999f) * 16);
+		return Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, digits[index]);
 	}
 	
-	private static string S4()
+	private static string FourHexDigits()
 	{
 		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(GetRandomHexDigit(), GetRandomHexDigit()), GetRandomHexDigit()), GetRandomHexDigit());
 	}
 	
-	private static string S3()
+	private static string ThreeHexDigits()
 	{
 		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(GetRandomHexDigit(), GetRandomHexDigit()), GetRandomHexDigit());
 	}
@@ -613,7 +610,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		// Builds a 36-character string in the 8-4-4-4-12 layout. The third group always starts
 		// with "4" and the fourth always starts with "A", for example
 		// "1F3C9A0B-77E2-4D1E-A3F0-0B12C4D5E6F7".
-		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(S4(), S4()), "-"), S4()), "-4"), S3()), "-A"), S3()), "-"), S4()), S4()), S4());
+		return Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(FourHexDigits(), FourHexDigits()), "-"), FourHexDigits()), "-4"), ThreeHexDigits()), "-A"), ThreeHexDigits()), "-"), FourHexDigits()), FourHexDigits()), FourHexDigits());
 	}
 	
 	private void LaunchWebView(string url)
@@ -625,7 +622,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		if(!DPGame.status.muteOptionOn)
 		{
 			oldAudioVolume = UnityEngine.AudioListener.volume;
-			UnityEngine.AudioListener.volume = ((float)0);
+			UnityEngine.AudioListener.volume = 0f;
 		}
 		audioOffForWebView = true;
 	}

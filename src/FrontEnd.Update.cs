@@ -10,7 +10,6 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
 		{
 			m_bBackPressed = true;
@@ -39,7 +38,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		}
 		// The flag makes the ticker response parse once; a malformed response is logged and
 		// dropped.
-		if ((object)DPGame.tickerWWW != null && DPGame.waitingForTickerResponse && DPGame.tickerWWW.isDone)
+		if (DPGame.tickerWWW != null && DPGame.waitingForTickerResponse && DPGame.tickerWWW.isDone)
 		{
 			DPGame.waitingForTickerResponse = false;
 			try
@@ -49,7 +48,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 			}
 			catch (Exception)
 			{
-				UnityEngine.Debug.Log((object)"Invalid Ticker String");
+				UnityEngine.Debug.Log("Invalid Ticker String");
 			}
 		}
 		int i, j;
@@ -59,17 +58,15 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		// found, so the scan repeats until every level is posted.
 		if (!updatedGameCenterScores && GameCenterBinding.isPlayerAuthenticated() && !scorePostPending)
 		{
-			UnityEngine.Debug.Log((object)"**==** Updating GameCenter high scores.");
-			i = default(int);
-			j = default(int);
+			UnityEngine.Debug.Log("**==** Updating GameCenter high scores.");
 			updatedGameCenterScores = true;
 			i = 0;
 			// Both loops stop once a score is reported, so scorePostWorld and scorePostLevel name
 			// the one score that the pending flag waits for.
-			for (; i < UnityScript.Lang.Extensions.get_length((Array)DPGame.status.worldStatusArray) && !scorePostPending; i = checked(i + 1))
+			for (; i < UnityScript.Lang.Extensions.get_length(DPGame.status.worldStatusArray) && !scorePostPending; i = checked(i + 1))
 			{
 				j = 0;
-				for (; j < UnityScript.Lang.Extensions.get_length((Array)DPGame.status.worldStatusArray[i].levelStatusArray) && !scorePostPending; j = checked(j + 1))
+				for (; j < UnityScript.Lang.Extensions.get_length(DPGame.status.worldStatusArray[i].levelStatusArray) && !scorePostPending; j = checked(j + 1))
 				{
 					if (!DPGame.status.worldStatusArray[i].levelStatusArray[j].highScorePosted)
 					{
@@ -117,7 +114,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 						{
 							category = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("DP_", DPGame.info.worldInfoArray[scorePostWorld].displayName), "_Level_"), (object)checked(scorePostLevel + 1));
 						}
-						UnityEngine.Debug.Log((object)Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("POSTING SCORE: Category=", category), ", Score="), (object)DPGame.status.worldStatusArray[scorePostWorld].levelStatusArray[scorePostLevel].highScore));
+						UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("POSTING SCORE: Category=", category), ", Score="), (object)DPGame.status.worldStatusArray[scorePostWorld].levelStatusArray[scorePostLevel].highScore));
 						GameCenterBinding.reportScore(DPGame.status.worldStatusArray[scorePostWorld].levelStatusArray[scorePostLevel].highScore, category);
 						scorePostPending = true;
 					}
@@ -136,9 +133,9 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 				achievement = DPGame.achievementArray[i] as Achievement;
 				// A null entry or one that is not an Achievement makes the as-cast yield null and
 				// this access throws.
-				if (achievement.completed == isTrue && !achievement.postedToGameCenter)
+				if (achievement.completed && !achievement.postedToGameCenter)
 				{
-					UnityEngine.Debug.Log((object)Boo.Lang.Runtime.RuntimeServices.op_Addition("POSTING ACHIEVEMENT TO GAMECENTER:", achievement.gameCenterId));
+					UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("POSTING ACHIEVEMENT TO GAMECENTER:", achievement.gameCenterId));
 					achievementPostPending = true;
 					updatedGameCenterAchievements = false;
 					achievementPostIndex = i;
@@ -146,11 +143,11 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 					{
 						// Progress is always reported as 100 percent; the prefix differs for the
 						// 1024x768 resolution.
-						GameCenterBinding.reportAchievement(Boo.Lang.Runtime.RuntimeServices.op_Addition("DPHD_", achievement.gameCenterId), (float)100);
+						GameCenterBinding.reportAchievement(Boo.Lang.Runtime.RuntimeServices.op_Addition("DPHD_", achievement.gameCenterId), 100f);
 					}
 					else
 					{
-						GameCenterBinding.reportAchievement(Boo.Lang.Runtime.RuntimeServices.op_Addition("DP_", achievement.gameCenterId), (float)100);
+						GameCenterBinding.reportAchievement(Boo.Lang.Runtime.RuntimeServices.op_Addition("DP_", achievement.gameCenterId), 100f);
 					}
 					break;
 				}
@@ -162,7 +159,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 			audioOffForWebView = false;
 			if (DPGame.status.muteOptionOn)
 			{
-				UnityEngine.AudioListener.volume = (float)0;
+				UnityEngine.AudioListener.volume = 0f;
 			}
 			else
 			{
@@ -258,7 +255,7 @@ public partial class FrontEnd : UnityEngine.MonoBehaviour
 		else if (state == FrontEndStateEnum.InGameSinglePlayerPlaying)
 		{
 			// Shot time accumulates only while a shot has started and is still in progress.
-			if (ScoreKeeper.shotStarted == isTrue && ScoreKeeper.shotInProgress == isTrue)
+			if (ScoreKeeper.shotStarted && ScoreKeeper.shotInProgress)
 			{
 				ScoreKeeper.shotTimer += UnityEngine.Time.deltaTime;
 			}

@@ -103,15 +103,11 @@ public partial class FrontEnd : MonoBehaviour
 			case FrontEndStateEnum.TitleScreen:
 			{
 				titleStartScreen = (UnityEngine.Object.Instantiate(Resources.Load("GamePrefabs/StartScreen")) as GameObject);
-				Transform positionTransform = titleStartScreen.transform;
-				Vector3 position = new Vector3(0f, 1.415844f, -24.5f);
-				positionTransform.position = position;
+				titleStartScreen.transform.position = new Vector3(0f, 1.415844f, -24.5f);
 				// This scales the title width by 4:3 divided by the screen aspect. A 16:9 screen
 				// gives 1.333 / 1.778 = 0.75.
 				double aspectScale = 1.333333f / ((float)Screen.width / (float)Screen.height);
-				Transform scaleTransform = titleStartScreen.transform;
-				Vector3 scale = new Vector3((float)aspectScale, 1.07f, 1f);
-				scaleTransform.localScale = scale;
+				titleStartScreen.transform.localScale = new Vector3((float)aspectScale, 1.07f, 1f);
 				musicPlayer.PlayStinger();
 				break;
 			}
@@ -276,7 +272,7 @@ public partial class FrontEnd : MonoBehaviour
 		{
 			// The second character is optional. Unity's bool conversion is also false for a
 			// destroyed object.
-			if ((bool)DPGame.scrCharacter2)
+			if (DPGame.scrCharacter2)
 			{
 				DPGame.scrCharacter2.ReturnBall();
 			}
@@ -289,13 +285,13 @@ public partial class FrontEnd : MonoBehaviour
 			// it is not in the scene.
 			DPGame.basketball.SendMessage("ResetSimulation", 0);
 			GameObject globalScripts = GameObject.Find("GlobalScripts");
-			if ((bool)globalScripts)
+			if (globalScripts)
 			{
 				globalScripts.SendMessage("ResetSimulation", 0);
 			}
 			VCRManager.VCR_Rewind();
 			DPGame.scrCharacter.ResetSimulation();
-			if ((bool)DPGame.scrCharacter2)
+			if (DPGame.scrCharacter2)
 			{
 				DPGame.scrCharacter2.ResetSimulation();
 			}
