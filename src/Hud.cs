@@ -209,12 +209,12 @@ public class Hud : UnityEngine.MonoBehaviour
 					int breadcrumbMaterialIndex = 0;
 					
 					if (ScoreKeeper.horseState == HorseStateEnum.Copy)
-					    breadcrumbMaterialIndex = (int)System.Math.Min(((this.breadcrumbMaterialArray.Length)) - 1, ((this.breadcrumbMaterialArray.Length)) * i / ScoreKeeper.horseBreadcrumbArray.length);
+					    breadcrumbMaterialIndex = System.Math.Min(((this.breadcrumbMaterialArray.Length)) - 1, ((this.breadcrumbMaterialArray.Length)) * i / ScoreKeeper.horseBreadcrumbArray.length);
 					else
-					    breadcrumbMaterialIndex = (int)System.Math.Min((float)((((this.breadcrumbMaterialArray.Length)) - 1)), ((this.breadcrumbMaterialArray.Length)) * (ScoreKeeper.horseBreadcrumbTimer / ScoreKeeper.horseMaxBreadcrumbTime));
+					    breadcrumbMaterialIndex = (int)System.Math.Min(((this.breadcrumbMaterialArray.Length)) - 1, ((this.breadcrumbMaterialArray.Length)) * (ScoreKeeper.horseBreadcrumbTimer / ScoreKeeper.horseMaxBreadcrumbTime));
 
 					
-					UnityEngine.Material mat = this.breadcrumbMaterialArray[breadcrumbMaterialIndex] as UnityEngine.Material;
+					UnityEngine.Material mat = this.breadcrumbMaterialArray[breadcrumbMaterialIndex];
 					breadcrumb.quad = PrimitiveHelpers.CreateQuad(mat, new UnityEngine.Vector3(0.0f, -0.5f, 0.0f));
 					this.horseBreadcrumbGuiArray.push(breadcrumb);
 
@@ -277,7 +277,7 @@ public class Hud : UnityEngine.MonoBehaviour
 			if (ScoreKeeper.floatingScoreArray.length < this.floatingScoreGuiArray.length)
 				this.ClearFloatingScoreGuiArray();
 
-			UnityEngine.Camera currentCamera = UnityEngine.Camera.allCameras[0] as UnityEngine.Camera;
+			UnityEngine.Camera currentCamera = UnityEngine.Camera.allCameras[0];
 
 			// Add new floating scores.
 
@@ -291,7 +291,7 @@ public class Hud : UnityEngine.MonoBehaviour
 					// The camera's world position when the score appears. Later frames add the
 					// camera's movement since then to the score's point, so the number stays at a
 					// fixed place on screen instead of sliding with the scene.
-					floatingScoreGui.initialCameraPosition = (UnityEngine.Vector3) (currentCamera.cameraToWorldMatrix.GetColumn(3));
+					floatingScoreGui.initialCameraPosition = currentCamera.cameraToWorldMatrix.GetColumn(3);
 
 					floatingScoreGui.pos = floatScore.collisionPos;
 					floatingScoreGui.timer = 1;
@@ -301,7 +301,7 @@ public class Hud : UnityEngine.MonoBehaviour
 						Int32 iPart = (Int32)System.Math.Floor(floatScore.score);
 						// One decimal digit is truncated, not rounded. For example, 2.75 gives
 						// "x2.7". The text can hold only characters from charToTextureIndexMap.
-						Int32 fPart = (Int32)((floatScore.score - ((float) iPart))*10);
+						Int32 fPart = (Int32)((floatScore.score - iPart)*10);
 
 						String multiplierStr = ((("x" + iPart) + ".") + fPart);
 						floatingScoreGui.text = multiplierStr;
@@ -331,7 +331,7 @@ public class Hud : UnityEngine.MonoBehaviour
 
 				if (floatingScoreGui.timer > 0)
 				{
-					cameraOffset = (UnityEngine.Vector3) (currentCamera.cameraToWorldMatrix.GetColumn(3) - (UnityEngine.Vector4) floatingScoreGui.initialCameraPosition);
+					cameraOffset = currentCamera.cameraToWorldMatrix.GetColumn(3) - (UnityEngine.Vector4) floatingScoreGui.initialCameraPosition;
 					screenPos = currentCamera.WorldToScreenPoint(floatingScoreGui.pos + cameraOffset);
 
 					screenWidth = UnityEngine.Screen.width;
@@ -372,8 +372,8 @@ public class Hud : UnityEngine.MonoBehaviour
 				{
 					    SimulatedTrajectoryGui simulatedTrajectoryGui = new SimulatedTrajectoryGui();
 
-					    int breadcrumbMaterialIndex = (int)System.Math.Min(((this.breadcrumbMaterialArray.Length)) - 1, ((this.breadcrumbMaterialArray.Length)) * i / RubberBandLaunch.sim_trajectory.Length);
-					    UnityEngine.Material mat = this.breadcrumbMaterialArray[breadcrumbMaterialIndex] as UnityEngine.Material;
+					    int breadcrumbMaterialIndex = System.Math.Min(((this.breadcrumbMaterialArray.Length)) - 1, ((this.breadcrumbMaterialArray.Length)) * i / RubberBandLaunch.sim_trajectory.Length);
+					    UnityEngine.Material mat = this.breadcrumbMaterialArray[breadcrumbMaterialIndex];
 					    simulatedTrajectoryGui.quad = PrimitiveHelpers.CreateQuad(mat, new UnityEngine.Vector3(0.0f, -0.5f, 0.0f));
 					    this.simulatedTrajectoryGuiArray.push(simulatedTrajectoryGui);
 				}
@@ -426,7 +426,7 @@ public class Hud : UnityEngine.MonoBehaviour
 		// Draw an off screen indicator when the ball goes above the screen
 		if (ScoreKeeper.shotInProgress)
 		{
-			UnityEngine.Camera currentCamera = UnityEngine.Camera.allCameras[0] as UnityEngine.Camera;
+			UnityEngine.Camera currentCamera = UnityEngine.Camera.allCameras[0];
 			UIComponent arrowUiComp = this.uiComponentHash["HudOffScreenArrow"] as UIComponent;
 			UnityEngine.Vector3 ballScreenPos = currentCamera.WorldToScreenPoint(DPGame.basketball.transform.position);
 			ballScreenPos.y = UnityEngine.Screen.height - ballScreenPos.y;
@@ -461,7 +461,7 @@ public class Hud : UnityEngine.MonoBehaviour
 				{
 					Int32 intPart = (Int32)System.Math.Floor(ScoreKeeper.multiplier);
 					// One decimal digit is truncated. For example, 1.55 draws "x1.5".
-					Int32 fracPart = (Int32)((ScoreKeeper.multiplier - ((float) intPart))*10);
+					Int32 fracPart = (Int32)((ScoreKeeper.multiplier - intPart)*10);
 					multiplierString = "x" + intPart + "." + fracPart;
 
 					UIComponent uiMultiplier = this.uiComponentHash["HudMultiplier"] as UIComponent;
