@@ -303,8 +303,7 @@ public class Hud : UnityEngine.MonoBehaviour
 						// "x2.7". The text can hold only characters from charToTextureIndexMap.
 						Int32 fPart = (Int32)((floatScore.score - iPart)*10);
 
-						String multiplierStr = ((("x" + iPart) + ".") + fPart);
-						floatingScoreGui.text = multiplierStr;
+						floatingScoreGui.text = "x" + iPart + "." + fPart;
 					}
 					else
 					{
@@ -321,9 +320,7 @@ public class Hud : UnityEngine.MonoBehaviour
 
 				// Update each floating score's timer and position.
 				UnityEngine.Vector3 screenPos = new UnityEngine.Vector3(0.0f, 0.0f, 0.0f);
-				float screenWidth = 0;
 				float screenHeight = 0;
-				UnityEngine.Vector2 vec = new UnityEngine.Vector2(0.0f, 0.0f);
 
 				UnityEngine.Vector3 cameraOffset = new UnityEngine.Vector3(0.0f, 0.0f, 0.0f);
 
@@ -334,7 +331,6 @@ public class Hud : UnityEngine.MonoBehaviour
 					cameraOffset = currentCamera.cameraToWorldMatrix.GetColumn(3) - (UnityEngine.Vector4) floatingScoreGui.initialCameraPosition;
 					screenPos = currentCamera.WorldToScreenPoint(floatingScoreGui.pos + cameraOffset);
 
-					screenWidth = UnityEngine.Screen.width;
 					screenHeight = UnityEngine.Screen.height;
 
 					floatingScoreGui.screenPos.x = screenPos.x;
@@ -568,9 +564,7 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
 
-					UnityEngine.Texture texture = this.greatShotTexture;
-					    
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
 				}
 
 				if (ScoreKeeper.twinBonusTimer > 0)
@@ -584,9 +578,7 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
 
-					UnityEngine.Texture texture = this.twinBonusTexture;
-					    
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.twinBonusTexture);
 				}
 
 				// Another instance of bonus texts: this one is for 'ballBonusTimer'
@@ -721,9 +713,7 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
 
-					UnityEngine.Texture texture = this.greatShotTexture;
-					    
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
 				}
 
 				this.DrawFloatingScores();
@@ -784,9 +774,7 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
 
-					UnityEngine.Texture texture = this.greatShotTexture;
-
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
 				}
 
 				break;
