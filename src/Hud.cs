@@ -409,8 +409,8 @@ public class Hud : UnityEngine.MonoBehaviour
 			 
 			if (timer > 0)
 			{
-				UIComponent uiComponent2 = this.uiComponentHash["HudFontDigitText"] as UIComponent;
-				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				UIComponent textComponent = this.uiComponentHash["HudFontDigitText"] as UIComponent;
+				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(textComponent.rect.width, textComponent.rect.height);
 
 				UIComponent uiComponentTimer = this.uiComponentHash["HudOnlineTimer"] as UIComponent;
 				
@@ -441,8 +441,8 @@ public class Hud : UnityEngine.MonoBehaviour
 			case HudStateEnum.TestPlaying:
 			case HudStateEnum.SinglePlayerPlaying:
 			{
-				UIComponent uiComponent2 = this.uiComponentHash["HudFontDigitText"] as UIComponent;
-				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				UIComponent textComponent = this.uiComponentHash["HudFontDigitText"] as UIComponent;
+				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(textComponent.rect.width, textComponent.rect.height);
 				String multiplierString = null;
 
 				// Draw score items
@@ -522,8 +522,8 @@ public class Hud : UnityEngine.MonoBehaviour
 					if (ScoreKeeper.inAirBonus >= 425)
 					{
 						uiComponent = this.uiComponentHash["HudPerfectAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudPerfectAirText"] as UIComponent;
-						goodGreatPerfectRectSize = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						textComponent = this.uiComponentHash["HudPerfectAirText"] as UIComponent;
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
 						// The combined width of the label part and the digits is used to center
 						// the whole banner on the label's x.
 						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
@@ -532,25 +532,25 @@ public class Hud : UnityEngine.MonoBehaviour
 					else if (ScoreKeeper.inAirBonus == 325)
 					{
 						uiComponent = this.uiComponentHash["HudGreatAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudGreatAirText"] as UIComponent;
-						goodGreatPerfectRectSize = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						textComponent = this.uiComponentHash["HudGreatAirText"] as UIComponent;
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
 						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						textureToUse = this.greatAirTexture;
 					}
 					else
 					{
 						uiComponent = this.uiComponentHash["HudGoodAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudGoodAirText"] as UIComponent;
-						goodGreatPerfectRectSize = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						textComponent = this.uiComponentHash["HudGoodAirText"] as UIComponent;
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
 						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						textureToUse = this.goodAirTexture;
 					}
 
 					// The subtraction of the text rect's x lines the label up so that its text
 					// part, not the texture edge, sits next to the digits.
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f - uiComponent2.rect.x*bonusTextScale, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * bonusTextScale, uiComponent.rect.height * bonusTextScale), textureToUse);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f - textComponent.rect.x*bonusTextScale, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * bonusTextScale, uiComponent.rect.height * bonusTextScale), textureToUse);
 
-					Hud.DrawHudString(inAirBonusString, new UnityEngine.Vector2(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f + uiComponent2.rect.width*bonusTextScale, uiComponent.rect.y - lerpOffset), digitSize * bonusTextScale, digitTextSize * bonusTextScale, this.fontTextureArray, HudStringJustificationEnum.Left, false, true);
+					Hud.DrawHudString(inAirBonusString, new UnityEngine.Vector2(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f + textComponent.rect.width*bonusTextScale, uiComponent.rect.y - lerpOffset), digitSize * bonusTextScale, digitTextSize * bonusTextScale, this.fontTextureArray, HudStringJustificationEnum.Left, false, true);
 				}
 
 				if (ScoreKeeper.greatShotTimer > 0)
@@ -562,9 +562,9 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					uiComponent = this.uiComponentHash["HudGreatShotLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
 				}
 
 				if (ScoreKeeper.twinBonusTimer > 0)
@@ -576,9 +576,9 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					uiComponent = this.uiComponentHash["HudTwinBonusLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.twinBonusTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.twinBonusTexture);
 				}
 
 				// Another instance of bonus texts: this one is for 'ballBonusTimer'
@@ -591,14 +591,14 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					uiComponent = this.uiComponentHash["HudBallBonusLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
 
 					UnityEngine.Texture texture = null;
 					
 					if (ScoreKeeper.shotsRemaining > 0)
 						texture = (ScoreKeeper.shotsRemaining<=1) ? this.ballBonus1Texture : this.ballBonus2Texture;
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
 				}
 
 				this.DrawFloatingScores();
@@ -608,8 +608,8 @@ public class Hud : UnityEngine.MonoBehaviour
 			case HudStateEnum.MultiplayerPlaying:
 			case HudStateEnum.OnlineLocalPlayerPlaying:
 			{
-				UIComponent uiComponent2 = this.uiComponentHash["HudFontDigitText"] as UIComponent;
-				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				UIComponent textComponent = this.uiComponentHash["HudFontDigitText"] as UIComponent;
+				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(textComponent.rect.width, textComponent.rect.height);
 
 				UIComponent uiScoreLabel =this.uiComponentHash["HudPlayer1ScoreLabel"] as UIComponent;
 				UnityEngine.GUI.DrawTexture(uiScoreLabel.rect, ScoreKeeper.currentPlayerIndex != 0 ? this.player1UnlitTexture : this.player1LitTexture);
@@ -674,31 +674,31 @@ public class Hud : UnityEngine.MonoBehaviour
 					if (ScoreKeeper.inAirBonus >= 425)
 					{
 						uiComponent = this.uiComponentHash["HudPerfectAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudPerfectAirText"] as UIComponent;
-						goodGreatPerfectRect = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						textComponent = this.uiComponentHash["HudPerfectAirText"] as UIComponent;
+						goodGreatPerfectRect = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
 						goodGreatPerfectRect.x = goodGreatPerfectRect.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						texture = this.perfectAirTexture;
 					}
 					else if (ScoreKeeper.inAirBonus == 325)
 					{
 						uiComponent = this.uiComponentHash["HudGreatAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudGreatAirText"] as UIComponent;
-						goodGreatPerfectRect = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						textComponent = this.uiComponentHash["HudGreatAirText"] as UIComponent;
+						goodGreatPerfectRect = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
 						goodGreatPerfectRect.x = goodGreatPerfectRect.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						texture = this.greatAirTexture;
 					}
 					else
 					{
 						uiComponent = this.uiComponentHash["HudGoodAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudGoodAirText"] as UIComponent;
-						goodGreatPerfectRect = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						textComponent = this.uiComponentHash["HudGoodAirText"] as UIComponent;
+						goodGreatPerfectRect = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
 						goodGreatPerfectRect.x = goodGreatPerfectRect.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						texture = this.goodAirTexture;
 					}
 					
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - goodGreatPerfectRect.x*0.5f - uiComponent2.rect.x*bonusTextScale, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * bonusTextScale, uiComponent.rect.height * bonusTextScale), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - goodGreatPerfectRect.x*0.5f - textComponent.rect.x*bonusTextScale, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * bonusTextScale, uiComponent.rect.height * bonusTextScale), texture);
 					
-					Hud.DrawHudString(inAirBonusString, new UnityEngine.Vector2(uiComponent.rect.x - goodGreatPerfectRect.x*0.5f + uiComponent2.rect.width*bonusTextScale, uiComponent.rect.y - lerpOffset), digitSize * bonusTextScale, digitTextSize * bonusTextScale, this.fontTextureArray, HudStringJustificationEnum.Left, false, true);	
+					Hud.DrawHudString(inAirBonusString, new UnityEngine.Vector2(uiComponent.rect.x - goodGreatPerfectRect.x*0.5f + textComponent.rect.width*bonusTextScale, uiComponent.rect.y - lerpOffset), digitSize * bonusTextScale, digitTextSize * bonusTextScale, this.fontTextureArray, HudStringJustificationEnum.Left, false, true);	
 
 				}
 
@@ -711,9 +711,9 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					uiComponent = this.uiComponentHash["HudGreatShotLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
 				}
 
 				this.DrawFloatingScores();
@@ -723,8 +723,8 @@ public class Hud : UnityEngine.MonoBehaviour
 			case HudStateEnum.MultiplayerHorsePlaying:
 			case HudStateEnum.OnlineHorseLocalPlayerPlaying:
 			{
-				UIComponent uiComponent2 = this.uiComponentHash["HudHorseFontDigitText"] as UIComponent;
-				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				UIComponent textComponent = this.uiComponentHash["HudHorseFontDigitText"] as UIComponent;
+				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(textComponent.rect.width, textComponent.rect.height);
 
 				// The value is computed but not used below.
 				float letterSpacing = digitTextSize.x * 4; // 4 letters.
@@ -757,9 +757,9 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					uiComponent = this.uiComponentHash["HudHorseFailedLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.horseFailedTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.horseFailedTexture);
 				}
 
 				// Close call
@@ -772,9 +772,9 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					uiComponent = this.uiComponentHash["HudGreatShotLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
 				}
 
 				break;
@@ -1116,11 +1116,11 @@ public class Hud : UnityEngine.MonoBehaviour
 		// Set up a default font string size. This will change for various
 		// size strings and other miscellaneous items.
 		UIComponent uiComponent = this.uiComponentHash["HudFontDigit"] as UIComponent;
-		UIComponent uiComponent2 = this.uiComponentHash["HudFontDigitText"] as UIComponent;
+		UIComponent textComponent = this.uiComponentHash["HudFontDigitText"] as UIComponent;
 		UnityEngine.Vector2 bigDigitSize = new UnityEngine.Vector2(uiComponent.rect.width*0.5f, uiComponent.rect.height*0.5f);
 		// Both the advance and the height are taken from the width. This is a square based on the
 		// text width, not the rect height.
-		UnityEngine.Vector2 bigDigitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width*0.5f, uiComponent2.rect.width*0.5f);
+		UnityEngine.Vector2 bigDigitTextSize = new UnityEngine.Vector2(textComponent.rect.width*0.5f, textComponent.rect.width*0.5f);
 		int lerpOffset = 0;
 
 		for (int i = 0; i < this.floatingScoreGuiArray.length; i ++)
@@ -1149,9 +1149,9 @@ public class Hud : UnityEngine.MonoBehaviour
 		// Set up a default font string size. This will change for various
 		// size strings and other miscellaneous items.
 		UIComponent uiComponent = this.uiComponentHash["HudFontDigit"] as UIComponent;
-		UIComponent uiComponent2 = this.uiComponentHash["HudFontDigitText"] as UIComponent;
+		UIComponent textComponent = this.uiComponentHash["HudFontDigitText"] as UIComponent;
 		UnityEngine.Vector2 bigDigitSize = new UnityEngine.Vector2(uiComponent.rect.width*0.5f, uiComponent.rect.height*0.5f);
-		UnityEngine.Vector2 bigDigitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width*0.5f, uiComponent2.rect.width*0.5f);
+		UnityEngine.Vector2 bigDigitTextSize = new UnityEngine.Vector2(textComponent.rect.width*0.5f, textComponent.rect.width*0.5f);
 
 		for (int i = 0; i < this.horseCollisionGuiArray.length; i ++)
 		{
