@@ -1302,7 +1302,7 @@ public class DPGame : UnityEngine.MonoBehaviour
     {
         for (int i = 0; i < UnityScript.Lang.Extensions.get_length(info.achievementInfoArray); i++)
         {
-            AchievementInfo achievementInfo = info.achievementInfoArray[i] as AchievementInfo;
+            AchievementInfo achievementInfo = info.achievementInfoArray[i];
             if (achievementInfo.name == name)
             {
                 return achievementInfo;
