@@ -291,13 +291,10 @@ public class DPGame : UnityEngine.MonoBehaviour
         }
         else
         {
-            object[] highscoreKeyParts = new object[] { "World", world + 1, "Level", level + 1, "Highscore" };
-            UnityEngine.PlayerPrefs.SetInt(string.Concat(highscoreKeyParts), status.worldStatusArray[world].levelStatusArray[level].highScore);
+            UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "Highscore"), status.worldStatusArray[world].levelStatusArray[level].highScore);
             string dateString = status.worldStatusArray[world].levelStatusArray[level].highScoreDate.ToString();
-            object[] dateKeyParts = new object[] { "World", world + 1, "Level", level + 1, "HighscoreDate" };
-            UnityEngine.PlayerPrefs.SetString(string.Concat(dateKeyParts), dateString);
-            object[] postedKeyParts = new object[] { "World", world + 1, "Level", level + 1, "HighscorePosted" };
-            UnityEngine.PlayerPrefs.SetInt(string.Concat(postedKeyParts), (status.worldStatusArray[world].levelStatusArray[level].highScorePosted == trueValue) ? 1 : 0);
+            UnityEngine.PlayerPrefs.SetString(string.Concat("World", world + 1, "Level", level + 1, "HighscoreDate"), dateString);
+            UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "HighscorePosted"), (status.worldStatusArray[world].levelStatusArray[level].highScorePosted == trueValue) ? 1 : 0);
         }
     }
 
@@ -312,21 +309,17 @@ public class DPGame : UnityEngine.MonoBehaviour
     public static void SaveLevelPlayedState(int world, int level)
     {
         UnityEngine.Debug.Log("Saving played state");
-        object[] playedKeyParts = new object[] { "World", world + 1, "Level", level + 1, "Played" };
         // The play count, seconds and shots are saved together. ShotsMade is also written by
         // SaveLevelShotsMade under the same key.
-        UnityEngine.PlayerPrefs.SetInt(string.Concat(playedKeyParts), status.worldStatusArray[world].levelStatusArray[level].playCount);
-        object[] secondsKeyParts = new object[] { "World", world + 1, "Level", level + 1, "SecondsPlayed" };
-        UnityEngine.PlayerPrefs.SetInt(string.Concat(secondsKeyParts), status.worldStatusArray[world].levelStatusArray[level].secondsPlayed);
-        object[] shotsKeyParts = new object[] { "World", world + 1, "Level", level + 1, "ShotsMade" };
-        UnityEngine.PlayerPrefs.SetInt(string.Concat(shotsKeyParts), status.worldStatusArray[world].levelStatusArray[level].shotsMade);
+        UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "Played"), status.worldStatusArray[world].levelStatusArray[level].playCount);
+        UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "SecondsPlayed"), status.worldStatusArray[world].levelStatusArray[level].secondsPlayed);
+        UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "ShotsMade"), status.worldStatusArray[world].levelStatusArray[level].shotsMade);
     }
 
     public static void SaveLevelShotsMade(int world, int level)
     {
         UnityEngine.Debug.Log("Saving shots made");
-        object[] keyParts = new object[] { "World", world + 1, "Level", level + 1, "ShotsMade" };
-        UnityEngine.PlayerPrefs.SetInt(string.Concat(keyParts), status.worldStatusArray[world].levelStatusArray[level].shotsMade);
+        UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "ShotsMade"), status.worldStatusArray[world].levelStatusArray[level].shotsMade);
     }
 
     public static void SaveWorldLockedState(int world)
@@ -947,10 +940,9 @@ public class DPGame : UnityEngine.MonoBehaviour
     {
         UnityEngine.Debug.Log("SET FACEBOOK STATE: OLD=" + facebookState + ", NEW=" + newFacebookState);
         facebookState = newFacebookState;
-        FacebookStateEnum state = facebookState;
         // Setting the state starts that state's platform action immediately. Callers change state
         // through this method so the dialog actually opens.
-        switch (state)
+        switch (facebookState)
         {
             case FacebookStateEnum.LoggingIn:
                 UnityEngine.Debug.Log("FacebookAndroid.showLoginDialog()");
@@ -982,10 +974,9 @@ public class DPGame : UnityEngine.MonoBehaviour
     {
         UnityEngine.Debug.Log("SET TWITTER STATE: OLD=" + twitterState + ", NEW=" + newTwitterState);
         twitterState = newTwitterState;
-        TwitterStateEnum state = twitterState;
         // As with Facebook, entering a state performs its action. Only SendingMessage reads from
         // the queue, and it needs at least one message.
-        switch (state)
+        switch (twitterState)
         {
             case TwitterStateEnum.AskingForUsernameAndPassword:
                 TwitterAndroid.showLoginDialog();
@@ -1247,8 +1238,7 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void UpdateFakeFacebook()
     {
-        FacebookStateEnum state = facebookState;
-        switch (state)
+        switch (facebookState)
         {
             case FacebookStateEnum.LoggingIn:
                 // This assumes one call per frame at a fixed 0.016 s step. It advances after more
