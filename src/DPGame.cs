@@ -279,7 +279,6 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void SaveLevelHighscore(int world, int level)
     {
-        bool trueValue = true;
         UnityEngine.Debug.Log("Saving high score");
         // Indexes from firstCustomLevel - 1 upward save under a separate CustomHighscore key. The
         // suffix is level - firstCustomLevel + 1. For example, with firstCustomLevel 9, level
@@ -294,7 +293,7 @@ public class DPGame : UnityEngine.MonoBehaviour
             UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "Highscore"), status.worldStatusArray[world].levelStatusArray[level].highScore);
             string dateString = status.worldStatusArray[world].levelStatusArray[level].highScoreDate.ToString();
             UnityEngine.PlayerPrefs.SetString(string.Concat("World", world + 1, "Level", level + 1, "HighscoreDate"), dateString);
-            UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "HighscorePosted"), (status.worldStatusArray[world].levelStatusArray[level].highScorePosted == trueValue) ? 1 : 0);
+            UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "HighscorePosted"), status.worldStatusArray[world].levelStatusArray[level].highScorePosted ? 1 : 0);
         }
     }
 
@@ -352,8 +351,7 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void SaveCharacterMadeBasket(int characterIndex)
     {
-        bool trueValue = true;
-        UnityEngine.PlayerPrefs.SetInt("Character" + (characterIndex + 1) + "MadeBasket", (status.characterStatusArray[characterIndex].madeBasket == trueValue) ? 1 : 0);
+        UnityEngine.PlayerPrefs.SetInt("Character" + (characterIndex + 1) + "MadeBasket", status.characterStatusArray[characterIndex].madeBasket ? 1 : 0);
     }
 
     public static void SaveBallLockedState(int ball)
@@ -365,11 +363,10 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void SaveAchievementPostedToGameCenter(int achievementIndex)
     {
-        bool trueValue = true;
         Achievement achievement = achievementArray[achievementIndex] as Achievement;
         // achievementIndex is a position in achievementArray. The key is the prefix plus the
         // achievement name, the same key LoadAchievementStatus reads.
-        UnityEngine.PlayerPrefs.SetInt("AchievementGCPosted " + achievement.name, (achievement.postedToGameCenter == trueValue) ? 1 : 0);
+        UnityEngine.PlayerPrefs.SetInt("AchievementGCPosted " + achievement.name, achievement.postedToGameCenter ? 1 : 0);
     }
 
     public static void LoadLevelHighscore(int world, int level)
@@ -448,8 +445,7 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void LoadCharacterMadeBasket(int characterIndex)
     {
-        bool trueValue = true;
-        status.characterStatusArray[characterIndex].madeBasket = UnityEngine.PlayerPrefs.GetInt("Character" + (characterIndex + 1) + "MadeBasket", (status.characterStatusArray[characterIndex].madeBasket == trueValue) ? 1 : 0) == 1;
+        status.characterStatusArray[characterIndex].madeBasket = UnityEngine.PlayerPrefs.GetInt("Character" + (characterIndex + 1) + "MadeBasket", status.characterStatusArray[characterIndex].madeBasket ? 1 : 0) == 1;
     }
 
     public static void LoadBallLockedState(int ball)
@@ -651,7 +647,6 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void DetectAchievementOnBasket()
     {
-        bool trueValue = true;
         bool allBeaten = true;
         for (int i = 0; i < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[0].levelStatusArray); i++)
         {
@@ -906,7 +901,7 @@ public class DPGame : UnityEngine.MonoBehaviour
         {
             SetAchievementCompleted("Moonshot");
         }
-        if (ScoreKeeper.madeBasket && ScoreKeeper.IsNothingButNet() == trueValue)
+        if (ScoreKeeper.madeBasket && ScoreKeeper.IsNothingButNet())
         {
             SetAchievementCompleted("Nothin' But Net");
         }
