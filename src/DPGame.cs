@@ -648,11 +648,11 @@ public class DPGame : UnityEngine.MonoBehaviour
     public static void DetectAchievementOnBasket()
     {
         bool allBeaten = true;
-        for (int i = 0; i < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[0].levelStatusArray); i++)
+        for (int level = 0; level < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[0].levelStatusArray); level++)
         {
             // Custom levels are skipped. A world is beaten when every regular level meets its
             // first target score.
-            if (!info.worldInfoArray[0].levelInfoArray[i].custom && (status.worldStatusArray[0].levelStatusArray[i].highScore < info.worldInfoArray[0].levelInfoArray[i].targetScore[0]))
+            if (!info.worldInfoArray[0].levelInfoArray[level].custom && (status.worldStatusArray[0].levelStatusArray[level].highScore < info.worldInfoArray[0].levelInfoArray[level].targetScore[0]))
             {
                 allBeaten = false;
                 break;
@@ -663,9 +663,9 @@ public class DPGame : UnityEngine.MonoBehaviour
             SetAchievementCompleted("Basically Brilliant");
         }
         allBeaten = true;
-        for (int j = 0; j < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[1].levelStatusArray); j++)
+        for (int level = 0; level < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[1].levelStatusArray); level++)
         {
-            if (!info.worldInfoArray[1].levelInfoArray[j].custom && (status.worldStatusArray[1].levelStatusArray[j].highScore < info.worldInfoArray[1].levelInfoArray[j].targetScore[0]))
+            if (!info.worldInfoArray[1].levelInfoArray[level].custom && (status.worldStatusArray[1].levelStatusArray[level].highScore < info.worldInfoArray[1].levelInfoArray[level].targetScore[0]))
             {
                 allBeaten = false;
                 break;
@@ -676,9 +676,9 @@ public class DPGame : UnityEngine.MonoBehaviour
             SetAchievementCompleted("Neighborhood Know-How");
         }
         allBeaten = true;
-        for (int k = 0; k < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[2].levelStatusArray); k++)
+        for (int level = 0; level < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[2].levelStatusArray); level++)
         {
-            if (!info.worldInfoArray[2].levelInfoArray[k].custom && (status.worldStatusArray[2].levelStatusArray[k].highScore < info.worldInfoArray[2].levelInfoArray[k].targetScore[0]))
+            if (!info.worldInfoArray[2].levelInfoArray[level].custom && (status.worldStatusArray[2].levelStatusArray[level].highScore < info.worldInfoArray[2].levelInfoArray[level].targetScore[0]))
             {
                 allBeaten = false;
                 break;
@@ -689,9 +689,9 @@ public class DPGame : UnityEngine.MonoBehaviour
             SetAchievementCompleted("Resourceful Rancher");
         }
         allBeaten = true;
-        for (int m = 0; m < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[3].levelStatusArray); m++)
+        for (int level = 0; level < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[3].levelStatusArray); level++)
         {
-            if (!info.worldInfoArray[3].levelInfoArray[m].custom && (status.worldStatusArray[3].levelStatusArray[m].highScore < info.worldInfoArray[3].levelInfoArray[m].targetScore[0]))
+            if (!info.worldInfoArray[3].levelInfoArray[level].custom && (status.worldStatusArray[3].levelStatusArray[level].highScore < info.worldInfoArray[3].levelInfoArray[level].targetScore[0]))
             {
                 allBeaten = false;
                 break;
