@@ -556,49 +556,49 @@ public class Hud : UnityEngine.MonoBehaviour
 				if (ScoreKeeper.greatShotTimer > 0)
 				{
 					timeFrac = ScoreKeeper.greatShotTimer >= 1 ? (2 - ScoreKeeper.greatShotTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudGreatShotLabel"] as UIComponent;
 
-					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), this.greatShotTexture);
 				}
 
 				if (ScoreKeeper.twinBonusTimer > 0)
 				{
 					timeFrac = ScoreKeeper.twinBonusTimer >= 1 ? (2 - ScoreKeeper.twinBonusTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudTwinBonusLabel"] as UIComponent;
 
-					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.twinBonusTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), this.twinBonusTexture);
 				}
 
 				// Another instance of bonus texts: this one is for 'ballBonusTimer'
 				if (ScoreKeeper.ballBonusTimer > 0)
 				{
 					timeFrac = ScoreKeeper.ballBonusTimer >= 1 ? (2 - ScoreKeeper.ballBonusTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudBallBonusLabel"] as UIComponent;
 
-					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
 					UnityEngine.Texture texture = null;
 					
 					if (ScoreKeeper.shotsRemaining > 0)
 						texture = (ScoreKeeper.shotsRemaining<=1) ? this.ballBonus1Texture : this.ballBonus2Texture;
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), texture);
 				}
 
 				this.DrawFloatingScores();
@@ -705,15 +705,15 @@ public class Hud : UnityEngine.MonoBehaviour
 				if (ScoreKeeper.greatShotTimer > 0)
 				{
 					timeFrac = ScoreKeeper.greatShotTimer >= 1 ? (2 - ScoreKeeper.greatShotTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudGreatShotLabel"] as UIComponent;
 
-					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), this.greatShotTexture);
 				}
 
 				this.DrawFloatingScores();
@@ -751,30 +751,30 @@ public class Hud : UnityEngine.MonoBehaviour
 				if (ScoreKeeper.horseFailedTimer > 0)
 				{
 					float timeFrac = ScoreKeeper.horseFailedTimer >= 1 ? (2 - ScoreKeeper.horseFailedTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					int lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudHorseFailedLabel"] as UIComponent;
 
-					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.horseFailedTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), this.horseFailedTexture);
 				}
 
 				// Close call
 				if (ScoreKeeper.greatShotTimer > 0)
 				{
 					float timeFrac = ScoreKeeper.greatShotTimer >= 1 ? (2 - ScoreKeeper.greatShotTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					int lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudGreatShotLabel"] as UIComponent;
 
-					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.greatShotTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), this.greatShotTexture);
 				}
 
 				break;
@@ -1130,17 +1130,17 @@ public class Hud : UnityEngine.MonoBehaviour
 				FloatingScore floatingScore = ScoreKeeper.floatingScoreArray[i] as FloatingScore;
 
 				// The timer starts at 1, so timeFrac runs from 0 to 1 across a score's life. The
-				// size t grows from 1x to 2x, and the score rises up to an eighth of the screen
+				// size scale grows from 1x to 2x, and the score rises up to an eighth of the screen
 				// height.
 				float timeFrac = 1.0f - floatingScoreGui.timer;
-				float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac)));
+				float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac)));
 
 				lerpOffset = (Int32) ((UnityEngine.Screen.height * 0.25f) * timeFrac - 0.5f * ( UnityEngine.Screen.height * 0.25f ) * timeFrac * timeFrac);
 
 				if (ScoreKeeper.multiplier > 1)
-					Hud.DrawHudString(floatingScoreGui.text, new UnityEngine.Vector2(floatingScoreGui.screenPos.x, floatingScoreGui.screenPos.y - lerpOffset), bigDigitSize*t, bigDigitTextSize*t, this.fontTextureArray2, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString(floatingScoreGui.text, new UnityEngine.Vector2(floatingScoreGui.screenPos.x, floatingScoreGui.screenPos.y - lerpOffset), bigDigitSize*scale, bigDigitTextSize*scale, this.fontTextureArray2, HudStringJustificationEnum.Centered, false, true);
 				else
-					Hud.DrawHudString(floatingScoreGui.text, new UnityEngine.Vector2(floatingScoreGui.screenPos.x, floatingScoreGui.screenPos.y - lerpOffset), bigDigitSize*t, bigDigitTextSize*t, this.fontTextureArray, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString(floatingScoreGui.text, new UnityEngine.Vector2(floatingScoreGui.screenPos.x, floatingScoreGui.screenPos.y - lerpOffset), bigDigitSize*scale, bigDigitTextSize*scale, this.fontTextureArray, HudStringJustificationEnum.Centered, false, true);
 			}
 	}
 
