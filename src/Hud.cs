@@ -668,37 +668,37 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					string inAirBonusString = "+" + ScoreKeeper.inAirBonus;
 
-					UnityEngine.Vector2 goodGreatPerfectRect = new UnityEngine.Vector2(0,0);
+					UnityEngine.Vector2 goodGreatPerfectRectSize = new UnityEngine.Vector2(0,0);
 					UnityEngine.Texture texture = null;
 
 					if (ScoreKeeper.inAirBonus >= 425)
 					{
 						uiComponent = this.uiComponentHash["HudPerfectAirLabel"] as UIComponent;
 						textComponent = this.uiComponentHash["HudPerfectAirText"] as UIComponent;
-						goodGreatPerfectRect = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
-						goodGreatPerfectRect.x = goodGreatPerfectRect.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						texture = this.perfectAirTexture;
 					}
 					else if (ScoreKeeper.inAirBonus == 325)
 					{
 						uiComponent = this.uiComponentHash["HudGreatAirLabel"] as UIComponent;
 						textComponent = this.uiComponentHash["HudGreatAirText"] as UIComponent;
-						goodGreatPerfectRect = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
-						goodGreatPerfectRect.x = goodGreatPerfectRect.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						texture = this.greatAirTexture;
 					}
 					else
 					{
 						uiComponent = this.uiComponentHash["HudGoodAirLabel"] as UIComponent;
 						textComponent = this.uiComponentHash["HudGoodAirText"] as UIComponent;
-						goodGreatPerfectRect = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
-						goodGreatPerfectRect.x = goodGreatPerfectRect.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						texture = this.goodAirTexture;
 					}
 					
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - goodGreatPerfectRect.x*0.5f - textComponent.rect.x*bonusTextScale, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * bonusTextScale, uiComponent.rect.height * bonusTextScale), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f - textComponent.rect.x*bonusTextScale, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * bonusTextScale, uiComponent.rect.height * bonusTextScale), texture);
 					
-					Hud.DrawHudString(inAirBonusString, new UnityEngine.Vector2(uiComponent.rect.x - goodGreatPerfectRect.x*0.5f + textComponent.rect.width*bonusTextScale, uiComponent.rect.y - lerpOffset), digitSize * bonusTextScale, digitTextSize * bonusTextScale, this.fontTextureArray, HudStringJustificationEnum.Left, false, true);	
+					Hud.DrawHudString(inAirBonusString, new UnityEngine.Vector2(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f + textComponent.rect.width*bonusTextScale, uiComponent.rect.y - lerpOffset), digitSize * bonusTextScale, digitTextSize * bonusTextScale, this.fontTextureArray, HudStringJustificationEnum.Left, false, true);	
 
 				}
 
