@@ -279,7 +279,6 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void SaveLevelHighscore(int world, int level)
     {
-        bool trueValue = true;
         UnityEngine.Debug.Log("Saving high score");
         // Indexes from firstCustomLevel - 1 upward save under a separate CustomHighscore key. The
         // suffix is level - firstCustomLevel + 1. For example, with firstCustomLevel 9, level
@@ -291,13 +290,10 @@ public class DPGame : UnityEngine.MonoBehaviour
         }
         else
         {
-            object[] highscoreKeyParts = new object[] { "World", world + 1, "Level", level + 1, "Highscore" };
-            UnityEngine.PlayerPrefs.SetInt(string.Concat(highscoreKeyParts), status.worldStatusArray[world].levelStatusArray[level].highScore);
+            UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "Highscore"), status.worldStatusArray[world].levelStatusArray[level].highScore);
             string dateString = status.worldStatusArray[world].levelStatusArray[level].highScoreDate.ToString();
-            object[] dateKeyParts = new object[] { "World", world + 1, "Level", level + 1, "HighscoreDate" };
-            UnityEngine.PlayerPrefs.SetString(string.Concat(dateKeyParts), dateString);
-            object[] postedKeyParts = new object[] { "World", world + 1, "Level", level + 1, "HighscorePosted" };
-            UnityEngine.PlayerPrefs.SetInt(string.Concat(postedKeyParts), (status.worldStatusArray[world].levelStatusArray[level].highScorePosted == trueValue) ? 1 : 0);
+            UnityEngine.PlayerPrefs.SetString(string.Concat("World", world + 1, "Level", level + 1, "HighscoreDate"), dateString);
+            UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "HighscorePosted"), status.worldStatusArray[world].levelStatusArray[level].highScorePosted ? 1 : 0);
         }
     }
 
@@ -312,21 +308,17 @@ public class DPGame : UnityEngine.MonoBehaviour
     public static void SaveLevelPlayedState(int world, int level)
     {
         UnityEngine.Debug.Log("Saving played state");
-        object[] playedKeyParts = new object[] { "World", world + 1, "Level", level + 1, "Played" };
         // The play count, seconds and shots are saved together. ShotsMade is also written by
         // SaveLevelShotsMade under the same key.
-        UnityEngine.PlayerPrefs.SetInt(string.Concat(playedKeyParts), status.worldStatusArray[world].levelStatusArray[level].playCount);
-        object[] secondsKeyParts = new object[] { "World", world + 1, "Level", level + 1, "SecondsPlayed" };
-        UnityEngine.PlayerPrefs.SetInt(string.Concat(secondsKeyParts), status.worldStatusArray[world].levelStatusArray[level].secondsPlayed);
-        object[] shotsKeyParts = new object[] { "World", world + 1, "Level", level + 1, "ShotsMade" };
-        UnityEngine.PlayerPrefs.SetInt(string.Concat(shotsKeyParts), status.worldStatusArray[world].levelStatusArray[level].shotsMade);
+        UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "Played"), status.worldStatusArray[world].levelStatusArray[level].playCount);
+        UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "SecondsPlayed"), status.worldStatusArray[world].levelStatusArray[level].secondsPlayed);
+        UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "ShotsMade"), status.worldStatusArray[world].levelStatusArray[level].shotsMade);
     }
 
     public static void SaveLevelShotsMade(int world, int level)
     {
         UnityEngine.Debug.Log("Saving shots made");
-        object[] keyParts = new object[] { "World", world + 1, "Level", level + 1, "ShotsMade" };
-        UnityEngine.PlayerPrefs.SetInt(string.Concat(keyParts), status.worldStatusArray[world].levelStatusArray[level].shotsMade);
+        UnityEngine.PlayerPrefs.SetInt(string.Concat("World", world + 1, "Level", level + 1, "ShotsMade"), status.worldStatusArray[world].levelStatusArray[level].shotsMade);
     }
 
     public static void SaveWorldLockedState(int world)
@@ -359,8 +351,7 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void SaveCharacterMadeBasket(int characterIndex)
     {
-        bool trueValue = true;
-        UnityEngine.PlayerPrefs.SetInt("Character" + (characterIndex + 1) + "MadeBasket", (status.characterStatusArray[characterIndex].madeBasket == trueValue) ? 1 : 0);
+        UnityEngine.PlayerPrefs.SetInt("Character" + (characterIndex + 1) + "MadeBasket", status.characterStatusArray[characterIndex].madeBasket ? 1 : 0);
     }
 
     public static void SaveBallLockedState(int ball)
@@ -372,11 +363,10 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void SaveAchievementPostedToGameCenter(int achievementIndex)
     {
-        bool trueValue = true;
         Achievement achievement = achievementArray[achievementIndex] as Achievement;
         // achievementIndex is a position in achievementArray. The key is the prefix plus the
         // achievement name, the same key LoadAchievementStatus reads.
-        UnityEngine.PlayerPrefs.SetInt("AchievementGCPosted " + achievement.name, (achievement.postedToGameCenter == trueValue) ? 1 : 0);
+        UnityEngine.PlayerPrefs.SetInt("AchievementGCPosted " + achievement.name, achievement.postedToGameCenter ? 1 : 0);
     }
 
     public static void LoadLevelHighscore(int world, int level)
@@ -455,8 +445,7 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void LoadCharacterMadeBasket(int characterIndex)
     {
-        bool trueValue = true;
-        status.characterStatusArray[characterIndex].madeBasket = UnityEngine.PlayerPrefs.GetInt("Character" + (characterIndex + 1) + "MadeBasket", (status.characterStatusArray[characterIndex].madeBasket == trueValue) ? 1 : 0) == 1;
+        status.characterStatusArray[characterIndex].madeBasket = UnityEngine.PlayerPrefs.GetInt("Character" + (characterIndex + 1) + "MadeBasket", status.characterStatusArray[characterIndex].madeBasket ? 1 : 0) == 1;
     }
 
     public static void LoadBallLockedState(int ball)
@@ -658,13 +647,12 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void DetectAchievementOnBasket()
     {
-        bool trueValue = true;
         bool allBeaten = true;
-        for (int i = 0; i < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[0].levelStatusArray); i++)
+        for (int level = 0; level < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[0].levelStatusArray); level++)
         {
             // Custom levels are skipped. A world is beaten when every regular level meets its
             // first target score.
-            if (!info.worldInfoArray[0].levelInfoArray[i].custom && (status.worldStatusArray[0].levelStatusArray[i].highScore < info.worldInfoArray[0].levelInfoArray[i].targetScore[0]))
+            if (!info.worldInfoArray[0].levelInfoArray[level].custom && (status.worldStatusArray[0].levelStatusArray[level].highScore < info.worldInfoArray[0].levelInfoArray[level].targetScore[0]))
             {
                 allBeaten = false;
                 break;
@@ -675,9 +663,9 @@ public class DPGame : UnityEngine.MonoBehaviour
             SetAchievementCompleted("Basically Brilliant");
         }
         allBeaten = true;
-        for (int j = 0; j < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[1].levelStatusArray); j++)
+        for (int level = 0; level < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[1].levelStatusArray); level++)
         {
-            if (!info.worldInfoArray[1].levelInfoArray[j].custom && (status.worldStatusArray[1].levelStatusArray[j].highScore < info.worldInfoArray[1].levelInfoArray[j].targetScore[0]))
+            if (!info.worldInfoArray[1].levelInfoArray[level].custom && (status.worldStatusArray[1].levelStatusArray[level].highScore < info.worldInfoArray[1].levelInfoArray[level].targetScore[0]))
             {
                 allBeaten = false;
                 break;
@@ -688,9 +676,9 @@ public class DPGame : UnityEngine.MonoBehaviour
             SetAchievementCompleted("Neighborhood Know-How");
         }
         allBeaten = true;
-        for (int k = 0; k < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[2].levelStatusArray); k++)
+        for (int level = 0; level < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[2].levelStatusArray); level++)
         {
-            if (!info.worldInfoArray[2].levelInfoArray[k].custom && (status.worldStatusArray[2].levelStatusArray[k].highScore < info.worldInfoArray[2].levelInfoArray[k].targetScore[0]))
+            if (!info.worldInfoArray[2].levelInfoArray[level].custom && (status.worldStatusArray[2].levelStatusArray[level].highScore < info.worldInfoArray[2].levelInfoArray[level].targetScore[0]))
             {
                 allBeaten = false;
                 break;
@@ -701,9 +689,9 @@ public class DPGame : UnityEngine.MonoBehaviour
             SetAchievementCompleted("Resourceful Rancher");
         }
         allBeaten = true;
-        for (int m = 0; m < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[3].levelStatusArray); m++)
+        for (int level = 0; level < UnityScript.Lang.Extensions.get_length(status.worldStatusArray[3].levelStatusArray); level++)
         {
-            if (!info.worldInfoArray[3].levelInfoArray[m].custom && (status.worldStatusArray[3].levelStatusArray[m].highScore < info.worldInfoArray[3].levelInfoArray[m].targetScore[0]))
+            if (!info.worldInfoArray[3].levelInfoArray[level].custom && (status.worldStatusArray[3].levelStatusArray[level].highScore < info.worldInfoArray[3].levelInfoArray[level].targetScore[0]))
             {
                 allBeaten = false;
                 break;
@@ -913,7 +901,7 @@ public class DPGame : UnityEngine.MonoBehaviour
         {
             SetAchievementCompleted("Moonshot");
         }
-        if (ScoreKeeper.madeBasket && ScoreKeeper.IsNothingButNet() == trueValue)
+        if (ScoreKeeper.madeBasket && ScoreKeeper.IsNothingButNet())
         {
             SetAchievementCompleted("Nothin' But Net");
         }
@@ -947,10 +935,9 @@ public class DPGame : UnityEngine.MonoBehaviour
     {
         UnityEngine.Debug.Log("SET FACEBOOK STATE: OLD=" + facebookState + ", NEW=" + newFacebookState);
         facebookState = newFacebookState;
-        FacebookStateEnum state = facebookState;
         // Setting the state starts that state's platform action immediately. Callers change state
         // through this method so the dialog actually opens.
-        switch (state)
+        switch (facebookState)
         {
             case FacebookStateEnum.LoggingIn:
                 UnityEngine.Debug.Log("FacebookAndroid.showLoginDialog()");
@@ -982,10 +969,9 @@ public class DPGame : UnityEngine.MonoBehaviour
     {
         UnityEngine.Debug.Log("SET TWITTER STATE: OLD=" + twitterState + ", NEW=" + newTwitterState);
         twitterState = newTwitterState;
-        TwitterStateEnum state = twitterState;
         // As with Facebook, entering a state performs its action. Only SendingMessage reads from
         // the queue, and it needs at least one message.
-        switch (state)
+        switch (twitterState)
         {
             case TwitterStateEnum.AskingForUsernameAndPassword:
                 TwitterAndroid.showLoginDialog();
@@ -1247,8 +1233,7 @@ public class DPGame : UnityEngine.MonoBehaviour
 
     public static void UpdateFakeFacebook()
     {
-        FacebookStateEnum state = facebookState;
-        switch (state)
+        switch (facebookState)
         {
             case FacebookStateEnum.LoggingIn:
                 // This assumes one call per frame at a fixed 0.016 s step. It advances after more
@@ -1302,7 +1287,7 @@ public class DPGame : UnityEngine.MonoBehaviour
     {
         for (int i = 0; i < UnityScript.Lang.Extensions.get_length(info.achievementInfoArray); i++)
         {
-            AchievementInfo achievementInfo = info.achievementInfoArray[i] as AchievementInfo;
+            AchievementInfo achievementInfo = info.achievementInfoArray[i];
             if (achievementInfo.name == name)
             {
                 return achievementInfo;

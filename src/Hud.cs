@@ -209,12 +209,12 @@ public class Hud : UnityEngine.MonoBehaviour
 					int breadcrumbMaterialIndex = 0;
 					
 					if (ScoreKeeper.horseState == HorseStateEnum.Copy)
-					    breadcrumbMaterialIndex = (int)System.Math.Min(((this.breadcrumbMaterialArray.Length)) - 1, ((this.breadcrumbMaterialArray.Length)) * i / ScoreKeeper.horseBreadcrumbArray.length);
+					    breadcrumbMaterialIndex = System.Math.Min(((this.breadcrumbMaterialArray.Length)) - 1, ((this.breadcrumbMaterialArray.Length)) * i / ScoreKeeper.horseBreadcrumbArray.length);
 					else
-					    breadcrumbMaterialIndex = (int)System.Math.Min((float)((((this.breadcrumbMaterialArray.Length)) - 1)), ((this.breadcrumbMaterialArray.Length)) * (ScoreKeeper.horseBreadcrumbTimer / ScoreKeeper.horseMaxBreadcrumbTime));
+					    breadcrumbMaterialIndex = (int)System.Math.Min(((this.breadcrumbMaterialArray.Length)) - 1, ((this.breadcrumbMaterialArray.Length)) * (ScoreKeeper.horseBreadcrumbTimer / ScoreKeeper.horseMaxBreadcrumbTime));
 
 					
-					UnityEngine.Material mat = this.breadcrumbMaterialArray[breadcrumbMaterialIndex] as UnityEngine.Material;
+					UnityEngine.Material mat = this.breadcrumbMaterialArray[breadcrumbMaterialIndex];
 					breadcrumb.quad = PrimitiveHelpers.CreateQuad(mat, new UnityEngine.Vector3(0.0f, -0.5f, 0.0f));
 					this.horseBreadcrumbGuiArray.push(breadcrumb);
 
@@ -277,7 +277,7 @@ public class Hud : UnityEngine.MonoBehaviour
 			if (ScoreKeeper.floatingScoreArray.length < this.floatingScoreGuiArray.length)
 				this.ClearFloatingScoreGuiArray();
 
-			UnityEngine.Camera currentCamera = UnityEngine.Camera.allCameras[0] as UnityEngine.Camera;
+			UnityEngine.Camera currentCamera = UnityEngine.Camera.allCameras[0];
 
 			// Add new floating scores.
 
@@ -291,7 +291,7 @@ public class Hud : UnityEngine.MonoBehaviour
 					// The camera's world position when the score appears. Later frames add the
 					// camera's movement since then to the score's point, so the number stays at a
 					// fixed place on screen instead of sliding with the scene.
-					floatingScoreGui.initialCameraPosition = (UnityEngine.Vector3) (currentCamera.cameraToWorldMatrix.GetColumn(3));
+					floatingScoreGui.initialCameraPosition = currentCamera.cameraToWorldMatrix.GetColumn(3);
 
 					floatingScoreGui.pos = floatScore.collisionPos;
 					floatingScoreGui.timer = 1;
@@ -301,10 +301,9 @@ public class Hud : UnityEngine.MonoBehaviour
 						Int32 iPart = (Int32)System.Math.Floor(floatScore.score);
 						// One decimal digit is truncated, not rounded. For example, 2.75 gives
 						// "x2.7". The text can hold only characters from charToTextureIndexMap.
-						Int32 fPart = (Int32)((floatScore.score - ((float) iPart))*10);
+						Int32 fPart = (Int32)((floatScore.score - iPart)*10);
 
-						String multiplierStr = ((("x" + iPart) + ".") + fPart);
-						floatingScoreGui.text = multiplierStr;
+						floatingScoreGui.text = "x" + iPart + "." + fPart;
 					}
 					else
 					{
@@ -321,9 +320,7 @@ public class Hud : UnityEngine.MonoBehaviour
 
 				// Update each floating score's timer and position.
 				UnityEngine.Vector3 screenPos = new UnityEngine.Vector3(0.0f, 0.0f, 0.0f);
-				float screenWidth = 0;
 				float screenHeight = 0;
-				UnityEngine.Vector2 vec = new UnityEngine.Vector2(0.0f, 0.0f);
 
 				UnityEngine.Vector3 cameraOffset = new UnityEngine.Vector3(0.0f, 0.0f, 0.0f);
 
@@ -331,10 +328,9 @@ public class Hud : UnityEngine.MonoBehaviour
 
 				if (floatingScoreGui.timer > 0)
 				{
-					cameraOffset = (UnityEngine.Vector3) (currentCamera.cameraToWorldMatrix.GetColumn(3) - (UnityEngine.Vector4) floatingScoreGui.initialCameraPosition);
+					cameraOffset = currentCamera.cameraToWorldMatrix.GetColumn(3) - (UnityEngine.Vector4) floatingScoreGui.initialCameraPosition;
 					screenPos = currentCamera.WorldToScreenPoint(floatingScoreGui.pos + cameraOffset);
 
-					screenWidth = UnityEngine.Screen.width;
 					screenHeight = UnityEngine.Screen.height;
 
 					floatingScoreGui.screenPos.x = screenPos.x;
@@ -372,8 +368,8 @@ public class Hud : UnityEngine.MonoBehaviour
 				{
 					    SimulatedTrajectoryGui simulatedTrajectoryGui = new SimulatedTrajectoryGui();
 
-					    int breadcrumbMaterialIndex = (int)System.Math.Min(((this.breadcrumbMaterialArray.Length)) - 1, ((this.breadcrumbMaterialArray.Length)) * i / RubberBandLaunch.sim_trajectory.Length);
-					    UnityEngine.Material mat = this.breadcrumbMaterialArray[breadcrumbMaterialIndex] as UnityEngine.Material;
+					    int breadcrumbMaterialIndex = System.Math.Min(((this.breadcrumbMaterialArray.Length)) - 1, ((this.breadcrumbMaterialArray.Length)) * i / RubberBandLaunch.sim_trajectory.Length);
+					    UnityEngine.Material mat = this.breadcrumbMaterialArray[breadcrumbMaterialIndex];
 					    simulatedTrajectoryGui.quad = PrimitiveHelpers.CreateQuad(mat, new UnityEngine.Vector3(0.0f, -0.5f, 0.0f));
 					    this.simulatedTrajectoryGuiArray.push(simulatedTrajectoryGui);
 				}
@@ -413,8 +409,8 @@ public class Hud : UnityEngine.MonoBehaviour
 			 
 			if (timer > 0)
 			{
-				UIComponent uiComponent2 = this.uiComponentHash["HudFontDigitText"] as UIComponent;
-				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				UIComponent textComponent = this.uiComponentHash["HudFontDigitText"] as UIComponent;
+				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(textComponent.rect.width, textComponent.rect.height);
 
 				UIComponent uiComponentTimer = this.uiComponentHash["HudOnlineTimer"] as UIComponent;
 				
@@ -426,7 +422,7 @@ public class Hud : UnityEngine.MonoBehaviour
 		// Draw an off screen indicator when the ball goes above the screen
 		if (ScoreKeeper.shotInProgress)
 		{
-			UnityEngine.Camera currentCamera = UnityEngine.Camera.allCameras[0] as UnityEngine.Camera;
+			UnityEngine.Camera currentCamera = UnityEngine.Camera.allCameras[0];
 			UIComponent arrowUiComp = this.uiComponentHash["HudOffScreenArrow"] as UIComponent;
 			UnityEngine.Vector3 ballScreenPos = currentCamera.WorldToScreenPoint(DPGame.basketball.transform.position);
 			ballScreenPos.y = UnityEngine.Screen.height - ballScreenPos.y;
@@ -445,8 +441,8 @@ public class Hud : UnityEngine.MonoBehaviour
 			case HudStateEnum.TestPlaying:
 			case HudStateEnum.SinglePlayerPlaying:
 			{
-				UIComponent uiComponent2 = this.uiComponentHash["HudFontDigitText"] as UIComponent;
-				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				UIComponent textComponent = this.uiComponentHash["HudFontDigitText"] as UIComponent;
+				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(textComponent.rect.width, textComponent.rect.height);
 				String multiplierString = null;
 
 				// Draw score items
@@ -461,7 +457,7 @@ public class Hud : UnityEngine.MonoBehaviour
 				{
 					Int32 intPart = (Int32)System.Math.Floor(ScoreKeeper.multiplier);
 					// One decimal digit is truncated. For example, 1.55 draws "x1.5".
-					Int32 fracPart = (Int32)((ScoreKeeper.multiplier - ((float) intPart))*10);
+					Int32 fracPart = (Int32)((ScoreKeeper.multiplier - intPart)*10);
 					multiplierString = "x" + intPart + "." + fracPart;
 
 					UIComponent uiMultiplier = this.uiComponentHash["HudMultiplier"] as UIComponent;
@@ -526,8 +522,8 @@ public class Hud : UnityEngine.MonoBehaviour
 					if (ScoreKeeper.inAirBonus >= 425)
 					{
 						uiComponent = this.uiComponentHash["HudPerfectAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudPerfectAirText"] as UIComponent;
-						goodGreatPerfectRectSize = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						textComponent = this.uiComponentHash["HudPerfectAirText"] as UIComponent;
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
 						// The combined width of the label part and the digits is used to center
 						// the whole banner on the label's x.
 						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
@@ -536,77 +532,73 @@ public class Hud : UnityEngine.MonoBehaviour
 					else if (ScoreKeeper.inAirBonus == 325)
 					{
 						uiComponent = this.uiComponentHash["HudGreatAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudGreatAirText"] as UIComponent;
-						goodGreatPerfectRectSize = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						textComponent = this.uiComponentHash["HudGreatAirText"] as UIComponent;
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
 						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						textureToUse = this.greatAirTexture;
 					}
 					else
 					{
 						uiComponent = this.uiComponentHash["HudGoodAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudGoodAirText"] as UIComponent;
-						goodGreatPerfectRectSize = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						textComponent = this.uiComponentHash["HudGoodAirText"] as UIComponent;
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
 						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						textureToUse = this.goodAirTexture;
 					}
 
 					// The subtraction of the text rect's x lines the label up so that its text
 					// part, not the texture edge, sits next to the digits.
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f - uiComponent2.rect.x*bonusTextScale, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * bonusTextScale, uiComponent.rect.height * bonusTextScale), textureToUse);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f - textComponent.rect.x*bonusTextScale, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * bonusTextScale, uiComponent.rect.height * bonusTextScale), textureToUse);
 
-					Hud.DrawHudString(inAirBonusString, new UnityEngine.Vector2(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f + uiComponent2.rect.width*bonusTextScale, uiComponent.rect.y - lerpOffset), digitSize * bonusTextScale, digitTextSize * bonusTextScale, this.fontTextureArray, HudStringJustificationEnum.Left, false, true);
+					Hud.DrawHudString(inAirBonusString, new UnityEngine.Vector2(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f + textComponent.rect.width*bonusTextScale, uiComponent.rect.y - lerpOffset), digitSize * bonusTextScale, digitTextSize * bonusTextScale, this.fontTextureArray, HudStringJustificationEnum.Left, false, true);
 				}
 
 				if (ScoreKeeper.greatShotTimer > 0)
 				{
 					timeFrac = ScoreKeeper.greatShotTimer >= 1 ? (2 - ScoreKeeper.greatShotTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudGreatShotLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
-					UnityEngine.Texture texture = this.greatShotTexture;
-					    
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), this.greatShotTexture);
 				}
 
 				if (ScoreKeeper.twinBonusTimer > 0)
 				{
 					timeFrac = ScoreKeeper.twinBonusTimer >= 1 ? (2 - ScoreKeeper.twinBonusTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudTwinBonusLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
-					UnityEngine.Texture texture = this.twinBonusTexture;
-					    
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), this.twinBonusTexture);
 				}
 
 				// Another instance of bonus texts: this one is for 'ballBonusTimer'
 				if (ScoreKeeper.ballBonusTimer > 0)
 				{
 					timeFrac = ScoreKeeper.ballBonusTimer >= 1 ? (2 - ScoreKeeper.ballBonusTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudBallBonusLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
 					UnityEngine.Texture texture = null;
 					
 					if (ScoreKeeper.shotsRemaining > 0)
 						texture = (ScoreKeeper.shotsRemaining<=1) ? this.ballBonus1Texture : this.ballBonus2Texture;
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), texture);
 				}
 
 				this.DrawFloatingScores();
@@ -616,8 +608,8 @@ public class Hud : UnityEngine.MonoBehaviour
 			case HudStateEnum.MultiplayerPlaying:
 			case HudStateEnum.OnlineLocalPlayerPlaying:
 			{
-				UIComponent uiComponent2 = this.uiComponentHash["HudFontDigitText"] as UIComponent;
-				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				UIComponent textComponent = this.uiComponentHash["HudFontDigitText"] as UIComponent;
+				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(textComponent.rect.width, textComponent.rect.height);
 
 				UIComponent uiScoreLabel =this.uiComponentHash["HudPlayer1ScoreLabel"] as UIComponent;
 				UnityEngine.GUI.DrawTexture(uiScoreLabel.rect, ScoreKeeper.currentPlayerIndex != 0 ? this.player1UnlitTexture : this.player1LitTexture);
@@ -676,54 +668,52 @@ public class Hud : UnityEngine.MonoBehaviour
 
 					string inAirBonusString = "+" + ScoreKeeper.inAirBonus;
 
-					UnityEngine.Vector2 goodGreatPerfectRect = new UnityEngine.Vector2(0,0);
+					UnityEngine.Vector2 goodGreatPerfectRectSize = new UnityEngine.Vector2(0,0);
 					UnityEngine.Texture texture = null;
 
 					if (ScoreKeeper.inAirBonus >= 425)
 					{
 						uiComponent = this.uiComponentHash["HudPerfectAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudPerfectAirText"] as UIComponent;
-						goodGreatPerfectRect = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
-						goodGreatPerfectRect.x = goodGreatPerfectRect.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
+						textComponent = this.uiComponentHash["HudPerfectAirText"] as UIComponent;
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						texture = this.perfectAirTexture;
 					}
 					else if (ScoreKeeper.inAirBonus == 325)
 					{
 						uiComponent = this.uiComponentHash["HudGreatAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudGreatAirText"] as UIComponent;
-						goodGreatPerfectRect = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
-						goodGreatPerfectRect.x = goodGreatPerfectRect.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
+						textComponent = this.uiComponentHash["HudGreatAirText"] as UIComponent;
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						texture = this.greatAirTexture;
 					}
 					else
 					{
 						uiComponent = this.uiComponentHash["HudGoodAirLabel"] as UIComponent;
-						uiComponent2 = this.uiComponentHash["HudGoodAirText"] as UIComponent;
-						goodGreatPerfectRect = new UnityEngine.Vector2(uiComponent2.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
-						goodGreatPerfectRect.x = goodGreatPerfectRect.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
+						textComponent = this.uiComponentHash["HudGoodAirText"] as UIComponent;
+						goodGreatPerfectRectSize = new UnityEngine.Vector2(textComponent.rect.width*bonusTextScale, uiComponent.rect.height*bonusTextScale);
+						goodGreatPerfectRectSize.x = goodGreatPerfectRectSize.x + (Extensions.get_length(inAirBonusString) * digitTextSize.x *bonusTextScale);
 						texture = this.goodAirTexture;
 					}
 					
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - goodGreatPerfectRect.x*0.5f - uiComponent2.rect.x*bonusTextScale, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * bonusTextScale, uiComponent.rect.height * bonusTextScale), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f - textComponent.rect.x*bonusTextScale, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * bonusTextScale, uiComponent.rect.height * bonusTextScale), texture);
 					
-					Hud.DrawHudString(inAirBonusString, new UnityEngine.Vector2(uiComponent.rect.x - goodGreatPerfectRect.x*0.5f + uiComponent2.rect.width*bonusTextScale, uiComponent.rect.y - lerpOffset), digitSize * bonusTextScale, digitTextSize * bonusTextScale, this.fontTextureArray, HudStringJustificationEnum.Left, false, true);	
+					Hud.DrawHudString(inAirBonusString, new UnityEngine.Vector2(uiComponent.rect.x - goodGreatPerfectRectSize.x*0.5f + textComponent.rect.width*bonusTextScale, uiComponent.rect.y - lerpOffset), digitSize * bonusTextScale, digitTextSize * bonusTextScale, this.fontTextureArray, HudStringJustificationEnum.Left, false, true);	
 
 				}
 
 				if (ScoreKeeper.greatShotTimer > 0)
 				{
 					timeFrac = ScoreKeeper.greatShotTimer >= 1 ? (2 - ScoreKeeper.greatShotTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudGreatShotLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
-					UnityEngine.Texture texture = this.greatShotTexture;
-					    
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), this.greatShotTexture);
 				}
 
 				this.DrawFloatingScores();
@@ -733,8 +723,8 @@ public class Hud : UnityEngine.MonoBehaviour
 			case HudStateEnum.MultiplayerHorsePlaying:
 			case HudStateEnum.OnlineHorseLocalPlayerPlaying:
 			{
-				UIComponent uiComponent2 = this.uiComponentHash["HudHorseFontDigitText"] as UIComponent;
-				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width, uiComponent2.rect.height);
+				UIComponent textComponent = this.uiComponentHash["HudHorseFontDigitText"] as UIComponent;
+				UnityEngine.Vector2 digitTextSize = new UnityEngine.Vector2(textComponent.rect.width, textComponent.rect.height);
 
 				// The value is computed but not used below.
 				float letterSpacing = digitTextSize.x * 4; // 4 letters.
@@ -761,32 +751,30 @@ public class Hud : UnityEngine.MonoBehaviour
 				if (ScoreKeeper.horseFailedTimer > 0)
 				{
 					float timeFrac = ScoreKeeper.horseFailedTimer >= 1 ? (2 - ScoreKeeper.horseFailedTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					int lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudHorseFailedLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), this.horseFailedTexture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), this.horseFailedTexture);
 				}
 
 				// Close call
 				if (ScoreKeeper.greatShotTimer > 0)
 				{
 					float timeFrac = ScoreKeeper.greatShotTimer >= 1 ? (2 - ScoreKeeper.greatShotTimer) : 1;
-					float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
+					float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac))) * 0.5f;
 
 					int lerpOffset = (Int32) (digitSize.y*2 * timeFrac - 0.5f * (digitSize.y*2) * timeFrac * timeFrac);
 
 					uiComponent = this.uiComponentHash["HudGreatShotLabel"] as UIComponent;
 
-					UnityEngine.Vector2 grSize = new UnityEngine.Vector2(uiComponent.rect.width*t, uiComponent.rect.height*t);
+					UnityEngine.Vector2 labelSize = new UnityEngine.Vector2(uiComponent.rect.width*scale, uiComponent.rect.height*scale);
 
-					UnityEngine.Texture texture = this.greatShotTexture;
-
-					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - grSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * t, uiComponent.rect.height * t), texture);
+					UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(uiComponent.rect.x - labelSize.x*0.5f, uiComponent.rect.y - lerpOffset, uiComponent.rect.width * scale, uiComponent.rect.height * scale), this.greatShotTexture);
 				}
 
 				break;
@@ -1128,11 +1116,11 @@ public class Hud : UnityEngine.MonoBehaviour
 		// Set up a default font string size. This will change for various
 		// size strings and other miscellaneous items.
 		UIComponent uiComponent = this.uiComponentHash["HudFontDigit"] as UIComponent;
-		UIComponent uiComponent2 = this.uiComponentHash["HudFontDigitText"] as UIComponent;
+		UIComponent textComponent = this.uiComponentHash["HudFontDigitText"] as UIComponent;
 		UnityEngine.Vector2 bigDigitSize = new UnityEngine.Vector2(uiComponent.rect.width*0.5f, uiComponent.rect.height*0.5f);
 		// Both the advance and the height are taken from the width. This is a square based on the
 		// text width, not the rect height.
-		UnityEngine.Vector2 bigDigitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width*0.5f, uiComponent2.rect.width*0.5f);
+		UnityEngine.Vector2 bigDigitTextSize = new UnityEngine.Vector2(textComponent.rect.width*0.5f, textComponent.rect.width*0.5f);
 		int lerpOffset = 0;
 
 		for (int i = 0; i < this.floatingScoreGuiArray.length; i ++)
@@ -1142,17 +1130,17 @@ public class Hud : UnityEngine.MonoBehaviour
 				FloatingScore floatingScore = ScoreKeeper.floatingScoreArray[i] as FloatingScore;
 
 				// The timer starts at 1, so timeFrac runs from 0 to 1 across a score's life. The
-				// size t grows from 1x to 2x, and the score rises up to an eighth of the screen
+				// size scale grows from 1x to 2x, and the score rises up to an eighth of the screen
 				// height.
 				float timeFrac = 1.0f - floatingScoreGui.timer;
-				float t = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac)));
+				float scale = (1 + ((2 * timeFrac) - (1 * timeFrac * timeFrac)));
 
 				lerpOffset = (Int32) ((UnityEngine.Screen.height * 0.25f) * timeFrac - 0.5f * ( UnityEngine.Screen.height * 0.25f ) * timeFrac * timeFrac);
 
 				if (ScoreKeeper.multiplier > 1)
-					Hud.DrawHudString(floatingScoreGui.text, new UnityEngine.Vector2(floatingScoreGui.screenPos.x, floatingScoreGui.screenPos.y - lerpOffset), bigDigitSize*t, bigDigitTextSize*t, this.fontTextureArray2, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString(floatingScoreGui.text, new UnityEngine.Vector2(floatingScoreGui.screenPos.x, floatingScoreGui.screenPos.y - lerpOffset), bigDigitSize*scale, bigDigitTextSize*scale, this.fontTextureArray2, HudStringJustificationEnum.Centered, false, true);
 				else
-					Hud.DrawHudString(floatingScoreGui.text, new UnityEngine.Vector2(floatingScoreGui.screenPos.x, floatingScoreGui.screenPos.y - lerpOffset), bigDigitSize*t, bigDigitTextSize*t, this.fontTextureArray, HudStringJustificationEnum.Centered, false, true);
+					Hud.DrawHudString(floatingScoreGui.text, new UnityEngine.Vector2(floatingScoreGui.screenPos.x, floatingScoreGui.screenPos.y - lerpOffset), bigDigitSize*scale, bigDigitTextSize*scale, this.fontTextureArray, HudStringJustificationEnum.Centered, false, true);
 			}
 	}
 
@@ -1161,9 +1149,9 @@ public class Hud : UnityEngine.MonoBehaviour
 		// Set up a default font string size. This will change for various
 		// size strings and other miscellaneous items.
 		UIComponent uiComponent = this.uiComponentHash["HudFontDigit"] as UIComponent;
-		UIComponent uiComponent2 = this.uiComponentHash["HudFontDigitText"] as UIComponent;
+		UIComponent textComponent = this.uiComponentHash["HudFontDigitText"] as UIComponent;
 		UnityEngine.Vector2 bigDigitSize = new UnityEngine.Vector2(uiComponent.rect.width*0.5f, uiComponent.rect.height*0.5f);
-		UnityEngine.Vector2 bigDigitTextSize = new UnityEngine.Vector2(uiComponent2.rect.width*0.5f, uiComponent2.rect.width*0.5f);
+		UnityEngine.Vector2 bigDigitTextSize = new UnityEngine.Vector2(textComponent.rect.width*0.5f, textComponent.rect.width*0.5f);
 
 		for (int i = 0; i < this.horseCollisionGuiArray.length; i ++)
 		{
