@@ -39,14 +39,14 @@ public class CameraScrolling : MonoBehaviour
 		if (target) {
 			// Gives the old target back its saved interpolation before the saved value is
 			// overwritten for the new target.
-			Rigidbody lastTarget = (Rigidbody) target.GetComponent( typeof(Rigidbody) ) as Rigidbody;
+			Rigidbody lastTarget = target.GetComponent( typeof(Rigidbody) ) as Rigidbody;
 			if (lastTarget) lastTarget.interpolation = savedInterpolationSetting;
 		}
 		
 		// Set new target, save its previous interpolation setting and turn interpolation on
 		target = newTarget;
 		if (target) {
-			Rigidbody newTargetRigidbody = (Rigidbody) target.GetComponent( typeof(Rigidbody) ) as Rigidbody;
+			Rigidbody newTargetRigidbody = target.GetComponent( typeof(Rigidbody) ) as Rigidbody;
 			if (newTargetRigidbody) {
 				// Saved so the mode can be put back when this target is replaced.
 				savedInterpolationSetting = newTargetRigidbody.interpolation;
@@ -194,7 +194,7 @@ public class CameraScrolling : MonoBehaviour
 		float velocityLookAheadModifier = 0.0f;
 		Vector2 maxVelocityLookAhead = new Vector2(0, 0);
 	    // Without this component the offset is zero, the modifier is 1 and look-ahead is off.
-	    CameraTargetAttributes targetAttributes = (CameraTargetAttributes) target.GetComponent( typeof(CameraTargetAttributes) ) as CameraTargetAttributes;
+	    CameraTargetAttributes targetAttributes = target.GetComponent( typeof(CameraTargetAttributes) ) as CameraTargetAttributes;
 		
 		if(targetAttributes)
 		{

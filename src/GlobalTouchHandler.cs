@@ -72,7 +72,7 @@ public class GlobalTouchHandler : MonoBehaviour
 		GameObject goBackyardLighting = GameObject.Find("BackyardLighting");
 		if (goBackyardLighting)
 		{
-			Light comp = (Light)goBackyardLighting.GetComponentInChildren(typeof(Light)) as Light;
+			Light comp = goBackyardLighting.GetComponentInChildren(typeof(Light)) as Light;
 			if (comp)
 			{	
 				Color lightColor = comp.color;

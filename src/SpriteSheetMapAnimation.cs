@@ -30,7 +30,7 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 	// overrides
 	public virtual void Start()
 	{
-		xform = (Transform)gameObject.transform;
+		xform = gameObject.transform;
 		origPos = xform.position;
 
 		v2PixelZoomScale = new Vector2(0.008203125f, 0.008203125f);

@@ -20,7 +20,7 @@ public class TapAimLaunch : MonoBehaviour
 	// overrides
 	public virtual void Start()
 	{
-		rb = (object)GetComponent(typeof(Rigidbody)) as Rigidbody;
+		rb = GetComponent(typeof(Rigidbody)) as Rigidbody;
 
 		// Spawn point 0 is replaced by the object's scene position, so only entries 1 and 2 keep
 		// their listed values.

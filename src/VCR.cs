@@ -133,8 +133,8 @@ public class VCRManager : MonoBehaviour
 		// Grab all componments to check if we should register or not
 		if (go)
 		{
-			rb = (object)go.GetComponent(typeof(Rigidbody)) as Rigidbody;
-			mo = (object)go.GetComponent(typeof(MovingObject)) as MovingObject;
+			rb = go.GetComponent(typeof(Rigidbody)) as Rigidbody;
+			mo = go.GetComponent(typeof(MovingObject)) as MovingObject;
 		}
 
 		// Register rigidbody objects (lot to happen here!)
@@ -186,7 +186,7 @@ public class VCRManager : MonoBehaviour
 			{
 				go = listObjects[i] as GameObject;						// skip FrontEnd object (position 0)
 
-				VCRRecordingController recorderComponent = (object)go.AddComponent(typeof(VCRRecordingController)) as VCRRecordingController;
+				VCRRecordingController recorderComponent = go.AddComponent(typeof(VCRRecordingController)) as VCRRecordingController;
 				// The id is the list index, so OnRecordFrame pushes into the matching
 				// listFramesSlow slot.
 				recorderComponent.SetObjId(i);
@@ -199,7 +199,7 @@ public class VCRManager : MonoBehaviour
 			{
 				go = listObjects[i] as GameObject;						// skip FrontEnd object (position 0)
 
-				VCRPlaybackController playbackComponent = (object)go.AddComponent(typeof(VCRPlaybackController)) as VCRPlaybackController;
+				VCRPlaybackController playbackComponent = go.AddComponent(typeof(VCRPlaybackController)) as VCRPlaybackController;
 			}
 
 			// Convert all dynamic records to a perf-friendly multi-dimension array
@@ -259,7 +259,7 @@ public class VCRManager : MonoBehaviour
 			for(int i = 1; i < listObjects.length; i++)
 			{
 				GameObject go = listObjects[i] as GameObject;
-				VCRRecordingController objCtrl = (object)go.GetComponentInChildren(typeof(VCRRecordingController)) as VCRRecordingController;
+				VCRRecordingController objCtrl = go.GetComponentInChildren(typeof(VCRRecordingController)) as VCRRecordingController;
 
 				if (objCtrl)
 					VCRManager.OnRecordFrame(objCtrl.GetObjId(), objCtrl.StoreCurrentFrame());
@@ -382,7 +382,7 @@ public class VCRManager : MonoBehaviour
 				if (iB >= splr.Length)			// boundary check
 					break;
 
-				crec = (RecordingFrame)splr[iB];
+				crec = splr[iB];
 			// nrec is the following frame (null at the end), which the controller can use to move
 			// between the two samples.
 			nrec = (iB+1) >= splr.Length ? null : splr[iB+1];
