@@ -31,9 +31,7 @@ public class AlienBallScript : MonoBehaviour {
 	
 	public virtual void FixedUpdate () 
 	{
-		bool b = true;
-		
-		if(gravityChanger == b)
+		if(gravityChanger == true)
 		{
 			// An upward acceleration of the multiplier times 9.81 cancels that share of gravity;
 			// 1.0 makes the ball weightless.

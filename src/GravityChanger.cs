@@ -28,8 +28,7 @@ public class GravityChanger : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		bool trig = true;
-		if(alienBall==trig)
+		if(alienBall==true)
         {
 			alienInitialHeight = transform.position.y;
 			alienHeightTurnOffPoint = alienInitialHeight + alienGravityChangeHeight;
@@ -49,19 +48,17 @@ public class GravityChanger : MonoBehaviour
 	
 	public virtual void FixedUpdate()
 	{
-		bool trig = true;
-
-		if( gravityChanger == trig && !alienBall )
+		if( gravityChanger == true && !alienBall )
         {
 			// 9.81 matches standard Earth gravity, so a multiplier of 1 makes the ball weightless.
 			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
 		}
-        else if( gravityChanger == trig && alienBall == trig)
+        else if( gravityChanger == true && alienBall == true)
         {
 			BroadcastMessage("turnOnParticles");
 			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
 			
-			if( alienStartCountdown == trig )
+			if( alienStartCountdown == true )
             {
 					alienGravityCountdown += Time.deltaTime;
 					alienHeightChecker = transform.position.y;

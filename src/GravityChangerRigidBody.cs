@@ -28,11 +28,10 @@ public class GravityChangerRigidBody : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		bool trig = true;
 		// Unlike GravityChanger, the effect is on from the start rather than waiting for the
 		// trajectory to end.
 		gravityChanger = true;
-		if(alienBall==trig)
+		if(alienBall==true)
         {
 			alienInitialHeight = transform.position.y;
 			alienHeightTurnOffPoint = alienInitialHeight + alienGravityChangeHeight;
@@ -42,18 +41,17 @@ public class GravityChangerRigidBody : MonoBehaviour
 	
 	public virtual void FixedUpdate()
 	{
-		bool trig = true;
-		if( gravityChanger == trig && !alienBall )
+		if( gravityChanger == true && !alienBall )
         {
 			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
 		}
-        else if( gravityChanger == trig && alienBall == trig)
+        else if( gravityChanger == true && alienBall == true)
         {
 			BroadcastMessage("turnOnParticles");
 			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
 			
 			// The countdown flag is never raised in this class, so alien balls keep the force on.
-			if( alienStartCountdown == trig )
+			if( alienStartCountdown == true )
             {
 					alienGravityCountdown += Time.deltaTime;
 					alienHeightChecker = transform.position.y;

@@ -22,8 +22,7 @@ public class MovementRotation : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float currentX = default(float);
-		currentX = gameObject.transform.position.x;
+		float currentX = gameObject.transform.position.x;
 		float newZ = default(float);
 		Quaternion quaternion = default(Quaternion);
 		Vector3 eulerAngles = default(Vector3);

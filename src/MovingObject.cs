@@ -73,10 +73,8 @@ public class MovingObject : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int iterations = default(int);
-		iterations = 0;
-		float remaining = default(float);
-		remaining = Time.deltaTime;
+		int iterations = 0;
+		float remaining = Time.deltaTime;
 		// Spends this frame's time across sleep and travel phases, carrying leftovers forward. For
 		// example, with duration 2, time 1.9, deltaTime 0.3 and cycleDelay 0, the leg ends and 0.2
 		// carries into the next.
@@ -128,8 +126,7 @@ public class MovingObject : MonoBehaviour
 		}
 		else
 		{
-			Vector3 velocity = default(Vector3);
-			velocity = ((!direction) ? (startPos - endPos) : (endPos - startPos));
+			Vector3 velocity = ((!direction) ? (startPos - endPos) : (endPos - startPos));
 			velocity /= duration;
 			v2Velocity = new Vector2(velocity.x, velocity.y);
 		}

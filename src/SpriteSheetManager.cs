@@ -62,8 +62,7 @@ public class SpriteSheetManager : MonoBehaviour
 		}
 		
 		//Create the cache and load the file
-		String path = null;
-		path = BLEEDIO.GetReadOnlyPath( "SpriteSheets/" );
+		String path = BLEEDIO.GetReadOnlyPath( "SpriteSheets/" );
 		
 		//Make an empty object to hold the information
 		SpriteSheetData newData = new SpriteSheetData();

@@ -199,7 +199,7 @@ public class VCRManager : MonoBehaviour
 			{
 				go = listObjects[i] as GameObject;						// skip FrontEnd object (position 0)
 
-				VCRPlaybackController playbackComponent = go.AddComponent(typeof(VCRPlaybackController)) as VCRPlaybackController;
+				go.AddComponent(typeof(VCRPlaybackController));
 			}
 
 			// Convert all dynamic records to a perf-friendly multi-dimension array

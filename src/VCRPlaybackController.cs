@@ -172,8 +172,7 @@ public class VCRPlaybackController : MonoBehaviour
 				lerp = nextframe.v2Position;
 			}
 			
-			Vector3 finalPos  = lerp;
-			xform.localPosition = finalPos;
+			xform.localPosition = lerp;
 		
 			// rotation interp
 			Quaternion qInterpRotation = Quaternion.Slerp( this.qLast, this.qNext, fPct);
@@ -183,8 +182,7 @@ public class VCRPlaybackController : MonoBehaviour
             qEuler += this.v3DeltaRot;
 			Quaternion qVelRot = Quaternion.Euler( qEuler);
         	// finally, lerp towards the interp rotation
-			Quaternion qTransformRot = Quaternion.Slerp( qVelRot, qInterpRotation,fLerpPct);
-        	this.xform.localRotation = qTransformRot;
+        	this.xform.localRotation = Quaternion.Slerp( qVelRot, qInterpRotation,fLerpPct);
 		}
     }
 	
