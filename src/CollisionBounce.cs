@@ -45,7 +45,7 @@ public class CollisionBounce : MonoBehaviour {
 			actualMultiplier = fireballMultiplier;
 			actualMaxForce = fireballMaxForce;
 			break;
-			case 0: // default ball
+			case BallsEnum.Basketball: // default ball
 			actualMultiplier = multiplier;
 			actualMaxForce = maxForce;
 			break;

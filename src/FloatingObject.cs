@@ -91,7 +91,7 @@ public class FloatingObject : MonoBehaviour
             else
             {
                 // The sine has a period of 2 seconds and an amplitude of 0.05 units.
-                float floatY = originalY + Mathf.Sin(floatTimer * 1f * 3.1415927f + offsetPhase) * 0.05f;
+                float floatY = originalY + Mathf.Sin(floatTimer * 1f * Mathf.PI + offsetPhase) * 0.05f;
                 Vector3 position = gameObject.transform.position;
                 position.y = floatY;
                 gameObject.transform.position = position;
@@ -99,7 +99,7 @@ public class FloatingObject : MonoBehaviour
             originalRotation += rotationSpeed;
             // Subtracting half the amplitude moves the centre of the rocking; with an amplitude of
             // 10 the angle swings from -15 to +5 around the base angle.
-            float rotationZ = originalRotation + Mathf.Sin(floatTimer * rotationScale * 3.1415927f + rotationPhase) * rotationAmplitude - rotationAmplitude * 0.5f;
+            float rotationZ = originalRotation + Mathf.Sin(floatTimer * rotationScale * Mathf.PI + rotationPhase) * rotationAmplitude - rotationAmplitude * 0.5f;
             Quaternion rotation = gameObject.transform.rotation;
             Vector3 eulerAngles = rotation.eulerAngles;
             eulerAngles.z = rotationZ;

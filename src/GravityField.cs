@@ -32,7 +32,7 @@ public class GravityField : MonoBehaviour
 			actualPower = beachBallPower;
 		else if( ballType == 3 )
 			actualPower = fireballPower;
-		else if( ballType == 0 )
+		else if( ballType == BallsEnum.Basketball )
 			actualPower = power;
 		else
 			actualPower = power;

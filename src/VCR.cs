@@ -15,7 +15,7 @@ public class RecordingData
 	/// <summary>
 	/// Starts with 50 slots, matching the 50-object limit enforced on registration.
 	/// </summary>
-	public RecordingData() { listFramesFast = MultiDim.JaggedFrame(50); }
+	public RecordingData() { listFramesFast = MultiDim.JaggedFrame((int)MaxDefines.MAX_RECORDING_OBJECTS); }
 };
 
 [System.Serializable]
@@ -100,8 +100,8 @@ public class VCRManager : MonoBehaviour
 		bRecordMode = false;
 		rdata = recData;
 
-		rdata.listCurFrameIdx = new int[50];
-		rdata.listPrevFrame = new RecordingFrame[50];
+		rdata.listCurFrameIdx = new int[(int)MaxDefines.MAX_RECORDING_OBJECTS];
+		rdata.listPrevFrame = new RecordingFrame[(int)MaxDefines.MAX_RECORDING_OBJECTS];
 
 		for (int i = 0; i < rdata.listCurFrameIdx.Length; i++)
 		{
@@ -143,7 +143,7 @@ public class VCRManager : MonoBehaviour
 			Debug.Log("-- VCR_Init_RegisterGameObject, rigidbody object=" + go.name);
 
 			// Verify we don't go over our limit.
-			if (listObjects.length >= 50)
+			if (listObjects.length >= (int)MaxDefines.MAX_RECORDING_OBJECTS)
 			{
 				Debug.Log("WARNING: Object '" + go.name + "' not added to record list.  MAX " + MaxDefines.MAX_RECORDING_OBJECTS + " reached.");
 				return(false);
