@@ -150,9 +150,9 @@ public class VCRManager : MonoBehaviour
 			}
 
 			// First, check if it's in there, and exit out if found
-			foreach (object grainOfSand in listObjects)
+			foreach (object listed in listObjects)
 			{
-				if (grainOfSand == go)
+				if (listed == go)
 					return(true);
 			}
 
@@ -280,10 +280,10 @@ public class VCRManager : MonoBehaviour
 
 		if (bRecordMode)		// RECORD MODE
 		{
-			foreach (object grainOfSand in listObjects)
+			foreach (object listed in listObjects)
 			{
 				// Cute way to type-cast
-				go = grainOfSand as GameObject;
+				go = listed as GameObject;
 
 				// Destroy components
 				if (go)
@@ -297,10 +297,10 @@ public class VCRManager : MonoBehaviour
 		}
 		else					// PLAYBACK MODE
 		{
-			foreach (object grainOfSand in listObjects)
+			foreach (object listed in listObjects)
 			{
 				// Cute way to type-cast
-				go = grainOfSand as GameObject;
+				go = listed as GameObject;
 
 				// Destroy components
 				if (go)
@@ -346,62 +346,62 @@ public class VCRManager : MonoBehaviour
 		var gameTime = Time.fixedTime - fPlaybackStartTime + rdata.fStartTime;
 
 		// This flag is turned OFF anytime a record in any object exceeds the game time.  Meaning we're not done yet.
-		var isFP_Done = true;
+		var isPlaybackDone = true;
 
         // Go through all objects with recordings (array of arrays)
-        var splys = rdata.listFramesFast;
+        var objectFrameLists = rdata.listFramesFast;
 
-        RecordingFrame[] splr;
+        RecordingFrame[] objectFrames;
         UnityEngine.GameObject go;
 
-        VCRPlaybackController c;
-        int iA, iB;
+        VCRPlaybackController playbackCtrl;
+        int objIdx, frameIdx;
 
         // Init...
-		RecordingFrame crec = null;
-        RecordingFrame nrec = null;
+		RecordingFrame curFrame = null;
+        RecordingFrame nextFrame = null;
         RecordingObject	recTag;
 
         // Objects are matched to recordings by index, so listObjects must be registered in the
         // same order as when recording.
-        for (iA = 0; iA < splys.Length; ++iA)
+        for (objIdx = 0; objIdx < objectFrameLists.Length; ++objIdx)
         {
-            c		= null;
-            splr	= splys[iA];
-			go 		= listObjects[iA] as GameObject;
+            playbackCtrl		= null;
+            objectFrames	= objectFrameLists[objIdx];
+			go 		= listObjects[objIdx] as GameObject;
 
 			// Grab the controller which controls each game object
             if (go)
-            	c = go.GetComponent(typeof(VCRPlaybackController)) as VCRPlaybackController;
+            	playbackCtrl = go.GetComponent(typeof(VCRPlaybackController)) as VCRPlaybackController;
 
 			// Go to the recorder position
 			while (true)
 			{
-				iB = rdata.listCurFrameIdx[iA];
+				frameIdx = rdata.listCurFrameIdx[objIdx];
 
-				if (iB >= splr.Length)			// boundary check
+				if (frameIdx >= objectFrames.Length)			// boundary check
 					break;
 
-				crec = splr[iB];
-			// nrec is the following frame (null at the end), which the controller can use to move
+				curFrame = objectFrames[frameIdx];
+			// nextFrame is the following frame (null at the end), which the controller can use to move
 			// between the two samples.
-			nrec = (iB+1) >= splr.Length ? null : splr[iB+1];
+			nextFrame = (frameIdx+1) >= objectFrames.Length ? null : objectFrames[frameIdx+1];
 
 				// Ensure that none exceed the game time
-				isFP_Done = false;
+				isPlaybackDone = false;
 
 			// Every frame whose time has passed is applied in one Update, so a slow frame catches
 			// up rather than lagging.
-			if (crec.fTime <= gameTime)			// Is it time to play back yet?
+			if (curFrame.fTime <= gameTime)			// Is it time to play back yet?
 			{
 				// This playback went past the game time, so just apply it instantly but don't force update
-				if (iA == 0)			// Zero is the FrontEnd object. Any events that happen there are MATERIAL! (like sounds, etc)
+				if (objIdx == 0)			// Zero is the FrontEnd object. Any events that happen there are MATERIAL! (like sounds, etc)
 				{
-					recTag = crec.eObject;
+					recTag = curFrame.eObject;
 
 					if (recTag == RecordingObject.NS_COLLISIONAUDIO)
 					{
-						GameObject goTarget = GameObject.Find(crec.strTargetObject);
+						GameObject goTarget = GameObject.Find(curFrame.strTargetObject);
 						CollisionAudio ca = null;
 
 						if (goTarget)
@@ -413,7 +413,7 @@ public class VCRManager : MonoBehaviour
 					}
 					else if (recTag == RecordingObject.NS_COLLISIONOSCILLATOR)
 					{
-						GameObject goTarget = GameObject.Find(crec.strTargetObject);
+						GameObject goTarget = GameObject.Find(curFrame.strTargetObject);
 						CollisionOscillator colOsc = null;
 
 						if (goTarget)
@@ -425,34 +425,34 @@ public class VCRManager : MonoBehaviour
 					}
 					else if (recTag == RecordingObject.NS_SPRITEANIMATOR)
 					{
-						GameObject goTarget = GameObject.Find(crec.strTargetObject);
+						GameObject goTarget = GameObject.Find(curFrame.strTargetObject);
 						SpriteSheetMapAnimation animator = null;
 
 						if (goTarget)
 						{
 							 animator = goTarget.GetComponentInChildren(typeof(SpriteSheetMapAnimation)) as SpriteSheetMapAnimation;
-							if (animator && crec.strAnimName != null)
-	         					animator.PlayAnimationByName(crec.strAnimName);
+							if (animator && curFrame.strAnimName != null)
+	         					animator.PlayAnimationByName(curFrame.strAnimName);
 						}
 					}
 				}
 				else	// normal movement through standard recorder
 				{
 					// Call the controller to move the object around
-					c.UpdateFrame(crec, nrec);
+					playbackCtrl.UpdateFrame(curFrame, nextFrame);
 
 				}
 
 				// store prev frame
-				rdata.listPrevFrame[iA] = crec;
+				rdata.listPrevFrame[objIdx] = curFrame;
 
 				// Increment the play count
-				rdata.listCurFrameIdx[iA] += 1;
+				rdata.listCurFrameIdx[objIdx] += 1;
 
 			}
 				else
 				{	// haven't gotten to the first record or in between an interval yet...wait...
-					// Any object still waiting keeps isFP_Done false; playback ends only when
+					// Any object still waiting keeps isPlaybackDone false; playback ends only when
 					// every object has used all its frames.
 					break;
 			}
@@ -462,7 +462,7 @@ public class VCRManager : MonoBehaviour
 		//
 		// "FrontEnd" timer hit zero... Time to STOP !
 		//
-		if (isFP_Done)
+		if (isPlaybackDone)
 		{
 			// Essentially Stop! but there are some things to finish that Stop doesn't do, like notify VCR Overlay
 			VCR_Stop();
