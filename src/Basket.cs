@@ -17,9 +17,9 @@ public class Basket : MonoBehaviour {
 		}
 		
 		// Fixing ball position here in order to make sure it is centered in the basket
-		float customVar = gameObject.transform.position.x;
+		float basketX = gameObject.transform.position.x;
 		Vector3 ballPosition = other.gameObject.transform.position;
-		ballPosition.x = customVar;
+		ballPosition.x = basketX;
 		other.gameObject.transform.position = ballPosition;
 		
 		// The in-air bonus is paid before the basket score.

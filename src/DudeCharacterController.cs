@@ -66,16 +66,16 @@ public class DudeCharacterController : MonoBehaviour
         GameObject ballPrefab = UnityEngine.Resources.Load("GamePrefabs/" + ballPrefabName, typeof(GameObject)) as GameObject;
         this.goBall = UnityEngine.Object.Instantiate(ballPrefab) as GameObject;
         this.goBall.name = "BasketBall";
-        RubberBandLaunch component = this.goBall.GetComponent(
+        RubberBandLaunch launcher = this.goBall.GetComponent(
             typeof(RubberBandLaunch)) as RubberBandLaunch;
-        VisualTrajectoryArrow component2 = this.goBall.GetComponent(
+        VisualTrajectoryArrow trajectoryArrow = this.goBall.GetComponent(
             typeof(VisualTrajectoryArrow)) as VisualTrajectoryArrow;
-        if (component)
-            component.maxImpulsePower *= ballPowerMult;
-        if (component2)
+        if (launcher)
+            launcher.maxImpulsePower *= ballPowerMult;
+        if (trajectoryArrow)
         {
-            component2.arrowScale.y *= arrowScaleMult;
-            component2.arrowScale.x *= arrowScaleMult;
+            trajectoryArrow.arrowScale.y *= arrowScaleMult;
+            trajectoryArrow.arrowScale.x *= arrowScaleMult;
         }
         this.InitBall();
     }
@@ -91,9 +91,9 @@ public class DudeCharacterController : MonoBehaviour
         scrSpriteAnim.PlayAnimationByName("Idle_Throw");
         this.PlaceBallInHand();
 
-        RubberBandLaunch component = this.goBall.GetComponent(typeof(RubberBandLaunch)) as RubberBandLaunch;
-        component.AddTarget(this.gameObject);
-        component.spawnPoints[0] = this.goBall.transform.position;
+        RubberBandLaunch launcher = this.goBall.GetComponent(typeof(RubberBandLaunch)) as RubberBandLaunch;
+        launcher.AddTarget(this.gameObject);
+        launcher.spawnPoints[0] = this.goBall.transform.position;
 
         this.bHoldingBall = true;
         // The offset from the spawn point is measured in the next Update, after this frame's
@@ -123,9 +123,9 @@ public class DudeCharacterController : MonoBehaviour
         Vector3 position = this.transform.position;
         position.z = 1f;
         this.transform.position = position;
-        MovementRotation component =
+        MovementRotation movementRotation =
             this.goBall.GetComponentInChildren(typeof(MovementRotation)) as MovementRotation;
-        component.ResetLastX();
+        movementRotation.ResetLastX();
     }
 
     public virtual GameObject GetBallObject()

@@ -41,8 +41,8 @@ public class FloatingObject : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision collisionInfo)
     {
-        CollisionWater component = collisionInfo.gameObject.GetComponent(typeof(CollisionWater)) as CollisionWater;
-        if (component)
+        CollisionWater water = collisionInfo.gameObject.GetComponent(typeof(CollisionWater)) as CollisionWater;
+        if (water)
         {
             // Records the height of the water surface at the first contact point; sinking stops
             // once the object falls below it.

@@ -72,17 +72,17 @@ public class GlobalTouchHandler : MonoBehaviour
 		GameObject goBackyardLighting = GameObject.Find("BackyardLighting");
 		if (goBackyardLighting)
 		{
-			Light comp = goBackyardLighting.GetComponentInChildren(typeof(Light)) as Light;
-			if (comp)
+			Light backyardLight = goBackyardLighting.GetComponentInChildren(typeof(Light)) as Light;
+			if (backyardLight)
 			{	
-				Color lightColor = comp.color;
+				Color lightColor = backyardLight.color;
 				lightColor.r = BLEEDParameters.GetValueByName(objBoundaryCam, "Light_R") / 255.0f;
 				lightColor.g = BLEEDParameters.GetValueByName(objBoundaryCam, "Light_G") / 255.0f;
 				lightColor.b = BLEEDParameters.GetValueByName(objBoundaryCam, "Light_B") / 255.0f;
 				lightColor.a = 1.0f;
-				comp.color = lightColor;
+				backyardLight.color = lightColor;
 		
-				comp.intensity = BLEEDParameters.GetValueByName(objBoundaryCam, "Intensity");
+				backyardLight.intensity = BLEEDParameters.GetValueByName(objBoundaryCam, "Intensity");
 			}
 		}
 		
@@ -103,10 +103,10 @@ public class GlobalTouchHandler : MonoBehaviour
 		bHolding = false;
 		
 		//	Allocate Array and Send to Target(s)
-		UnityScript.Lang.Array array = new UnityScript.Lang.Array();
-		array.Push( DPGame.basketball );
-		array.Push( gameObject );
-		targets = array.ToBuiltin( typeof(GameObject) ) as GameObject[];
+		UnityScript.Lang.Array targetList = new UnityScript.Lang.Array();
+		targetList.Push( DPGame.basketball );
+		targetList.Push( gameObject );
+		targets = targetList.ToBuiltin( typeof(GameObject) ) as GameObject[];
 		
 		//	Validity Check
 		granularity = Mathf.Max( 1, granularity );	//	block zero and lower

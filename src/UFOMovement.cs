@@ -17,12 +17,12 @@ public class UFOMovement : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator OnCollisionEnter()
 	{
-		Vector3 vector = transform.parent.position;
-		vector.x += 10000f;
-		transform.parent.position = vector;
-		Vector3 vector3 = transform.parent.position;
-		vector3.y += 10000f;
-		transform.parent.position = vector3;
+		Vector3 xShifted = transform.parent.position;
+		xShifted.x += 10000f;
+		transform.parent.position = xShifted;
+		Vector3 yShifted = transform.parent.position;
+		yShifted.y += 10000f;
+		transform.parent.position = yShifted;
 		yield return new WaitForSeconds(0.9f);
 		ufoFlying = true;
 		yield return new WaitForSeconds(0.4f);

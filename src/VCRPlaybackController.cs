@@ -137,16 +137,16 @@ public class VCRPlaybackController : MonoBehaviour
 			float fPct = Mathf.Min( 1f, Mathf.Max( 0, fCurFrameTime / fTimeToNextFrame ) );
 		
 			// apply vector to position, and interp a bit to where we should be
-			Vector2 v2 = Vector2.zero;
+			Vector2 recordedPos = Vector2.zero;
          
 			// calculate from our current position to next spot
 			if( fTimeToNextFrame > 0f )
 			{
-				v2 = Vector2.Lerp( lastframe.v2Position, nextframe.v2Position, fPct );
+				recordedPos = Vector2.Lerp( lastframe.v2Position, nextframe.v2Position, fPct );
 			}
 			else
 			{
-				v2 = lastframe.v2Position;
+				recordedPos = lastframe.v2Position;
 			}
 		
 			if( bApplyGravity )
@@ -157,13 +157,13 @@ public class VCRPlaybackController : MonoBehaviour
 			// decay the velocity a bit
 			lastframe.v2Velocity -= (( rb == null ) ? 1f : rb.drag) * dt * lastframe.v2Velocity;
       
-			Vector3 v3 = new Vector3( lastframe.v2Velocity.x * Time.fixedDeltaTime,
+			Vector3 velocityStep = new Vector3( lastframe.v2Velocity.x * Time.fixedDeltaTime,
 			                          lastframe.v2Velocity.y * Time.fixedDeltaTime,
 			                          0 );
 		
 			// Blends the velocity-extrapolated position toward the recorded path by fLerpPct each
 			// step, so small gaps close over several steps instead of snapping.
-			Vector3 lerp = Vector3.Lerp( xform.localPosition + v3, v2, fLerpPct );
+			Vector3 lerp = Vector3.Lerp( xform.localPosition + velocityStep, recordedPos, fLerpPct );
 		
 			// For MovingObject playback, a jump over 1 unit between frames moves straight to the
 			// next frame rather than sliding across.
