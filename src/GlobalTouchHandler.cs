@@ -96,7 +96,7 @@ public class GlobalTouchHandler : MonoBehaviour
 	/// Rebuilds the target list with the current basketball, since that object may have changed
 	/// since the last reset.
 	/// </summary>
-	public virtual void ResetSimulation(int num)
+	public virtual void ResetSimulation(int spawnIndex)
 	{
 		Debug.Log( "GlobalTouch: ResetSimulation" );
 		bReleased = false;

@@ -123,14 +123,14 @@ public class RubberBandLaunch : MonoBehaviour
 	/// Holds the ball still, out of the physics, at the spawn point, ready for the next shot; a ball
 	/// left floating in water stops floating.
 	/// </summary>
-	public virtual void ResetSimulation(int num)
+	public virtual void ResetSimulation(int spawnIndex)
 	{
 		gameObject.SendMessage("StopFloating", SendMessageOptions.DontRequireReceiver);
 		bWasDown = false;
 		bStartShot = true;
 		sim_trajectory = null;
 		StopSimulation();
-		gameObject.transform.position = spawnPoints[num];
+		gameObject.transform.position = spawnPoints[spawnIndex];
 		gameObject.active = true;
 	}
 

@@ -111,14 +111,14 @@ public class TapAimLaunch : MonoBehaviour
 		return (trajectory.normalized*normLen);
 	}
 
-	public virtual void ResetSimulation(int num)
+	public virtual void ResetSimulation(int spawnIndex)
 	{
 		bWasDown 					= false;
 		rb.useGravity 				= false;
 		rb.velocity 				= new Vector3(0,0,0);
 		rb.angularVelocity 			= new Vector3(0,0,0);
-		// num must index spawnPoints, 0 to 2 with the default list.
-		gameObject.transform.position	= spawnPoints[num];
+		// spawnIndex must index spawnPoints, 0 to 2 with the default list.
+		gameObject.transform.position	= spawnPoints[spawnIndex];
 		gameObject.active 				= true;
 		bStartShot 					= true;
 	}

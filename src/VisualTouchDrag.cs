@@ -73,7 +73,7 @@ public class VisualTouchDrag : MonoBehaviour
 		GameObject.Destroy(lineObject);
 	}
 	
-	public virtual void ResetSimulation( int num )
+	public virtual void ResetSimulation( int spawnIndex )
 	{
         // Allow to start first shot next shot
 		bStartShot=true;

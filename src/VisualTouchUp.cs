@@ -54,7 +54,7 @@ public class VisualTouchUp : MonoBehaviour
 		ResetSimulation(0);
 	}
 	
-	public virtual void ResetSimulation( int num )
+	public virtual void ResetSimulation( int spawnIndex )
 	{
         // Allow to start first shot next shot
 		bStartShot=true;

@@ -150,7 +150,7 @@ public class VisualTrajectoryArrow : MonoBehaviour
 	/// <summary>
 	/// The previous arrow appears only once a snapshot exists.
 	/// </summary>
-	public virtual void ResetSimulation( int num )
+	public virtual void ResetSimulation( int spawnIndex )
 	{
         // Show last shot (not start only - that would be redonkulous!
         if( bPrevLaunch )
