@@ -7,7 +7,7 @@ public class AlienBallScript : MonoBehaviour {
 	public float gravityChangeTime;
 	public float gravityChangeHeight;
 	
-	private bool gravityChanger = false;
+	private bool removingGravity = false;
 	private bool startCountdown = false;
 	private float gravityCountdown = 0;
 	private float heightTurnOffPoint;
@@ -24,14 +24,14 @@ public class AlienBallScript : MonoBehaviour {
 	public virtual void OnTrajectoryEnd()
 	{
 		heightChecker = transform.position.y;
-		gravityChanger = true;
+		removingGravity = true;
 		startCountdown = true;
 	}
 	
 	
 	public virtual void FixedUpdate () 
 	{
-		if(gravityChanger == true)
+		if(removingGravity == true)
 		{
 			// An upward acceleration of the multiplier times 9.81 cancels that share of gravity;
 			// 1.0 makes the ball weightless.
@@ -45,7 +45,7 @@ public class AlienBallScript : MonoBehaviour {
 			// Floating ends on whichever comes first, the time limit or the height limit.
 			if(gravityCountdown >= gravityChangeTime || heightChecker >= heightTurnOffPoint)
 			{
-				gravityChanger = false;
+				removingGravity = false;
 				startCountdown = false;
 				BroadcastMessage("turnOffParticles");
 				gravityCountdown = 0;

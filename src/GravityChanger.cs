@@ -7,7 +7,7 @@ public class GravityChanger : MonoBehaviour
 	public float gravityRemovingMultiplier;
 	public bool alienBall;
 	
-	bool gravityChanger;
+	bool removingGravity;
 	
 	public float alienGravityChangeTime;
 	public float alienGravityChangeHeight;
@@ -41,19 +41,19 @@ public class GravityChanger : MonoBehaviour
 	public virtual void OnTrajectoryEnd()
 	{
 		alienHeightChecker = transform.position.y;
-		gravityChanger = true;
+		removingGravity = true;
 		alienStartCountdown = true;
 	}
 	
 	
 	public virtual void FixedUpdate()
 	{
-		if( gravityChanger == true && !alienBall )
+		if( removingGravity == true && !alienBall )
         {
 			// 9.81 matches standard Earth gravity, so a multiplier of 1 makes the ball weightless.
 			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
 		}
-        else if( gravityChanger == true && alienBall == true)
+        else if( removingGravity == true && alienBall == true)
         {
 			BroadcastMessage("turnOnParticles");
 			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
@@ -66,7 +66,7 @@ public class GravityChanger : MonoBehaviour
 					// the change height, whichever comes first.
 					if( alienGravityCountdown >= alienGravityChangeTime || !(alienHeightChecker < alienHeightTurnOffPoint) )
                     {
-						gravityChanger = false;
+						removingGravity = false;
 						alienStartCountdown = false;
 						BroadcastMessage("turnOffParticles");
 						alienGravityCountdown = 0;

@@ -7,7 +7,7 @@ public class GravityChangerRigidBody : MonoBehaviour
 	public float gravityRemovingMultiplier;
 	public bool alienBall;
 	
-	bool gravityChanger;
+	bool removingGravity;
 	
 	public float alienGravityChangeTime;
 	public float alienGravityChangeHeight;
@@ -30,7 +30,7 @@ public class GravityChangerRigidBody : MonoBehaviour
 	{
 		// Unlike GravityChanger, the effect is on from the start rather than waiting for the
 		// trajectory to end.
-		gravityChanger = true;
+		removingGravity = true;
 		if(alienBall==true)
         {
 			alienInitialHeight = transform.position.y;
@@ -41,11 +41,11 @@ public class GravityChangerRigidBody : MonoBehaviour
 	
 	public virtual void FixedUpdate()
 	{
-		if( gravityChanger == true && !alienBall )
+		if( removingGravity == true && !alienBall )
         {
 			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
 		}
-        else if( gravityChanger == true && alienBall == true)
+        else if( removingGravity == true && alienBall == true)
         {
 			BroadcastMessage("turnOnParticles");
 			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
@@ -57,7 +57,7 @@ public class GravityChangerRigidBody : MonoBehaviour
 					alienHeightChecker = transform.position.y;
 					if( alienGravityCountdown >= alienGravityChangeTime || !(alienHeightChecker < alienHeightTurnOffPoint) )
                     {
-						gravityChanger = false;
+						removingGravity = false;
 						alienStartCountdown = false;
 						BroadcastMessage("turnOffParticles");
 						alienGravityCountdown = 0;
