@@ -190,7 +190,7 @@ public class VCRManager : MonoBehaviour
 				// The id is the list index, so OnRecordFrame pushes into the matching
 				// listFramesSlow slot.
 				recorderComponent.SetObjId(i);
-				recorderComponent.SetMinIntervalThreshhold(fInterval);
+				recorderComponent.SetMinIntervalThreshold(fInterval);
 			}
 		}
 		else				// PLAYBACK MODE

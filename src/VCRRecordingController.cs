@@ -36,7 +36,7 @@ public class VCRRecordingController : MonoBehaviour
 		return objIdx;
 	}
 	
-	public virtual void SetMinIntervalThreshhold( float interval )
+	public virtual void SetMinIntervalThreshold( float interval )
 	{
 		fInterval = interval;
 	}
