@@ -86,23 +86,23 @@ public class CameraScrolling : MonoBehaviour
 	private double cameraAspectFudge = 1.0f;
 
 	//Exponential Easing
-	public static float ExpConverge( float from, float to, float hlq )
+	public static float ExpConverge( float from, float to, float fraction )
 	{
-		// Moves a fraction hlq of the remaining gap toward to; 0 stays put, 1 snaps. With hlq
+		// Moves fraction of the remaining gap toward to; 0 stays put, 1 snaps. With fraction
 		// 0.07, from 0 and to 10 gives 0.7, and calling it each frame on the new value closes the
 		// gap exponentially.
-		return from + ( to - from ) * hlq;
+		return from + ( to - from ) * fraction;
 	}
 	
 	/// <summary>
-	/// Same per-axis step as the float overload, with one hlq shared by x, y and z.
+	/// Same per-axis step as the float overload, with one fraction shared by x, y and z.
 	/// </summary>
-	public static Vector3 ExpConverge( Vector3 from, Vector3 to, float hlq )
+	public static Vector3 ExpConverge( Vector3 from, Vector3 to, float fraction )
 	{
 		return new Vector3(
-			from.x + ( to.x - from.x ) * hlq,
-			from.y + ( to.y - from.y ) * hlq,
-			from.z + ( to.z - from.z ) * hlq
+			from.x + ( to.x - from.x ) * fraction,
+			from.y + ( to.y - from.y ) * fraction,
+			from.z + ( to.z - from.z ) * fraction
 		);
 	}
 	
