@@ -210,7 +210,7 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 			string currNameLower = currAnim.frameOneSpriteName.ToLower();
 
 			// Search for a '_' and chop that up to obtain the start name and the start sprite number.
-			int underIdx = currNameLower.LastIndexOf("_"[0]);
+			int underIdx = currNameLower.LastIndexOf('_');
 			// Names need a trailing "_<number>" with a non-empty prefix, e.g. "spin_05" gives
 			// prefix "spin_" and start 5; otherwise the animation gets an empty frame list. A
 			// non-numeric suffix makes int.Parse throw.
@@ -317,7 +317,7 @@ public class SpriteSheetMapAnimation : MonoBehaviour
 
 	public virtual SpriteSheetEntry FindEntryFromSheetData(SpriteSheetData sheetData, string spriteNameLower)
 	{
-		int dotIdx = spriteNameLower.LastIndexOf("."[0]);
+		int dotIdx = spriteNameLower.LastIndexOf('.');
 		if (dotIdx == -1)
 			spriteNameLower += ".png";											// assume PNGs if missing - we search for XX000NAME.png, and this assumes ".png"
 
