@@ -39,14 +39,14 @@ public class CameraScrolling : MonoBehaviour
 		if (target) {
 			// Gives the old target back its saved interpolation before the saved value is
 			// overwritten for the new target.
-			Rigidbody lastTarget = (Rigidbody) target.GetComponent( typeof(Rigidbody) ) as Rigidbody;
+			Rigidbody lastTarget = target.GetComponent( typeof(Rigidbody) ) as Rigidbody;
 			if (lastTarget) lastTarget.interpolation = savedInterpolationSetting;
 		}
 		
 		// Set new target, save its previous interpolation setting and turn interpolation on
 		target = newTarget;
 		if (target) {
-			Rigidbody newTargetRigidbody = (Rigidbody) target.GetComponent( typeof(Rigidbody) ) as Rigidbody;
+			Rigidbody newTargetRigidbody = target.GetComponent( typeof(Rigidbody) ) as Rigidbody;
 			if (newTargetRigidbody) {
 				// Saved so the mode can be put back when this target is replaced.
 				savedInterpolationSetting = newTargetRigidbody.interpolation;
@@ -86,23 +86,23 @@ public class CameraScrolling : MonoBehaviour
 	private double cameraAspectFudge = 1.0f;
 
 	//Exponential Easing
-	public static float ExpConverge( float from, float to, float hlq )
+	public static float ExpConverge( float from, float to, float fraction )
 	{
-		// Moves a fraction hlq of the remaining gap toward to; 0 stays put, 1 snaps. With hlq
+		// Moves fraction of the remaining gap toward to; 0 stays put, 1 snaps. With fraction
 		// 0.07, from 0 and to 10 gives 0.7, and calling it each frame on the new value closes the
 		// gap exponentially.
-		return from + ( to - from ) * hlq;
+		return from + ( to - from ) * fraction;
 	}
 	
 	/// <summary>
-	/// Same per-axis step as the float overload, with one hlq shared by x, y and z.
+	/// Same per-axis step as the float overload, with one fraction shared by x, y and z.
 	/// </summary>
-	public static Vector3 ExpConverge( Vector3 from, Vector3 to, float hlq )
+	public static Vector3 ExpConverge( Vector3 from, Vector3 to, float fraction )
 	{
 		return new Vector3(
-			from.x + ( to.x - from.x ) * hlq,
-			from.y + ( to.y - from.y ) * hlq,
-			from.z + ( to.z - from.z ) * hlq
+			from.x + ( to.x - from.x ) * fraction,
+			from.y + ( to.y - from.y ) * fraction,
+			from.z + ( to.z - from.z ) * fraction
 		);
 	}
 	
@@ -194,7 +194,7 @@ public class CameraScrolling : MonoBehaviour
 		float velocityLookAheadModifier = 0.0f;
 		Vector2 maxVelocityLookAhead = new Vector2(0, 0);
 	    // Without this component the offset is zero, the modifier is 1 and look-ahead is off.
-	    CameraTargetAttributes targetAttributes = (CameraTargetAttributes) target.GetComponent( typeof(CameraTargetAttributes) ) as CameraTargetAttributes;
+	    CameraTargetAttributes targetAttributes = target.GetComponent( typeof(CameraTargetAttributes) ) as CameraTargetAttributes;
 		
 		if(targetAttributes)
 		{

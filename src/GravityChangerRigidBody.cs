@@ -7,7 +7,7 @@ public class GravityChangerRigidBody : MonoBehaviour
 	public float gravityRemovingMultiplier;
 	public bool alienBall;
 	
-	bool gravityChanger;
+	bool removingGravity;
 	
 	public float alienGravityChangeTime;
 	public float alienGravityChangeHeight;
@@ -28,11 +28,10 @@ public class GravityChangerRigidBody : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		bool trig = true;
 		// Unlike GravityChanger, the effect is on from the start rather than waiting for the
 		// trajectory to end.
-		gravityChanger = true;
-		if(alienBall==trig)
+		removingGravity = true;
+		if(alienBall==true)
         {
 			alienInitialHeight = transform.position.y;
 			alienHeightTurnOffPoint = alienInitialHeight + alienGravityChangeHeight;
@@ -42,24 +41,23 @@ public class GravityChangerRigidBody : MonoBehaviour
 	
 	public virtual void FixedUpdate()
 	{
-		bool trig = true;
-		if( gravityChanger == trig && !alienBall )
+		if( removingGravity == true && !alienBall )
         {
 			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
 		}
-        else if( gravityChanger == trig && alienBall == trig)
+        else if( removingGravity == true && alienBall == true)
         {
 			BroadcastMessage("turnOnParticles");
 			rigidbody.AddForce( new Vector3(0,1,0) * gravityRemovingMultiplier * 9.81f, ForceMode.Acceleration );
 			
 			// The countdown flag is never raised in this class, so alien balls keep the force on.
-			if( alienStartCountdown == trig )
+			if( alienStartCountdown == true )
             {
 					alienGravityCountdown += Time.deltaTime;
 					alienHeightChecker = transform.position.y;
 					if( alienGravityCountdown >= alienGravityChangeTime || !(alienHeightChecker < alienHeightTurnOffPoint) )
                     {
-						gravityChanger = false;
+						removingGravity = false;
 						alienStartCountdown = false;
 						BroadcastMessage("turnOffParticles");
 						alienGravityCountdown = 0;

@@ -20,7 +20,7 @@ public class TapAimLaunch : MonoBehaviour
 	// overrides
 	public virtual void Start()
 	{
-		rb = (object)GetComponent(typeof(Rigidbody)) as Rigidbody;
+		rb = GetComponent(typeof(Rigidbody)) as Rigidbody;
 
 		// Spawn point 0 is replaced by the object's scene position, so only entries 1 and 2 keep
 		// their listed values.
@@ -111,14 +111,14 @@ public class TapAimLaunch : MonoBehaviour
 		return (trajectory.normalized*normLen);
 	}
 
-	public virtual void ResetSimulation(int num)
+	public virtual void ResetSimulation(int spawnIndex)
 	{
 		bWasDown 					= false;
 		rb.useGravity 				= false;
 		rb.velocity 				= new Vector3(0,0,0);
 		rb.angularVelocity 			= new Vector3(0,0,0);
-		// num must index spawnPoints, 0 to 2 with the default list.
-		gameObject.transform.position	= spawnPoints[num];
+		// spawnIndex must index spawnPoints, 0 to 2 with the default list.
+		gameObject.transform.position	= spawnPoints[spawnIndex];
 		gameObject.active 				= true;
 		bStartShot 					= true;
 	}

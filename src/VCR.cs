@@ -15,7 +15,7 @@ public class RecordingData
 	/// <summary>
 	/// Starts with 50 slots, matching the 50-object limit enforced on registration.
 	/// </summary>
-	public RecordingData() { listFramesFast = MultiDim.JaggedFrame(50); }
+	public RecordingData() { listFramesFast = MultiDim.JaggedFrame((int)MaxDefines.MAX_RECORDING_OBJECTS); }
 };
 
 [System.Serializable]
@@ -100,8 +100,8 @@ public class VCRManager : MonoBehaviour
 		bRecordMode = false;
 		rdata = recData;
 
-		rdata.listCurFrameIdx = new int[50];
-		rdata.listPrevFrame = new RecordingFrame[50];
+		rdata.listCurFrameIdx = new int[(int)MaxDefines.MAX_RECORDING_OBJECTS];
+		rdata.listPrevFrame = new RecordingFrame[(int)MaxDefines.MAX_RECORDING_OBJECTS];
 
 		for (int i = 0; i < rdata.listCurFrameIdx.Length; i++)
 		{
@@ -133,8 +133,8 @@ public class VCRManager : MonoBehaviour
 		// Grab all componments to check if we should register or not
 		if (go)
 		{
-			rb = (object)go.GetComponent(typeof(Rigidbody)) as Rigidbody;
-			mo = (object)go.GetComponent(typeof(MovingObject)) as MovingObject;
+			rb = go.GetComponent(typeof(Rigidbody)) as Rigidbody;
+			mo = go.GetComponent(typeof(MovingObject)) as MovingObject;
 		}
 
 		// Register rigidbody objects (lot to happen here!)
@@ -143,16 +143,16 @@ public class VCRManager : MonoBehaviour
 			Debug.Log("-- VCR_Init_RegisterGameObject, rigidbody object=" + go.name);
 
 			// Verify we don't go over our limit.
-			if (listObjects.length >= 50)
+			if (listObjects.length >= (int)MaxDefines.MAX_RECORDING_OBJECTS)
 			{
 				Debug.Log("WARNING: Object '" + go.name + "' not added to record list.  MAX " + MaxDefines.MAX_RECORDING_OBJECTS + " reached.");
 				return(false);
 			}
 
 			// First, check if it's in there, and exit out if found
-			foreach (object grainOfSand in listObjects)
+			foreach (object listed in listObjects)
 			{
-				if (grainOfSand == go)
+				if (listed == go)
 					return(true);
 			}
 
@@ -186,11 +186,11 @@ public class VCRManager : MonoBehaviour
 			{
 				go = listObjects[i] as GameObject;						// skip FrontEnd object (position 0)
 
-				VCRRecordingController recorderComponent = (object)go.AddComponent(typeof(VCRRecordingController)) as VCRRecordingController;
+				VCRRecordingController recorderComponent = go.AddComponent(typeof(VCRRecordingController)) as VCRRecordingController;
 				// The id is the list index, so OnRecordFrame pushes into the matching
 				// listFramesSlow slot.
 				recorderComponent.SetObjId(i);
-				recorderComponent.SetMinIntervalThreshhold(fInterval);
+				recorderComponent.SetMinIntervalThreshold(fInterval);
 			}
 		}
 		else				// PLAYBACK MODE
@@ -199,7 +199,7 @@ public class VCRManager : MonoBehaviour
 			{
 				go = listObjects[i] as GameObject;						// skip FrontEnd object (position 0)
 
-				VCRPlaybackController playbackComponent = (object)go.AddComponent(typeof(VCRPlaybackController)) as VCRPlaybackController;
+				go.AddComponent(typeof(VCRPlaybackController));
 			}
 
 			// Convert all dynamic records to a perf-friendly multi-dimension array
@@ -259,7 +259,7 @@ public class VCRManager : MonoBehaviour
 			for(int i = 1; i < listObjects.length; i++)
 			{
 				GameObject go = listObjects[i] as GameObject;
-				VCRRecordingController objCtrl = (object)go.GetComponentInChildren(typeof(VCRRecordingController)) as VCRRecordingController;
+				VCRRecordingController objCtrl = go.GetComponentInChildren(typeof(VCRRecordingController)) as VCRRecordingController;
 
 				if (objCtrl)
 					VCRManager.OnRecordFrame(objCtrl.GetObjId(), objCtrl.StoreCurrentFrame());
@@ -280,10 +280,10 @@ public class VCRManager : MonoBehaviour
 
 		if (bRecordMode)		// RECORD MODE
 		{
-			foreach (object grainOfSand in listObjects)
+			foreach (object listed in listObjects)
 			{
 				// Cute way to type-cast
-				go = grainOfSand as GameObject;
+				go = listed as GameObject;
 
 				// Destroy components
 				if (go)
@@ -297,10 +297,10 @@ public class VCRManager : MonoBehaviour
 		}
 		else					// PLAYBACK MODE
 		{
-			foreach (object grainOfSand in listObjects)
+			foreach (object listed in listObjects)
 			{
 				// Cute way to type-cast
-				go = grainOfSand as GameObject;
+				go = listed as GameObject;
 
 				// Destroy components
 				if (go)
@@ -346,62 +346,62 @@ public class VCRManager : MonoBehaviour
 		var gameTime = Time.fixedTime - fPlaybackStartTime + rdata.fStartTime;
 
 		// This flag is turned OFF anytime a record in any object exceeds the game time.  Meaning we're not done yet.
-		var isFP_Done = true;
+		var isPlaybackDone = true;
 
         // Go through all objects with recordings (array of arrays)
-        var splys = rdata.listFramesFast;
+        var objectFrameLists = rdata.listFramesFast;
 
-        RecordingFrame[] splr;
+        RecordingFrame[] objectFrames;
         UnityEngine.GameObject go;
 
-        VCRPlaybackController c;
-        int iA, iB;
+        VCRPlaybackController playbackCtrl;
+        int objIdx, frameIdx;
 
         // Init...
-		RecordingFrame crec = null;
-        RecordingFrame nrec = null;
+		RecordingFrame curFrame = null;
+        RecordingFrame nextFrame = null;
         RecordingObject	recTag;
 
         // Objects are matched to recordings by index, so listObjects must be registered in the
         // same order as when recording.
-        for (iA = 0; iA < splys.Length; ++iA)
+        for (objIdx = 0; objIdx < objectFrameLists.Length; ++objIdx)
         {
-            c		= null;
-            splr	= splys[iA];
-			go 		= listObjects[iA] as GameObject;
+            playbackCtrl		= null;
+            objectFrames	= objectFrameLists[objIdx];
+			go 		= listObjects[objIdx] as GameObject;
 
 			// Grab the controller which controls each game object
             if (go)
-            	c = go.GetComponent(typeof(VCRPlaybackController)) as VCRPlaybackController;
+            	playbackCtrl = go.GetComponent(typeof(VCRPlaybackController)) as VCRPlaybackController;
 
 			// Go to the recorder position
 			while (true)
 			{
-				iB = rdata.listCurFrameIdx[iA];
+				frameIdx = rdata.listCurFrameIdx[objIdx];
 
-				if (iB >= splr.Length)			// boundary check
+				if (frameIdx >= objectFrames.Length)			// boundary check
 					break;
 
-				crec = (RecordingFrame)splr[iB];
-			// nrec is the following frame (null at the end), which the controller can use to move
+				curFrame = objectFrames[frameIdx];
+			// nextFrame is the following frame (null at the end), which the controller can use to move
 			// between the two samples.
-			nrec = (iB+1) >= splr.Length ? null : splr[iB+1];
+			nextFrame = (frameIdx+1) >= objectFrames.Length ? null : objectFrames[frameIdx+1];
 
 				// Ensure that none exceed the game time
-				isFP_Done = false;
+				isPlaybackDone = false;
 
 			// Every frame whose time has passed is applied in one Update, so a slow frame catches
 			// up rather than lagging.
-			if (crec.fTime <= gameTime)			// Is it time to play back yet?
+			if (curFrame.fTime <= gameTime)			// Is it time to play back yet?
 			{
 				// This playback went past the game time, so just apply it instantly but don't force update
-				if (iA == 0)			// Zero is the FrontEnd object. Any events that happen there are MATERIAL! (like sounds, etc)
+				if (objIdx == 0)			// Zero is the FrontEnd object. Any events that happen there are MATERIAL! (like sounds, etc)
 				{
-					recTag = crec.eObject;
+					recTag = curFrame.eObject;
 
 					if (recTag == RecordingObject.NS_COLLISIONAUDIO)
 					{
-						GameObject goTarget = GameObject.Find(crec.strTargetObject);
+						GameObject goTarget = GameObject.Find(curFrame.strTargetObject);
 						CollisionAudio ca = null;
 
 						if (goTarget)
@@ -413,7 +413,7 @@ public class VCRManager : MonoBehaviour
 					}
 					else if (recTag == RecordingObject.NS_COLLISIONOSCILLATOR)
 					{
-						GameObject goTarget = GameObject.Find(crec.strTargetObject);
+						GameObject goTarget = GameObject.Find(curFrame.strTargetObject);
 						CollisionOscillator colOsc = null;
 
 						if (goTarget)
@@ -425,34 +425,34 @@ public class VCRManager : MonoBehaviour
 					}
 					else if (recTag == RecordingObject.NS_SPRITEANIMATOR)
 					{
-						GameObject goTarget = GameObject.Find(crec.strTargetObject);
+						GameObject goTarget = GameObject.Find(curFrame.strTargetObject);
 						SpriteSheetMapAnimation animator = null;
 
 						if (goTarget)
 						{
 							 animator = goTarget.GetComponentInChildren(typeof(SpriteSheetMapAnimation)) as SpriteSheetMapAnimation;
-							if (animator && crec.strAnimName != null)
-	         					animator.PlayAnimationByName(crec.strAnimName);
+							if (animator && curFrame.strAnimName != null)
+	         					animator.PlayAnimationByName(curFrame.strAnimName);
 						}
 					}
 				}
 				else	// normal movement through standard recorder
 				{
 					// Call the controller to move the object around
-					c.UpdateFrame(crec, nrec);
+					playbackCtrl.UpdateFrame(curFrame, nextFrame);
 
 				}
 
 				// store prev frame
-				rdata.listPrevFrame[iA] = crec;
+				rdata.listPrevFrame[objIdx] = curFrame;
 
 				// Increment the play count
-				rdata.listCurFrameIdx[iA] += 1;
+				rdata.listCurFrameIdx[objIdx] += 1;
 
 			}
 				else
 				{	// haven't gotten to the first record or in between an interval yet...wait...
-					// Any object still waiting keeps isFP_Done false; playback ends only when
+					// Any object still waiting keeps isPlaybackDone false; playback ends only when
 					// every object has used all its frames.
 					break;
 			}
@@ -462,7 +462,7 @@ public class VCRManager : MonoBehaviour
 		//
 		// "FrontEnd" timer hit zero... Time to STOP !
 		//
-		if (isFP_Done)
+		if (isPlaybackDone)
 		{
 			// Essentially Stop! but there are some things to finish that Stop doesn't do, like notify VCR Overlay
 			VCR_Stop();
