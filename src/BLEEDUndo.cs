@@ -6,8 +6,8 @@ public class BLEEDUndo : UnityEngine.MonoBehaviour {
 	/// <summary>
 	/// Undo stack; the last pushed block is the most recent edit and is the first to be undone.
 	/// </summary>
-	private static Array undoAray = new Array();
-	private static Array redoAray = new Array();
+	private static Array undoStack = new Array();
+	private static Array redoStack = new Array();
 	
 	public static void Init() {
 		EmptyUndoBuffer();
@@ -19,14 +19,14 @@ public class BLEEDUndo : UnityEngine.MonoBehaviour {
 	/// </summary>
 	public static void AddUndoBlock( BLEEDUndoBlock block ) {
 		EmptyRedoBuffer();
-		undoAray.push(block);
+		undoStack.push(block);
 		
 	}
 	
 	public static void EmptyUndoBuffer() {
 		// Deleted objects stay inactive while their block sits in the undo stack; clearing the
 		// stack is the point where they are really destroyed.
-		foreach( object obj in undoAray)
+		foreach( object obj in undoStack)
 		{
 			BLEEDUndoBlock bl = obj as BLEEDUndoBlock;
 			if(bl.type == UNDOTYPE.DELETE)
@@ -35,13 +35,13 @@ public class BLEEDUndo : UnityEngine.MonoBehaviour {
 					UnityEngine.Object.Destroy(bl.obj);
 			}
 		}
-		undoAray.Clear();
+		undoStack.Clear();
 	}
 	
 	public static void EmptyRedoBuffer() {
 		// Undone new objects stay inactive while their block sits in the redo stack, so clearing
 		// it destroys them for good.
-		foreach( object obj in redoAray)
+		foreach( object obj in redoStack)
 		{
 			BLEEDUndoBlock bl = obj as BLEEDUndoBlock;
 			if(bl.type == UNDOTYPE.NEW)
@@ -50,7 +50,7 @@ public class BLEEDUndo : UnityEngine.MonoBehaviour {
 					UnityEngine.Object.Destroy(bl.obj);
 			}
 		}
-		redoAray.Clear();
+		redoStack.Clear();
 	}
 	
 	public static void Undo()
@@ -60,9 +60,9 @@ public class BLEEDUndo : UnityEngine.MonoBehaviour {
 		
 		// An empty stack makes this a no-op; the block moves to the redo stack before it is
 		// applied.
-		if (undoAray.length > 0) {
-			BLEEDUndoBlock block = undoAray.pop() as BLEEDUndoBlock;
-			redoAray.push(block);
+		if (undoStack.length > 0) {
+			BLEEDUndoBlock block = undoStack.pop() as BLEEDUndoBlock;
+			redoStack.push(block);
 			
 			if(block.obj.active == true) 
 				BLEEDUI.SelectObject(block.obj);
@@ -140,9 +140,9 @@ public class BLEEDUndo : UnityEngine.MonoBehaviour {
 		
 		
 		
-		if (redoAray.length > 0) {
-			BLEEDUndoBlock block = redoAray.pop() as BLEEDUndoBlock;
-			undoAray.push(block);
+		if (redoStack.length > 0) {
+			BLEEDUndoBlock block = redoStack.pop() as BLEEDUndoBlock;
+			undoStack.push(block);
 			if(block.obj.active == true) BLEEDUI.SelectObject(block.obj);
 			switch ( block.type ) {
 				case UNDOTYPE.POSITION:
@@ -205,11 +205,11 @@ public class BLEEDUndo : UnityEngine.MonoBehaviour {
 	
 	public static bool IsUndo()
 	{
-		return undoAray.length > 0 ;
+		return undoStack.length > 0 ;
 	}
 
 	public static bool IsRedo() {
-		return redoAray.length > 0 ;
+		return redoStack.length > 0 ;
 	}
 	
 }
