@@ -26,13 +26,13 @@ public class BLEEDUndo : UnityEngine.MonoBehaviour {
 	public static void EmptyUndoBuffer() {
 		// Deleted objects stay inactive while their block sits in the undo stack; clearing the
 		// stack is the point where they are really destroyed.
-		foreach( object obj in undoStack)
+		foreach( object entry in undoStack)
 		{
-			BLEEDUndoBlock bl = obj as BLEEDUndoBlock;
-			if(bl.type == UNDOTYPE.DELETE)
+			BLEEDUndoBlock block = entry as BLEEDUndoBlock;
+			if(block.type == UNDOTYPE.DELETE)
 			{
-				if(bl.obj)
-					UnityEngine.Object.Destroy(bl.obj);
+				if(block.obj)
+					UnityEngine.Object.Destroy(block.obj);
 			}
 		}
 		undoStack.Clear();
@@ -41,13 +41,13 @@ public class BLEEDUndo : UnityEngine.MonoBehaviour {
 	public static void EmptyRedoBuffer() {
 		// Undone new objects stay inactive while their block sits in the redo stack, so clearing
 		// it destroys them for good.
-		foreach( object obj in redoStack)
+		foreach( object entry in redoStack)
 		{
-			BLEEDUndoBlock bl = obj as BLEEDUndoBlock;
-			if(bl.type == UNDOTYPE.NEW)
+			BLEEDUndoBlock block = entry as BLEEDUndoBlock;
+			if(block.type == UNDOTYPE.NEW)
 			{
-				if(bl.obj)
-					UnityEngine.Object.Destroy(bl.obj);
+				if(block.obj)
+					UnityEngine.Object.Destroy(block.obj);
 			}
 		}
 		redoStack.Clear();
