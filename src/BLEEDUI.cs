@@ -85,7 +85,7 @@ public class BLEEDUI : MonoBehaviour  {
 		return new Rect (rect.x,rect.y,rect.w,rect.h);
 	}
 	public virtual void OnGUI () {
-        BLEEDUndoBlock sq = null;	// store temporay undo/redo block
+        BLEEDUndoBlock undoBlock = null;	// store temporay undo/redo block
 
 		// To asign mouse touch/click to GUI, add the gui to rectangles.
 		guiRects.Clear();
@@ -94,9 +94,9 @@ public class BLEEDUI : MonoBehaviour  {
 		{
 			if(BLEEDLevelSaveLoad.UIState == UISTATE.EDIT)
 			{
-				var r1 = new Rect();
-				r1 = AddGuiRect(Screen.width-300, Screen.height-50, 40, 40);
-                if (GUI.Button(r1, (selectedObject == null)?imgFlip0:imgFlip1))
+				var buttonRect = new Rect();
+				buttonRect = AddGuiRect(Screen.width-300, Screen.height-50, 40, 40);
+                if (GUI.Button(buttonRect, (selectedObject == null)?imgFlip0:imgFlip1))
                 {
                     ToolMode = 0;
 					InputMode = 0;
@@ -110,26 +110,26 @@ public class BLEEDUI : MonoBehaviour  {
 						selectedObject.transform.localScale = flippedScale;
 						
 						// A FLIP block stores no data, because the flip undoes itself.
-						sq = new BLEEDUndoBlock();
-						sq.type = UNDOTYPE.FLIP;
-						sq.obj = selectedObject;
-						BLEEDUndo.AddUndoBlock(sq);
+						undoBlock = new BLEEDUndoBlock();
+						undoBlock.type = UNDOTYPE.FLIP;
+						undoBlock.obj = selectedObject;
+						BLEEDUndo.AddUndoBlock(undoBlock);
 					}
 				}
 				
 				
 				
-				r1 = AddGuiRect(Screen.width-250, Screen.height-50, 40, 40);
+				buttonRect = AddGuiRect(Screen.width-250, Screen.height-50, 40, 40);
 		        // Ctrl+Z works alongside the button. Only the left Control key is checked. OnGUI runs
 		        // once for each GUI event, so the keys are read in the frame's one Repaint alone.
-		        if (GUI.Button(r1, (BLEEDUndo.IsUndo()?imgUndo1:imgUndo0)) || (Event.current.type == EventType.Repaint && Input.GetKeyDown(KeyCode.Z) && Input.GetKey(KeyCode.LeftControl)) )
+		        if (GUI.Button(buttonRect, (BLEEDUndo.IsUndo()?imgUndo1:imgUndo0)) || (Event.current.type == EventType.Repaint && Input.GetKeyDown(KeyCode.Z) && Input.GetKey(KeyCode.LeftControl)) )
                 {
                     ToolMode = 0;
                     InputMode = 0;
 					BLEEDUndo.Undo();
            		}
-				r1 = AddGuiRect(Screen.width-200, Screen.height-50, 40, 40);
-		        if (GUI.Button(r1, (BLEEDUndo.IsRedo()?imgRedo1:imgRedo0)) || (Event.current.type == EventType.Repaint && Input.GetKeyDown(KeyCode.Y) && Input.GetKey(KeyCode.LeftControl)) )
+				buttonRect = AddGuiRect(Screen.width-200, Screen.height-50, 40, 40);
+		        if (GUI.Button(buttonRect, (BLEEDUndo.IsRedo()?imgRedo1:imgRedo0)) || (Event.current.type == EventType.Repaint && Input.GetKeyDown(KeyCode.Y) && Input.GetKey(KeyCode.LeftControl)) )
                 {
                     ToolMode = 0;
                     InputMode = 0;
@@ -137,17 +137,17 @@ public class BLEEDUI : MonoBehaviour  {
            		}
 				
 				
-				r1 = AddGuiRect(Screen.width-100, Screen.height-50, 40, 40);
-		        if (GUI.Button(r1, (ToolMode==0)?imgMove1:imgMove0))
+				buttonRect = AddGuiRect(Screen.width-100, Screen.height-50, 40, 40);
+		        if (GUI.Button(buttonRect, (ToolMode==0)?imgMove1:imgMove0))
 		            ToolMode = 0;
 		
-		        r1 = AddGuiRect(Screen.width-50, Screen.height-50, 40, 40);
+		        buttonRect = AddGuiRect(Screen.width-50, Screen.height-50, 40, 40);
 		        // This icon shows as active whenever ToolMode is not 0.
-		        if (GUI.Button(r1, (ToolMode==0)?imgRotate0:imgRotate1))
+		        if (GUI.Button(buttonRect, (ToolMode==0)?imgRotate0:imgRotate1))
 		            ToolMode = 1;
 		
-		        r1 = AddGuiRect(Screen.width-150, Screen.height-50, 40, 40);
-		        if (GUI.Button(r1, (!bListView)?imgList0:imgList1))
+		        buttonRect = AddGuiRect(Screen.width-150, Screen.height-50, 40, 40);
+		        if (GUI.Button(buttonRect, (!bListView)?imgList0:imgList1))
 		            ToggleListView();
 		
 				
@@ -160,19 +160,19 @@ public class BLEEDUI : MonoBehaviour  {
 						
 					var width = 120;
 					var height = 90;
-					var yyy = Screen.height - height-60;
-					var xxx = Screen.width - width-10;
-					var rex = AddGuiRect(xxx, yyy, width, height);
-					GUI.Box(rex,"");
+					var boxY = Screen.height - height-60;
+					var boxX = Screen.width - width-10;
+					var boxRect = AddGuiRect(boxX, boxY, width, height);
+					GUI.Box(boxRect,"");
 					// The box is drawn twice, the second time with the object name as its title.
-					GUI.Box(rex,""+selectedObject.name);
+					GUI.Box(boxRect,""+selectedObject.name);
 					
 					if(InputMode==1)
 					{
-						if (GUI.Button(new Rect(xxx+10, yyy+30, 40, 20), "Scale:") || EnterKey() )
+						if (GUI.Button(new Rect(boxX+10, boxY+30, 40, 20), "Scale:") || EnterKey() )
 						{
-							Vector3 savedscale;
-							savedscale = selectedObject.transform.localScale;
+							Vector3 oldScale;
+							oldScale = selectedObject.transform.localScale;
 							// Both scale inputs are clamped to 0.0001..100, so a zero or negative
 							// entry becomes 0.0001. Z scale is kept, which preserves the flip
 							// sign.
@@ -181,25 +181,25 @@ public class BLEEDUI : MonoBehaviour  {
 							
 							// An undo entry is recorded only when the value really changed, so
 							// confirming an unchanged value leaves the undo stack alone.
-							if(savedscale != selectedObject.transform.localScale)
+							if(oldScale != selectedObject.transform.localScale)
 							{
-								sq = new BLEEDUndoBlock();
-								sq.type = UNDOTYPE.SCALE;
-								sq.obj = selectedObject;
-								sq.oldData = new Vector3Object(savedscale);
-								sq.newData = new Vector3Object(selectedObject.transform.localScale);
-								BLEEDUndo.AddUndoBlock(sq);
+								undoBlock = new BLEEDUndoBlock();
+								undoBlock.type = UNDOTYPE.SCALE;
+								undoBlock.obj = selectedObject;
+								undoBlock.oldData = new Vector3Object(oldScale);
+								undoBlock.newData = new Vector3Object(selectedObject.transform.localScale);
+								BLEEDUndo.AddUndoBlock(undoBlock);
 							}
 						}
 						// The text fields come after the confirm check, so Enter applies what was
 						// typed in earlier frames.
-						uiInputVal = GUI.TextField(new Rect(xxx+50, yyy+30, (width-60)/2, 20), uiInputVal);
-						uiInputVal2 = GUI.TextField(new Rect(xxx+50+(width-60)/2, yyy+30, (width-60)/2, 20), uiInputVal2);
+						uiInputVal = GUI.TextField(new Rect(boxX+50, boxY+30, (width-60)/2, 20), uiInputVal);
+						uiInputVal2 = GUI.TextField(new Rect(boxX+50+(width-60)/2, boxY+30, (width-60)/2, 20), uiInputVal2);
 					}
 					else 
 					{
-						GUI.Label(new Rect(xxx+10, yyy+30, width-20, 20), "Scale:");
-						if (GUI.Button(new Rect(xxx+50, yyy+30, width-60, 20), selectedObject.transform.localScale.x + " , " + selectedObject.transform.localScale.y))
+						GUI.Label(new Rect(boxX+10, boxY+30, width-20, 20), "Scale:");
+						if (GUI.Button(new Rect(boxX+50, boxY+30, width-60, 20), selectedObject.transform.localScale.x + " , " + selectedObject.transform.localScale.y))
 						{
 							InputMode = 1;
 							uiInputVal = selectedObject.transform.localScale.x.ToString();
@@ -210,31 +210,31 @@ public class BLEEDUI : MonoBehaviour  {
 					
 					if(InputMode==2)
 					{
-						if (GUI.Button(new Rect(xxx+10, yyy+60, 40, 20), "Z:") || EnterKey() )
+						if (GUI.Button(new Rect(boxX+10, boxY+60, 40, 20), "Z:") || EnterKey() )
 						{
 							InputMode = 0;
-							var savedpos = selectedObject.transform.position;
-							Vector3 newpos = selectedObject.transform.position;
+							var oldPosition = selectedObject.transform.position;
+							Vector3 newPosition = selectedObject.transform.position;
 							// New z is clamped to -1000..1000. X and y are left as they are.
-							newpos.z = Mathf.Clamp(UnityScript.Lang.UnityBuiltins.parseFloat(uiInputVal), -1000,1000);
-							selectedObject.transform.position = newpos;
+							newPosition.z = Mathf.Clamp(UnityScript.Lang.UnityBuiltins.parseFloat(uiInputVal), -1000,1000);
+							selectedObject.transform.position = newPosition;
 							
-							if(savedpos != selectedObject.transform.position)
+							if(oldPosition != selectedObject.transform.position)
 							{
-								sq = new BLEEDUndoBlock();
-								sq.type = UNDOTYPE.POSITION;
-								sq.obj = selectedObject;
-								sq.oldData = new Vector3Object(savedpos);
-								sq.newData = new Vector3Object(selectedObject.transform.position);
-								BLEEDUndo.AddUndoBlock(sq);
+								undoBlock = new BLEEDUndoBlock();
+								undoBlock.type = UNDOTYPE.POSITION;
+								undoBlock.obj = selectedObject;
+								undoBlock.oldData = new Vector3Object(oldPosition);
+								undoBlock.newData = new Vector3Object(selectedObject.transform.position);
+								BLEEDUndo.AddUndoBlock(undoBlock);
 							}
 						}
-						uiInputVal = GUI.TextField(new Rect(xxx+50, yyy+60, width-60, 20), uiInputVal);
+						uiInputVal = GUI.TextField(new Rect(boxX+50, boxY+60, width-60, 20), uiInputVal);
 					}
 					else 
 					{
-						GUI.Label(new Rect(xxx+10, yyy+60, 40, 20), "Z:");
-						if (GUI.Button(new Rect(xxx+50, yyy+60, width-60, 20), selectedObject.transform.position.z.ToString()))
+						GUI.Label(new Rect(boxX+10, boxY+60, 40, 20), "Z:");
+						if (GUI.Button(new Rect(boxX+50, boxY+60, width-60, 20), selectedObject.transform.position.z.ToString()))
 						{
 							InputMode = 2;
 							uiInputVal = selectedObject.transform.position.z.ToString();
@@ -242,31 +242,31 @@ public class BLEEDUI : MonoBehaviour  {
 					}
 				
 					
-					BLEEDParam[] pars = BLEEDParameters.GetParameters(selectedObject);
-					if(pars!=null)
+					BLEEDParam[] parameters = BLEEDParameters.GetParameters(selectedObject);
+					if(parameters!=null)
 					{		
 						// Each parameter row is 25 px tall, and this total sets the scroll content
 						// height. For example, 6 parameters give 150 px inside a 115 px view.
-						float totalHeight = pars.Length*25;
-						var wid = 120;
-						var heig = 140;
-						var yy = Screen.height - height-60 - 150;
-						var xx = Screen.width - width-10;
-						var re = AddGuiRect(xx, yy, wid, heig);
-		            	GUI.Box(re, "");
-		            	GUI.Box(re, ""+selectedObject.name);
+						float totalHeight = parameters.Length*25;
+						var paramsWidth = 120;
+						var paramsHeight = 140;
+						var paramsY = Screen.height - height-60 - 150;
+						var paramsX = Screen.width - width-10;
+						var paramsRect = AddGuiRect(paramsX, paramsY, paramsWidth, paramsHeight);
+		            	GUI.Box(paramsRect, "");
+		            	GUI.Box(paramsRect, ""+selectedObject.name);
 						
-						scrollViewVector1 = GUI.BeginScrollView (new Rect (xx, yy+25, wid, heig-25), scrollViewVector1, new Rect (0, 0, wid - 20, totalHeight));
+						scrollViewVector1 = GUI.BeginScrollView (new Rect (paramsX, paramsY+25, paramsWidth, paramsHeight-25), scrollViewVector1, new Rect (0, 0, paramsWidth - 20, totalHeight));
 						
 						var y = 0;
 						var i = 0;
 						
-						foreach(BLEEDParam parameter in pars)
+						foreach(BLEEDParam parameter in parameters)
 						{
 							if(InputMode != 10 || BLEEDParamIdx != i)
 							{
-								GUI.Label(new Rect(5, y, wid-50, 22), parameter.name);
-								if (GUI.Button(new Rect(wid-50, y, 40, 22), (parameter.stringValue!=""?parameter.stringValue:parameter.value.ToString())))
+								GUI.Label(new Rect(5, y, paramsWidth-50, 22), parameter.name);
+								if (GUI.Button(new Rect(paramsWidth-50, y, 40, 22), (parameter.stringValue!=""?parameter.stringValue:parameter.value.ToString())))
 								{
 									InputMode = 10;
 									BLEEDParamIdx = i;
@@ -278,12 +278,12 @@ public class BLEEDUI : MonoBehaviour  {
 							}
 							else
 							{
-								if (GUI.Button(new Rect(5, y, wid-60, 22), parameter.name) || EnterKey())
+								if (GUI.Button(new Rect(5, y, paramsWidth-60, 22), parameter.name) || EnterKey())
 								{
 									// A clone is taken before editing so the undo entry keeps the
 									// old state. The new state is cloned too, so later edits to
 									// this parameter do not change the history.
-									BLEEDParam pbefore = parameter.Clone();
+									BLEEDParam oldParam = parameter.Clone();
 									try {
 										// When the text parses as a number, it is stored as a
 										// number and the string value is cleared. When parsing
@@ -299,17 +299,17 @@ public class BLEEDUI : MonoBehaviour  {
 									
 									InputMode = 0;
 									
-									if(pbefore.stringValue!=parameter.stringValue || pbefore.value != parameter.value)
+									if(oldParam.stringValue!=parameter.stringValue || oldParam.value != parameter.value)
 									{
-										sq = new BLEEDUndoBlock();
-										sq.type = UNDOTYPE.PARAM;
-										sq.obj = selectedObject;
-										sq.oldData = pbefore;
-										sq.newData = parameter.Clone();
-										BLEEDUndo.AddUndoBlock(sq);
+										undoBlock = new BLEEDUndoBlock();
+										undoBlock.type = UNDOTYPE.PARAM;
+										undoBlock.obj = selectedObject;
+										undoBlock.oldData = oldParam;
+										undoBlock.newData = parameter.Clone();
+										BLEEDUndo.AddUndoBlock(undoBlock);
 									}
 								}
-								uiInputVal = GUI.TextField(new Rect(wid-50, y, 40, 22), uiInputVal);
+								uiInputVal = GUI.TextField(new Rect(paramsWidth-50, y, 40, 22), uiInputVal);
 							}
 							y += 25;
 							i++;
@@ -320,49 +320,49 @@ public class BLEEDUI : MonoBehaviour  {
             
 				if(bListView)
 				{
-					var arr = BLEEDLevelSaveLoad.GetPlacedObjectArrayByRef();
+					var placedObjects = BLEEDLevelSaveLoad.GetPlacedObjectArrayByRef();
 				
 					// Each row is 25 px tall. The view is 380 - 50 = 330 px, so scrolling starts
 					// after 13 objects.
-					float height2 = arr.Count*25;
-					var width2 = 180;
-					var heigh2 = 380;
-					var yy2 = 50;
-					var xx2 = 10;
-					var re2 = AddGuiRect(xx2, yy2, width2, heigh2);
-		            GUI.Box(re2, "");
+					float listContentHeight = placedObjects.Count*25;
+					var listWidth = 180;
+					var listHeight = 380;
+					var listY = 50;
+					var listX = 10;
+					var listRect = AddGuiRect(listX, listY, listWidth, listHeight);
+		            GUI.Box(listRect, "");
 					
 					var style = new GUIStyle();
 					style.alignment = TextAnchor.UpperCenter;
 					style.fontStyle = FontStyle.Bold;
 					
 					style.normal.textColor = Color.white;
-		            GUI.Label(new Rect(xx2, yy2, width2, 25), "Placed Objects",style);
+		            GUI.Label(new Rect(listX, listY, listWidth, 25), "Placed Objects",style);
 					
 					
-					if (GUI.Button(new Rect(xx2+width2-120, yy2+heigh2-20, 120, 20), "Delete Selected"))
+					if (GUI.Button(new Rect(listX+listWidth-120, listY+listHeight-20, 120, 20), "Delete Selected"))
 						BLEEDLevelSaveLoad.DeleteObject(selectedObject);
 					
 					
-					scrollViewVector2 = GUI.BeginScrollView (new Rect (xx2, yy2+25, width2, heigh2-25-25), scrollViewVector2, new Rect (0, 0, width2 - 20, height2));
+					scrollViewVector2 = GUI.BeginScrollView (new Rect (listX, listY+25, listWidth, listHeight-25-25), scrollViewVector2, new Rect (0, 0, listWidth - 20, listContentHeight));
 					
-					float y2 = 0.0f;
-					var i2 = 0;
-					foreach(GameObject obj2 in arr)
+					float rowY = 0.0f;
+					var rowIndex = 0;
+					foreach(GameObject placedObject in placedObjects)
 					{
-						if (GUI.Button(new Rect(10, y2, 140, 20), obj2.name))
-							SelectObject(obj2);
-						y2 +=25;
-						i2++;
+						if (GUI.Button(new Rect(10, rowY, 140, 20), placedObject.name))
+							SelectObject(placedObject);
+						rowY +=25;
+						rowIndex++;
 					}
 					GUI.EndScrollView();
 							
 				}
 				
-				var pt = BLEEDEditorCamera.BLEEDCamera.ScreenToWorldPoint(Input.mousePosition);
+				var cursorWorld = BLEEDEditorCamera.BLEEDCamera.ScreenToWorldPoint(Input.mousePosition);
 				// Shows cursor world x/y rounded to 2 decimals. For example, 3.14159 displays as
 				// 3.14.
-				GUI.Box(new Rect(20, Screen.height-20, 110, 20), "X:"+(Mathf.Round(pt.x*100)/100) + " Y:"+(Mathf.Round(pt.y*100)/100));
+				GUI.Box(new Rect(20, Screen.height-20, 110, 20), "X:"+(Mathf.Round(cursorWorld.x*100)/100) + " Y:"+(Mathf.Round(cursorWorld.y*100)/100));
 			}
 			else
 			{
@@ -377,8 +377,8 @@ public class BLEEDUI : MonoBehaviour  {
 		else bListView = true;
 	}
     public virtual void Update () {
-		var num = Input.touchCount;
-		if(num<2)
+		var touchCount = Input.touchCount;
+		if(touchCount<2)
 		{
 			// Mouse handling is skipped while two or more touches are active.
 			if(Input.GetKeyDown("mouse 0"))	// Touch Down
@@ -444,10 +444,10 @@ public class BLEEDUI : MonoBehaviour  {
 	
 	public static bool EnterKey()
 	{
-		var val = Input.GetKeyDown(KeyCode.Return);
-		if(!val)
-			val = Input.GetKeyDown(KeyCode.KeypadEnter);
-		return val;
+		var pressed = Input.GetKeyDown(KeyCode.Return);
+		if(!pressed)
+			pressed = Input.GetKeyDown(KeyCode.KeypadEnter);
+		return pressed;
 		
 	}
 	
