@@ -89,13 +89,11 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         _DataPath = BLEEDIO.GetReadOnlyPath("LevelData/");	// Stream assets and map resources - read-only
         _UserPath = BLEEDIO.GetReadWritePath("LevelData/");	// user data files
         // The editor camera starts at x = -7, y = -7, keeping its z.
-        int z = -7;
         Vector3 tempPos = Camera.main.transform.position;
-        tempPos.x = z;
+        tempPos.x = -7;
         Camera.main.transform.position = tempPos;
-        z = -7;
         tempPos = Camera.main.transform.position;
-        tempPos.y = z;
+        tempPos.y = -7;
         Camera.main.transform.position = tempPos;
 
 
@@ -254,7 +252,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         }
         else
         {
-            GameObject FrontEndObject = GameObject.Find("FrontEnd") as GameObject;
+            GameObject FrontEndObject = GameObject.Find("FrontEnd");
             VCRManager.VCR_Init_PlayMode(VCRManager.VCR_GetRData(), FrontEndObject);
         }
 
@@ -281,7 +279,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 object[] components = obj.GetComponentsInChildren(typeof(Rigidbody));
                 foreach (var component in components)
                 {
-                    rbody = ((Rigidbody)(object)component);
+                    rbody = (Rigidbody)component;
                     rbody.Sleep();
                 }
             }
@@ -292,7 +290,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 object[] components = obj.GetComponentsInChildren(typeof(Animation));
                 foreach (var component in components)
                 {
-                    aninm = ((Animation)(object)component);
+                    aninm = (Animation)component;
                     Destroy(aninm);
                 }
             }
@@ -305,7 +303,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 object[] components = obj.GetComponentsInChildren(typeof(MeshRenderer));
                 foreach (var component in components)
                 {
-                    rend = ((MeshRenderer)(object)component);
+                    rend = (MeshRenderer)component;
                     rend.castShadows = false;
                     rend.receiveShadows = false;
                 }
@@ -388,9 +386,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             }
 
             // The spawn point is forced to z = 0.1 before the character is created there.
-            float tempZ = 0.1f;
             Vector3 tempPlayerPos = player.transform.position;
-            tempPlayerPos.z = tempZ;
+            tempPlayerPos.z = 0.1f;
             player.transform.position = tempPlayerPos;
 			
             SpawnPoint spawnPoint = player.GetComponent(typeof(SpawnPoint)) as SpawnPoint;
@@ -421,9 +418,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             {
                 if (characterInfo.twinPrefabName == null || characterInfo.twinPrefabName != string.Empty)
                 {
-                    float tempZ2 = 0.1f;
                     Vector3 tempPlayerPos2 = player2.transform.position;
-                    tempPlayerPos2.z = tempZ2;
+                    tempPlayerPos2.z = 0.1f;
                     player2.transform.position = tempPlayerPos2;
 					
                     SpawnPoint spawnPoint2 = player2.GetComponent(typeof(SpawnPoint)) as SpawnPoint;
@@ -460,11 +456,11 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             loadObjects = Resources.LoadAll(_CorePrefabsPath, typeof(GameObject));
             foreach (var loadObject in loadObjects)
             {
-                go = (GameObject)(object)loadObject;
+                go = (GameObject)loadObject;
                 if (go.name == "PlayCamera")
                 {
                     // Create a camera
-                    obj = ((GameObject)((GameObject)(object)UnityEngine.Object.Instantiate(go, go.transform.position, go.transform.rotation)));
+                    obj = (GameObject)UnityEngine.Object.Instantiate(go, go.transform.position, go.transform.rotation);
                     if (obj)
                     {
                         obj.name = go.name;
@@ -477,11 +473,11 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             }
             foreach (var loadObject in loadObjects)
             {
-                go = (GameObject)(object)loadObject;
+                go = (GameObject)loadObject;
                 if (go.name != "PlayCamera")
                 {
                     // Create all other core objects
-                    obj = ((GameObject)((GameObject)(object)UnityEngine.Object.Instantiate(go, go.transform.position, go.transform.rotation)));
+                    obj = (GameObject)UnityEngine.Object.Instantiate(go, go.transform.position, go.transform.rotation);
                     if (obj)
                     {
                         obj.name = go.name;
@@ -716,8 +712,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             prefab = (GameObject)loadObject2;
             if (prefab.name != "BLEEDInstance")
             {
-                obj = ((GameObject)((GameObject)UnityEngine.Object.Instantiate(prefab, prefab.transform.position,
-                    prefab.transform.rotation)));
+                obj = (GameObject)UnityEngine.Object.Instantiate(prefab, prefab.transform.position,
+                    prefab.transform.rotation);
                 if (obj)
                 {
                     obj.name = prefab.name;
@@ -769,11 +765,9 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         myData = BLEEDXML.ReadObjectFromXML(myData, filepath, filename) as UserData;
         if (myData != null && myData._layout != null)
         {
-            PlacedPrefabData data;
             GameObject obj;
-            foreach (var data2 in myData._layout)
+            foreach (var data in myData._layout)
             {
-                data = data2;
                 obj = CloneObject(data.name, data.pos, data.rotation);
                 if (obj)
                 {
@@ -806,11 +800,9 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         myData = BLEEDXML.ReadObjectFromXMLEmbedded(myData, filepath, filename) as UserData;
         if (myData != null && myData._layout != null)
         {
-            PlacedPrefabData data;
             GameObject obj;
-            foreach (var data2 in myData._layout)
+            foreach (var data in myData._layout)
             {
-                data = data2;
                 obj = CloneObject(data.name, data.pos, data.rotation);
                 if (obj)
                 {
@@ -843,7 +835,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         GameObject go = (GameObject)Resources.Load(_GamePrefabsPath + "/" + prefabName, typeof(GameObject));
         if (go)
         {
-            obj = ((GameObject)((GameObject)UnityEngine.Object.Instantiate(go, position, rotation)));
+            obj = (GameObject)UnityEngine.Object.Instantiate(go, position, rotation);
             if (obj)
             {
                 
@@ -859,7 +851,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 // A last fallback when still nothing was found: a BoxCollider on the root.
                 if (!foundCollider)
                 {
-                    if (!(Collider)obj.GetComponent(typeof(Collider)))
+                    if (!obj.GetComponent(typeof(Collider)))
                         obj.AddComponent(typeof(BoxCollider));
                 }
                 BLEEDDragObject scriptRef = obj.GetComponent(typeof(BLEEDDragObject)) as BLEEDDragObject;
@@ -891,13 +883,12 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         {
             {
                 obj.AddComponent(typeof(BLEEDDragObject));
-                BLEEDDragObject scriptRef = null;
-                scriptRef = obj.GetComponent(typeof(BLEEDDragObject)) as BLEEDDragObject;
+                BLEEDDragObject scriptRef = obj.GetComponent(typeof(BLEEDDragObject)) as BLEEDDragObject;
                 scriptRef.hostObject = hostObject;
             }
             foundCollider = true;
         }
-        foreach (var C in ((Component)tr).gameObject.transform)
+        foreach (var C in tr.gameObject.transform)
         {
             Transform child = C as Transform;
             foundCollider = SetScriptOnColliders(child, foundCollider, hostObject);
@@ -915,7 +906,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
         if (go)
         {
-            obj = ((GameObject)((GameObject)UnityEngine.Object.Instantiate(go, position, rotation)));
+            obj = (GameObject)UnityEngine.Object.Instantiate(go, position, rotation);
             if (obj)
             {
                 obj.name = go.name;
@@ -936,7 +927,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
         if (go)
         {
-            obj = ((GameObject)((GameObject)UnityEngine.Object.Instantiate(go, position, rotation)));
+            obj = (GameObject)UnityEngine.Object.Instantiate(go, position, rotation);
             if (obj)
             {
                 obj.name = go.name;
@@ -1000,7 +991,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 while (E3.MoveNext())
                 {
                     Behaviour component = RuntimeServices.Coerce(E3.Current, typeof(Behaviour)) as Behaviour;
-                    Ccomponent = (Component)(object)component;
+                    Ccomponent = component;
                     if (RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(AudioSource)) == false &&
                        RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(BLEEDParameters)) == false &&
                        RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(SpriteSheetMap)) == false &&
@@ -1013,7 +1004,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         while (E.MoveNext())
         {
             Behaviour component = RuntimeServices.Coerce(E.Current, typeof(Behaviour)) as Behaviour;
-            Ccomponent = (Component)(object)component;
+            Ccomponent = component;
             if (RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(AudioSource)) == true)
                 Destroy(Ccomponent);
         }
@@ -1113,7 +1104,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
     public virtual string[] ListLevelFilesEmbedded(string filepath)
     {
-        TextAsset textAsset = (TextAsset)(object)Resources.Load(filepath + "/filelist.txt", typeof(TextAsset));
+        TextAsset textAsset = (TextAsset)Resources.Load(filepath + "/filelist.txt", typeof(TextAsset));
         string text = textAsset.text;
         // The list is split on newline only, so a file ending with a newline yields a final empty
         // entry.
@@ -1128,18 +1119,15 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
     {
         Debug.Log("=== LoadingInGameEditorLighting");
         GameObject LightingLevelSetter = GameObject.Find("Boundary_Camera");
-        UnityEngine.Object loadObject;
         if (LightingLevelSetter)
         {
-            foreach (var loadObject2 in Resources.LoadAll(_CorePrefabsPath, typeof(GameObject)))
+            foreach (var loadObject in Resources.LoadAll(_CorePrefabsPath, typeof(GameObject)))
             {
-                loadObject = loadObject2;
-
                 GameObject lightObj = loadObject as GameObject;
                 if (lightObj.name == "BackyardLighting")
                 {
                     Debug.Log("Loaded BackyardLighting!");
-                    GameObject obj = ((GameObject)((GameObject)UnityEngine.Object.Instantiate(lightObj, lightObj.transform.position, lightObj.transform.rotation)));
+                    GameObject obj = (GameObject)UnityEngine.Object.Instantiate(lightObj, lightObj.transform.position, lightObj.transform.rotation);
                     if (obj)
                     {
                         Debug.Log("=== Found LightObj");
@@ -1155,28 +1143,24 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                             // The level stores colour channels as 0–255 and the light expects 0–1.
                             // For example, 128 / 255 gives about 0.502.
                             float newColor = BLEEDParameters.GetValueByName(LightingLevelSetter, "Light_R") / 255.0f;
-                            Color colortemp1 = (Color)lightComponent.color;
-                            float tempComponent = newColor;
-                            colortemp1.r = tempComponent;
+                            Color colortemp1 = lightComponent.color;
+                            colortemp1.r = newColor;
                             lightComponent.color = colortemp1;
 
                             newColor = BLEEDParameters.GetValueByName(LightingLevelSetter, "Light_G") / 255.0f;
-                            Color colortemp2 = (Color)lightComponent.color;
-                            float tempComponent2 = newColor;
-                            colortemp2.g = tempComponent2;
+                            Color colortemp2 = lightComponent.color;
+                            colortemp2.g = newColor;
                             lightComponent.color = colortemp2;
 
                             newColor = BLEEDParameters.GetValueByName(LightingLevelSetter, "Light_B") / 255.0f;
-                            Color colortemp3 = (Color)lightComponent.color;
-                            float tempComponent3 = newColor;
-                            colortemp3.b = tempComponent3;
+                            Color colortemp3 = lightComponent.color;
+                            colortemp3.b = newColor;
                             lightComponent.color = colortemp3;
 
                             // Alpha is always set to 1, whatever the level holds.
                             newColor = 1.0f;
-                            Color colortemp4 = (Color)lightComponent.color;
-                            float tempComponent4 = newColor;
-                            colortemp4.a = tempComponent4;
+                            Color colortemp4 = lightComponent.color;
+                            colortemp4.a = newColor;
                             lightComponent.color = colortemp4;
 
                             lightComponent.intensity = BLEEDParameters.GetValueByName(LightingLevelSetter, "Intensity");
