@@ -257,7 +257,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         }
 
         myData = (BLEEDXML.ReadObjectFromXML(myData, filepath, filename) as UserData);
-        int z = 0;
+        int nameIndex = 0;
         foreach (var prefabData in myData._layout)
         {
             obj = ClonePlayObject(prefabData.name, prefabData.pos, prefabData.rotation);
@@ -285,13 +285,13 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             }
             // allright, now we're gonna haveeeeeeeeee to removed animations
             {
-                Animation aninm = null;
+                Animation anim = null;
                 // Animations are destroyed on play copies.
                 object[] components = obj.GetComponentsInChildren(typeof(Animation));
                 foreach (var component in components)
                 {
-                    aninm = (Animation)component;
-                    Destroy(aninm);
+                    anim = (Animation)component;
+                    Destroy(anim);
                 }
             }
 
@@ -334,7 +334,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                obj.name != "Spawn_Character2 Flipped_Oscillate" &&
                obj.name != "Boundary_Level" &&
                obj.name != "Boundary_Camera")
-                z = MakeNamesUnique(obj, z);
+                nameIndex = MakeNamesUnique(obj, nameIndex);
         }
 
         {
@@ -386,9 +386,9 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             }
 
             // The spawn point is forced to z = 0.1 before the character is created there.
-            Vector3 tempPlayerPos = player.transform.position;
-            tempPlayerPos.z = 0.1f;
-            player.transform.position = tempPlayerPos;
+            Vector3 spawnPosition = player.transform.position;
+            spawnPosition.z = 0.1f;
+            player.transform.position = spawnPosition;
 			
             SpawnPoint spawnPoint = player.GetComponent(typeof(SpawnPoint)) as SpawnPoint;
             CharacterInfo characterInfo = DPGame.info.characterInfoArray[playerPad.characterType] as CharacterInfo;
@@ -418,9 +418,9 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             {
                 if (characterInfo.twinPrefabName == null || characterInfo.twinPrefabName != string.Empty)
                 {
-                    Vector3 tempPlayerPos2 = player2.transform.position;
-                    tempPlayerPos2.z = 0.1f;
-                    player2.transform.position = tempPlayerPos2;
+                    Vector3 spawnPosition2 = player2.transform.position;
+                    spawnPosition2.z = 0.1f;
+                    player2.transform.position = spawnPosition2;
 					
                     SpawnPoint spawnPoint2 = player2.GetComponent(typeof(SpawnPoint)) as SpawnPoint;
                     GameObject player2Obj = spawnPoint2.CreateCharacterAndBall(characterInfo.twinPrefabName, ballInfo.prefabName);
@@ -488,13 +488,13 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             }
 
             // Pause the builder camera
-            AudioListener al = null;
+            AudioListener audioListener = null;
             // The editor camera and its AudioListener are switched off during play; if there is
             // none, the main camera is used instead.
             if (BLEEDEditorCamera.BLEEDCamera)
             {
                 BLEEDEditorCamera.BLEEDCamera.enabled = false;
-                al = BLEEDEditorCamera.BLEEDCamera.GetComponent(typeof(AudioListener)) as AudioListener;
+                audioListener = BLEEDEditorCamera.BLEEDCamera.GetComponent(typeof(AudioListener)) as AudioListener;
             }
             else
             {
@@ -504,11 +504,11 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                     // longer returns it. DumpLevel relies on this field to turn it back on.
                     mainCamera = Camera.main;
                     Camera.main.enabled = false;
-                    al = mainCamera.GetComponent(typeof(AudioListener)) as AudioListener;
+                    audioListener = mainCamera.GetComponent(typeof(AudioListener)) as AudioListener;
                 }
             }
-            if (al)
-                al.enabled = false;
+            if (audioListener)
+                audioListener.enabled = false;
         }
 
         // Must come after every VCR_Init_RegisterGameObject call, both the layout objects and the
@@ -527,25 +527,25 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             // The collider id counter is reset so the next round starts numbering from 0 again.
             ScoreKeeper.ResetLastUsedColliderId();		// reset collider id back to 0
 			
-            AudioListener al = null;
+            AudioListener audioListener = null;
             if (BLEEDEditorCamera.BLEEDCamera)
             {
                 BLEEDEditorCamera.BLEEDCamera.enabled = true;
-                al = BLEEDEditorCamera.BLEEDCamera.GetComponent(typeof(AudioListener)) as AudioListener;
+                audioListener = BLEEDEditorCamera.BLEEDCamera.GetComponent(typeof(AudioListener)) as AudioListener;
             }
             else
                 if (mainCamera)
                 {
                     mainCamera.enabled = true;
-                    al = mainCamera.GetComponent(typeof(AudioListener)) as AudioListener;
+                    audioListener = mainCamera.GetComponent(typeof(AudioListener)) as AudioListener;
                 }
                 else
 				{
                     Debug.Log("CAN'T REENABLE MAIN CAMERA. IT IS NULL!");
 				}
 
-            if (al)
-                al.enabled = true;
+            if (audioListener)
+                audioListener.enabled = true;
 
             // RestartTempLevel and UnplayLevel both pass true, so recorded data is wiped before
             // the next round.
@@ -571,7 +571,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
             BLEEDUndo.Init();
 
-            float HighScoreTime;
+            float playTime;
 
             // Each object is renamed to "deleted" and deactivated before Destroy. Destroy only
             // takes effect at the end of the frame, so this keeps GameObject.Find by name from
@@ -591,32 +591,32 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
             // Uses the whole-second load time. The same play length is then added to every ad
             // whose displayed flag is set.
-            HighScoreTime = Time.realtimeSinceStartup - timeLevelWasLoaded;
+            playTime = Time.realtimeSinceStartup - timeLevelWasLoaded;
 
             Debug.Log("INCREMENTING AD TIMES!!!");
 			
-            IncrementAdTime("DP_bckyrd_ad_shed_a_34x59", (int)HighScoreTime);
-            IncrementAdTime("DP_bckyrd_ad_sign_a_51x51", (int)HighScoreTime);
-            IncrementAdTime("DP_bckyrd_ad_bench_a_109x21", (int)HighScoreTime);
-            IncrementAdTime("DP_bckyrd_ad_plane_a_245x37", (int)HighScoreTime);
+            IncrementAdTime("DP_bckyrd_ad_shed_a_34x59", (int)playTime);
+            IncrementAdTime("DP_bckyrd_ad_sign_a_51x51", (int)playTime);
+            IncrementAdTime("DP_bckyrd_ad_bench_a_109x21", (int)playTime);
+            IncrementAdTime("DP_bckyrd_ad_plane_a_245x37", (int)playTime);
 
-            IncrementAdTime("DP_cmp_ad_sign_a_142x29", (int)HighScoreTime);
-            IncrementAdTime("DP_cmp_ad_playset_a_57x48", (int)HighScoreTime);
-            IncrementAdTime("DP_cmp_ad_bouy_a_93x54.png", (int)HighScoreTime);
+            IncrementAdTime("DP_cmp_ad_sign_a_142x29", (int)playTime);
+            IncrementAdTime("DP_cmp_ad_playset_a_57x48", (int)playTime);
+            IncrementAdTime("DP_cmp_ad_bouy_a_93x54.png", (int)playTime);
 
-            IncrementAdTime("DP_rnch_ad_blimp_a_181x47.png", (int)HighScoreTime);
-            IncrementAdTime("DP_rnch_ad_hunting_blind_a_38x23", (int)HighScoreTime);
-            IncrementAdTime("DP_rnch_ad_metal_shed_a_30x47", (int)HighScoreTime);
-            IncrementAdTime("DP_rnch_ad_water_tower_a_36x54", (int)HighScoreTime);
+            IncrementAdTime("DP_rnch_ad_blimp_a_181x47.png", (int)playTime);
+            IncrementAdTime("DP_rnch_ad_hunting_blind_a_38x23", (int)playTime);
+            IncrementAdTime("DP_rnch_ad_metal_shed_a_30x47", (int)playTime);
+            IncrementAdTime("DP_rnch_ad_water_tower_a_36x54", (int)playTime);
 
-            IncrementAdTime("DP_cmp_ad_lightpole_a_56x143", (int)HighScoreTime);
+            IncrementAdTime("DP_cmp_ad_lightpole_a_56x143", (int)playTime);
 
-            IncrementAdTime("RR_load_iPad", (int)HighScoreTime);
-            IncrementAdTime("RR_load_iPhone", (int)HighScoreTime);
-            IncrementAdTime("RR_perfect_ipad", (int)HighScoreTime);
-            IncrementAdTime("RR_perfect_iphone", (int)HighScoreTime);
-            IncrementAdTime("RR_signup_ipad_alt", (int)HighScoreTime);
-            IncrementAdTime("RR_signup_iphone_alt", (int)HighScoreTime);
+            IncrementAdTime("RR_load_iPad", (int)playTime);
+            IncrementAdTime("RR_load_iPhone", (int)playTime);
+            IncrementAdTime("RR_perfect_ipad", (int)playTime);
+            IncrementAdTime("RR_perfect_iphone", (int)playTime);
+            IncrementAdTime("RR_signup_ipad_alt", (int)playTime);
+            IncrementAdTime("RR_signup_iphone_alt", (int)playTime);
 
 			
             // The displayed flags are cleared only after the times are added, so the next round
@@ -707,9 +707,9 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         if (!editorCamera)
             Camera.main.gameObject.AddComponent(typeof(BLEEDEditorCamera));
 
-        foreach (var loadObject2 in Resources.LoadAll(_BLEEDPrefabsPath, typeof(GameObject)))
+        foreach (var loadObject in Resources.LoadAll(_BLEEDPrefabsPath, typeof(GameObject)))
         {
-            prefab = (GameObject)loadObject2;
+            prefab = (GameObject)loadObject;
             if (prefab.name != "BLEEDInstance")
             {
                 obj = (GameObject)UnityEngine.Object.Instantiate(prefab, prefab.transform.position,
@@ -725,28 +725,28 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
     public static void LevelSave(string filename, string filepath)
     {
-        Array myArray;
+        Array layout;
 
         // An empty name writes nothing. It only switches the UI to the save-as state.
         if (Extensions.get_length(filename) == 0)
             UIState = UISTATE.SAVEAS;
         else
         {
-            myArray = new Array();
+            layout = new Array();
             PlacedPrefabData data;
-            foreach (var obj2 in _PlacedObjects.ToBuiltin(typeof(GameObject)) as GameObject[])
+            foreach (var placedObject in _PlacedObjects.ToBuiltin(typeof(GameObject)) as GameObject[])
             {
                 data = new PlacedPrefabData();
-                data.pos = obj2.transform.position;
-                data.name = obj2.name;
-                data.rotation = obj2.transform.rotation;
-                data.scale = obj2.transform.localScale;
-                data.@params = BLEEDParameters.GetParameters(obj2);
-                myArray.Push(data);
+                data.pos = placedObject.transform.position;
+                data.name = placedObject.name;
+                data.rotation = placedObject.transform.rotation;
+                data.scale = placedObject.transform.localScale;
+                data.@params = BLEEDParameters.GetParameters(placedObject);
+                layout.Push(data);
             }
 
             // The layout array replaces any previous layout in myData before it is written.
-            myData._layout = myArray.ToBuiltin(typeof(PlacedPrefabData)) as PlacedPrefabData[];
+            myData._layout = layout.ToBuiltin(typeof(PlacedPrefabData)) as PlacedPrefabData[];
             BLEEDXML.WriteObjectToXML(myData, filepath, filename);
 
         }
@@ -982,21 +982,21 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
     /// </summary>
     public static void DeleteRuntimeComponents(GameObject obj)
     {
-        Component Ccomponent = null;
+        Component checkedComponent = null;
 		
-        for(int _loop = 0; _loop < 3; _loop++)
+        for(int pass = 0; pass < 3; pass++)
         {
             {
                 IEnumerator E3 = obj.GetComponentsInChildren(typeof(Behaviour)).GetEnumerator();
                 while (E3.MoveNext())
                 {
                     Behaviour component = RuntimeServices.Coerce(E3.Current, typeof(Behaviour)) as Behaviour;
-                    Ccomponent = component;
-                    if (RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(AudioSource)) == false &&
-                       RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(BLEEDParameters)) == false &&
-                       RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(SpriteSheetMap)) == false &&
-                       RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(ParallaxMover)) == false)
-                        Destroy(Ccomponent);
+                    checkedComponent = component;
+                    if (RuntimeServices.EqualityOperator(checkedComponent.GetType(), typeof(AudioSource)) == false &&
+                       RuntimeServices.EqualityOperator(checkedComponent.GetType(), typeof(BLEEDParameters)) == false &&
+                       RuntimeServices.EqualityOperator(checkedComponent.GetType(), typeof(SpriteSheetMap)) == false &&
+                       RuntimeServices.EqualityOperator(checkedComponent.GetType(), typeof(ParallaxMover)) == false)
+                        Destroy(checkedComponent);
                 }
             }
         }
@@ -1004,9 +1004,9 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         while (E.MoveNext())
         {
             Behaviour component = RuntimeServices.Coerce(E.Current, typeof(Behaviour)) as Behaviour;
-            Ccomponent = component;
-            if (RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(AudioSource)) == true)
-                Destroy(Ccomponent);
+            checkedComponent = component;
+            if (RuntimeServices.EqualityOperator(checkedComponent.GetType(), typeof(AudioSource)) == true)
+                Destroy(checkedComponent);
         }
         {
             // Joints are removed before rigidbodies because Unity will not remove a Rigidbody
@@ -1015,8 +1015,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             while (E2.MoveNext())
             {
                 Component component = RuntimeServices.Coerce(E2.Current, typeof(Component)) as Component;
-                Ccomponent = component;
-                Destroy(Ccomponent);
+                checkedComponent = component;
+                Destroy(checkedComponent);
             }
         }
         {
@@ -1024,8 +1024,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             while (E3.MoveNext())
             {
                 Component component = RuntimeServices.Coerce(E3.Current, typeof(Component)) as Component;
-                Ccomponent = component;
-                Destroy(Ccomponent);
+                checkedComponent = component;
+                Destroy(checkedComponent);
             }
         }
     }
@@ -1040,11 +1040,11 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         // A name can have up to three images, keyed "<name>.png", "<name>_2.png" and
         // "<name>_3.png". Each one counts only if its "AdDisplayed:" flag is nonzero. For example,
         // a stored time of 100 plus 28 seconds of play becomes 128.
-        Boolean variousImages = PlayerPrefs.GetInt("AdDisplayed:" + adName + ".png", 0) != 0;
+        Boolean displayed = PlayerPrefs.GetInt("AdDisplayed:" + adName + ".png", 0) != 0;
         int playerPrefAdTime;
 
         // increment site in either the scrolling or stationary ad
-        if (variousImages)
+        if (displayed)
         {
             playerPrefAdTime = PlayerPrefs.GetInt("AdTime:" + adName + ".png", 0);
             PlayerPrefs.SetInt("AdTime:" + adName + ".png", playerPrefAdTime + timeSinceLevelLoad);
@@ -1053,8 +1053,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         }
 
         // increment site in either the scrolling or stationary ad 2
-        variousImages = PlayerPrefs.GetInt("AdDisplayed:" + adName + "_2.png", 0) != 0;
-        if (variousImages)
+        displayed = PlayerPrefs.GetInt("AdDisplayed:" + adName + "_2.png", 0) != 0;
+        if (displayed)
         {
             playerPrefAdTime = PlayerPrefs.GetInt("AdTime:" + adName + "_2.png", 0);
             PlayerPrefs.SetInt("AdTime:" + adName + "_2.png", playerPrefAdTime + timeSinceLevelLoad);
@@ -1063,8 +1063,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         }
 
         // increment site in either the scrolling or stationary ad 3
-        variousImages = PlayerPrefs.GetInt("AdDisplayed:" + adName + "_3.png", 0) != 0;
-        if (variousImages)
+        displayed = PlayerPrefs.GetInt("AdDisplayed:" + adName + "_3.png", 0) != 0;
+        if (displayed)
         {
             playerPrefAdTime = PlayerPrefs.GetInt("AdTime:" + adName + "_3.png", 0);
             PlayerPrefs.SetInt("AdTime:" + adName + "_3.png", playerPrefAdTime + timeSinceLevelLoad);
@@ -1091,15 +1091,15 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
     public virtual Array ListLevelFiles(string filepath)
     {
         string[] allFileNames = System.IO.Directory.GetFiles(filepath, "*.xml");
-        Array unityNames = new Array();
-        foreach (var S in allFileNames)
+        Array levelNames = new Array();
+        foreach (var path in allFileNames)
         {
-            System.IO.FileInfo file = new System.IO.FileInfo(S);
+            System.IO.FileInfo file = new System.IO.FileInfo(path);
             string fileName = file.Name.Replace(".xml", string.Empty);
             if (fileName != _TempFileName)
-                unityNames.push(fileName);
+                levelNames.push(fileName);
         }
-        return unityNames;
+        return levelNames;
     }
 
     public virtual string[] ListLevelFilesEmbedded(string filepath)
@@ -1143,25 +1143,25 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                             // The level stores colour channels as 0–255 and the light expects 0–1.
                             // For example, 128 / 255 gives about 0.502.
                             float newColor = BLEEDParameters.GetValueByName(LightingLevelSetter, "Light_R") / 255.0f;
-                            Color colortemp1 = lightComponent.color;
-                            colortemp1.r = newColor;
-                            lightComponent.color = colortemp1;
+                            Color lightColor = lightComponent.color;
+                            lightColor.r = newColor;
+                            lightComponent.color = lightColor;
 
                             newColor = BLEEDParameters.GetValueByName(LightingLevelSetter, "Light_G") / 255.0f;
-                            Color colortemp2 = lightComponent.color;
-                            colortemp2.g = newColor;
-                            lightComponent.color = colortemp2;
+                            lightColor = lightComponent.color;
+                            lightColor.g = newColor;
+                            lightComponent.color = lightColor;
 
                             newColor = BLEEDParameters.GetValueByName(LightingLevelSetter, "Light_B") / 255.0f;
-                            Color colortemp3 = lightComponent.color;
-                            colortemp3.b = newColor;
-                            lightComponent.color = colortemp3;
+                            lightColor = lightComponent.color;
+                            lightColor.b = newColor;
+                            lightComponent.color = lightColor;
 
                             // Alpha is always set to 1, whatever the level holds.
                             newColor = 1.0f;
-                            Color colortemp4 = lightComponent.color;
-                            colortemp4.a = newColor;
-                            lightComponent.color = colortemp4;
+                            lightColor = lightComponent.color;
+                            lightColor.a = newColor;
+                            lightComponent.color = lightColor;
 
                             lightComponent.intensity = BLEEDParameters.GetValueByName(LightingLevelSetter, "Intensity");
 
