@@ -56,34 +56,29 @@ public class BLEEDEditorCamera : MonoBehaviour
 			}
 			// The camera centre is kept within x -80 to 80 and y -30 to 50.
 			if(BLEEDCamera.transform.position.x > 80){
-				int x = 80;
 				Vector3 position = BLEEDCamera.transform.position;
-				position.x = x;
+				position.x = 80;
 				BLEEDCamera.transform.position = position;
 			}
 			if(BLEEDCamera.transform.position.x < -80){
-				int x = -80;
 				Vector3 position = BLEEDCamera.transform.position;
-				position.x = x;
+				position.x = -80;
 				BLEEDCamera.transform.position = position;
 			}
 			if(BLEEDCamera.transform.position.y < -30){
-				int y = -30;
 				Vector3 position = BLEEDCamera.transform.position;
-				position.y = y;
+				position.y = -30;
 				BLEEDCamera.transform.position = position;
 			}
 			if(BLEEDCamera.transform.position.y > 50){
-				int y = 50;
 				Vector3 position = BLEEDCamera.transform.position;
-				position.y = y;
+				position.y = 50;
 				BLEEDCamera.transform.position = position;
 			}
 			// z is forced back every frame so the camera stays far in front of the scene, within
 			// the far clip plane.
-			float z = cameraZ;
 			Vector3 camPosition = BLEEDCamera.transform.position;
-			camPosition.z = z;
+			camPosition.z = cameraZ;
 			BLEEDCamera.transform.position = camPosition;
 			
 			// Update the outline zoom
@@ -95,7 +90,6 @@ public class BLEEDEditorCamera : MonoBehaviour
 					po.transform.localScale = new Vector3(1f, 1f, 1f);
 				}
 				Vector3 pos_scale = po.transform.localScale;
-				Vector3 pos = po.transform.position;
 				// Starts the accumulator with very large opposite values so the first renderer
 				// with non-zero bounds sets both ends.
 				Vector2 min = new Vector2(10000, 10000);

@@ -24,8 +24,7 @@ public class BLEEDIO : MonoBehaviour
 
     public static string GetReadWritePath(string subfolder)
     {
-        string path = null;
-        path = Application.dataPath;
+        string path = Application.dataPath;
         // Drops the last two path segments of dataPath, e.g. "/a/b/Game/Data" becomes "/a/b". A
         // path with fewer slashes makes LastIndexOf return -1, and Substring then throws.
         path = path.Substring(0, path.LastIndexOf('/'));
@@ -49,8 +48,7 @@ public class BLEEDIO : MonoBehaviour
 
     public static string GetReadOnlyPath(string subfolder)
     {
-        string path = null;
-        path = Application.dataPath;
+        string path = Application.dataPath;
         path = path.Substring(0, path.LastIndexOf('/'));
         if (Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.OSXPlayer)
             path = path.Substring(0, path.LastIndexOf('/'));

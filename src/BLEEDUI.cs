@@ -94,8 +94,7 @@ public class BLEEDUI : MonoBehaviour  {
 		{
 			if(BLEEDLevelSaveLoad.UIState == UISTATE.EDIT)
 			{
-				var buttonRect = new Rect();
-				buttonRect = AddGuiRect(Screen.width-300, Screen.height-50, 40, 40);
+				var buttonRect = AddGuiRect(Screen.width-300, Screen.height-50, 40, 40);
                 if (GUI.Button(buttonRect, (selectedObject == null)?imgFlip0:imgFlip1))
                 {
                     ToolMode = 0;
@@ -171,8 +170,7 @@ public class BLEEDUI : MonoBehaviour  {
 					{
 						if (GUI.Button(new Rect(boxX+10, boxY+30, 40, 20), "Scale:") || EnterKey() )
 						{
-							Vector3 oldScale;
-							oldScale = selectedObject.transform.localScale;
+							Vector3 oldScale = selectedObject.transform.localScale;
 							// Both scale inputs are clamped to 0.0001..100, so a zero or negative
 							// entry becomes 0.0001. Z scale is kept, which preserves the flip
 							// sign.

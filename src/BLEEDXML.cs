@@ -111,7 +111,7 @@ public class BLEEDXML : UnityEngine.MonoBehaviour {
 			Debug.Log("Reading "+pFilepath+pFilename);
 		
 			string stringTemp = ReadStringFromFile(pFilepath,pFilename);
-			if(stringTemp.ToString() != string.Empty)
+			if(stringTemp != string.Empty)
 				pObject = DeserializeObject(stringTemp,pObject);
 			return pObject;
 		}
@@ -133,7 +133,7 @@ public class BLEEDXML : UnityEngine.MonoBehaviour {
 		
 		// Resources paths take no file extension, so ".xml" is not added here.
 		string stringTemp = file.text;
-		if(stringTemp.ToString() != string.Empty)
+		if(stringTemp != string.Empty)
 				pObject = DeserializeObject(stringTemp,pObject);
 		return pObject;
 	}
