@@ -22,10 +22,10 @@ public class BLEEDDragNDrop : MonoBehaviour
 		BLEEDUI.ToolMode = 0;
 		BLEEDUI.InputMode = 0;
 		
-		Vector2 screenPositionIn3D = Input.mousePosition;
+		Vector2 mousePosition = Input.mousePosition;
 		// Screen-to-world needs the distance from the camera; with the camera at a negative z, -z
 		// puts the point on the z = 0 plane.
-		Vector3 position = Camera.main.ScreenToWorldPoint(new Vector3(screenPositionIn3D.x, screenPositionIn3D.y, -Camera.main.transform.position.z));
+		Vector3 position = Camera.main.ScreenToWorldPoint(new Vector3(mousePosition.x, mousePosition.y, -Camera.main.transform.position.z));
 		GameObject cloned = BLEEDLevelSaveLoad.CloneObject(hostObject.name, position, Quaternion.identity);
 		BLEEDDragObject dragScript = cloned.GetComponent(typeof(BLEEDDragObject)) as BLEEDDragObject;
 		// Set before OnClickDown so the clone's first release adds no move or rotation undo; only

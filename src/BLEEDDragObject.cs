@@ -83,11 +83,11 @@ public class BLEEDDragObject : MonoBehaviour
 			draggedObject = hostObject;
 			_prevPosition = hostObject.transform.position;
 			_prevRotation = hostObject.transform.rotation;
-			Vector2 screenPositionIn3D = Input.mousePosition;
+			Vector2 mousePosition = Input.mousePosition;
 			// Rotation mode ties the object's z angle to the mouse's x position; keeping this
 			// offset stops the object from jumping when the drag begins.
-			screenXOffset = screenPositionIn3D.x - hostObject.transform.rotation.eulerAngles.z;
-			Vector3 pickLocation = cam.ScreenToWorldPoint(new Vector3(screenPositionIn3D.x, screenPositionIn3D.y, -cam.transform.position.z));
+			screenXOffset = mousePosition.x - hostObject.transform.rotation.eulerAngles.z;
+			Vector3 pickLocation = cam.ScreenToWorldPoint(new Vector3(mousePosition.x, mousePosition.y, -cam.transform.position.z));
 			// Keeping the grab offset lets the object keep its position under the cursor instead
 			// of snapping its pivot to the mouse.
 			offset = pickLocation - hostObject.transform.position;
@@ -131,9 +131,9 @@ public class BLEEDDragObject : MonoBehaviour
 			if(Input.GetKeyUp("mouse 0")){
 				OnClickUp();
 			}else{
-				Vector3 mouse_pos = Input.mousePosition;
+				Vector3 mousePosition = Input.mousePosition;
 				if(BLEEDUI.ToolMode == 0){
-					Vector3 pickLocation = cam.ScreenToWorldPoint(new Vector3(mouse_pos.x, mouse_pos.y, -cam.transform.position.z));
+					Vector3 pickLocation = cam.ScreenToWorldPoint(new Vector3(mousePosition.x, mousePosition.y, -cam.transform.position.z));
 					Vector3 pos = hostObject.transform.position;
 					pos.x = pickLocation.x - offset.x;
 					hostObject.transform.position = pos;
@@ -143,19 +143,19 @@ public class BLEEDDragObject : MonoBehaviour
 					// Holding shift snaps the position to whole world units, for example 2.6
 					// becomes 3.
 					if(Input.GetKey("left shift")){
-						int xr = Mathf.RoundToInt(hostObject.transform.position.x);
+						int snappedX = Mathf.RoundToInt(hostObject.transform.position.x);
 						pos = hostObject.transform.position;
-						pos.x = xr;
+						pos.x = snappedX;
 						hostObject.transform.position = pos;
-						int yr = Mathf.RoundToInt(hostObject.transform.position.y);
+						int snappedY = Mathf.RoundToInt(hostObject.transform.position.y);
 						pos = hostObject.transform.position;
-						pos.y = yr;
+						pos.y = snappedY;
 						hostObject.transform.position = pos;
 					}
 				}else{
 					// Rotates by the gap between the mouse-driven target angle (mouse x minus
 					// screenXOffset) and the current angle.
-					hostObject.transform.Rotate(new Vector3(0, 0, mouse_pos.x - hostObject.transform.rotation.eulerAngles.z - screenXOffset));
+					hostObject.transform.Rotate(new Vector3(0, 0, mousePosition.x - hostObject.transform.rotation.eulerAngles.z - screenXOffset));
 					if(Input.GetKey("left shift")){
 						// Holding shift snaps the angle down to a multiple of 15 degrees, for
 						// example 37 becomes 30.

@@ -26,13 +26,13 @@ public class BLEEDPrefabSelection : MonoBehaviour {
 	public virtual void  Start (){
 		// Load game objects from the game prefabs path
 	
-		Object[] objs = Resources.LoadAll(BLEEDLevelSaveLoad._GamePrefabsPath, typeof(GameObject));
+		Object[] prefabs = Resources.LoadAll(BLEEDLevelSaveLoad._GamePrefabsPath, typeof(GameObject));
 		// Every entry is cast to GameObject, since LoadAll was asked for that type only. The names
 		// list and the object list stay parallel by index.
-		foreach(GameObject parameter in objs)
+		foreach(GameObject prefab in prefabs)
 		{
-			_PrefabsNamesArray.Add(parameter.name);
-			_PrefabsArray.Add(parameter);
+			_PrefabsNamesArray.Add(prefab.name);
+			_PrefabsArray.Add(prefab);
 		}
 	}
 		
@@ -76,10 +76,10 @@ public class BLEEDPrefabSelection : MonoBehaviour {
 			// Create prefab instance
 			if(selectionObject==null && _selectionIdx<_PrefabsArray.Count)
 			{
-				GameObject selObj = _PrefabsArray[_selectionIdx] as GameObject;
+				GameObject prefab = _PrefabsArray[_selectionIdx] as GameObject;
 				// The preview is spawned at z = -10 with no rotation. It is recreated on any OnGUI
 				// pass where the slot is empty, which happens after Prev or Next.
-				selectionObject = Instantiate(selObj,new Vector3(0,0,-10),Quaternion.identity) as GameObject;
+				selectionObject = Instantiate(prefab,new Vector3(0,0,-10),Quaternion.identity) as GameObject;
 				if(selectionObject)
 				{
 					BLEEDLevelSaveLoad.DeleteRuntimeComponents(selectionObject);
@@ -91,7 +91,7 @@ public class BLEEDPrefabSelection : MonoBehaviour {
 						
 					// The instance name is overwritten with the prefab name, which drops the
 					// "(Clone)" suffix.
-					selectionObject.name = selObj.name;
+					selectionObject.name = prefab.name;
 					
 					bool foundCollider = false;
 					if(selectionObject.GetComponentsInChildren(typeof(Collider)).Length ==0)
