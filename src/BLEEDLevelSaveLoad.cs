@@ -263,7 +263,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             obj = ClonePlayObject(prefabData.name, prefabData.pos, prefabData.rotation);
             obj.transform.localScale = prefabData.scale;
             // Saved parameter values are applied after scale, by name, both numeric and string.
-            if (prefabData.@params != null && Extensions.get_length(prefabData.@params) > 0)
+            if (prefabData.@params != null && prefabData.@params.Length > 0)
             {
                 foreach (var param in prefabData.@params)
                 {
@@ -728,7 +728,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         Array layout;
 
         // An empty name writes nothing. It only switches the UI to the save-as state.
-        if (Extensions.get_length(filename) == 0)
+        if (filename.Length == 0)
             UIState = UISTATE.SAVEAS;
         else
         {
@@ -772,7 +772,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 if (obj)
                 {
                     obj.transform.localScale = data.scale;
-                    if (data.@params != null && Extensions.get_length(data.@params) > 0)
+                    if (data.@params != null && data.@params.Length > 0)
                     {
                         foreach (var param in data.@params)
                         {
@@ -807,7 +807,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 if (obj)
                 {
                     obj.transform.localScale = data.scale;
-                    if (data.@params != null && Extensions.get_length(data.@params) > 0)
+                    if (data.@params != null && data.@params.Length > 0)
                     {
                         foreach (var param in data.@params)
                         {
@@ -845,7 +845,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 bool foundCollider = false;
                 // Objects with no collider anywhere in their hierarchy get colliders generated
                 // from their renderers first, so SetScriptOnColliders has something to tag.
-                if (Extensions.get_length(obj.GetComponentsInChildren(typeof(Collider))) == 0)
+                if (obj.GetComponentsInChildren(typeof(Collider)).Length == 0)
                     BLEEDPrefabSelection.AddCollidersOnRenderers(obj);
                 foundCollider = SetScriptOnColliders(obj.transform, foundCollider, obj);
                 // A last fallback when still nothing was found: a BoxCollider on the root.
