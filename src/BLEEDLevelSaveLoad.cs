@@ -89,13 +89,11 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         _DataPath = BLEEDIO.GetReadOnlyPath("LevelData/");	// Stream assets and map resources - read-only
         _UserPath = BLEEDIO.GetReadWritePath("LevelData/");	// user data files
         // The editor camera starts at x = -7, y = -7, keeping its z.
-        int z = -7;
         Vector3 tempPos = Camera.main.transform.position;
-        tempPos.x = z;
+        tempPos.x = -7;
         Camera.main.transform.position = tempPos;
-        z = -7;
         tempPos = Camera.main.transform.position;
-        tempPos.y = z;
+        tempPos.y = -7;
         Camera.main.transform.position = tempPos;
 
 
@@ -254,18 +252,18 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         }
         else
         {
-            GameObject FrontEndObject = GameObject.Find("FrontEnd") as GameObject;
+            GameObject FrontEndObject = GameObject.Find("FrontEnd");
             VCRManager.VCR_Init_PlayMode(VCRManager.VCR_GetRData(), FrontEndObject);
         }
 
         myData = (BLEEDXML.ReadObjectFromXML(myData, filepath, filename) as UserData);
-        int z = 0;
+        int nameIndex = 0;
         foreach (var prefabData in myData._layout)
         {
             obj = ClonePlayObject(prefabData.name, prefabData.pos, prefabData.rotation);
             obj.transform.localScale = prefabData.scale;
             // Saved parameter values are applied after scale, by name, both numeric and string.
-            if (prefabData.@params != null && Extensions.get_length(prefabData.@params) > 0)
+            if (prefabData.@params != null && prefabData.@params.Length > 0)
             {
                 foreach (var param in prefabData.@params)
                 {
@@ -281,19 +279,19 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 object[] components = obj.GetComponentsInChildren(typeof(Rigidbody));
                 foreach (var component in components)
                 {
-                    rbody = ((Rigidbody)(object)component);
+                    rbody = (Rigidbody)component;
                     rbody.Sleep();
                 }
             }
             // allright, now we're gonna haveeeeeeeeee to removed animations
             {
-                Animation aninm = null;
+                Animation anim = null;
                 // Animations are destroyed on play copies.
                 object[] components = obj.GetComponentsInChildren(typeof(Animation));
                 foreach (var component in components)
                 {
-                    aninm = ((Animation)(object)component);
-                    Destroy(aninm);
+                    anim = (Animation)component;
+                    Destroy(anim);
                 }
             }
 
@@ -305,7 +303,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 object[] components = obj.GetComponentsInChildren(typeof(MeshRenderer));
                 foreach (var component in components)
                 {
-                    rend = ((MeshRenderer)(object)component);
+                    rend = (MeshRenderer)component;
                     rend.castShadows = false;
                     rend.receiveShadows = false;
                 }
@@ -336,7 +334,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                obj.name != "Spawn_Character2 Flipped_Oscillate" &&
                obj.name != "Boundary_Level" &&
                obj.name != "Boundary_Camera")
-                z = MakeNamesUnique(obj, z);
+                nameIndex = MakeNamesUnique(obj, nameIndex);
         }
 
         {
@@ -388,10 +386,9 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             }
 
             // The spawn point is forced to z = 0.1 before the character is created there.
-            float tempZ = 0.1f;
-            Vector3 tempPlayerPos = player.transform.position;
-            tempPlayerPos.z = tempZ;
-            player.transform.position = tempPlayerPos;
+            Vector3 spawnPosition = player.transform.position;
+            spawnPosition.z = 0.1f;
+            player.transform.position = spawnPosition;
 			
             SpawnPoint spawnPoint = player.GetComponent(typeof(SpawnPoint)) as SpawnPoint;
             CharacterInfo characterInfo = DPGame.info.characterInfoArray[playerPad.characterType] as CharacterInfo;
@@ -421,10 +418,9 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             {
                 if (characterInfo.twinPrefabName == null || characterInfo.twinPrefabName != string.Empty)
                 {
-                    float tempZ2 = 0.1f;
-                    Vector3 tempPlayerPos2 = player2.transform.position;
-                    tempPlayerPos2.z = tempZ2;
-                    player2.transform.position = tempPlayerPos2;
+                    Vector3 spawnPosition2 = player2.transform.position;
+                    spawnPosition2.z = 0.1f;
+                    player2.transform.position = spawnPosition2;
 					
                     SpawnPoint spawnPoint2 = player2.GetComponent(typeof(SpawnPoint)) as SpawnPoint;
                     GameObject player2Obj = spawnPoint2.CreateCharacterAndBall(characterInfo.twinPrefabName, ballInfo.prefabName);
@@ -460,11 +456,11 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             loadObjects = Resources.LoadAll(_CorePrefabsPath, typeof(GameObject));
             foreach (var loadObject in loadObjects)
             {
-                go = (GameObject)(object)loadObject;
+                go = (GameObject)loadObject;
                 if (go.name == "PlayCamera")
                 {
                     // Create a camera
-                    obj = ((GameObject)((GameObject)(object)UnityEngine.Object.Instantiate(go, go.transform.position, go.transform.rotation)));
+                    obj = (GameObject)UnityEngine.Object.Instantiate(go, go.transform.position, go.transform.rotation);
                     if (obj)
                     {
                         obj.name = go.name;
@@ -477,11 +473,11 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             }
             foreach (var loadObject in loadObjects)
             {
-                go = (GameObject)(object)loadObject;
+                go = (GameObject)loadObject;
                 if (go.name != "PlayCamera")
                 {
                     // Create all other core objects
-                    obj = ((GameObject)((GameObject)(object)UnityEngine.Object.Instantiate(go, go.transform.position, go.transform.rotation)));
+                    obj = (GameObject)UnityEngine.Object.Instantiate(go, go.transform.position, go.transform.rotation);
                     if (obj)
                     {
                         obj.name = go.name;
@@ -492,13 +488,13 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             }
 
             // Pause the builder camera
-            AudioListener al = null;
+            AudioListener audioListener = null;
             // The editor camera and its AudioListener are switched off during play; if there is
             // none, the main camera is used instead.
             if (BLEEDEditorCamera.BLEEDCamera)
             {
                 BLEEDEditorCamera.BLEEDCamera.enabled = false;
-                al = BLEEDEditorCamera.BLEEDCamera.GetComponent(typeof(AudioListener)) as AudioListener;
+                audioListener = BLEEDEditorCamera.BLEEDCamera.GetComponent(typeof(AudioListener)) as AudioListener;
             }
             else
             {
@@ -508,11 +504,11 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                     // longer returns it. DumpLevel relies on this field to turn it back on.
                     mainCamera = Camera.main;
                     Camera.main.enabled = false;
-                    al = mainCamera.GetComponent(typeof(AudioListener)) as AudioListener;
+                    audioListener = mainCamera.GetComponent(typeof(AudioListener)) as AudioListener;
                 }
             }
-            if (al)
-                al.enabled = false;
+            if (audioListener)
+                audioListener.enabled = false;
         }
 
         // Must come after every VCR_Init_RegisterGameObject call, both the layout objects and the
@@ -531,25 +527,25 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             // The collider id counter is reset so the next round starts numbering from 0 again.
             ScoreKeeper.ResetLastUsedColliderId();		// reset collider id back to 0
 			
-            AudioListener al = null;
+            AudioListener audioListener = null;
             if (BLEEDEditorCamera.BLEEDCamera)
             {
                 BLEEDEditorCamera.BLEEDCamera.enabled = true;
-                al = BLEEDEditorCamera.BLEEDCamera.GetComponent(typeof(AudioListener)) as AudioListener;
+                audioListener = BLEEDEditorCamera.BLEEDCamera.GetComponent(typeof(AudioListener)) as AudioListener;
             }
             else
                 if (mainCamera)
                 {
                     mainCamera.enabled = true;
-                    al = mainCamera.GetComponent(typeof(AudioListener)) as AudioListener;
+                    audioListener = mainCamera.GetComponent(typeof(AudioListener)) as AudioListener;
                 }
                 else
 				{
                     Debug.Log("CAN'T REENABLE MAIN CAMERA. IT IS NULL!");
 				}
 
-            if (al)
-                al.enabled = true;
+            if (audioListener)
+                audioListener.enabled = true;
 
             // RestartTempLevel and UnplayLevel both pass true, so recorded data is wiped before
             // the next round.
@@ -575,7 +571,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
             BLEEDUndo.Init();
 
-            float HighScoreTime;
+            float playTime;
 
             // Each object is renamed to "deleted" and deactivated before Destroy. Destroy only
             // takes effect at the end of the frame, so this keeps GameObject.Find by name from
@@ -595,32 +591,32 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
             // Uses the whole-second load time. The same play length is then added to every ad
             // whose displayed flag is set.
-            HighScoreTime = Time.realtimeSinceStartup - timeLevelWasLoaded;
+            playTime = Time.realtimeSinceStartup - timeLevelWasLoaded;
 
             Debug.Log("INCREMENTING AD TIMES!!!");
 			
-            IncrementAdTime("DP_bckyrd_ad_shed_a_34x59", (int)HighScoreTime);
-            IncrementAdTime("DP_bckyrd_ad_sign_a_51x51", (int)HighScoreTime);
-            IncrementAdTime("DP_bckyrd_ad_bench_a_109x21", (int)HighScoreTime);
-            IncrementAdTime("DP_bckyrd_ad_plane_a_245x37", (int)HighScoreTime);
+            IncrementAdTime("DP_bckyrd_ad_shed_a_34x59", (int)playTime);
+            IncrementAdTime("DP_bckyrd_ad_sign_a_51x51", (int)playTime);
+            IncrementAdTime("DP_bckyrd_ad_bench_a_109x21", (int)playTime);
+            IncrementAdTime("DP_bckyrd_ad_plane_a_245x37", (int)playTime);
 
-            IncrementAdTime("DP_cmp_ad_sign_a_142x29", (int)HighScoreTime);
-            IncrementAdTime("DP_cmp_ad_playset_a_57x48", (int)HighScoreTime);
-            IncrementAdTime("DP_cmp_ad_bouy_a_93x54.png", (int)HighScoreTime);
+            IncrementAdTime("DP_cmp_ad_sign_a_142x29", (int)playTime);
+            IncrementAdTime("DP_cmp_ad_playset_a_57x48", (int)playTime);
+            IncrementAdTime("DP_cmp_ad_bouy_a_93x54.png", (int)playTime);
 
-            IncrementAdTime("DP_rnch_ad_blimp_a_181x47.png", (int)HighScoreTime);
-            IncrementAdTime("DP_rnch_ad_hunting_blind_a_38x23", (int)HighScoreTime);
-            IncrementAdTime("DP_rnch_ad_metal_shed_a_30x47", (int)HighScoreTime);
-            IncrementAdTime("DP_rnch_ad_water_tower_a_36x54", (int)HighScoreTime);
+            IncrementAdTime("DP_rnch_ad_blimp_a_181x47.png", (int)playTime);
+            IncrementAdTime("DP_rnch_ad_hunting_blind_a_38x23", (int)playTime);
+            IncrementAdTime("DP_rnch_ad_metal_shed_a_30x47", (int)playTime);
+            IncrementAdTime("DP_rnch_ad_water_tower_a_36x54", (int)playTime);
 
-            IncrementAdTime("DP_cmp_ad_lightpole_a_56x143", (int)HighScoreTime);
+            IncrementAdTime("DP_cmp_ad_lightpole_a_56x143", (int)playTime);
 
-            IncrementAdTime("RR_load_iPad", (int)HighScoreTime);
-            IncrementAdTime("RR_load_iPhone", (int)HighScoreTime);
-            IncrementAdTime("RR_perfect_ipad", (int)HighScoreTime);
-            IncrementAdTime("RR_perfect_iphone", (int)HighScoreTime);
-            IncrementAdTime("RR_signup_ipad_alt", (int)HighScoreTime);
-            IncrementAdTime("RR_signup_iphone_alt", (int)HighScoreTime);
+            IncrementAdTime("RR_load_iPad", (int)playTime);
+            IncrementAdTime("RR_load_iPhone", (int)playTime);
+            IncrementAdTime("RR_perfect_ipad", (int)playTime);
+            IncrementAdTime("RR_perfect_iphone", (int)playTime);
+            IncrementAdTime("RR_signup_ipad_alt", (int)playTime);
+            IncrementAdTime("RR_signup_iphone_alt", (int)playTime);
 
 			
             // The displayed flags are cleared only after the times are added, so the next round
@@ -711,13 +707,13 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         if (!editorCamera)
             Camera.main.gameObject.AddComponent(typeof(BLEEDEditorCamera));
 
-        foreach (var loadObject2 in Resources.LoadAll(_BLEEDPrefabsPath, typeof(GameObject)))
+        foreach (var loadObject in Resources.LoadAll(_BLEEDPrefabsPath, typeof(GameObject)))
         {
-            prefab = (GameObject)loadObject2;
+            prefab = (GameObject)loadObject;
             if (prefab.name != "BLEEDInstance")
             {
-                obj = ((GameObject)((GameObject)UnityEngine.Object.Instantiate(prefab, prefab.transform.position,
-                    prefab.transform.rotation)));
+                obj = (GameObject)UnityEngine.Object.Instantiate(prefab, prefab.transform.position,
+                    prefab.transform.rotation);
                 if (obj)
                 {
                     obj.name = prefab.name;
@@ -729,28 +725,28 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
     public static void LevelSave(string filename, string filepath)
     {
-        Array myArray;
+        Array layout;
 
         // An empty name writes nothing. It only switches the UI to the save-as state.
-        if (Extensions.get_length(filename) == 0)
+        if (filename.Length == 0)
             UIState = UISTATE.SAVEAS;
         else
         {
-            myArray = new Array();
+            layout = new Array();
             PlacedPrefabData data;
-            foreach (var obj2 in _PlacedObjects.ToBuiltin(typeof(GameObject)) as GameObject[])
+            foreach (var placedObject in _PlacedObjects.ToBuiltin(typeof(GameObject)) as GameObject[])
             {
                 data = new PlacedPrefabData();
-                data.pos = obj2.transform.position;
-                data.name = obj2.name;
-                data.rotation = obj2.transform.rotation;
-                data.scale = obj2.transform.localScale;
-                data.@params = BLEEDParameters.GetParameters(obj2);
-                myArray.Push(data);
+                data.pos = placedObject.transform.position;
+                data.name = placedObject.name;
+                data.rotation = placedObject.transform.rotation;
+                data.scale = placedObject.transform.localScale;
+                data.@params = BLEEDParameters.GetParameters(placedObject);
+                layout.Push(data);
             }
 
             // The layout array replaces any previous layout in myData before it is written.
-            myData._layout = myArray.ToBuiltin(typeof(PlacedPrefabData)) as PlacedPrefabData[];
+            myData._layout = layout.ToBuiltin(typeof(PlacedPrefabData)) as PlacedPrefabData[];
             BLEEDXML.WriteObjectToXML(myData, filepath, filename);
 
         }
@@ -769,16 +765,14 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         myData = BLEEDXML.ReadObjectFromXML(myData, filepath, filename) as UserData;
         if (myData != null && myData._layout != null)
         {
-            PlacedPrefabData data;
             GameObject obj;
-            foreach (var data2 in myData._layout)
+            foreach (var data in myData._layout)
             {
-                data = data2;
                 obj = CloneObject(data.name, data.pos, data.rotation);
                 if (obj)
                 {
                     obj.transform.localScale = data.scale;
-                    if (data.@params != null && Extensions.get_length(data.@params) > 0)
+                    if (data.@params != null && data.@params.Length > 0)
                     {
                         foreach (var param in data.@params)
                         {
@@ -806,16 +800,14 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         myData = BLEEDXML.ReadObjectFromXMLEmbedded(myData, filepath, filename) as UserData;
         if (myData != null && myData._layout != null)
         {
-            PlacedPrefabData data;
             GameObject obj;
-            foreach (var data2 in myData._layout)
+            foreach (var data in myData._layout)
             {
-                data = data2;
                 obj = CloneObject(data.name, data.pos, data.rotation);
                 if (obj)
                 {
                     obj.transform.localScale = data.scale;
-                    if (data.@params != null && Extensions.get_length(data.@params) > 0)
+                    if (data.@params != null && data.@params.Length > 0)
                     {
                         foreach (var param in data.@params)
                         {
@@ -843,7 +835,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         GameObject go = (GameObject)Resources.Load(_GamePrefabsPath + "/" + prefabName, typeof(GameObject));
         if (go)
         {
-            obj = ((GameObject)((GameObject)UnityEngine.Object.Instantiate(go, position, rotation)));
+            obj = (GameObject)UnityEngine.Object.Instantiate(go, position, rotation);
             if (obj)
             {
                 
@@ -853,13 +845,13 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                 bool foundCollider = false;
                 // Objects with no collider anywhere in their hierarchy get colliders generated
                 // from their renderers first, so SetScriptOnColliders has something to tag.
-                if (Extensions.get_length(obj.GetComponentsInChildren(typeof(Collider))) == 0)
+                if (obj.GetComponentsInChildren(typeof(Collider)).Length == 0)
                     BLEEDPrefabSelection.AddCollidersOnRenderers(obj);
                 foundCollider = SetScriptOnColliders(obj.transform, foundCollider, obj);
                 // A last fallback when still nothing was found: a BoxCollider on the root.
                 if (!foundCollider)
                 {
-                    if (!(Collider)obj.GetComponent(typeof(Collider)))
+                    if (!obj.GetComponent(typeof(Collider)))
                         obj.AddComponent(typeof(BoxCollider));
                 }
                 BLEEDDragObject scriptRef = obj.GetComponent(typeof(BLEEDDragObject)) as BLEEDDragObject;
@@ -891,13 +883,12 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         {
             {
                 obj.AddComponent(typeof(BLEEDDragObject));
-                BLEEDDragObject scriptRef = null;
-                scriptRef = obj.GetComponent(typeof(BLEEDDragObject)) as BLEEDDragObject;
+                BLEEDDragObject scriptRef = obj.GetComponent(typeof(BLEEDDragObject)) as BLEEDDragObject;
                 scriptRef.hostObject = hostObject;
             }
             foundCollider = true;
         }
-        foreach (var C in ((Component)tr).gameObject.transform)
+        foreach (var C in tr.gameObject.transform)
         {
             Transform child = C as Transform;
             foundCollider = SetScriptOnColliders(child, foundCollider, hostObject);
@@ -915,7 +906,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
         if (go)
         {
-            obj = ((GameObject)((GameObject)UnityEngine.Object.Instantiate(go, position, rotation)));
+            obj = (GameObject)UnityEngine.Object.Instantiate(go, position, rotation);
             if (obj)
             {
                 obj.name = go.name;
@@ -936,7 +927,7 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
 
         if (go)
         {
-            obj = ((GameObject)((GameObject)UnityEngine.Object.Instantiate(go, position, rotation)));
+            obj = (GameObject)UnityEngine.Object.Instantiate(go, position, rotation);
             if (obj)
             {
                 obj.name = go.name;
@@ -991,21 +982,21 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
     /// </summary>
     public static void DeleteRuntimeComponents(GameObject obj)
     {
-        Component Ccomponent = null;
+        Component checkedComponent = null;
 		
-        for(int _loop = 0; _loop < 3; _loop++)
+        for(int pass = 0; pass < 3; pass++)
         {
             {
                 IEnumerator E3 = obj.GetComponentsInChildren(typeof(Behaviour)).GetEnumerator();
                 while (E3.MoveNext())
                 {
                     Behaviour component = RuntimeServices.Coerce(E3.Current, typeof(Behaviour)) as Behaviour;
-                    Ccomponent = (Component)(object)component;
-                    if (RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(AudioSource)) == false &&
-                       RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(BLEEDParameters)) == false &&
-                       RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(SpriteSheetMap)) == false &&
-                       RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(ParallaxMover)) == false)
-                        Destroy(Ccomponent);
+                    checkedComponent = component;
+                    if (RuntimeServices.EqualityOperator(checkedComponent.GetType(), typeof(AudioSource)) == false &&
+                       RuntimeServices.EqualityOperator(checkedComponent.GetType(), typeof(BLEEDParameters)) == false &&
+                       RuntimeServices.EqualityOperator(checkedComponent.GetType(), typeof(SpriteSheetMap)) == false &&
+                       RuntimeServices.EqualityOperator(checkedComponent.GetType(), typeof(ParallaxMover)) == false)
+                        Destroy(checkedComponent);
                 }
             }
         }
@@ -1013,9 +1004,9 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         while (E.MoveNext())
         {
             Behaviour component = RuntimeServices.Coerce(E.Current, typeof(Behaviour)) as Behaviour;
-            Ccomponent = (Component)(object)component;
-            if (RuntimeServices.EqualityOperator(Ccomponent.GetType(), typeof(AudioSource)) == true)
-                Destroy(Ccomponent);
+            checkedComponent = component;
+            if (RuntimeServices.EqualityOperator(checkedComponent.GetType(), typeof(AudioSource)) == true)
+                Destroy(checkedComponent);
         }
         {
             // Joints are removed before rigidbodies because Unity will not remove a Rigidbody
@@ -1024,8 +1015,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             while (E2.MoveNext())
             {
                 Component component = RuntimeServices.Coerce(E2.Current, typeof(Component)) as Component;
-                Ccomponent = component;
-                Destroy(Ccomponent);
+                checkedComponent = component;
+                Destroy(checkedComponent);
             }
         }
         {
@@ -1033,8 +1024,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
             while (E3.MoveNext())
             {
                 Component component = RuntimeServices.Coerce(E3.Current, typeof(Component)) as Component;
-                Ccomponent = component;
-                Destroy(Ccomponent);
+                checkedComponent = component;
+                Destroy(checkedComponent);
             }
         }
     }
@@ -1049,11 +1040,11 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         // A name can have up to three images, keyed "<name>.png", "<name>_2.png" and
         // "<name>_3.png". Each one counts only if its "AdDisplayed:" flag is nonzero. For example,
         // a stored time of 100 plus 28 seconds of play becomes 128.
-        Boolean variousImages = PlayerPrefs.GetInt("AdDisplayed:" + adName + ".png", 0) != 0;
+        Boolean displayed = PlayerPrefs.GetInt("AdDisplayed:" + adName + ".png", 0) != 0;
         int playerPrefAdTime;
 
         // increment site in either the scrolling or stationary ad
-        if (variousImages)
+        if (displayed)
         {
             playerPrefAdTime = PlayerPrefs.GetInt("AdTime:" + adName + ".png", 0);
             PlayerPrefs.SetInt("AdTime:" + adName + ".png", playerPrefAdTime + timeSinceLevelLoad);
@@ -1062,8 +1053,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         }
 
         // increment site in either the scrolling or stationary ad 2
-        variousImages = PlayerPrefs.GetInt("AdDisplayed:" + adName + "_2.png", 0) != 0;
-        if (variousImages)
+        displayed = PlayerPrefs.GetInt("AdDisplayed:" + adName + "_2.png", 0) != 0;
+        if (displayed)
         {
             playerPrefAdTime = PlayerPrefs.GetInt("AdTime:" + adName + "_2.png", 0);
             PlayerPrefs.SetInt("AdTime:" + adName + "_2.png", playerPrefAdTime + timeSinceLevelLoad);
@@ -1072,8 +1063,8 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
         }
 
         // increment site in either the scrolling or stationary ad 3
-        variousImages = PlayerPrefs.GetInt("AdDisplayed:" + adName + "_3.png", 0) != 0;
-        if (variousImages)
+        displayed = PlayerPrefs.GetInt("AdDisplayed:" + adName + "_3.png", 0) != 0;
+        if (displayed)
         {
             playerPrefAdTime = PlayerPrefs.GetInt("AdTime:" + adName + "_3.png", 0);
             PlayerPrefs.SetInt("AdTime:" + adName + "_3.png", playerPrefAdTime + timeSinceLevelLoad);
@@ -1100,20 +1091,20 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
     public virtual Array ListLevelFiles(string filepath)
     {
         string[] allFileNames = System.IO.Directory.GetFiles(filepath, "*.xml");
-        Array unityNames = new Array();
-        foreach (var S in allFileNames)
+        Array levelNames = new Array();
+        foreach (var path in allFileNames)
         {
-            System.IO.FileInfo file = new System.IO.FileInfo(S);
+            System.IO.FileInfo file = new System.IO.FileInfo(path);
             string fileName = file.Name.Replace(".xml", string.Empty);
             if (fileName != _TempFileName)
-                unityNames.push(fileName);
+                levelNames.push(fileName);
         }
-        return unityNames;
+        return levelNames;
     }
 
     public virtual string[] ListLevelFilesEmbedded(string filepath)
     {
-        TextAsset textAsset = (TextAsset)(object)Resources.Load(filepath + "/filelist.txt", typeof(TextAsset));
+        TextAsset textAsset = (TextAsset)Resources.Load(filepath + "/filelist.txt", typeof(TextAsset));
         string text = textAsset.text;
         // The list is split on newline only, so a file ending with a newline yields a final empty
         // entry.
@@ -1128,18 +1119,15 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
     {
         Debug.Log("=== LoadingInGameEditorLighting");
         GameObject LightingLevelSetter = GameObject.Find("Boundary_Camera");
-        UnityEngine.Object loadObject;
         if (LightingLevelSetter)
         {
-            foreach (var loadObject2 in Resources.LoadAll(_CorePrefabsPath, typeof(GameObject)))
+            foreach (var loadObject in Resources.LoadAll(_CorePrefabsPath, typeof(GameObject)))
             {
-                loadObject = loadObject2;
-
                 GameObject lightObj = loadObject as GameObject;
                 if (lightObj.name == "BackyardLighting")
                 {
                     Debug.Log("Loaded BackyardLighting!");
-                    GameObject obj = ((GameObject)((GameObject)UnityEngine.Object.Instantiate(lightObj, lightObj.transform.position, lightObj.transform.rotation)));
+                    GameObject obj = (GameObject)UnityEngine.Object.Instantiate(lightObj, lightObj.transform.position, lightObj.transform.rotation);
                     if (obj)
                     {
                         Debug.Log("=== Found LightObj");
@@ -1155,29 +1143,25 @@ public class BLEEDLevelSaveLoad : MonoBehaviour
                             // The level stores colour channels as 0–255 and the light expects 0–1.
                             // For example, 128 / 255 gives about 0.502.
                             float newColor = BLEEDParameters.GetValueByName(LightingLevelSetter, "Light_R") / 255.0f;
-                            Color colortemp1 = (Color)lightComponent.color;
-                            float tempComponent = newColor;
-                            colortemp1.r = tempComponent;
-                            lightComponent.color = colortemp1;
+                            Color lightColor = lightComponent.color;
+                            lightColor.r = newColor;
+                            lightComponent.color = lightColor;
 
                             newColor = BLEEDParameters.GetValueByName(LightingLevelSetter, "Light_G") / 255.0f;
-                            Color colortemp2 = (Color)lightComponent.color;
-                            float tempComponent2 = newColor;
-                            colortemp2.g = tempComponent2;
-                            lightComponent.color = colortemp2;
+                            lightColor = lightComponent.color;
+                            lightColor.g = newColor;
+                            lightComponent.color = lightColor;
 
                             newColor = BLEEDParameters.GetValueByName(LightingLevelSetter, "Light_B") / 255.0f;
-                            Color colortemp3 = (Color)lightComponent.color;
-                            float tempComponent3 = newColor;
-                            colortemp3.b = tempComponent3;
-                            lightComponent.color = colortemp3;
+                            lightColor = lightComponent.color;
+                            lightColor.b = newColor;
+                            lightComponent.color = lightColor;
 
                             // Alpha is always set to 1, whatever the level holds.
                             newColor = 1.0f;
-                            Color colortemp4 = (Color)lightComponent.color;
-                            float tempComponent4 = newColor;
-                            colortemp4.a = tempComponent4;
-                            lightComponent.color = colortemp4;
+                            lightColor = lightComponent.color;
+                            lightColor.a = newColor;
+                            lightComponent.color = lightColor;
 
                             lightComponent.intensity = BLEEDParameters.GetValueByName(LightingLevelSetter, "Intensity");
 
